@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BuffEventAttackDown : Buff
+{
+    public override void OnCalcAttackInfo(AttackInfo orignInfo, AttackInfo buffedInfo)
+    {
+        buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * 50f / 100f);
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BuffEventDamageDPC : Buff
+{
+    private float _hpDa;
+
+    private float _timer = 0.1f;
+
+    public override void OnCancel()
+    {
+    }
+
+    public override void OnStart()
+    {
+        _hpDa = unitOn.hp / 100 * 3;
+        _timer = 0f;
+    }
+
+    public override void OnUpdate()
+    {
+        _timer -= Time.deltaTime;
+        if (!(_timer > 0f))
+        {
+            _timer = 0.1f;
+            unitOn.curHp -= (int)_hpDa / 10;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using VSCommon;
+
+public class BuffEventLeave : Buff
+{
+	private int speed;
+
+	public BuffEventLeave()
+	{
+	}
+
+	public override void OnInit()
+	{
+		this.speed = this.unitOn.engine.moveSpeed * (int)this.srcSkill.attr.Get("speedDownPercent", 0f) / 100;
+		this.duration = 999f;
+	}
+
+	public override void OnCancel()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd += this.speed;
+	}
+
+	public override void OnStart()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd -= this.speed;
+	}
+}

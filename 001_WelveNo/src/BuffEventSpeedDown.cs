@@ -1,0 +1,25 @@
+public class BuffEventSpeedDown : Buff
+{
+	private int speed;
+
+	public BuffEventSpeedDown()
+	{
+	}
+
+	public override void OnInit()
+	{
+		this.speed = this.unitOn.engine.moveSpeed / 2;
+	}
+
+	public override void OnCancel()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd += this.speed;
+	}
+
+	public override void OnStart()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd -= this.speed;
+	}
+}

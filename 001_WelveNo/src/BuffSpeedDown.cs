@@ -1,0 +1,31 @@
+using UnityEngine;
+using VSCommon;
+
+public class BuffSpeedDown : Buff
+{
+	public int speedDown;
+
+	public BuffSpeedDown()
+	{
+	}
+
+	public override void OnInit()
+	{
+		float num = this.srcSkill.attr.Get("speedDownPercent", 0f);
+		this.duration = this.srcSkill.attr.Get("effectTime", 0f);
+		this.speedDown = (int)((float)this.unitOn.engine.moveSpeed * num / 100f);
+	}
+
+	public override void OnCancel()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd += this.speedDown;
+	}
+
+	public override void OnStart()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd -= this.speedDown;
+		BattleTextPopManager.DrawBadState(CibaLocalization.GetScene("SpeedDown"), this.unitOn.faction, this.unitOn.transform.position + new Vector3(0f, this.unitOn.boundRadius * 2f, 0f), true, this.unitOn.boundRadius);
+	}
+}

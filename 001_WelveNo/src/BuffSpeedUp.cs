@@ -1,0 +1,28 @@
+public class BuffSpeedUp : Buff
+{
+	private int speed;
+
+	public BuffSpeedUp()
+	{
+	}
+
+	public override void OnInit()
+	{
+		this.speed = (int)this.srcSkill.attr.Get("speed", 0f);
+		float num = this.srcSkill.attr.Get("lifeTimeAfterArrive", 0f);
+		this.speed = this.unitOn.engine.moveSpeed * this.speed / 100;
+		this.duration = num;
+	}
+
+	public override void OnCancel()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd -= this.speed;
+	}
+
+	public override void OnStart()
+	{
+		VSUnitEngine engine = this.unitOn.engine;
+		engine.moveSpeedBuffAdd += this.speed;
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class BuffVampire : Buff
+{
+	private float hpVampirePercent;
+
+	public BuffVampire()
+	{
+	}
+
+	public override void OnInit()
+	{
+		this.hpVampirePercent = this.srcSkill.attr.Get("hpVampirePercent", 0f);
+		this.attackOnEffect = true;
+	}
+
+	public override void OnDamageOn(TargetPick target, Vector3 attackFromPos, AttackInfo info, bool isCrit, int realDamage, ref int realDamageModify, IDamageSource damageSource)
+	{
+		if (info.srcWeapon == null || info.srcWeapon.part != this.srcSkill.part)
+		{
+			return;
+		}
+		int num = Mathf.CeilToInt(this.hpVampirePercent * 0.01f * (float)realDamage);
+		if (this.unitOn != null && this.unitOn.isValid && this.unitOn.curHp < this.unitOn.hp)
+		{
+			this.unitOn.curHp += num;
+			if (this.unitOn.curHp > this.unitOn.hp)
+			{
+				num -= this.unitOn.curHp - this.unitOn.hp;
+				this.unitOn.curHp = this.unitOn.hp;
+			}
+			if (num > 0)
+			{
+				BattleTextPopManager.DrawAddHp(num, this.unitOn.faction, this.unitOn.transform.position, false, this.unitOn.boundRadius);
+			}
+		}
+	}
+}

@@ -1,0 +1,7 @@
+public class CibaIAPProductPrice
+{
+	public string 	id;
+	public float 	price;
+    public string priceSymbol = "";
+    public string priceUnitStr = "";
+}

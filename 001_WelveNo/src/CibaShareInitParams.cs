@@ -1,0 +1,5 @@
+public class CibaShareInitParams 
+{
+	public ShareResultDelegate onShareSucc;
+	public ShareResultDelegate onShareFail;
+}

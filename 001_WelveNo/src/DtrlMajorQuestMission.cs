@@ -1,0 +1,179 @@
+using System.Collections.Generic;
+
+public class DtrlMajorQuestMission : DtrlQuest
+{
+    private DataMajorQuestMission data;
+
+    public DtrlMajorQuestMission(DataMajorQuestMission data)
+    {
+        this.data = data;
+    }
+
+    protected override DataQuestBase dataQuest
+    {
+        get
+        {
+            return data;
+        }
+    }
+
+    public override bool Refresh()
+    {
+        int num2;
+        string str;
+        if (data.claimed)
+        {
+            int num = data.info.missionId;
+            int diffcult = data.info.diffcult;
+            if (VSWorldData.missionPass.GetNextMission(ref num))
+            {
+                InfoQuest info = InfoMajorQuestList.GetMission(diffcult, num);
+                if (info != null)
+                {
+                    data.claimed = false;
+                    data.progress = 0;
+                    data.info = info;
+                    num2 = data.info.MissionPassCheck();
+                    data.progress += num2;
+                    if (data.progress > data.info.count)
+                    {
+                        data.progress = data.info.count;
+                    }
+
+                    str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+                    DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+                    return true;
+                }
+            }
+        }
+        else
+        {
+            if (data.progress >= data.info.count)
+            {
+                return false;
+            }
+
+            num2 = data.info.MissionPassCheck();
+            data.progress += num2;
+            if (data.progress > data.info.count)
+            {
+                data.progress = data.info.count;
+            }
+            if (num2 > 0)
+            {
+                str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+                DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public override bool OnGameWin(VSGameMode gameMode, int diffcult, int missionId, int star, int winCount, List<IReward> loots)
+    {
+        if (data.progress >= data.info.count)
+        {
+            return false;
+        }
+
+        int num = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
+        data.progress += num;
+        if (data.progress > data.info.count)
+        {
+            data.progress = data.info.count;
+        }
+
+        if (num > 0)
+        {
+            string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+            DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+            return true;
+        }
+        return false;
+    }
+
+    public override bool Claim(out List<IReward> rewardsGet)
+    {
+        rewardsGet = null;
+        if (!isComplete)
+        {
+            return false;
+        }
+
+        data.TP_Check();
+        data.info.TP_Check(false);
+        rewardsGet = new List<IReward>();
+        float num = ConfigCLevel.Get_MissionCLevel(data.info.missionId, data.info.diffcult);
+        int i;
+        for (i = 0; i < data.info.rewards.Count; i++)
+        {
+            rewardsGet.Add(RewardFactory.CreateFromQuest(data.info.rewards[i]));
+        }
+
+        int num2 = data.info.missionId;
+        int num3 = data.info.diffcult;
+        if (VSWorldData.missionPass.GetNextMission(ref num2))
+        {
+            InfoQuest info = InfoMajorQuestList.GetMission(num3, num2);
+            if (info != null)
+            {
+                data.claimed = false;
+                data.progress = 0;
+                data.info = info;
+            }
+            else
+            {
+                data.claimed = true;
+            }
+        }
+        else
+        {
+            data.claimed = true;
+        }
+
+        if (!data.claimed)
+        {
+            int num5 = data.info.MissionPassCheck();
+            data.progress += num5;
+            if (data.progress > data.info.count)
+            {
+                data.progress = data.info.count;
+            }
+        }
+
+        string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+        DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestMission", str);
+        CheckBaseLevelUp();
+        return true;
+    }
+
+    public override bool OnShopPurchase(string name, int count)
+    {
+        return false;
+    }
+
+    public override bool OnAccountUse(string name, int count)
+    {
+        return false;
+    }
+
+    public override bool OnFuelUse(int count)
+    {
+        return false;
+    }
+
+    public override bool OnPlayerItemUse(string name, int count)
+    {
+        return false;
+    }
+
+    public override bool OnPlayerItemGet(string name, int count)
+    {
+        return false;
+    }
+
+    public override bool OnDriverCreate(string name, int count)
+    {
+        return false;
+    }
+}

@@ -1,0 +1,5 @@
+public class ExplodePS2Effect : ExplodePSEffect {
+
+    public ExplodePS2Effect() : base() {
+    }
+}

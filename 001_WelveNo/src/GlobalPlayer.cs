@@ -1,0 +1,7 @@
+public static class GlobalPlayer
+{
+    public static void InitDefault()
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+/*
+ * Checks and applies the use of a player item triggered from a network button.
+ */
+using UnityEngine;
+
+public interface IPlayerItemUse
+{
+	void Use(WelveNo.AlralioNetButton button);
+	bool UseCheck(WelveNo.AlralioNetButton button);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+public class LobbyPageSceneBridge: MonoBehaviour
+{
+    public GameObject goWorldObject;
+}

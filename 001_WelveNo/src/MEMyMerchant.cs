@@ -1,0 +1,95 @@
+using UnityEngine;
+
+class MEMyMerchant : MissionEvent
+{
+    protected float interval = 30;
+    protected float delay = 10;
+
+    VSMissionData.Mission _mission;
+    float genPosY;
+    int deadCount = 0;
+    int passCount = 0;
+    int maxWave = 0;
+    int curWave = 0;
+    string merchantName = string.Empty;
+
+    public override void OnStart(VSMissionData.Mission mission, string paramStr)
+    {
+        string[] paramList = paramStr.Split(new char[] { ',' });
+        _mission = mission;
+        genPosY = float.Parse(paramList[1]);
+        interval = float.Parse(paramList[2]);
+        delay = float.Parse(paramList[3]);
+        maxWave = int.Parse(paramList[4]);
+        merchantName = paramList[5];
+        VSBattle.monoInstance.StartCoroutine(GenMerchant());
+    }
+
+    public override void OnUpdate()
+    {
+        VS2BattleMain.instance.eventTurretShieldLock = true;
+
+        if (passCount >= _mission.quest.questParam1 && !VSBattle.isGameStop)
+        {
+            VS2BattleMain.instance.GameWin();
+        }
+        if (deadCount >= _mission.quest.loseQuestParam1 && !VSBattle.isGameStop)
+        {
+            VS2BattleMain.instance.GameLose();
+        }
+        VS2BattleMain.instance.uiPlay.textQuestInfo.text += CibaLocalization.FormatScene("EventMyMerchantPassCount", passCount, _mission.quest.questParam1);
+        VS2BattleMain.instance.uiPlay.textQuestInfo.text += CibaLocalization.FormatScene("EventMyMerchantDeadCount", deadCount, _mission.quest.loseQuestParam1);
+    }
+
+    public override bool QuestCompleteTest(MissionQuestType questType, int param)
+    {
+        return questType == MissionQuestType.MerchantDead && deadCount < param;
+    }
+
+    void OnMerchantArrive()
+    {
+        int giveMoney = VSBattle.loot.moneyRewardBase / 2;
+        VSBattle.loot.moneyBattleGet += giveMoney;
+        string message = CibaLocalization.FormatScene("EventMyMerchantArrive", 3, giveMoney);
+        
+        CibaMsgScrollManager.ShowMsg(message);
+        passCount++;
+    }
+
+    void OnMerchantDead()
+    {
+        deadCount++;
+        CibaMsgScrollManager.ShowSceneMsgWithKey("EventMyMerchantDead");
+    }
+
+    System.Collections.IEnumerator GenMerchant()
+    {
+        yield return new WaitForSeconds(delay);
+        while (true)
+        {
+            if (VSBattle.isGameStop)
+            {
+                break;
+            }
+            _Build(Vector3.zero);
+            _Build(CibaMath.AngleToDir(135) * 200);
+            _Build(CibaMath.AngleToDir(-135) * 200);
+        
+            curWave++;
+            if (maxWave > 0 && curWave >= maxWave)
+            {
+                yield break;
+            }
+            yield return new WaitForSeconds(interval);
+        }
+    }
+
+    void _Build(Vector3 offset)
+    {
+        var vsInstance = VS2BattleMain.instance;
+        VSUnitAI_Merchant merchant = (VSUnitAI_Merchant)vsInstance.CreateUnitOther(0, merchantName, _mission.level, _mission.star, typeof(VSUnitAI_Merchant));
+        Vector3 from = new Vector3(-VSConst.battleFieldHalfX - 300, genPosY, 0) + offset;
+        Vector3 to = new Vector3(VSConst.battleFieldHalfX + 300, genPosY + offset.y, 0);
+        merchant.SetMerchant(from, to, OnMerchantArrive, OnMerchantDead);
+    }
+}

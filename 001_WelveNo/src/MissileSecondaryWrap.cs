@@ -1,0 +1,245 @@
+using System;
+using LuaInterface;
+
+public class MissileSecondaryWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(MissileSecondary), typeof(Missile), null);
+		L.RegFunction("SelfDestory", new LuaCSFunction(MissileSecondaryWrap.SelfDestory));
+		L.RegFunction("__eq", new LuaCSFunction(MissileSecondaryWrap.op_Equality));
+		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
+		L.RegVar("speed2", new LuaCSFunction(MissileSecondaryWrap.get_speed2), new LuaCSFunction(MissileSecondaryWrap.set_speed2));
+		L.RegVar("attack2scale", new LuaCSFunction(MissileSecondaryWrap.get_attack2scale), new LuaCSFunction(MissileSecondaryWrap.set_attack2scale));
+		L.RegVar("flyerTypeName", new LuaCSFunction(MissileSecondaryWrap.get_flyerTypeName), new LuaCSFunction(MissileSecondaryWrap.set_flyerTypeName));
+		L.RegVar("attackDistance2", new LuaCSFunction(MissileSecondaryWrap.get_attackDistance2), new LuaCSFunction(MissileSecondaryWrap.set_attackDistance2));
+		L.RegVar("attackCount", new LuaCSFunction(MissileSecondaryWrap.get_attackCount), new LuaCSFunction(MissileSecondaryWrap.set_attackCount));
+		L.EndClass();
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int SelfDestory(IntPtr L)
+	{
+		int result;
+		try
+		{
+			ToLua.CheckArgsCount(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)ToLua.CheckObject<MissileSecondary>(L, 1);
+			missileSecondary.SelfDestory();
+			result = 0;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, null, null);
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int op_Equality(IntPtr L)
+	{
+		int result;
+		try
+		{
+			ToLua.CheckArgsCount(L, 2);
+			UnityEngine.Object left = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object right = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool equal = left == right;
+			LuaDLL.lua_pushboolean(L, equal);
+			result = 1;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, null, null);
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int get_speed2(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			float speed = missileSecondary.speed2;
+			LuaDLL.lua_pushnumber(L, (double)speed);
+			result = 1;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index speed2 on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int get_attack2scale(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			float attack2scale = missileSecondary.attack2scale;
+			LuaDLL.lua_pushnumber(L, (double)attack2scale);
+			result = 1;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index attack2scale on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int get_flyerTypeName(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			string flyerTypeName = missileSecondary.flyerTypeName;
+			LuaDLL.lua_pushstring(L, flyerTypeName);
+			result = 1;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index flyerTypeName on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int get_attackDistance2(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			float attackDistance = missileSecondary.attackDistance2;
+			LuaDLL.lua_pushnumber(L, (double)attackDistance);
+			result = 1;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index attackDistance2 on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int get_attackCount(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			int attackCount = missileSecondary.attackCount;
+			LuaDLL.lua_pushinteger(L, attackCount);
+			result = 1;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index attackCount on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int set_speed2(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			float speed = (float)LuaDLL.luaL_checknumber(L, 2);
+			missileSecondary.speed2 = speed;
+			result = 0;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index speed2 on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int set_attack2scale(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			float attack2scale = (float)LuaDLL.luaL_checknumber(L, 2);
+			missileSecondary.attack2scale = attack2scale;
+			result = 0;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index attack2scale on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int set_flyerTypeName(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			string flyerTypeName = ToLua.CheckString(L, 2);
+			missileSecondary.flyerTypeName = flyerTypeName;
+			result = 0;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index flyerTypeName on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int set_attackDistance2(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			float attackDistance = (float)LuaDLL.luaL_checknumber(L, 2);
+			missileSecondary.attackDistance2 = attackDistance;
+			result = 0;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index attackDistance2 on a nil value");
+		}
+		return result;
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	private static int set_attackCount(IntPtr L)
+	{
+		object o = null;
+		int result;
+		try
+		{
+			o = ToLua.ToObject(L, 1);
+			MissileSecondary missileSecondary = (MissileSecondary)o;
+			int attackCount = (int)LuaDLL.luaL_checknumber(L, 2);
+			missileSecondary.attackCount = attackCount;
+			result = 0;
+		}
+		catch (Exception e)
+		{
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index attackCount on a nil value");
+		}
+		return result;
+	}
+}

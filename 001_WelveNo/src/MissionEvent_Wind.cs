@@ -1,0 +1,55 @@
+using UnityEngine;
+
+class MEEnWind0 : MissionEvent {
+    Skill eventSkill;
+
+    public override void OnStart(VSMissionData.Mission mission, string paramStr) {
+        base.OnStart(mission, paramStr);
+
+        VS2BattleMain m = VS2BattleMain.instance;
+
+        VirtualPartProperty virtualPart = new VirtualPartProperty(1, 0, null);
+
+        SkillInfo skillInfo = new SkillInfo("EventWind0", virtualPart, 0, 0, -1, string.Empty);
+        eventSkill = SkillFactory.Create(skillInfo, VSBattle.envUnit, VSBattle.envPart);
+        eventSkill.Cast();
+    }
+
+    public override void OnUpdate() { }
+}
+
+class MEEnWind1 : MissionEvent {
+    Skill eventSkill;
+
+    public override void OnStart(VSMissionData.Mission mission, string paramStr) {
+        base.OnStart(mission, paramStr);
+
+        VS2BattleMain m = VS2BattleMain.instance;
+
+        VirtualPartProperty virtualPart = new VirtualPartProperty(1, 0, null);
+
+        SkillInfo skillInfo = new SkillInfo("EventWind1", virtualPart, 0, 0, -1, string.Empty);
+        eventSkill = SkillFactory.Create(skillInfo, VSBattle.envUnit, VSBattle.envPart);
+        eventSkill.Cast();
+    }
+
+    public override void OnUpdate() { }
+}
+
+class MEEnWind2 : MissionEvent {
+    Skill eventSkill;
+
+    public override void OnStart(VSMissionData.Mission mission, string paramStr) {
+        base.OnStart(mission, paramStr);
+
+        VS2BattleMain m = VS2BattleMain.instance;
+
+        VirtualPartProperty virtualPart = new VirtualPartProperty(1, 0, null);
+
+        SkillInfo skillInfo = new SkillInfo("EventWind2", virtualPart, 0, 0, -1, string.Empty);
+        eventSkill = SkillFactory.Create(skillInfo, VSBattle.envUnit, VSBattle.envPart);
+        eventSkill.Cast();
+    }
+
+    public override void OnUpdate() { }
+}

@@ -1,0 +1,97 @@
+using System.Collections;
+using System.Xml;
+using UnityEngine;
+
+public class MultiShooterSequence : WeaponNormal
+{
+	protected float shootPointAngleSpace;
+
+	protected float sequenceDuration = 0.2f;
+
+	protected float shootDuration = 0.2f;
+
+	protected float shootPointSpace = 10f;
+
+	protected bool firePointOrderTurnOrder = true;
+
+	private bool order = true;
+
+	public override int attackCount => infoAttackCount * _firePoints.Count;
+
+	public override int attackCountChar => _weaponInfo.attackCountChar * _firePoints.Count;
+
+	protected override void _LoadInfo(XmlElement infoNode)
+	{
+		base._LoadInfo(infoNode);
+		sequenceDuration = CibaXmlUtils.ReadAttrFloat(infoNode, "sequenceDuration", sequenceDuration);
+		shootDuration = CibaXmlUtils.ReadAttrFloat(infoNode, "shootDuration", shootDuration);
+		shootPointSpace = CibaXmlUtils.ReadAttrFloat(infoNode, "shootPointSpace", shootPointSpace);
+		shootPointAngleSpace = CibaXmlUtils.ReadAttrFloat(infoNode, "shootPointAngleSpace", shootPointAngleSpace);
+		firePointOrderTurnOrder = CibaXmlUtils.ReadAttrBool(infoNode, "firePointOrderTurnOrder", firePointOrderTurnOrder);
+	}
+
+	protected override bool FireImp()
+	{
+		if (_firePoints.Count == 0)
+		{
+			return true;
+		}
+		float interval = ((_firePoints.Count > 1) ? (sequenceDuration / (float)(_firePoints.Count - 1)) : sequenceDuration);
+		if (firePointOrderTurnOrder)
+		{
+			if (order)
+			{
+				for (int i = 0; i < _firePoints.Count; i++)
+				{
+					StartCoroutine(_FireSalvoUniform(interval * (float)i, i));
+				}
+			}
+			else
+			{
+				for (int k = _firePoints.Count - 1; k >= 0; k--)
+				{
+					StartCoroutine(_FireSalvoUniform(interval * (float)k, k));
+				}
+			}
+			order = !order;
+		}
+		else
+		{
+			for (int j = 0; j < _firePoints.Count; j++)
+			{
+				StartCoroutine(_FireSalvoUniform(interval * (float)j, j));
+			}
+		}
+		return true;
+	}
+
+	private IEnumerator _FireSalvoUniform(float delay, int firePointIdx)
+	{
+		yield return new WaitForSeconds(delay);
+		int count = infoAttackCount;
+		float time = ((count > 1) ? (shootDuration / (float)(count - 1)) : shootDuration);
+		for (int i = 0; i < count; i++)
+		{
+			Vector3 up = _firePoints[firePointIdx].up;
+			if (shootPointAngleSpace > 0f)
+			{
+				float angle = (float)(-count / 2 + i) * shootPointAngleSpace;
+				Quaternion q = Quaternion.AngleAxis(angle, Vector3.back);
+				up = q * up;
+				up.Normalize();
+			}
+			float space = (float)(-count / 2 + i) * shootPointSpace;
+			Vector3 pos = _firePoints[firePointIdx].position + base.transform.right * space;
+			if (firePointIdx == 0)
+			{
+				VSAudioPlayer.Play(VSAudio.FireNormal);
+			}
+			BulletManager.CreateBullet(bulletType, up, pos, _myUnit, attackInfoBuffed);
+			if ((bool)firePointEffects[firePointIdx])
+			{
+				firePointEffects[firePointIdx].Play();
+			}
+			yield return new WaitForSeconds(time);
+		}
+	}
+}

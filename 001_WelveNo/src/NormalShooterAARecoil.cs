@@ -1,0 +1,79 @@
+using System.Xml;
+using UnityEngine;
+
+public class NormalShooterAARecoil : WeaponNormalAA
+{
+	protected int _curFireIdx;
+
+	protected int _curDir = 1;
+
+	protected bool firePointPingPong = true;
+
+	protected float lastFireTime = -1f;
+
+	public override int attackCount
+	{
+		get
+		{
+			return 1;
+		}
+	}
+
+	protected override void _LoadInfo(XmlElement infoNode)
+	{
+		base._LoadInfo(infoNode);
+		firePointPingPong = CibaXmlUtils.ReadAttrBool(infoNode, "firePointPingPong", firePointPingPong);
+	}
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		_curFireIdx = 0;
+		_curDir = 1;
+	}
+
+	protected override bool FireImp()
+	{
+		if (_firePoints.Count == 0)
+		{
+			return true;
+		}
+		bool flag = true;
+		if (Time.time - lastFireTime > 4f / fireRateBuffed)
+		{
+			flag = false;
+		}
+		lastFireTime = Time.time;
+		Vector3 vector = _attackInfoBuffed.targetLocked.position - _firePoints[_curFireIdx].transform.position;
+		vector.z = 0f;
+		if (flag)
+		{
+			float zCoord = Random.Range(-5, 5);
+			Quaternion rotation = Quaternion.AngleAxis(zCoord, Vector3.back);
+			vector = rotation * vector;
+			vector.Normalize();
+		}
+		VSAudioPlayer.Play(VSAudio.FireNormal);
+		BulletManager.CreateBullet(bulletType, vector, _firePoints[_curFireIdx].position, _myUnit, attackInfoBuffed);
+		if (firePointEffects[_curFireIdx] != null)
+		{
+			firePointEffects[_curFireIdx].Play();
+		}
+		if (_firePoints.Count > 1)
+		{
+			_curFireIdx += _curDir;
+			if (firePointPingPong)
+			{
+				if (_curFireIdx <= 0 || _curFireIdx >= _firePoints.Count - 1)
+				{
+					_curDir = -_curDir;
+				}
+			}
+			else
+			{
+				_curFireIdx = 0;
+			}
+		}
+		return true;
+	}
+}

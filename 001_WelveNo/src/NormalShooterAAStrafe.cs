@@ -1,0 +1,64 @@
+using System.Xml;
+using UnityEngine;
+
+public class NormalShooterAAStrafe : WeaponNormalAA
+{
+	protected int _curFireIdx;
+
+	protected int _curDir = 1;
+
+	protected float shootPointSpace = 3f;
+
+	protected int shootPointCount = 6;
+
+	public override int attackCount
+	{
+		get
+		{
+			return _firePoints.Count;
+		}
+	}
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		_curFireIdx = shootPointCount / 2;
+		_curDir = 1;
+	}
+
+	protected override void _LoadInfo(XmlElement infoNode)
+	{
+		base._LoadInfo(infoNode);
+		shootPointSpace = CibaXmlUtils.ReadAttrFloat(infoNode, "shootPointSpace", shootPointSpace);
+		shootPointCount = CibaXmlUtils.ReadAttrInt(infoNode, "shootPointCount", shootPointCount);
+	}
+
+	protected override bool FireImp()
+	{
+		if (_firePoints.Count == 0)
+		{
+			return true;
+		}
+		for (int i = 0; i < _firePoints.Count; i++)
+		{
+			Vector3 vector = _attackInfoBuffed.targetLocked.position - _firePoints[i].transform.position;
+			vector.z = 0f;
+			VSAudioPlayer.Play(VSAudio.FireNormal);
+			float zCoord = (float)(-shootPointCount / 2 + _curFireIdx) * shootPointSpace;
+			Quaternion rotation = Quaternion.AngleAxis(zCoord, Vector3.back);
+			vector = rotation * vector;
+			vector.Normalize();
+			if (firePointEffects[i] != null)
+			{
+				firePointEffects[i].Play();
+			}
+			BulletManager.CreateBullet(bulletType, vector, _firePoints[i].position, _myUnit, attackInfoBuffed);
+		}
+		_curFireIdx += _curDir;
+		if (_curFireIdx <= 0 || _curFireIdx >= shootPointCount - 1)
+		{
+			_curDir = -_curDir;
+		}
+		return true;
+	}
+}

@@ -1,0 +1,7 @@
+using System.Xml.Serialization;
+using UnityEngine.UI;
+using UnityEngine;
+
+public class Param : CibaXmlParam
+{
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// 描述 图标 数值
+/// </summary>
+public class PartAttributeTextIcon : PartAttributeIcon ,PartAttribute
+{
+    public string type;
+    public string key;
+    public string descKey;
+
+
+    public PartAttributeTextIcon(string descKey)
+    {
+        this.descKey = descKey;
+        sort = PartAttributeConfig.GetSort(descKey);
+    }
+
+    public float sort { get; set; }
+
+    public string ToTextString()
+    {
+        return GettNameText() + PartAttributeConfig.space + GetValueText();
+    }
+
+    public string GettNameText()
+    {
+        return PartAttributeConfig.GetAttribueName(descKey);
+    }
+
+    public string GetValueText()
+    {
+        return ConfigInlineIcon.Get(key)+ CibaLocalization.Get(type, key);
+    }
+
+    public string GetAddText()
+    {
+        return string.Empty;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using WelveNo;
+
+public class PurchaseVip : ShopPurchaseController
+{
+}

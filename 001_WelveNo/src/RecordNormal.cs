@@ -1,0 +1,6 @@
+using WelveNo;
+
+public class RecordNormal : ShopRecordController
+{
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using WelveNo;
+
+public class RecordPlayerItemDailyLimit : RecordDailyLimit
+{
+    private string type = string.Empty;
+
+    public override string GetStateDesc()
+    {
+        return base.GetStateDesc() + "\n" + CibaLocalization.Format(5, "Default", "PlayerItem_State", VSWorldData.items[type]);
+
+    }
+
+    public override void Init(InfoControllerParam p, InfoShopProduct infoShop)
+    {
+        base.Init(p, infoShop);
+
+        type = p.GetStr("type", string.Empty);
+    }
+}

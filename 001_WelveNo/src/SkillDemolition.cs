@@ -1,0 +1,19 @@
+using UnityEngine;
+using Rentara;
+
+public class SkillDemolition : Skill
+{
+    protected override void OnStartCast()
+    {
+    }
+
+    protected override void OnEndCast()
+    {
+    }
+
+    protected override void OnNew()
+    {
+        AOEHolder target = unit.gameObject.AddComponent<AOEHolder>();
+        target.Init( this);
+    }
+}

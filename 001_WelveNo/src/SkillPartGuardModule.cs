@@ -1,0 +1,6 @@
+public class SkillPartGuardModule : Skill
+{
+	protected override void OnNew()
+	{
+	}
+}

@@ -1,0 +1,167 @@
+using System.Collections.Generic;
+using SoyEngine;
+using UnityEngine;
+using VS;
+using VS.UI;
+using VSCommon;
+using VSCommon.Protocol;
+
+public class SkillPartMedicLinkModule : Skill
+{
+	private struct UnitAndDis
+	{
+		public Unit unit;
+
+		public float dis;
+
+		public UnitAndDis(Unit u, float d)
+		{
+			unit = u;
+			dis = d;
+		}
+	}
+
+	public int hpRecoverPerSec;
+
+	public float radius;
+
+	public int count;
+
+	private List<MedicLink> links = new List<MedicLink>();
+
+	private float timer;
+
+	private List<UnitAndDis> __tempNeedMedic = new List<UnitAndDis>();
+
+	private List<UnitAndDis> __tempCanLink = new List<UnitAndDis>();
+
+	protected override void OnEndCast()
+	{
+	}
+
+	protected override void OnStartCast()
+	{
+	}
+
+	protected override void OnNew()
+	{
+		hpRecoverPerSec = (int)attr.Get("hpRecoverPerSec");
+		radius = attr.Get("radius");
+		count = (int)attr.Get("count");
+		Transform transform = base.unit.transform.Find("MedicPoint");
+		if (transform == null)
+		{
+			transform = base.unit.transform;
+		}
+		for (int i = 0; i < count; i++)
+		{
+			GameObject gameObject = BulletManager.CreateUnmanaged("MedicLink", base.unit);
+			gameObject.transform.parent = transform;
+			gameObject.transform.localPosition = new Vector3(0f, 0f, -0.1f);
+			MedicLink component = gameObject.GetComponent<MedicLink>();
+			links.Add(component);
+			component.Init(base.unit, hpRecoverPerSec, radius);
+		}
+	}
+
+	public override void OnUpdate()
+	{
+		base.OnUpdate();
+		VSUnitAI component = base.unit.GetComponent<VSUnitAI>();
+		if (component == null || !Common.isInBattle)
+		{
+			return;
+		}
+		timer += Time.deltaTime;
+		if (!(timer < 0.25f))
+		{
+			timer = 0f;
+			CibaLinkedList<VSUnitAI> cibaLinkedList = VSBattle.chlUnits[component.player][component.channel];
+			int num = count;
+			foreach (MedicLink link in links)
+			{
+				if (link.inMedic)
+				{
+					num--;
+				}
+			}
+			if (num <= 0)
+			{
+				return;
+			}
+			__tempNeedMedic.Clear();
+			__tempCanLink.Clear();
+			foreach (VSUnitAI item in cibaLinkedList)
+			{
+				if (!(item == null) && !(item.unit == null) && item.unit.isValid && !(Mathf.Abs(item.unit.position.y) > 2000f) && !(item.unit == base.unit))
+				{
+					Vector2 vector = item.unit.position - base.unit.position;
+					float sqrMagnitude = vector.sqrMagnitude;
+					if (!(sqrMagnitude >= radius * radius * 0.81f))
+					{
+						Buff buff = item.unit.buffList.Get("MedicLink");
+						if (buff == null)
+						{
+							if (item.unit.curHp < item.unit.hp)
+							{
+								__tempNeedMedic.Add(new UnitAndDis(item.unit, sqrMagnitude));
+							}
+							else
+							{
+								__tempCanLink.Add(new UnitAndDis(item.unit, sqrMagnitude));
+							}
+						}
+					}
+				}
+			}
+			if (__tempNeedMedic.Count > 0)
+			{
+				__tempNeedMedic.Sort((UnitAndDis x, UnitAndDis y) => (!(x.dis > y.dis)) ? (-1) : 1);
+				foreach (MedicLink link2 in links)
+				{
+					if (link2.inMedic)
+					{
+						continue;
+					}
+					if (link2.inLink)
+					{
+						link2.EndLink();
+					}
+					link2.Link(__tempNeedMedic[0].unit);
+					__tempNeedMedic.RemoveAt(0);
+					num--;
+					if (num == 0 || __tempNeedMedic.Count == 0)
+					{
+						break;
+					}
+				}
+			}
+			int num2 = count;
+			foreach (MedicLink link3 in links)
+			{
+				if (link3.inLink)
+				{
+					num2--;
+				}
+			}
+			if (num2 <= 0 || __tempCanLink.Count <= 0)
+			{
+				return;
+			}
+			__tempCanLink.Sort((UnitAndDis x, UnitAndDis y) => (!(x.unit.position.y < y.unit.position.y)) ? (-1) : 1);
+			foreach (MedicLink link4 in links)
+			{
+				if (!link4.inLink)
+				{
+					link4.Link(__tempCanLink[0].unit);
+					__tempCanLink.RemoveAt(0);
+					num--;
+					if (num == 0 || __tempCanLink.Count == 0)
+					{
+						break;
+					}
+				}
+			}
+		}
+	}
+}

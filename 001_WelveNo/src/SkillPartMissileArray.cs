@@ -1,0 +1,60 @@
+using System.Collections;
+using SoyEngine;
+using UnityEngine;
+using VS;
+using VS.UI;
+using VSCommon;
+using VSCommon.Protocol;
+
+public class SkillPartMissileArray : Skill
+{
+	private int attackCount;
+
+	private AttackInfo attackInfo = new AttackInfo();
+
+	private string flyerTypeName = "Missile";
+
+	protected override void OnEndCast()
+	{
+	}
+
+	protected override void OnStartCast()
+	{
+		float num = 90f / (float)attackCount;
+		float num2 = (float)(-attackCount / 2) * num;
+		if (base.unit.playerId == 1)
+		{
+			num2 += 180f;
+		}
+		for (int i = 0; i < attackCount; i++)
+		{
+			AttackInfo attackInfo = this.attackInfo.Copy();
+			attackInfo.bulletDistance *= Random.Range(0.8f, 1.2f);
+			attackInfo.bulletRotateSpeed *= Random.Range(0.9f, 1.1f);
+			Vector3 vector = VSUtils.AngleToDir(num2 + num * (float)i);
+			BulletManager.CreateBullet(flyerTypeName, vector, base.unit.transform.position + vector * base.unit.boundRadius * 1.5f, base.unit, attackInfo);
+		}
+	}
+
+	private IEnumerator _StartCastSkill(float time)
+	{
+		yield return new WaitForSeconds(time);
+		allowCast = true;
+	}
+
+	protected override void OnInit()
+	{
+		allowCast = false;
+		if (Common.isInBattle)
+		{
+			VSBattle.monoInstance.StartCoroutine(_StartCastSkill(3f));
+		}
+	}
+
+	protected override void OnNew()
+	{
+		attackInfo = SkillAttackInfoLoader.LoadAttackInfo(this);
+		flyerTypeName = attr.info.GetStr("bullet", flyerTypeName);
+		attackCount = (int)attr.Get("attackCount");
+	}
+}

@@ -1,0 +1,22 @@
+using SoyEngine;
+using UnityEngine;
+using VS;
+using VS.UI;
+using VSCommon;
+using VSCommon.Protocol;
+
+public class SkillRogue : Skill
+{
+	public float speedAdd;
+
+	private BuffRogue buff;
+
+	protected override void OnStartCast()
+	{
+		Buff.CreateAndAdd<BuffRogue>(base.unit, this, "Rogue");
+	}
+
+	protected override void OnNew()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using CibaFramework;
+
+
+public class StartUpCommand : CibaControllerCommand
+{
+	public StartUpCommand() { }
+	public override void Execute(ICibaMessage message)
+	{
+		
+	}
+}

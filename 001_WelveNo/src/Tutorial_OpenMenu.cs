@@ -1,0 +1,7 @@
+/*
+ * An empty MonoBehaviour that adds no behaviour of its own.
+ */
+using UnityEngine;
+
+public class Tutorial_OpenMenu : MonoBehaviour {
+}

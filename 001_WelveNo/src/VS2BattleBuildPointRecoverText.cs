@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+class VS2BattleBuildPointRecoverText : MonoBehaviour
+{
+    void Update()
+    {
+        var z = VS2BattleMain.instance.player0Building.recoverSpeed + VS2BattleMain.instance.player0Building.techSkillRecoverSpeedAdd;
+        var z2 = VS2BattleMain.instance.player0Building.captureRecoverSpeedAdd + VS2BattleMain.instance.player0Building.buffRecoverSpeedAdd;
+        int num = (int)((z + z2) / 2.5f * 36);
+        string text = string.Empty;
+        for (int i = 0; i < num; i++)
+        {
+            text += "|";
+        }
+        GetComponent<Text>().text = text;
+    }
+}

@@ -1,0 +1,2 @@
+using UnityEngine;
+using System.Xml.Serialization;

@@ -1,0 +1,86 @@
+using WelveNo;
+using DG.Tweening;
+using I2.Loc;
+using UnityEngine;
+using UnityEngine.UI;
+using UMPS;
+
+public class VSMsgBoxMore : AlralioModalDialog
+{
+	public GameObject mainPanel;
+	public ToDoTipsPoint todoTipMail;
+	public Image highlight;
+
+	public VSMsgBoxMore()
+	{
+	}
+
+	public override void Show()
+	{
+		this.gameObject.SetActive(true);
+		shown = true;
+
+		Time.timeScale = 1.0f;
+
+		DOTween.Kill(this);
+		mainPanel.transform.localPosition = Vector3.zero;
+		mainPanel.transform.DOLocalMoveX(-1080.0f, 0.25f).From().SetUpdate(true).SetId(this);
+
+		todoTipMail.Show(() =>
+		{
+			if(VSWorldData.HasNewMail() == false)
+				return ToDoTipsType.None;
+			return ToDoTipsType.Normal;
+		});
+
+		highlight.enabled = VSOption.soundEnable;
+	}
+
+	public override void Hide()
+	{
+		shown = false;
+
+		DOTween.Kill(this);
+		mainPanel.transform.localPosition = Vector3.zero;
+		mainPanel.transform.DOLocalMoveX(1080.0f, 0.25f).SetUpdate(true).OnComplete(() =>
+		{
+			this.gameObject.SetActive(false);
+		}).SetId(this);
+	}
+
+	public void OnClickAccount()
+	{
+		VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
+
+		AlralioModalDialogManager.ExitWindow(this, ModalDialogExitCode.Cancel);
+
+		if(GameClient.dataUser.isRegister)
+			AlralioModalDialogManager.ShowWindow("MessageBoxUserInfo");
+		else
+			AlralioModalDialogManager.ShowWindow("MessageBoxUserRegister").Get<VSMsgBoxRegister>().Init(false);
+	}
+
+	public void OnClickMail()
+	{
+		AlralioModalDialogManager.ExitWindow(this, ModalDialogExitCode.Cancel);
+		VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
+
+		VSLobbyMain.instance.ui.pageManager.Show("Mail");
+	}
+
+	public void OnClickSound()
+	{
+		if(VSOption.soundEnable == true)
+		{
+			VSAudioPlayer.EnableSound(false);
+		}
+		else
+		{
+			VSAudioPlayer.EnableSound(true);
+		}
+
+		highlight.enabled = VSOption.soundEnable;
+
+		VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
+	}
+}

@@ -1,0 +1,99 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class VSTalentTechItemButton : MonoBehaviour, IPointerDownHandler
+{
+	private Text textLevel;
+
+	private Image imageIcon;
+
+	private VSTalentTechType techType;
+
+	private string infoStr;
+
+	private void Awake()
+	{
+		imageIcon = base.transform.Find("Icon").GetComponent<Image>();
+		textLevel = base.transform.Find("Text").GetComponent<Text>();
+		try
+		{
+			techType = (VSTalentTechType)(int)Enum.Parse(typeof(VSTalentTechType), base.name);
+		}
+		catch (Exception)
+		{
+			base.gameObject.SetActive(value: false);
+		}
+		string text = techType.ToString();
+		imageIcon.sprite = CibaResourceManager.instance.LoadAsset<Sprite>("GUI/TechIcon", text);
+	}
+
+	public void Show()
+	{
+		_Set();
+	}
+
+	private void _Set()
+	{
+		InfoTalentTech infoTalentTech = VSTalentTechDefine.Get(techType);
+		int tech = VSWorldData.talentTech.GetTech(techType);
+		textLevel.text = tech + "/" + infoTalentTech.maxLevel;
+		bool flag = VSWorldData.talentTech.IsTechEnable(techType);
+		if (flag)
+		{
+			imageIcon.color = Color.white;
+			textLevel.color = Color.yellow;
+		}
+		else
+		{
+			imageIcon.color = new Color(0.3f, 0.3f, 0.3f);
+			textLevel.color = new Color(0.5f, 0.5f, 0.5f);
+		}
+	}
+
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		if (VSPopupTechInfoWindow.curTechType == techType && VSPopupTechInfoWindow.isInShown)
+		{
+			VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
+			VSAudioPlayer.PlayOneShot(VSAudio.UIUnlock);
+			bool flag = VSWorldData.talentTech.IsTechEnable(techType);
+			InfoTalentTech infoTalentTech = VSTalentTechDefine.Get(techType);
+			int tech = VSWorldData.talentTech.GetTech(techType);
+			if (!flag)
+			{
+				VSPopupTechInfoWindow.HideTech();
+				CibaPopupTextWindow.ShowMsgWithKey("NoReachFront", (Vector2)base.GetComponent<RectTransform>().position + new Vector2(0f, -120f - base.GetComponent<RectTransform>().sizeDelta.y / 2f), 3f);
+			}
+			else if (tech >= infoTalentTech.maxLevel)
+			{
+				VSPopupTechInfoWindow.HideTech();
+				CibaPopupTextWindow.ShowMsgWithKey("MaxLevelLimit", (Vector2)base.GetComponent<RectTransform>().position + new Vector2(0f, -120f - base.GetComponent<RectTransform>().sizeDelta.y / 2f), 3f);
+			}
+			else if ((int)VSWorldData.talentTech.techPointLeft <= 0)
+			{
+				VSPopupTechInfoWindow.HideTech();
+				CibaPopupTextWindow.ShowMsgWithKey("NoEnoughTalentTechPoint", (Vector2)base.GetComponent<RectTransform>().position + new Vector2(0f, -120f - base.GetComponent<RectTransform>().sizeDelta.y / 2f), 3f);
+			}
+			else
+			{
+				VSWorldData.talentTech.LevelUpTech(techType);
+				_Set();
+			}
+		}
+		else
+		{
+			VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
+			Vector3 vector = RectTransformUtility.WorldToScreenPoint(null, base.transform.position);
+			if (vector.y < (float)Screen.height * 0.26041666f)
+			{
+				VSPopupTechInfoWindow.ShowTech(techType, vector + new Vector3(0f, (float)Screen.height / 1920f * (base.GetComponent<RectTransform>().sizeDelta.y + 320f)));
+			}
+			else
+			{
+				VSPopupTechInfoWindow.ShowTech(techType, vector - new Vector3(0f, (float)Screen.height / 1920f * (base.GetComponent<RectTransform>().sizeDelta.y / 2f)));
+			}
+		}
+	}
+}

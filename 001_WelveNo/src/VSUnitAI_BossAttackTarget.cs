@@ -1,0 +1,56 @@
+public class VSUnitAI_BossAttackTarget : VSUnitAI_Boss
+{
+    protected override bool CmdUpdate_VSMove(Cmd cmd, bool firstIn)
+    {
+        bool hit = false;
+
+        if(VSBattle.isBattleVS)
+        {
+            if(moveEndPosY > 0 && unit.position.y < -VSConst.battleVSStartPosY + 150)
+            {
+                hit = true;
+            }
+            else if(moveEndPosY < 0 && unit.position.y > VSConst.battleVSStartPosY - 150)
+            {
+                hit = true;
+            }
+        }
+
+        if(!hit)
+        {
+            m_AttackTargetUnit = _DetectTarget(m_AttackTargetUnit, attackDistance);
+            if(m_AttackTargetUnit != null)
+            {
+                unit.targetLocked = m_AttackTargetUnit;
+                unit.AimTarget(m_AttackTargetUnit);
+                unit.MoveTo(UnityEngine.Vector3.zero);
+                unit.Fire(FireControl.Hold);
+                return true;
+            }
+
+            m_AttackTargetUnit = _CanAttckEnemyBase();
+            if(m_AttackTargetUnit != null)
+            {
+                unit.targetLocked = m_AttackTargetUnit;
+                unit.AimTarget(m_AttackTargetUnit);
+                unit.MoveTo(UnityEngine.Vector3.zero);
+                unit.Fire(FireControl.Hold);
+                return true;
+            }
+
+            m_AttackTargetUnit = _CanAttckEnemyTurret();
+            if(m_AttackTargetUnit != null)
+            {
+                unit.targetLocked = m_AttackTargetUnit;
+                unit.AimTarget(m_AttackTargetUnit);
+                unit.MoveTo(UnityEngine.Vector3.zero);
+                unit.Fire(FireControl.Hold);
+                return true;
+            }
+        }
+
+        unit.Fire(FireControl.Release);
+        unit.MoveTo(new UnityEngine.Vector3(unit.transform.position.x, moveEndPosY, 1));
+        return true;
+    }
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class VSUnitAI_BossH3 : VSUnitAI{}

@@ -1,0 +1,78 @@
+using UnityEngine;
+using CibaLibs;
+
+public class VSUnitAI_Light : VSUnitAI
+{
+	protected override bool CmdUpdate_VSMove(VSUnitAI.Cmd cmd, bool firstIn)
+    {
+		this.m_AttackTargetUnit = this._DetectTargetLight(this.m_AttackTargetUnit);
+		bool flag = this.m_AttackTargetUnit != null;
+		if (!flag)
+		{
+			bool flag3 = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
+			if (!flag3)
+			{
+				this.m_AttackTargetUnit = this._CanAttckEnemyTurret();
+			}
+		}
+		bool flag5 = this.m_AttackTargetUnit != null;
+		if (flag5)
+		{
+			float sqrMagnitude = (this.m_AttackTargetUnit.position - this.unit.position).sqrMagnitude;
+			bool flag2 = sqrMagnitude > 1000000f;
+			if (flag2)
+			{
+				this.unit.MoveTo(new Vector3(this.unit.position.x, this.m_AttackTargetUnit.position.y, 0.5f));
+			}
+			else
+			{
+				this.unit.MoveTo(Vector3.zero);
+				this.unit.AimTarget(this.m_AttackTargetUnit);
+				this.unit.Fire(FireControl.Hold);
+			}
+		}
+		return true;
+    }
+
+	protected Unit _DetectTargetLight(Unit curTarget)
+	{
+		bool flag = curTarget != null && curTarget.isValid;
+		Unit result;
+		if (flag)
+		{
+			result = curTarget;
+		}
+		else
+		{
+			CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[1 - this.player][this.channel];
+			foreach (var vSUnitAI in chanUnits)
+			{
+                if (!vSUnitAI.unit.isValid)
+                {
+                    continue;
+                }
+                if (Mathf.Abs(vSUnitAI.unit.position.y) > VSConst.battleFaraway)
+                {
+                    continue;
+                }
+				if(this.moveEndPosY > 0f)
+				{
+                    if(vSUnitAI.unit.position.y < unit.position.y - 300)
+					{
+                        continue;
+					}
+				}
+				else
+				{
+                    if (vSUnitAI.unit.position.y > unit.position.y + 300)
+                    {
+                        continue;
+                    }
+                }
+				return vSUnitAI.unit;
+			}
+			result = null;
+		}
+		return result;
+	}
+}

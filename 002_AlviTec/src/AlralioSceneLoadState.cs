@@ -1,0 +1,4 @@
+public class AlralioSceneLoadState
+{
+    public int sceneLoadCount;
+}

@@ -1,0 +1,9 @@
+using System;
+
+public static class DateTimeHelper
+{
+	public static bool IsNoInitTime(this DateTime dateTime)
+	{
+		return AlralioDateTime.IsNoInitTime (dateTime);
+	}
+}
