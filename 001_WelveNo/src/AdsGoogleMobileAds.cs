@@ -1,5 +1,5 @@
 /*
- * Wraps the Google Mobile Ads plugin behind the AlralioAdsBase interface for one network entry in
+ * Wraps the Google Mobile Ads plugin behind the CibaAdsBase interface for one network entry in
  * the game's configuration. Init copies the app id and ad unit ids from the config entry at the
  * given index and initializes the SDK once. After that, each Prepare call loads an ad, Show
  * displays it, and Destroy releases it. Plugin events come back through the Handle methods. These
@@ -11,7 +11,7 @@ using UnityEngine;
 using System;
 using GoogleMobileAds.Api;
 
-	public class AdsGoogleMobileAds : AlralioAdsBase
+	public class AdsGoogleMobileAds : CibaAdsBase
 	{
 		
 		/// <summary>
@@ -45,7 +45,7 @@ using GoogleMobileAds.Api;
 		}
 		
 		
-		public override void Init(AlralioChlCfg cfg, int index,AlralioAdsCallbackInfo callback)
+		public override void Init(CibaChlCfg cfg, int index,CibaAdsCallbackInfo callback)
 		{
 			_callback = callback;
 			_index = index;

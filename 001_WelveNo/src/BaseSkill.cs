@@ -334,7 +334,7 @@ public class SkillBaseDefenceField : BaseSkill
             if (isPlayer0)
             {
                 VSBattle.onUnitCreatedPlayer0 += OnUnitCreated;
-                AlralioLinkedList<VSUnitAI> unitList = VSBattle.chlUnits[0][castChannel];
+                CibaLinkedList<VSUnitAI> unitList = VSBattle.chlUnits[0][castChannel];
                 unitList.ForEach((u) =>
                 {
                     SetUnitBuffOnStart(u.unit);
@@ -343,7 +343,7 @@ public class SkillBaseDefenceField : BaseSkill
             else
             {
                 VSBattle.onUnitCreatedEnemy1 += OnUnitCreated;
-                AlralioLinkedList<VSUnitAI> unitList = VSBattle.chlUnits[1][castChannel];
+                CibaLinkedList<VSUnitAI> unitList = VSBattle.chlUnits[1][castChannel];
                 unitList.ForEach((u) =>
                 {
                     SetUnitBuffOnStart(u.unit);
@@ -394,7 +394,7 @@ public class SkillBaseDefenceField : BaseSkill
 
         lifeTimeAfterArrive = attr.Get("lifeTimeAfterArrive", 0);
         //特效
-        GameObject prefab = AlralioResourceManager.instance.LoadAsset<GameObject>("Model/Effect", effectName);
+        GameObject prefab = CibaResourceManager.instance.LoadAsset<GameObject>("Model/Effect", effectName);
         if (prefab != null)
         {
             _goEffect = MonoBehaviour.Instantiate(prefab) as GameObject;
@@ -444,14 +444,14 @@ public abstract class BaseSkill : Skill
         VSAudioPlayer.PlayOneShot(VSAudio.SkillCast, 1f);
         if (isPlayer0)
         {
-            string msg = AlralioLocalization.FormatScene("MyCastSkillBase", new object[] { AlralioLocalization.GetCore("Skill", name) });
-            AlralioMsgScrollManager.ShowMsg(msg);
+            string msg = CibaLocalization.FormatScene("MyCastSkillBase", new object[] { CibaLocalization.GetCore("Skill", name) });
+            CibaMsgScrollManager.ShowMsg(msg);
             _SendReinforcements();
         }
         else
         {
-            string msg = AlralioLocalization.FormatScene("EnemyCastSkillBase", new object[] { AlralioLocalization.GetCore("Skill", name) });
-            AlralioMsgScrollManager.ShowMsg(msg);
+            string msg = CibaLocalization.FormatScene("EnemyCastSkillBase", new object[] { CibaLocalization.GetCore("Skill", name) });
+            CibaMsgScrollManager.ShowMsg(msg);
         }
         if (onCastNotify != null)
         {
@@ -633,7 +633,7 @@ public class SkillBasePointAdd : BaseSkill
     {
         if (Common.isInBattle && VS2BattleMain.instance != null)
         {
-            AlralioMsgScrollManager.ShowSceneMsgWithKey("SkillBasePointAddOver");
+            CibaMsgScrollManager.ShowSceneMsgWithKey("SkillBasePointAddOver");
             if (isPlayer0)
             {
                 VS2BattleMain.instance.player0Building.buffRecoverSpeedAdd -= recoverAdd;
@@ -648,7 +648,7 @@ public class SkillBasePointAdd : BaseSkill
     {
         if (Common.isInBattle && VS2BattleMain.instance != null)
         {
-            AlralioMsgScrollManager.ShowSceneMsgWithKey("SkillBasePointAddStart");
+            CibaMsgScrollManager.ShowSceneMsgWithKey("SkillBasePointAddStart");
             if (isPlayer0)
             {
                 VS2BattleMain.instance.player0Building.AddPoint(pointAdd);

@@ -43,7 +43,7 @@ public class BuffManager
             }
             catch (System.Exception ex)
             {
-                AlralioLog.Error("Create Buff(lua) fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
+                CibaLog.Error("Create Buff(lua) fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -56,7 +56,7 @@ public class BuffManager
             }
             catch (Exception ex)
             {
-                AlralioLog.Error("Create Buff fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
+                CibaLog.Error("Create Buff fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -77,7 +77,7 @@ public class BuffManager
             }
             catch (System.Exception ex)
             {
-                AlralioLog.Error("Create Buff(lua) fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
+                CibaLog.Error("Create Buff(lua) fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -90,7 +90,7 @@ public class BuffManager
             }
             catch (Exception ex)
             {
-                AlralioLog.Error("Create Buff fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
+                CibaLog.Error("Create Buff fail : " + buffTypeName + ":" + ex.Message, ex.StackTrace);
                 return null;
             }
         }

@@ -23,7 +23,7 @@ public class BulletManager
         Color color = modelStyle.color;
         if (modelStyleRef.scale > 0) scale = modelStyleRef.scale;
         if (modelStyleRef.skin != string.Empty) skin = modelStyleRef.skin;
-        if (modelStyleRef.color != string.Empty) color = AlralioColor.HexStrToColor(modelStyleRef.color);
+        if (modelStyleRef.color != string.Empty) color = CibaColor.HexStrToColor(modelStyleRef.color);
 
         if (color.a > 0)
         {
@@ -54,7 +54,7 @@ public class BulletManager
         }
         else
         {
-            model.New(im, effectList, AlralioColor.HexStrToColor(modelRef.color), faction, modelRef.scale, modelRef.skin);
+            model.New(im, effectList, CibaColor.HexStrToColor(modelRef.color), faction, modelRef.scale, modelRef.skin);
         }
 
         return model;
@@ -95,7 +95,7 @@ public class BulletManager
             }
             else
             {
-                AlralioLog.Error("BulletManager: Create lua bullet controller fail: " + ib.infoController.name);
+                CibaLog.Error("BulletManager: Create lua bullet controller fail: " + ib.infoController.name);
                 return null;
             }
         }

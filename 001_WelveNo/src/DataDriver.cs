@@ -1,13 +1,13 @@
 using System;
 using System.Xml.Serialization;
 
-public class DataDriver : IAlralioTPCheckable
+public class DataDriver : ICibaTPCheckable
 {
     public int id;			// 芯片Id
-	AlralioTPString _name = new AlralioTPString(string.Empty);
-	AlralioTPInt _level = new AlralioTPInt(0, string.Empty);
-	AlralioTPInt _quality = new AlralioTPInt(0, string.Empty);
-	AlralioTPInt _star = new AlralioTPInt(0, string.Empty);
+	CibaTPString _name = new CibaTPString(string.Empty);
+	CibaTPInt _level = new CibaTPInt(0, string.Empty);
+	CibaTPInt _quality = new CibaTPInt(0, string.Empty);
+	CibaTPInt _star = new CibaTPInt(0, string.Empty);
 	public string name
 	{
 		set { _name.value = value; }
@@ -42,7 +42,7 @@ public class DataDriver : IAlralioTPCheckable
 	{
 	}
 	
-	// AlralioTP防伪检测与修正
+	// CibaTP防伪检测与修正
 	public void TP_Check()
 	{
 		_name.TP_Check();
@@ -110,10 +110,10 @@ public class DataDriver : IAlralioTPCheckable
 	public string desc {
 		get {
 			InfoDriver info = InfoDriver.Get(name);
-			string text = AlralioLocalization.FormatCore("Char", info.charType.ToString(), CharTypeValueHelper.Format(info.charType, value));
+			string text = CibaLocalization.FormatCore("Char", info.charType.ToString(), CharTypeValueHelper.Format(info.charType, value));
 			if (info.charType2 > 0)
 			{
-				text += "\n" + AlralioLocalization.FormatCore("Char", info.charType2.ToString(), CharTypeValueHelper.Format(info.charType2, value2));	
+				text += "\n" + CibaLocalization.FormatCore("Char", info.charType2.ToString(), CharTypeValueHelper.Format(info.charType2, value2));	
 			}
 			return text;
 		}

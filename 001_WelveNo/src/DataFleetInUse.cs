@@ -24,7 +24,7 @@ public class DataFleetInUse
 	public bool init { get; private set; }
 	public bool dirty { get; private set; }
 
-	public void FillDataFromRsp(AlralioRequest require)
+	public void FillDataFromRsp(CibaRequest require)
 	{
 		try {
 			if (!require.dataRsp.HasField(dataTarget))

@@ -6,11 +6,11 @@ using UnityEngine;
 using System.Linq;
 
 [XmlRoot("GenericUnit")]
-public class DataGenericUnit : IAlralioTPCheckable
+public class DataGenericUnit : ICibaTPCheckable
 {
-	AlralioTPString _name = new AlralioTPString(string.Empty);
-	AlralioTPInt _level = new AlralioTPInt(0, string.Empty);
-	AlralioTPInt _star = new AlralioTPInt(0, string.Empty);
+	CibaTPString _name = new CibaTPString(string.Empty);
+	CibaTPInt _level = new CibaTPInt(0, string.Empty);
+	CibaTPInt _star = new CibaTPInt(0, string.Empty);
 
     public DataGenericUnit(string name, int level = 1, int star = 0)
     {
@@ -42,7 +42,7 @@ public class DataGenericUnit : IAlralioTPCheckable
         set { _level.value = value; }
     }
 
-	// AlralioTP防伪检测与修正
+	// CibaTP防伪检测与修正
 	public virtual void TP_Check()
 	{
 		_name.TP_Check();
@@ -72,12 +72,12 @@ public class DataGenericUnitEx : DataGenericUnit
     [LuaInterface.NoToLua]
     public List<int> driverInstall = new List<int>();		// 已安装芯片Id列表
     [LuaInterface.NoToLua]
-    public List<AlralioTPInt> slotLevel = new List<AlralioTPInt>();		// 芯片槽等级列表
+    public List<CibaTPInt> slotLevel = new List<CibaTPInt>();		// 芯片槽等级列表
     [LuaInterface.NoToLua]
 	public Dictionary<int, DataDriver> drivers = new Dictionary<int, DataDriver>();		// 安装槽数据
     List<DataDriver> _driverList = new List<DataDriver>();		// 安装槽数据表，与drivers指向共同的DataDriver实例，芯片Id用作下标
     [LuaInterface.NoToLua]
-    AlralioTPInt _blueprint = new AlralioTPInt(0, string.Empty);		// 蓝图数量
+    CibaTPInt _blueprint = new CibaTPInt(0, string.Empty);		// 蓝图数量
 
     public DataGenericUnitEx()
 	{
@@ -97,7 +97,7 @@ public class DataGenericUnitEx : DataGenericUnit
 		}
 		JSONObject slot = data["sl"];
 		for (int i = 0; i < slot.Count; ++i) {
-			slotLevel.Add(new AlralioTPInt((int)slot[i].n, string.Empty));
+			slotLevel.Add(new CibaTPInt((int)slot[i].n, string.Empty));
 		}
 
         _driverList.Add(null);
@@ -124,7 +124,7 @@ public class DataGenericUnitEx : DataGenericUnit
 			driverInstall.Add(0);
 		}
 		while (slotLevel.Count < (int)ConfigDriver._.InstallSlotCount) {
-			slotLevel.Add(new AlralioTPInt(0, string.Empty));
+			slotLevel.Add(new CibaTPInt(0, string.Empty));
 		}
 
 		for (int i = 0; i < driverInstall.Count; ++i) {
@@ -144,7 +144,7 @@ public class DataGenericUnitEx : DataGenericUnit
         set { _blueprint.value = value; }
     }
 
-	// AlralioTP防伪检测与修正
+	// CibaTP防伪检测与修正
 	public override void TP_Check()
 	{
 		_driverList.ForEach(i => {if(i != null){ i.TP_Check(); } });
@@ -257,7 +257,7 @@ public class DataGenericUnitEx : DataGenericUnit
 	public string researchProgress {
 		get {
             if (isUnlock) {
-                return AlralioLocalization.GetUI("ResearchComplete");
+                return CibaLocalization.GetUI("ResearchComplete");
             }
 
 			return blueprint + "/" + InfoGenericUnitResearch.Get(name, true).unlockCount;

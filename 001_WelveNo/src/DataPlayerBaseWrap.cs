@@ -165,7 +165,7 @@ public class DataPlayerBaseWrap
 		{
 			setExpFieldFunction = set__exp;
 		}
-		// The underscore names push and accept the AlralioTPInt objects themselves. The exp,
+		// The underscore names push and accept the CibaTPInt objects themselves. The exp,
 		// level and talentTechPoint entries below push and accept plain integers.
 		L.RegVar("_exp", getExpFieldFunction, setExpFieldFunction);
 		if (getLevelFieldFunction == null)
@@ -287,15 +287,15 @@ public class DataPlayerBaseWrap
 		try
 		{
 			// Dispatches on the type of argument 2 because FillData has two overloads. A
-			// AlralioRequest is tried first, then a JSONObject. Any other count or type, such as
+			// CibaRequest is tried first, then a JSONObject. Any other count or type, such as
 			// player:FillData(5), falls through to the Lua error below.
 			int count = LuaDLL.lua_gettop(L);
-			if (count == 2 && TypeChecker.CheckTypes<AlralioRequest>(L, 2))
+			if (count == 2 && TypeChecker.CheckTypes<CibaRequest>(L, 2))
 			{
 				// The player is checked only after a branch has matched, so a bad first argument
 				// is reported as a type error for argument 1.
 				DataPlayerBase player = (DataPlayerBase)ToLua.CheckObject<DataPlayerBase>(L, 1);
-				AlralioRequest request = (AlralioRequest)ToLua.ToObject(L, 2);
+				CibaRequest request = (CibaRequest)ToLua.ToObject(L, 2);
 				player.FillData(request);
 				return 0;
 			}
@@ -321,9 +321,9 @@ public class DataPlayerBaseWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataPlayerBase player = (DataPlayerBase)ToLua.CheckObject<DataPlayerBase>(L, 1);
-			// Unlike FillData, this accepts only a AlralioRequest as argument 2. CheckObject
+			// Unlike FillData, this accepts only a CibaRequest as argument 2. CheckObject
 			// raises a type error for anything else, including a JSONObject.
-			AlralioRequest request = (AlralioRequest)ToLua.CheckObject<AlralioRequest>(L, 2);
+			CibaRequest request = (CibaRequest)ToLua.CheckObject<CibaRequest>(L, 2);
 			player.CheckData(request);
 			return 0;
 		}
@@ -532,7 +532,7 @@ public class DataPlayerBaseWrap
 		{
 			target = ToLua.ToObject(L, 1);
 			DataPlayerBase player = (DataPlayerBase)target;
-			// PushObject hands Lua the AlralioTPInt object itself as userdata, not a number.
+			// PushObject hands Lua the CibaTPInt object itself as userdata, not a number.
 			// Scripts therefore get a reference to the object.
 			ToLua.PushObject(L, player._exp);
 			return 1;
@@ -568,7 +568,7 @@ public class DataPlayerBaseWrap
 		{
 			target = ToLua.ToObject(L, 1);
 			DataPlayerBase player = (DataPlayerBase)target;
-			// Same pattern as _exp: the AlralioTPInt object is pushed as userdata, not converted
+			// Same pattern as _exp: the CibaTPInt object is pushed as userdata, not converted
 			// to a number.
 			ToLua.PushObject(L, player._talentTechPoint);
 			return 1;
@@ -730,9 +730,9 @@ public class DataPlayerBaseWrap
 		{
 			target = ToLua.ToObject(L, 1);
 			DataPlayerBase player = (DataPlayerBase)target;
-			// Assigning replaces the whole AlralioTPInt object. A plain number, as in player._exp
-			// = 5, raises a type error because CheckObject demands a AlralioTPInt.
-			player._exp = (AlralioTPInt)ToLua.CheckObject<AlralioTPInt>(L, 2);
+			// Assigning replaces the whole CibaTPInt object. A plain number, as in player._exp
+			// = 5, raises a type error because CheckObject demands a CibaTPInt.
+			player._exp = (CibaTPInt)ToLua.CheckObject<CibaTPInt>(L, 2);
 			return 0;
 		}
 		catch (Exception e)
@@ -749,7 +749,7 @@ public class DataPlayerBaseWrap
 		{
 			target = ToLua.ToObject(L, 1);
 			DataPlayerBase player = (DataPlayerBase)target;
-			player._level = (AlralioTPInt)ToLua.CheckObject<AlralioTPInt>(L, 2);
+			player._level = (CibaTPInt)ToLua.CheckObject<CibaTPInt>(L, 2);
 			return 0;
 		}
 		catch (Exception e)
@@ -766,8 +766,8 @@ public class DataPlayerBaseWrap
 		{
 			target = ToLua.ToObject(L, 1);
 			DataPlayerBase player = (DataPlayerBase)target;
-			// Same rule as _exp: only a AlralioTPInt object can be assigned here.
-			player._talentTechPoint = (AlralioTPInt)ToLua.CheckObject<AlralioTPInt>(L, 2);
+			// Same rule as _exp: only a CibaTPInt object can be assigned here.
+			player._talentTechPoint = (CibaTPInt)ToLua.CheckObject<CibaTPInt>(L, 2);
 			return 0;
 		}
 		catch (Exception e)

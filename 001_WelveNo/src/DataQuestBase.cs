@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-public class DataQuestBase : IAlralioTPCheckable
+public class DataQuestBase : ICibaTPCheckable
 {
     [XmlElement("Info")]
     public InfoQuest info;
@@ -8,8 +8,8 @@ public class DataQuestBase : IAlralioTPCheckable
     public bool isMajor;
     [XmlIgnore]
     public DtrlQuest dtrl;
-    private AlralioTPInt _progress = new AlralioTPInt(1, "DataQuestBase.progress");
-    private AlralioTPBool _claimed = new AlralioTPBool("DataQuestBase.claimed");
+    private CibaTPInt _progress = new CibaTPInt(1, "DataQuestBase.progress");
+    private CibaTPBool _claimed = new CibaTPBool("DataQuestBase.claimed");
 
     public DataQuestBase()
     {

@@ -7,7 +7,7 @@ public class DataRandomQuestList
 {
     public const string dataTarget = "randomQuests";
     public List<DataRandomQuest> list = new List<DataRandomQuest>();
-    public DateTime refreshTime = AlralioDateTime.NO_INIT_DATETIME;
+    public DateTime refreshTime = CibaDateTime.NO_INIT_DATETIME;
 
     public DataRandomQuestList()
     {
@@ -42,7 +42,7 @@ public class DataRandomQuestList
         return false;
     }
 
-    public void FillDataFromRsp(AlralioRequest require)
+    public void FillDataFromRsp(CibaRequest require)
     {
         try
         {
@@ -98,7 +98,7 @@ public class DataRandomQuestList
             list[i].dtrl.Refresh();
         }
 
-        if (AlralioDateTime.IsNoInitTime(refreshTime) || (AlralioNetworkTime.time - refreshTime).TotalSeconds > 3.0)
+        if (CibaDateTime.IsNoInitTime(refreshTime) || (CibaNetworkTime.time - refreshTime).TotalSeconds > 3.0)
         {
             RefreshList();
         }

@@ -2,7 +2,7 @@ public class DriverCharProvider : ICharProvider
 {
     public string GetCharProviderName()
     {
-        return AlralioLocalization.Get("CharRemark", "Driver");
+        return CibaLocalization.Get("CharRemark", "Driver");
     }
 
     public static string Remark()

@@ -5,6 +5,6 @@ using UnityEngine;
 
 public interface IPlayerItemUse
 {
-	void Use(WelveNo.AlralioNetButton button);
-	bool UseCheck(WelveNo.AlralioNetButton button);
+	void Use(WelveNo.CibaNetButton button);
+	bool UseCheck(WelveNo.CibaNetButton button);
 }

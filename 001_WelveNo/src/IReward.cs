@@ -1,11 +1,11 @@
 /*
  * A displayable reward: sprites, texts, quality, amount and class, credited from server data
- * through AS_ApplyAdd. It also implements IAlralioTPCheckable. The user name, other info and
+ * through AS_ApplyAdd. It also implements ICibaTPCheckable. The user name, other info and
  * double flag can be set as well as read.
  */
 using UnityEngine;
 
-public interface IReward : IAlralioTPCheckable
+public interface IReward : ICibaTPCheckable
 {
 	void AS_ApplyAdd(JSONObject data);
 

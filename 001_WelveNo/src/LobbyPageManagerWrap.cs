@@ -437,7 +437,7 @@ public class LobbyPageManagerWrap
 		{
 			o = ToLua.ToObject(L, 1);
 			LobbyPageManager obj = (LobbyPageManager)o;
-			AlralioModalDialogManager ret = obj.MDManager;
+			CibaModalDialogManager ret = obj.MDManager;
 			ToLua.Push(L, ret);
 			return 1;
 		}
@@ -694,7 +694,7 @@ public class LobbyPageManagerWrap
 		{
 			o = ToLua.ToObject(L, 1);
 			LobbyPageManager obj = (LobbyPageManager)o;
-			AlralioModalDialogManager arg0 = (AlralioModalDialogManager)ToLua.CheckObject<AlralioModalDialogManager>(L, 2);
+			CibaModalDialogManager arg0 = (CibaModalDialogManager)ToLua.CheckObject<CibaModalDialogManager>(L, 2);
 			obj.MDManager = arg0;
 			return 0;
 		}

@@ -17,7 +17,7 @@ class MEDestroy : MissionEvent {
         if (_enemyDeadCount >= _mission.quest.questParam1 && !VSBattle.isGameStop) {
             VS2BattleMain.instance.GameWin();
         }
-        VS2BattleMain.instance.uiPlay.textQuestInfo.text += AlralioLocalization.FormatScene("EventEnemyDeadCount", _enemyDeadCount, _mission.quest.questParam1);
+        VS2BattleMain.instance.uiPlay.textQuestInfo.text += CibaLocalization.FormatScene("EventEnemyDeadCount", _enemyDeadCount, _mission.quest.questParam1);
     }
 
     public override bool QuestCompleteTest(MissionQuestType questType, int param) {
@@ -26,11 +26,11 @@ class MEDestroy : MissionEvent {
 
     void OnEnemyDead() {
         _enemyDeadCount++;
-        AlralioMsgScrollManager.ShowSceneMsgWithKey("EventEnemyDestroy");
+        CibaMsgScrollManager.ShowSceneMsgWithKey("EventEnemyDestroy");
     }
 
     void OnPlayerDead() {
         _playerDeadCount++;
-        AlralioMsgScrollManager.ShowSceneMsgWithKey("EventPlayerShipDead");
+        CibaMsgScrollManager.ShowSceneMsgWithKey("EventPlayerShipDead");
     }
 }

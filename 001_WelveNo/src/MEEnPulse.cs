@@ -40,7 +40,7 @@ class MEEnPulse : MissionEvent {
             eventSkill = SkillFactory.Create(skillInfo, VSBattle.envUnit, VSBattle.envPart);
             eventSkill.Cast();
 
-            AlralioMsgScrollManager.ShowSceneMsgWithKey("EventPulse");
+            CibaMsgScrollManager.ShowSceneMsgWithKey("EventPulse");
 
             curWave++;
             if (maxWave > 0 && curWave >= maxWave) {

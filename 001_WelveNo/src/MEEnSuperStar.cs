@@ -27,7 +27,7 @@ class MEEnSuperStar : MissionEvent {
     IEnumerator GenSkillCast() {
         yield return new WaitForSeconds(delay - 10);
 
-        AlralioMsgScrollManager.ShowSceneMsgWithKey("EventSuperStar");
+        CibaMsgScrollManager.ShowSceneMsgWithKey("EventSuperStar");
         yield return new WaitForSeconds(10);
         while (true) {
             if (VSBattle.isGameStop) {

@@ -69,7 +69,7 @@ class MEBoss : MEWaves {
             }
 
             if (showMsg) {
-                AlralioMsgScrollManager.ShowSceneMsgWithKey("EventBoss");
+                CibaMsgScrollManager.ShowSceneMsgWithKey("EventBoss");
             }
             curWave++;
             if (maxWave > 0 && curWave >= maxWave) {
@@ -167,7 +167,7 @@ class MEBossMini : MEWaves {
             }
 
             if (showMsg) {
-                AlralioMsgScrollManager.ShowSceneMsgWithKey("EventBoss");
+                CibaMsgScrollManager.ShowSceneMsgWithKey("EventBoss");
             }
             curWave++;
             if (maxWave > 0 && curWave >= maxWave) {

@@ -244,7 +244,7 @@ public class Shield : MonoBehaviour
         }
         else if(shieldDmg > 0)
         {
-            Vector3 dir = target.point - transform.position;
+            Vector3 dir = (Vector3)target.point - transform.position;
             float angle = CibaDir2D.DirToAngle(dir);
             angle = Mathf.Repeat(angle, 360);
             angle = Mathf.RoundToInt(angle / 60) * 60;

@@ -122,15 +122,15 @@ public class StdButton : MonoBehaviour,
 	{
 		if(colorType == ColorType.Standard)
 		{
-			m_Color[(int)ColorState.Normal] = AlralioColor.HexToColor(0x15414DFF);
-			m_Color[(int)ColorState.Highlight] = AlralioColor.HexToColor(0x003E7496);
-			m_Color[(int)ColorState.Pressed] = AlralioColor.HexToColor(0x197897AC);
-			m_Color[(int)ColorState.Disable] = AlralioColor.HexToColor(0x00D4FFFF);
+			m_Color[(int)ColorState.Normal] = CibaColor.HexToColor(0x15414DFF);
+			m_Color[(int)ColorState.Highlight] = CibaColor.HexToColor(0x003E7496);
+			m_Color[(int)ColorState.Pressed] = CibaColor.HexToColor(0x197897AC);
+			m_Color[(int)ColorState.Disable] = CibaColor.HexToColor(0x00D4FFFF);
 			
-			m_TextColor[(int)ColorState.Normal] = AlralioColor.HexToColor(0x7DE7FFFF);
-			m_TextColor[(int)ColorState.Highlight] = AlralioColor.HexToColor(0x7DE7FFFF);
-			m_TextColor[(int)ColorState.Pressed] = AlralioColor.HexToColor(0x7DE7FFFF);
-			m_TextColor[(int)ColorState.Disable] = AlralioColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Normal] = CibaColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Highlight] = CibaColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Pressed] = CibaColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Disable] = CibaColor.HexToColor(0x7DE7FFFF);
 			
 			m_IconColor[(int)ColorState.Normal] = Color.white;
 			m_IconColor[(int)ColorState.Highlight] = Color.white;
@@ -139,15 +139,15 @@ public class StdButton : MonoBehaviour,
 		}
 		else
 		{
-			m_Color[(int)ColorState.Normal] = AlralioColor.HexToColor(0x006BFF96);
-			m_Color[(int)ColorState.Highlight] = AlralioColor.HexToColor(0x003E7496);
-			m_Color[(int)ColorState.Pressed] = AlralioColor.HexToColor(0x79760098);
-			m_Color[(int)ColorState.Disable] = AlralioColor.HexToColor(0x3B4A4EFF);
+			m_Color[(int)ColorState.Normal] = CibaColor.HexToColor(0x006BFF96);
+			m_Color[(int)ColorState.Highlight] = CibaColor.HexToColor(0x003E7496);
+			m_Color[(int)ColorState.Pressed] = CibaColor.HexToColor(0x79760098);
+			m_Color[(int)ColorState.Disable] = CibaColor.HexToColor(0x3B4A4EFF);
 			
-			m_TextColor[(int)ColorState.Normal] = AlralioColor.HexToColor(0x7DE7FFFF);
-			m_TextColor[(int)ColorState.Highlight] = AlralioColor.HexToColor(0x7DE7FFFF);
-			m_TextColor[(int)ColorState.Pressed] = AlralioColor.HexToColor(0x7DE7FFFF);
-			m_TextColor[(int)ColorState.Disable] = AlralioColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Normal] = CibaColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Highlight] = CibaColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Pressed] = CibaColor.HexToColor(0x7DE7FFFF);
+			m_TextColor[(int)ColorState.Disable] = CibaColor.HexToColor(0x7DE7FFFF);
 			
 			m_IconColor[(int)ColorState.Normal] = Color.white;
 			m_IconColor[(int)ColorState.Highlight] = Color.white;

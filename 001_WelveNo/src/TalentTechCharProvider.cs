@@ -2,7 +2,7 @@ public class TalentTechCharProvider : ICharProvider
 {
     public string GetCharProviderName()
     {
-        return AlralioLocalization.Get("CharRemark", "TalentTech");
+        return CibaLocalization.Get("CharRemark", "TalentTech");
     }
 
     public static string Remark()

@@ -134,7 +134,7 @@ public class TargetPick
         {
             shield = collider.GetComponent<Shield>();
 
-            Vector2 normalized = (attackFromPos - shield.unit.position).normalized;
+            Vector2 normalized = (attackFromPos - (Vector2)shield.unit.position).normalized;
             if (randomPoint)
                 point = (Vector2)shield.unit.position + Random.insideUnitCircle * Mathf.Min(shield.shieldRadiusX, shield.shieldRadiusY);
             else
@@ -149,7 +149,7 @@ public class TargetPick
         {
             unit = collider.GetComponent<Unit>();
 
-            Vector2 normalized = (attackFromPos - unit.position).normalized;
+            Vector2 normalized = (attackFromPos - (Vector2)unit.position).normalized;
             if (randomPoint)
                 point = (Vector2)unit.position + Random.insideUnitCircle * unit.boundRadius;
             else

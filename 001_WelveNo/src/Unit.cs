@@ -3,16 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
 
-public enum DefenceType {
-	None,
-	Biological,	// 生物
-	Plane,			// 机械飞行器
-	Electron,		// 机械电子
-	Building,		// 建筑
-	Resource,		// 资源
-	SpaceField		// 空间站资源
-}
-
 public enum UnitType {
 	None = 0,
 	Biological         = 0x0001,	// 生物
@@ -28,22 +18,6 @@ public enum UnitType {
 	BiologicalMachine  = Plane|Electron|Biological,
 	CanBeRepaired      = Machinery|Biological
 }
-
-public enum UnitClass {
-	None,
-	Prefab,
-	Custom,
-	Special
-}
-
-
-public delegate void UnitDieDelegate(Unit unit, Unit killer);
-public delegate void UnitFireDelegate(FireControl fire);
-public delegate void UnitMoveDelegate(MoveControl mode);
-public delegate void UnitFaceToDelegate(Vector3 dir);
-public delegate void UnitMoveToDelegate(Vector3 destPos);
-public delegate void UnitAimToDelegate(Vector3 dir);
-public delegate void UnitAimTargetDelegate(Unit target);
 
 public abstract class Unit: MonoBehaviour {
 

@@ -33,9 +33,9 @@ public class VS2BattleMain : MonoBehaviour
     [HideInInspector]
     public BaseHull[] baseHulls = new BaseHull[2];
 
-    AlralioLinkedList<VSUnitAI>[][] chlUnits;                                    //0  :玩家, 1:電腦
+    CibaLinkedList<VSUnitAI>[][] chlUnits;                                    //0  :玩家, 1:電腦
     List<SubChlUse>[][] subChlUses;
-    AlralioLinkedList<VSUnitAI>[] otherUnits;
+    CibaLinkedList<VSUnitAI>[] otherUnits;
 
     List<MissionEvent> missionEvents = new List<MissionEvent>();
 
@@ -108,9 +108,9 @@ public class VS2BattleMain : MonoBehaviour
         GC.Collect();
         Resources.UnloadUnusedAssets();
 
-        if (AlralioLua.AlralioLuaManager.instance != null)
+        if (CibaLua.CibaLuaManager.instance != null)
         {
-            AlralioLua.AlralioLuaManager.instance.LuaGC();
+            CibaLua.CibaLuaManager.instance.LuaGC();
         }
 
         instance = this;
@@ -124,7 +124,7 @@ public class VS2BattleMain : MonoBehaviour
         { -5, -3, };
         GameClient.autoReloginTime = 0.5f;  //戰鬥內網路不穩, 需要快一點重連
 
-        AlralioErrorCatch.logSendAPI = HelperAPI.Bug;
+        CibaErrorCatch.logSendAPI = HelperAPI.Bug;
 
         BattleTextPopManager.Init();
 
@@ -156,15 +156,15 @@ public class VS2BattleMain : MonoBehaviour
             //關閉廣告時不執行
             if (VSWorldData.topUp.contract1 == false)
             {
-                AlralioAppTool.AutoAdsInit();
+                CibaAppTool.AutoAdsInit();
 
-                AlralioAppTool.AutoAdsPrepareRewardedVideo();
-                AlralioAppTool.AutoAdsPrepareInterstitial();
+                CibaAppTool.AutoAdsPrepareRewardedVideo();
+                CibaAppTool.AutoAdsPrepareInterstitial();
             }
         }
         catch (Exception e)
         {
-            AlralioLog.Error("AutoAds init fail:" + e.Message);
+            CibaLog.Error("AutoAds init fail:" + e.Message);
         }
 
         try
@@ -195,12 +195,12 @@ public class VS2BattleMain : MonoBehaviour
                 _levelName = "Unknown";
             }
 
-            AlralioAppTool.AnalyticsInit();
-            AlralioAppTool.AnalyticsLevelStart(_levelName, _levelId);
+            CibaAppTool.AnalyticsInit();
+            CibaAppTool.AnalyticsLevelStart(_levelName, _levelId);
         }
         catch (Exception e)
         {
-            AlralioLog.Error("Analytics init fail:" + e.Message);
+            CibaLog.Error("Analytics init fail:" + e.Message);
         }
     }
 
@@ -221,19 +221,19 @@ public class VS2BattleMain : MonoBehaviour
 		if (VSSetting.tutorialBattle) 
 		{
 			Dictionary<ModalDialogExitCode, ModalDialogExitCallback> callbacks = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-			callbacks.Add(ModalDialogExitCode.Cancel, delegate(AlralioModalDialog m)
+			callbacks.Add(ModalDialogExitCode.Cancel, delegate(CibaModalDialog m)
 			                    {
             	                    VSDialogStage vsDialog = VSDialog.Find(VSDialogCondition.BattleTutorial);
         	                        if (vsDialog != null)
 									{
-                	                   AlralioModalDialog d = AlralioModalDialogManager.ShowWindow("MessageBoxVSDialog");
+                	                   CibaModalDialog d = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
                 	                   d.GetComponent<VSMsgBoxDialog>().Init(vsDialog, uiTutorial);
 									
 									   VSAudioPlayer.PlayBGM(1, true);
                 	                }
 			                    });
 			
-			GameObject msgBox = AlralioModalDialogManager.ShowOld("MessageBoxStory", callbacks);
+			GameObject msgBox = CibaModalDialogManager.ShowOld("MessageBoxStory", callbacks);
 			msgBox.GetComponent<VSMsgBoxStory>().Init("S0");
 			
 			VSAudioPlayer.PlayBGM(1, true);
@@ -241,15 +241,15 @@ public class VS2BattleMain : MonoBehaviour
         	VSDialogStage vsDialog = VSDialog.Find(VSDialogCondition.Battle, missionId);
         	if (vsDialog != null)
 			{
-            	AlralioModalDialog d = AlralioModalDialogManager.ShowWindow("MessageBoxVSDialog");
-                d.SetExitCallback(delegate(AlralioModalDialog m) 
+            	CibaModalDialog d = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
+                d.SetExitCallback(delegate(CibaModalDialog m) 
 				{
-                    AlralioModalDialogManager.ShowWindow("MessageBoxVSQuest").Get<VSMsgBoxQuest>().Show(gameMode, missionId, diffcult);
+                    CibaModalDialogManager.ShowWindow("MessageBoxVSQuest").Get<VSMsgBoxQuest>().Show(gameMode, missionId, diffcult);
                 }).Get<VSMsgBoxDialog>().Init(vsDialog, uiTutorial);
 			}
 			else
 			{
-            	AlralioModalDialogManager.ShowWindow("MessageBoxVSQuest").Get<VSMsgBoxQuest>().Show(gameMode, missionId, diffcult);
+            	CibaModalDialogManager.ShowWindow("MessageBoxVSQuest").Get<VSMsgBoxQuest>().Show(gameMode, missionId, diffcult);
 			}
 
             if ((missionId % 10 == 0) && (missionId != 0))
@@ -282,7 +282,7 @@ public class VS2BattleMain : MonoBehaviour
 
 
         //=========== base hull========================
-        GameObject protoBaseHull = AlralioResourceLoad.LoadAsset<GameObject>("Prefab/BattleVS/BaseHull");
+        GameObject protoBaseHull = CibaResourceLoad.LoadAsset<GameObject>("Prefab/BattleVS/BaseHull");
         baseHulls[0] = Instantiate(protoBaseHull).GetComponent<BaseHull>();
         baseHulls[0].name = "BaseHull";
         {
@@ -392,18 +392,18 @@ public class VS2BattleMain : MonoBehaviour
             enemy1Building.Init(1, 0, 0, 0, 0, enemy1Skill, md.build.rocoverScaleOnBoss);
         }
 
-        otherUnits = new AlralioLinkedList<VSUnitAI>[2];
-        otherUnits[0] = new AlralioLinkedList<VSUnitAI>();
-        otherUnits[1] = new AlralioLinkedList<VSUnitAI>();
+        otherUnits = new CibaLinkedList<VSUnitAI>[2];
+        otherUnits[0] = new CibaLinkedList<VSUnitAI>();
+        otherUnits[1] = new CibaLinkedList<VSUnitAI>();
 
-        chlUnits = new AlralioLinkedList<VSUnitAI>[2][];
-        chlUnits[0] = new AlralioLinkedList<VSUnitAI>[chlCount];
-        chlUnits[1] = new AlralioLinkedList<VSUnitAI>[chlCount];
+        chlUnits = new CibaLinkedList<VSUnitAI>[2][];
+        chlUnits[0] = new CibaLinkedList<VSUnitAI>[chlCount];
+        chlUnits[1] = new CibaLinkedList<VSUnitAI>[chlCount];
 
         for (int i = 0; i < chlCount; i++)
         {
-            chlUnits[0][i] = new AlralioLinkedList<VSUnitAI>();
-            chlUnits[1][i] = new AlralioLinkedList<VSUnitAI>();
+            chlUnits[0][i] = new CibaLinkedList<VSUnitAI>();
+            chlUnits[1][i] = new CibaLinkedList<VSUnitAI>();
         }
 
         subChlUses = new List<SubChlUse>[2][];
@@ -450,12 +450,12 @@ public class VS2BattleMain : MonoBehaviour
                             }
                             else
                             {
-                                AlralioLog.Error("Create Event(lua) fail: ne == null:" + p[0]);
+                                CibaLog.Error("Create Event(lua) fail: ne == null:" + p[0]);
                             }
                         }
                         catch (Exception ex)
                         {
-                            AlralioLog.Error("Create Event(lua) fail:" + p[0] + ":" + ex.Message, ex.StackTrace);
+                            CibaLog.Error("Create Event(lua) fail:" + p[0] + ":" + ex.Message, ex.StackTrace);
                         }
                     }
                     else
@@ -470,7 +470,7 @@ public class VS2BattleMain : MonoBehaviour
                         }
                         catch (Exception ex)
                         {
-                            AlralioLog.Error("MissionEvent.OnStart Exception: " + p[0] + ":" + e + ":" + gameMode.ToString() + "-" + missionId + ":" + ex.Message, ex.StackTrace);
+                            CibaLog.Error("MissionEvent.OnStart Exception: " + p[0] + ":" + e + ":" + gameMode.ToString() + "-" + missionId + ":" + ex.Message, ex.StackTrace);
                         }
                     }
 
@@ -534,7 +534,7 @@ public class VS2BattleMain : MonoBehaviour
             }
             catch (Exception ex)
             {
-                AlralioLog.Error("MissionEvent.OnStart Exception: " + gameMode.ToString() + "-" + missionId + ":" + ex.Message, ex.StackTrace);
+                CibaLog.Error("MissionEvent.OnStart Exception: " + gameMode.ToString() + "-" + missionId + ":" + ex.Message, ex.StackTrace);
             }
         }
         else
@@ -763,7 +763,7 @@ public class VS2BattleMain : MonoBehaviour
 
         if (priorPos == -1)
         {
-            priorPos = AlralioRandom.Range(0, subChlUses.Count);
+            priorPos = CibaRandom.Range(0, subChlUses.Count);
         }
 
         int dir = 1;
@@ -786,7 +786,7 @@ public class VS2BattleMain : MonoBehaviour
 
         if (choose == -1)
         {
-            choose = AlralioRandom.Range(0, subChlUses.Count);
+            choose = CibaRandom.Range(0, subChlUses.Count);
         }
 
         return choose;
@@ -901,7 +901,7 @@ public class VS2BattleMain : MonoBehaviour
     {
         _GameStop();
 
-        AlralioAppTool.AnalyticsLevelFail(_levelName, _levelId);
+        CibaAppTool.AnalyticsLevelFail(_levelName, _levelId);
         
         VSAudioPlayer.ResetBGM();
 
@@ -943,7 +943,7 @@ public class VS2BattleMain : MonoBehaviour
         if (VSSetting.tutorialBattle)
         {
             Dictionary<ModalDialogExitCode, ModalDialogExitCallback> callbacks = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-            callbacks.Add(ModalDialogExitCode.Fire, delegate(AlralioModalDialog md)
+            callbacks.Add(ModalDialogExitCode.Fire, delegate(CibaModalDialog md)
                             {
                                 _GameStop();
                                 ScreenLoading.Load("VSLobby");
@@ -965,7 +965,7 @@ public class VS2BattleMain : MonoBehaviour
             }
 
 
-            AlralioModalDialogManager.ShowOld("MessageBoxTutorialQuit", callbacks);
+            CibaModalDialogManager.ShowOld("MessageBoxTutorialQuit", callbacks);
             return;
         }
 
@@ -978,21 +978,21 @@ public class VS2BattleMain : MonoBehaviour
             {
                 if (stage >= 20 || gameMode != VSGameMode.Mission)
                 {
-                    AlralioAppTool.AutoAdsShowInterstitial();
+                    CibaAppTool.AutoAdsShowInterstitial();
                 }
             }
         } while (false);
 
         Dictionary<ModalDialogExitCode, ModalDialogExitCallback> exitCallbacks = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-        exitCallbacks.Add(ModalDialogExitCode.Fire, delegate(AlralioModalDialog md)
+        exitCallbacks.Add(ModalDialogExitCode.Fire, delegate(CibaModalDialog md)
                     {
                         Application.Quit();
                     });
-        exitCallbacks.Add(ModalDialogExitCode.Cancel, delegate(AlralioModalDialog md)
+        exitCallbacks.Add(ModalDialogExitCode.Cancel, delegate(CibaModalDialog md)
                     {
                         _GameStop();
 
-                        AlralioAppTool.AnalyticsLevelFail(_levelName, _levelId);
+                        CibaAppTool.AnalyticsLevelFail(_levelName, _levelId);
                         
                         VSAudioPlayer.ResetBGM();
 
@@ -1021,7 +1021,7 @@ public class VS2BattleMain : MonoBehaviour
 
                     });
 
-        var win = AlralioModalDialogManager.ShowWindow("MessageBoxQuitBattle");
+        var win = CibaModalDialogManager.ShowWindow("MessageBoxQuitBattle");
         win.Get<VSMsgBoxPause>().Show(gameMode, missionId, diffcult);
 
     }
@@ -1059,7 +1059,7 @@ public class VS2BattleMain : MonoBehaviour
 
         int i;
 
-        AlralioLinkedList<VSUnitAI> units;
+        CibaLinkedList<VSUnitAI> units;
 
         LinkedListNode<VSUnitAI> unitNode;
         LinkedListNode<VSUnitAI> removeNode;
@@ -1140,12 +1140,12 @@ public class VS2BattleMain : MonoBehaviour
 
         //missionEvent做的事情, 會影響到player0Building.point, 所以不能因為任務event被清除, 而抑制player0Building.Update()
 
-        string aim = AlralioLocalization.FormatScene("Aim");
-        uiPlay.textQuestInfo.text = AlralioLocalization.FormatScene("Aim");
+        string aim = CibaLocalization.FormatScene("Aim");
+        uiPlay.textQuestInfo.text = CibaLocalization.FormatScene("Aim");
 
         if (bossKillMission) 
         {
-            uiPlay.textQuestInfo.text += AlralioLocalization.FormatScene("EventBossKillCount", VSBattle.statistics.enemy1BossDead, VSBattle.statistics.enemy1BossTotalCount);
+            uiPlay.textQuestInfo.text += CibaLocalization.FormatScene("EventBossKillCount", VSBattle.statistics.enemy1BossDead, VSBattle.statistics.enemy1BossTotalCount);
         }
 
         missionEvents.ForEach((MissionEvent e) => { e.OnUpdate(); });
@@ -1216,7 +1216,7 @@ public class VS2BattleMain : MonoBehaviour
             VSDialogStage vsDialog = VSDialog.Find(condition);
             if (vsDialog != null)
             {
-                var d = AlralioModalDialogManager.ShowWindow("MessageBoxVSDialog");
+                var d = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
                 d.GetComponent<VSMsgBoxDialog>().Init(vsDialog, uiTutorial);
             }
         }
@@ -1276,7 +1276,7 @@ public class VS2BattleMain : MonoBehaviour
             if (Time.unscaledTime - t > 5)
             {
                 //只等5秒, 不然就用放棄
-                AlralioLog.Error("DropItem collect fail.");
+                CibaLog.Error("DropItem collect fail.");
                 break;
             }
 
@@ -1358,12 +1358,12 @@ public class VS2BattleMain : MonoBehaviour
 
                 if (stage >= 20 || gameMode == VSGameMode.Endless || missionId == 0)
                 {
-                    AlralioAppTool.AutoAdsShowInterstitial();
+                    CibaAppTool.AutoAdsShowInterstitial();
                 }
             } while (false);
         }
 
-        AlralioAppTool.AnalyticsLevelFinish(_levelName, _levelId);
+        CibaAppTool.AnalyticsLevelFinish(_levelName, _levelId);
 
         VSAudioPlayer.PlayBGM(3, false);
 
@@ -1377,11 +1377,11 @@ public class VS2BattleMain : MonoBehaviour
             if (vsDialog != null)
             {
                 Dictionary<ModalDialogExitCode, ModalDialogExitCallback> exitCallBacks = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-                exitCallBacks.Add(ModalDialogExitCode.Cancel, delegate(AlralioModalDialog m)
+                exitCallBacks.Add(ModalDialogExitCode.Cancel, delegate(CibaModalDialog m)
                                     {
                                         ScreenLoading.Load("VSLobby");
                                     });
-                GameObject msgBox = AlralioModalDialogManager.ShowOld("MessageBoxVSDialog", exitCallBacks);
+                GameObject msgBox = CibaModalDialogManager.ShowOld("MessageBoxVSDialog", exitCallBacks);
                 msgBox.GetComponent<VSMsgBoxDialog>().Init(vsDialog, uiTutorial);
             }
         }
@@ -1481,7 +1481,7 @@ public class VS2BattleMain : MonoBehaviour
             if (Time.unscaledTime - t > 5)
             {
                 //只等5秒, 不然就用放棄
-                AlralioLog.Error("DropItem collect fail.");
+                CibaLog.Error("DropItem collect fail.");
                 break;
             }
 
@@ -1528,13 +1528,13 @@ public class VS2BattleMain : MonoBehaviour
 
                 if (stage >= 20 || gameMode != VSGameMode.Mission)
                 {
-                    AlralioAppTool.AutoAdsShowInterstitial();
+                    CibaAppTool.AutoAdsShowInterstitial();
                 }
             }
             while (false);
         }
 
-        AlralioAppTool.AnalyticsLevelFail(_levelName, _levelId);
+        CibaAppTool.AnalyticsLevelFail(_levelName, _levelId);
 
         VSAudioPlayer.PlayBGM(4, false);
 
@@ -1548,11 +1548,11 @@ public class VS2BattleMain : MonoBehaviour
             if (vsDialog != null)
             {
                 Dictionary<ModalDialogExitCode, ModalDialogExitCallback> exitCallBacks = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-                exitCallBacks.Add(ModalDialogExitCode.Cancel, delegate(AlralioModalDialog md)
+                exitCallBacks.Add(ModalDialogExitCode.Cancel, delegate(CibaModalDialog md)
                 {
                     ScreenLoading.Load("VSLobby");
                 });
-                GameObject msgBox = AlralioModalDialogManager.ShowOld("MessageBoxVSDialog", exitCallBacks);
+                GameObject msgBox = CibaModalDialogManager.ShowOld("MessageBoxVSDialog", exitCallBacks);
                 msgBox.GetComponent<VSMsgBoxDialog>().Init(vsDialog, uiTutorial);
             }
         }
@@ -1590,7 +1590,7 @@ public class VS2BattleMain : MonoBehaviour
             VSDialogStage vsDialog = VSDialog.Find(VSDialogCondition.BattleBossIn, VSSetting.missionSelect);
             if (vsDialog != null)
             {
-                var d = AlralioModalDialogManager.ShowWindow("MessageBoxVSDialog");
+                var d = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
                 d.GetComponent<VSMsgBoxDialog>().Init(vsDialog, uiTutorial);
             }
         }

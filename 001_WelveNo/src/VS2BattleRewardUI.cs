@@ -27,7 +27,7 @@ public class VS2BattleRewardUI : MonoBehaviour {
     bool _show = false;
     
     VSBattleReward battleReward;
-    AlralioRequest reqMissionComplete;
+    CibaRequest reqMissionComplete;
 
     void Awake() {
         if (battleReward == null) {
@@ -65,30 +65,30 @@ public class VS2BattleRewardUI : MonoBehaviour {
 
         panelRewardGridList.Show(battleReward.totalRewardList);
         if (battleReward.star <= 0) {
-            textRewardTitle.text = AlralioLocalization.GetUI("Reward") + AlralioLocalization.GetUI("RewardModify_Lose");
+            textRewardTitle.text = CibaLocalization.GetUI("Reward") + CibaLocalization.GetUI("RewardModify_Lose");
             buttonRewardVideo.gameObject.SetActive(false);
             if (onShowReady != null) { onShowReady(); }
             yield break;
         }
         if (battleReward.mode == VSGameMode.Pirate) {
-            textRewardTitle.text = AlralioLocalization.GetUI("Reward") + AlralioLocalization.GetUI("RewardModify_Pirate");
+            textRewardTitle.text = CibaLocalization.GetUI("Reward") + CibaLocalization.GetUI("RewardModify_Pirate");
         } else {
-            textRewardTitle.text = AlralioLocalization.GetUI("Reward");
+            textRewardTitle.text = CibaLocalization.GetUI("Reward");
         }
 
         _hasBattleDoubleReward = true;
         buttonRewardVideo.gameObject.SetActive(_hasBattleDoubleReward);
         if (!VSWorldData.topUp.contract1) {
-            textVideoTips.text = AlralioLocalization.GetUI("ViewVideoReward_Tips");
+            textVideoTips.text = CibaLocalization.GetUI("ViewVideoReward_Tips");
         }
         else {
-            textVideoTips.text = AlralioLocalization.FormatUI("ViewVideoReward_Vip", 3);
+            textVideoTips.text = CibaLocalization.FormatUI("ViewVideoReward_Vip", 3);
         }
 
         VSDialogStage stage = VSDialog.Find(VSDialogCondition.BattleWin, battleReward.missionId);
         if (stage != null) {
-            AlralioModalDialogManager.ShowWindow("MessageBoxVSDialog").SetExitCallback(
-                (AlralioModalDialog md) => {
+            CibaModalDialogManager.ShowWindow("MessageBoxVSDialog").SetExitCallback(
+                (CibaModalDialog md) => {
                     _ShowRewardMsgBox(battleReward.totalRewardList, onShowReady);
                 }
             ).Get<VSMsgBoxDialog>().Init(stage);
@@ -118,8 +118,8 @@ public class VS2BattleRewardUI : MonoBehaviour {
     }
         
     void _ShowRewardMsgBox (List<IReward> list, Action onShowReady) {
-        AlralioModalDialogManager.ShowWindow("MessageBoxBattleRewardShow").SetExitCallback(
-            (AlralioModalDialog md) => {
+        CibaModalDialogManager.ShowWindow("MessageBoxBattleRewardShow").SetExitCallback(
+            (CibaModalDialog md) => {
                 if (onShowReady != null) { onShowReady(); }
                 _StartAutoGetVideoReward();
             }
@@ -132,7 +132,7 @@ public class VS2BattleRewardUI : MonoBehaviour {
             float timeRemain = 6f;
             DOVirtual.Float(timeRemain, 1f, 5f, (float f) => {
                 if (!_doubleRewardClicked) {
-                    textVideoTips.text = AlralioLocalization.FormatUI("ViewVideoReward_Vip", (int)f);
+                    textVideoTips.text = CibaLocalization.FormatUI("ViewVideoReward_Vip", (int)f);
                 }
             }).OnComplete(() => {
                 textVideoTips.text = string.Empty;
@@ -152,8 +152,8 @@ public class VS2BattleRewardUI : MonoBehaviour {
         if (_doubleRewardViedoRewarded) { return; }
         _doubleRewardViedoRewarded = true;
         List<IReward> rewardList = new List<IReward>();
-        VSChestPanel boxChest = AlralioModalDialogManager.ShowWindow("MessageBoxChest").SetExitCallback(
-            (AlralioModalDialog md) => {
+        VSChestPanel boxChest = CibaModalDialogManager.ShowWindow("MessageBoxChest").SetExitCallback(
+            (CibaModalDialog md) => {
                 _UpdateDoubleRewardUI();
             }
         ).Get<VSChestPanel>();
@@ -167,7 +167,7 @@ public class VS2BattleRewardUI : MonoBehaviour {
         else {
             spinReward = boxChest.InitMissionDoubleRewardSpin(ConfigCLevel.GetRandom_Shop(), rewardList);
         }
-        AlralioRequest req = battleReward.GetDoubleReward(spinReward);
+        CibaRequest req = battleReward.GetDoubleReward(spinReward);
         boxChest.ShowSpin(rewardList, req);
     }
 
@@ -183,11 +183,11 @@ public class VS2BattleRewardUI : MonoBehaviour {
         
         if (!VSWorldData.topUp.contract1) {
             //开始广告
-            AlralioAppTool.AutoAdsInit((string type, int amount) => {
+            CibaAppTool.AutoAdsInit((string type, int amount) => {
                 //播放成功过后领取奖励
                 GetDoubleReward();; //奖励翻倍
             }, null, null,null);
-            AlralioAppTool.AutoAdsShowVideo();
+            CibaAppTool.AutoAdsShowVideo();
         }
         else 
         {

@@ -32,15 +32,15 @@ public class VS2BattleWinUI : MonoBehaviour {
         textMission.text = VSUtils.GetGameModeText(mode, diffcult, missionId);
         VSMissionData.Mission mission = VSMissionDefine.missionData.Get(mode, missionId, diffcult);
 
-        textQuest[0].text = AlralioLocalization.Format("QuestType", mission.quest.quest1.ToString(), mission.quest.questParam1);
+        textQuest[0].text = CibaLocalization.Format("QuestType", mission.quest.quest1.ToString(), mission.quest.questParam1);
 
         //战役做特殊处理
         if (mode == VSGameMode.Mission && VSUtils.IsPreludeMission(missionId)) {
             //如果是战役的话 则不显示后面的任务
         }
         else {
-            textQuest[1].text = AlralioLocalization.Format("QuestType", mission.quest.quest2.ToString(), mission.quest.questParam2);
-            textQuest[2].text = AlralioLocalization.Format("QuestType", mission.quest.quest3.ToString(), mission.quest.questParam3);
+            textQuest[1].text = CibaLocalization.Format("QuestType", mission.quest.quest2.ToString(), mission.quest.questParam2);
+            textQuest[2].text = CibaLocalization.Format("QuestType", mission.quest.quest3.ToString(), mission.quest.questParam3);
         }
 
         gameObject.SetActive(false);
@@ -70,7 +70,7 @@ public class VS2BattleWinUI : MonoBehaviour {
 
         for (int i = 0; i < 3; i++) {
             if (questComplete[i] && i != 0) {
-                textQuest[i].text += AlralioLocalization.GetUI("PassMoneyStarAdd");
+                textQuest[i].text += CibaLocalization.GetUI("PassMoneyStarAdd");
             }
             textQuest[i].color = !questComplete[i] ? Color.grey : Color.green;
             imageQuest[i].sprite = !questComplete[i] ? spriteStarOff : spriteStarOn;

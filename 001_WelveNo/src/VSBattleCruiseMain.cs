@@ -1,4 +1,4 @@
-using AlralioLua;
+using CibaLua;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -28,7 +28,7 @@ public class VSBattleCruiseMain : MonoBehaviour
     [HideInInspector]
     private List<MissionEvent> missionEvents = new List<MissionEvent>();
 
-    private AlralioLinkedList<VSUnitAI>[][] chlUnits;
+    private CibaLinkedList<VSUnitAI>[][] chlUnits;
 
     public bool initBattleOK { get; private set; }
 
@@ -51,9 +51,9 @@ public class VSBattleCruiseMain : MonoBehaviour
     {
         GC.Collect();
         Resources.UnloadUnusedAssets();
-        if (AlralioLuaManager.instance != null)
+        if (CibaLuaManager.instance != null)
         {
-            AlralioLuaManager.instance.LuaGC();
+            CibaLuaManager.instance.LuaGC();
         }
 
         if (!VSFirstLoading.gameInitAndLoginOK)
@@ -69,7 +69,7 @@ public class VSBattleCruiseMain : MonoBehaviour
         GameClient.Init(VSWorldData.OnDataPulling, Common.OnDataLoaded, null, VSWorldData.OnHeart, null);
         GameClient.autoReloginAllowRspCode = new int[] { -5, -3 };
         GameClient.autoReloginTime = 0.5f;
-        AlralioErrorCatch.logSendAPI = HelperAPI.Bug;
+        CibaErrorCatch.logSendAPI = HelperAPI.Bug;
 
         BattleTextPopManager.Init();
         GetComponent<FullScreenBlockController>().showGameClientState = false;
@@ -91,14 +91,14 @@ public class VSBattleCruiseMain : MonoBehaviour
         {
             if (!VSWorldData.topUp.contract1)
             {
-                AlralioAppTool.AutoAdsInit();
-                AlralioAppTool.AutoAdsPrepareRewardedVideo();
-                AlralioAppTool.AutoAdsPrepareInterstitial();
+                CibaAppTool.AutoAdsInit();
+                CibaAppTool.AutoAdsPrepareRewardedVideo();
+                CibaAppTool.AutoAdsPrepareInterstitial();
             }
         }
         catch (Exception ex)
         {
-            AlralioLog.Error("AutoAds init fail:" + ex.Message);
+            CibaLog.Error("AutoAds init fail:" + ex.Message);
         }
 
         try
@@ -123,12 +123,12 @@ public class VSBattleCruiseMain : MonoBehaviour
                 _levelName = "Unknown";
             }
 
-            AlralioAppTool.AnalyticsInit();
-            AlralioAppTool.AnalyticsLevelStart(_levelName, _levelId);
+            CibaAppTool.AnalyticsInit();
+            CibaAppTool.AnalyticsLevelStart(_levelName, _levelId);
         }
         catch (Exception ex)
         {
-            AlralioLog.Error("Analytics init fail:" + ex.Message);
+            CibaLog.Error("Analytics init fail:" + ex.Message);
         }
     }
 
@@ -159,14 +159,14 @@ public class VSBattleCruiseMain : MonoBehaviour
     private IEnumerator _InitBattleAsync()
     {
         // init channel
-        chlUnits = new AlralioLinkedList<VSUnitAI>[2][];
-        chlUnits[0] = new AlralioLinkedList<VSUnitAI>[chlCount];
-        chlUnits[1] = new AlralioLinkedList<VSUnitAI>[chlCount];
+        chlUnits = new CibaLinkedList<VSUnitAI>[2][];
+        chlUnits[0] = new CibaLinkedList<VSUnitAI>[chlCount];
+        chlUnits[1] = new CibaLinkedList<VSUnitAI>[chlCount];
 
         for (int i = 0; i < chlCount; i++)
         {
-            chlUnits[0][i] = new AlralioLinkedList<VSUnitAI>();
-            chlUnits[1][i] = new AlralioLinkedList<VSUnitAI>();
+            chlUnits[0][i] = new CibaLinkedList<VSUnitAI>();
+            chlUnits[1][i] = new CibaLinkedList<VSUnitAI>();
         }
 
         //init base
@@ -359,7 +359,7 @@ public class VSBattleCruiseMain : MonoBehaviour
     public void Quit()
     {
         _GameStop();
-        AlralioAppTool.AnalyticsLevelFail(_levelName, _levelId);
+        CibaAppTool.AnalyticsLevelFail(_levelName, _levelId);
         VSAudioPlayer.ResetBGM();
 
         bool isPageExist;
@@ -392,10 +392,10 @@ public class VSBattleCruiseMain : MonoBehaviour
 
         if (!VSWorldData.topUp.contract1)
         {
-            AlralioAppTool.AutoAdsShowInterstitial();
+            CibaAppTool.AutoAdsShowInterstitial();
         }
 
-        AlralioModalDialogManager.ShowWindow("MessageBoxCruiseQuitBattle").Get<VSMsgBoxBattleCruisePause>().Init();
+        CibaModalDialogManager.ShowWindow("MessageBoxCruiseQuitBattle").Get<VSMsgBoxBattleCruisePause>().Init();
     }
 
     private void Update()
@@ -493,9 +493,9 @@ public class VSBattleCruiseMain : MonoBehaviour
                 if (unit == null || unit.isFree) continue;
 
                 if (Math.Abs(unit.transform.position.x) > 1800 || Math.Abs(unit.transform.position.x) > 3200)
-                    AlralioLog.Warning("unit position warning: " + UnitManager.DebugMsg(unit));
+                    CibaLog.Warning("unit position warning: " + UnitManager.DebugMsg(unit));
                 if (unit.state == UnitState.Dying && Time.time - unit.dieTime > 1)
-                    AlralioLog.Warning("die time warning: " + UnitManager.DebugMsg(unit));
+                    CibaLog.Warning("die time warning: " + UnitManager.DebugMsg(unit));
 
                 if (Mathf.Abs(unit.transform.position.x) > VSConst.battleFaraway - 100)
                     continue;
@@ -520,9 +520,9 @@ public class VSBattleCruiseMain : MonoBehaviour
             {
                 if (unit == null || unit.isFree) continue;
                 if (Math.Abs(unit.transform.position.x) > 1800 || Math.Abs(unit.transform.position.x) > 2500)
-                    AlralioLog.Warning("unit position warning: " + UnitManager.DebugMsg(unit));
+                    CibaLog.Warning("unit position warning: " + UnitManager.DebugMsg(unit));
                 if (unit.state == UnitState.Dying && Time.time - unit.dieTime > 1)
-                    AlralioLog.Warning("die time warning: " + UnitManager.DebugMsg(unit));
+                    CibaLog.Warning("die time warning: " + UnitManager.DebugMsg(unit));
 
                 if (Mathf.Abs(unit.transform.position.x) > VSConst.battleFaraway - 100)
                     continue;
@@ -614,7 +614,7 @@ public class VSBattleCruiseMain : MonoBehaviour
             }
             if (Time.unscaledTime - timePass > 5.0f)
             {
-                AlralioLog.Error("DropItem collect fail.");
+                CibaLog.Error("DropItem collect fail.");
                 break;
             }
             VSItem.CollectAll();
@@ -643,10 +643,10 @@ public class VSBattleCruiseMain : MonoBehaviour
 
         if (!VSWorldData.topUp.contract1 && !VSSetting.tutorialBattle)
         {
-            AlralioAppTool.AutoAdsShowInterstitial();
+            CibaAppTool.AutoAdsShowInterstitial();
         }
 
-        AlralioAppTool.AnalyticsLevelFinish(_levelName, _levelId);
+        CibaAppTool.AnalyticsLevelFinish(_levelName, _levelId);
 
         VSAudioPlayer.PlayBGM(3, loop: false);
         uiWin.Show();
@@ -668,7 +668,7 @@ public class VSBattleCruiseMain : MonoBehaviour
             }
             if (Time.unscaledTime - timePass > 5.0f)
             {
-                AlralioLog.Error("DropItem collect fail.");
+                CibaLog.Error("DropItem collect fail.");
                 break;
             }
             VSItem.CollectAll();
@@ -700,10 +700,10 @@ public class VSBattleCruiseMain : MonoBehaviour
 
         if (!VSWorldData.topUp.contract1 && !VSSetting.tutorialBattle)
         {
-            AlralioAppTool.AutoAdsShowInterstitial();
+            CibaAppTool.AutoAdsShowInterstitial();
         }
 
-        AlralioAppTool.AnalyticsLevelFail(_levelName, _levelId);
+        CibaAppTool.AnalyticsLevelFail(_levelName, _levelId);
 
         VSAudioPlayer.PlayBGM(4, loop: false);
         uiLose.Show();

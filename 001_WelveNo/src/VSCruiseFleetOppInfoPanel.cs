@@ -59,17 +59,17 @@ public class VSCruiseFleetOppInfoPanel : VSCruiseFleetInfoPanel
 		string msg = string.Empty;
 		if (_player.playerType == PlayerType.Computer)
 		{
-			msg = AlralioLocalization.Get("CruiseFleetPVETypeDesc", fleet.name);
+			msg = CibaLocalization.Get("CruiseFleetPVETypeDesc", fleet.name);
 		}
 		else
 		{
-			msg = AlralioLocalization.Get("CruiseFleetTypeDesc", "i" + _fleetId);
+			msg = CibaLocalization.Get("CruiseFleetTypeDesc", "i" + _fleetId);
 		}
 		if (_player.playerType == PlayerType.RealPlayer || _player.playerType == PlayerType.SimPlayer)
 		{
 			msg = VSUtils.GetCruiseFleetName2l(fleet, _player) + "\n" + msg;
 		}
-		Vector2 pos = AlralioPopupWindowHelper.GetPopupWorldPoint(buttonFleetTypeIcon.transform as RectTransform, new Vector2(0f, 1f));
-		AlralioPopupTextWindow.ShowMsg(msg, pos, 3f);
+		Vector2 pos = CibaPopupWindowHelper.GetPopupWorldPoint(buttonFleetTypeIcon.transform as RectTransform, new Vector2(0f, 1f));
+		CibaPopupTextWindow.ShowMsg(msg, pos, 3f);
 	}
 }

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;
 using WelveNo;
-using AlralioLibs;
+using CibaLibs;
 
-public class VSCruisePVPDefenceNoticeMainPanel : AlralioModalDialog
+public class VSCruisePVPDefenceNoticeMainPanel : CibaModalDialog
 {
 	public GameObject mainPanel;
 
@@ -20,7 +20,7 @@ public class VSCruisePVPDefenceNoticeMainPanel : AlralioModalDialog
 	private static DataCruisePVPRecordList pvpDefenceNoticeList = new DataCruisePVPRecordList();
 	private static bool inGetting = false;
 
-	private static AlralioCooldown cd = new AlralioCooldown(1f);
+	private static CibaCooldown cd = new CibaCooldown(1f);
 
 	public static void CheckShow()
 	{
@@ -35,7 +35,7 @@ public class VSCruisePVPDefenceNoticeMainPanel : AlralioModalDialog
 			if (inGetting)
 				return;
 
-			if (AlralioModalDialogManager.IsWindowInShown("MessageBoxCruisePVPDefenceNotice"))
+			if (CibaModalDialogManager.IsWindowInShown("MessageBoxCruisePVPDefenceNotice"))
 				return;
 			
 			inGetting = true;
@@ -45,7 +45,7 @@ public class VSCruisePVPDefenceNoticeMainPanel : AlralioModalDialog
 				pvpDefenceNoticeList.FillDataFromRsp(r);
 				if (pvpDefenceNoticeList.Count > 0)
 				{
-					AlralioModalDialogManager.ShowWindow("MessageBoxCruisePVPDefenceNotice").Get<VSCruisePVPDefenceNoticeMainPanel>().Init();
+					CibaModalDialogManager.ShowWindow("MessageBoxCruisePVPDefenceNotice").Get<VSCruisePVPDefenceNoticeMainPanel>().Init();
 				}
 				inGetting = false;
 			});
@@ -103,7 +103,7 @@ public class VSCruisePVPDefenceNoticeMainPanel : AlralioModalDialog
 			total.Add(RewardFactory.CreateFromAmountChange(ConfigCruise._.PVPDefenceWinReward.Multiply(countWin)));
 		}
 
-		DataAPI.CruisePVPRecord_DefenceNoticeAck(pvpDefenceNoticeList, total).AddRspSucc(delegate(AlralioRequest r) {
+		DataAPI.CruisePVPRecord_DefenceNoticeAck(pvpDefenceNoticeList, total).AddRspSucc(delegate(CibaRequest r) {
 			buttonReturn.interactable = true;
 		});
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using AlralioLibs;
+using CibaLibs;
 
 public class VSCruisePVPNoticeItemPanel : MonoBehaviour
 {

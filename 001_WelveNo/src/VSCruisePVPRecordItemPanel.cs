@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 
 using WelveNo;
-using AlralioLibs;
+using CibaLibs;
 
 public class VSCruisePVPRecordItemPanel : MonoBehaviour
 {

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.UI;
-using AlralioLibs;
+using CibaLibs;
 using DG.Tweening;
 using WelveNo;
 
-public class VSCruisePVPRecordMainPanel : AlralioModalDialog
+public class VSCruisePVPRecordMainPanel : CibaModalDialog
 {
 	public const string subWindowName = "CruisePVPRecord";
 
@@ -75,7 +75,7 @@ public class VSCruisePVPRecordMainPanel : AlralioModalDialog
 		buttonDeleteAll.interactable = false;
 		pvpRecordList.Clear();
 		var r = DataAPI.CruisePVPRecord_Get();
-		r.AddRspSucc(delegate(AlralioRequest r1)
+		r.AddRspSucc(delegate(CibaRequest r1)
 		{
 			pvpRecordList.Clear();
 			pvpRecordList.FillDataFromRsp(r);
@@ -104,7 +104,7 @@ public class VSCruisePVPRecordMainPanel : AlralioModalDialog
 	private void OnClickDeleteAll()
 	{
 		buttonDeleteAll.interactable = false;
-		var req = DataAPI.CruisePVPRecord_Delete(pvpRecordList).AddRspSucc(delegate(AlralioRequest r1)
+		var req = DataAPI.CruisePVPRecord_Delete(pvpRecordList).AddRspSucc(delegate(CibaRequest r1)
 		{
 			for (int i=nodeList.childCount-1; i>=0; i--)
 			{

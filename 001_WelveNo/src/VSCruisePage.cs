@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using WelveNo;
-using AlralioLibs;
+using CibaLibs;
 
 public class VSCruisePage : LobbyPagePanel
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using WelveNo;
 using AlviTec;
 
-public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
+public class VSMsgBoxBattlePirateInfo : CibaModalDialog
 {
 	public const string subWindowName = "BattlePirateInfo";
 	public GameObject mainPanel;
@@ -16,15 +16,15 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 	public Text textRecommend;
 	public Text textHelp;
 	public RewardGridListPanel missionRewardList;
-	public AlralioNetButton buttonBattle;
-	public AlralioNetButton buttonUseFuelBox;
+	public CibaNetButton buttonBattle;
+	public CibaNetButton buttonUseFuelBox;
 	public VSMissionComptuerUnitIcon[] commonUnitIcon;
 	public RectTransform chooseDifficultButtons;
 	public Toggle[] chooseDifficult;
 
 	int _useFuelBoxCount = 1;
 
-	protected AlralioRepeatExecutor _reUpdate;
+	protected CibaRepeatExecutor _reUpdate;
 
 	int _difficult;
 	BattleEnterInfo _enterInfo;
@@ -33,7 +33,7 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 
 	public VSMsgBoxBattlePirateInfo()
 	{
-		_reUpdate = new AlralioRepeatExecutor(true);
+		_reUpdate = new CibaRepeatExecutor(true);
 	}
 
 	public static VSMsgBoxBattlePirateInfo ShowSubWindow()
@@ -110,8 +110,8 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 
 		VSMissionData.Mission mission = VSMissionDefine.missionData.Get(_enterInfo.mode, _enterInfo.id, _enterInfo.diffcult);
 		textTitle.text = VSUtils.GetGameModeText(VSGameMode.Pirate);
-		textHelp.text = AlralioLocalization.Get(3, "VSLobby", "ME" + pirateMode);
-		textRecommend.text = AlralioLocalization.Get(1, "VSLobby", "Recommend") + (int)(mission.level / 1.4f);
+		textHelp.text = CibaLocalization.Get(3, "VSLobby", "ME" + pirateMode);
+		textRecommend.text = CibaLocalization.Get(1, "VSLobby", "Recommend") + (int)(mission.level / 1.4f);
 
 		string[] eventArray = mission.eventList.Split(';');
 		foreach (string eventEquit in eventArray)
@@ -122,7 +122,7 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 
 				if (temp[0].StartsWith("MEEn") && temp != null)
 				{
-					textHelp.text = textHelp.text + AlralioLocalization.Get(3, "VSLobby", temp[0]);
+					textHelp.text = textHelp.text + CibaLocalization.Get(3, "VSLobby", temp[0]);
 				}
 			}
 		}
@@ -154,7 +154,7 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 	{
 		// 연료
 		{
-			var fuelAmount = new AlralioAmount((int)ConfigMisc._.BattlePirateFuelCost);
+			var fuelAmount = new CibaAmount((int)ConfigMisc._.BattlePirateFuelCost);
 			fuelAmount.ErrorCheck(WorldData.playerInfo.fuel < (int)ConfigMisc._.BattlePirateFuelCost);
 			fuelAmount.Prefix(ConfigInlineIcon.Get("Fuel"));
 			buttonBattle.textTips.text = fuelAmount.ToString();
@@ -169,11 +169,11 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 			var useFuelBoxCount = _useFuelBoxCount;
 			if(useFuelBoxCount < 1)
 				useFuelBoxCount = 1; // 사용이 아닌 얻기의 경우를 처리하기 위하여
-			var fuelBoxMng = new AlralioAmount(useFuelBoxCount);
+			var fuelBoxMng = new CibaAmount(useFuelBoxCount);
 			fuelBoxMng.ErrorCheck(WorldData.items["FuelBox"] < 1);
 			fuelBoxMng.Prefix(ConfigInlineIcon.Get("FuelBox"));
 			buttonUseFuelBox.textTips.text = fuelBoxMng.ToString(WorldData.items["FuelBox"]);
-			buttonUseFuelBox.textTitle.text = AlralioLocalization.GetUI("Button", "UseFuelBox") + " x" + useFuelBoxCount;
+			buttonUseFuelBox.textTitle.text = CibaLocalization.GetUI("Button", "UseFuelBox") + " x" + useFuelBoxCount;
 		}
 
 		buttonBattle.UpdateState();
@@ -193,10 +193,10 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 		buttonUseFuelBox.AddListener(OnClickUseFuelBox, OnCheckUseFuelBox, OnClickError);
 	}
 
-	void OnClickBattle(AlviTec.AlralioButton b)
+	void OnClickBattle(AlviTec.CibaButton b)
 	{
 		_enterBattle = true;
-		var button = b as AlralioNetButton;
+		var button = b as CibaNetButton;
 		button.RTRequestMode(
 			DataAPI.PlayerInfo_FuelCost((int)ConfigMisc._.BattlePirateFuelCost)
 			.AddRspSucc(r =>
@@ -206,7 +206,7 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 		);
 	}
 
-	void OnClickUseFuelBox(AlviTec.AlralioButton button)
+	void OnClickUseFuelBox(AlviTec.CibaButton button)
 	{
 		if(WorldData.items["FuelBox"] < 1 || _useFuelBoxCount <= 0)
 			return;
@@ -215,47 +215,47 @@ public class VSMsgBoxBattlePirateInfo : AlralioModalDialog
 			return;
 
 		PlayerItemChange items = new PlayerItemChange("FuelBox", _useFuelBoxCount);
-		AlralioRequest request = DataAPI.PlayerInfo_FuelAdd(_useFuelBoxCount, items);
+		CibaRequest request = DataAPI.PlayerInfo_FuelAdd(_useFuelBoxCount, items);
 		FullScreenBlockController.ShowCommonRspWaitingScreen(request);
 		_SetState();
 	}
 
-	bool OnCheckBattle(AlviTec.AlralioButton button)
+	bool OnCheckBattle(AlviTec.CibaButton button)
 	{
 		if(WorldData.playerInfo.fuel < (int)ConfigMisc._.BattlePirateFuelCost)
 		{
-			button.errorMsg = AlralioLocalization.GetScene("Msg", "NoEnoughFuel");
+			button.errorMsg = CibaLocalization.GetScene("Msg", "NoEnoughFuel");
 			return false;
 		}
 
 		if(WorldData.parts.isFull)
 		{
-			button.errorMsg = AlralioLocalization.GetScene("Msg", "PartCapacityLimit");
+			button.errorMsg = CibaLocalization.GetScene("Msg", "PartCapacityLimit");
 			return false;
 		}
 
 		return true;
 	}
 
-	void OnClickError(AlralioButton button)
+	void OnClickError(CibaButton button)
 	{
-		Vector2 widgetPosition = AlralioPopupWindowHelper.GetPopupWorldPoint(button.transform as RectTransform, new Vector2(0.0f, 1.0f));
+		Vector2 widgetPosition = CibaPopupWindowHelper.GetPopupWorldPoint(button.transform as RectTransform, new Vector2(0.0f, 1.0f));
 
 		if(button.errorMsg != null)
-			AlralioPopupTextWindow.ShowMsg(button.errorMsg, widgetPosition, 3.0f);
+			CibaPopupTextWindow.ShowMsg(button.errorMsg, widgetPosition, 3.0f);
 	}
 
-	bool OnCheckUseFuelBox(AlviTec.AlralioButton button)
+	bool OnCheckUseFuelBox(AlviTec.CibaButton button)
 	{
 		if(WorldData.items["FuelBox"] < 1)
 		{
-			button.errorMsg = AlralioLocalization.FormatSceneType("Msg", "AmountNoEnough", AlralioLocalization.Get("PlayerItem", "FuelBox"));
+			button.errorMsg = CibaLocalization.FormatSceneType("Msg", "AmountNoEnough", CibaLocalization.Get("PlayerItem", "FuelBox"));
 			return false;
 		}
 
 		if(WorldData.playerInfo.fuel >= WorldData.playerInfo.maxFuel)
 		{
-			button.errorMsg = AlralioLocalization.FormatSceneType("Msg", "MaxLimitFuel");
+			button.errorMsg = CibaLocalization.FormatSceneType("Msg", "MaxLimitFuel");
 			return false;
 		}
 

@@ -4,19 +4,19 @@ using UnityEngine.UI;
 using WelveNo;
 using AlviTec;
 
-public class VSMsgBoxBattleTutorialInfo : AlralioModalDialog
+public class VSMsgBoxBattleTutorialInfo : CibaModalDialog
 {
 	public const string subWindowName = "BattleTutorialInfo";
 	public GameObject mainPanel;
 
 	public Text textTitle;
 	public Text textHelp;
-	public AlralioNetButton buttonBattle;
+	public CibaNetButton buttonBattle;
 	public VSMissionComptuerUnitIcon[] commonUnitIcon;
 
 	int _useFuelBoxCount;
 
-	protected AlralioRepeatExecutor _reUpdate;
+	protected CibaRepeatExecutor _reUpdate;
 
 	int _difficult;
 	BattleEnterInfo _enterInfo;
@@ -26,7 +26,7 @@ public class VSMsgBoxBattleTutorialInfo : AlralioModalDialog
 
 	public VSMsgBoxBattleTutorialInfo()
 	{
-		_reUpdate = new AlralioRepeatExecutor(true);
+		_reUpdate = new CibaRepeatExecutor(true);
 	}
 
 	public static VSMsgBoxBattleTutorialInfo ShowSubWindow()
@@ -103,8 +103,8 @@ public class VSMsgBoxBattleTutorialInfo : AlralioModalDialog
 		VSMissionData.Mission mission = VSMissionDefine.missionData.Get(_enterInfo.mode, _enterInfo.id, _enterInfo.diffcult);
 		VSMissionDefine.missionData.CreateTutorial(tutorialId);
 
-		textTitle.text = AlralioLocalization.Get(1, "VSLobby", "Tutorial");
-		textHelp.text = AlralioLocalization.Get(1, "VSLobby", "Tutorial");
+		textTitle.text = CibaLocalization.Get(1, "VSLobby", "Tutorial");
+		textHelp.text = CibaLocalization.Get(1, "VSLobby", "Tutorial");
 
 		textHelp.GetComponent<TextKeyboardEffect>().Show(0.25f, 0.03f);
 
@@ -118,7 +118,7 @@ public class VSMsgBoxBattleTutorialInfo : AlralioModalDialog
 	{
 		// 연료
 		{
-			var fuelAmount = new AlralioAmount((int)ConfigMisc._.BattleCruiseFuelCost);
+			var fuelAmount = new CibaAmount((int)ConfigMisc._.BattleCruiseFuelCost);
 			fuelAmount.ErrorCheck(WorldData.playerInfo.fuel < (int)ConfigMisc._.BattleCruiseFuelCost);
 			fuelAmount.Prefix(ConfigInlineIcon.Get("Fuel"));
 			buttonBattle.textTips.text = fuelAmount.ToString();
@@ -133,7 +133,7 @@ public class VSMsgBoxBattleTutorialInfo : AlralioModalDialog
 			var useFuelBoxCount = _useFuelBoxCount;
 			if(useFuelBoxCount < 1)
 				useFuelBoxCount = 1; // 사용이 아닌 얻기의 경우를 처리하기 위하여
-			var fuelBoxMng = new AlralioAmount(useFuelBoxCount);
+			var fuelBoxMng = new CibaAmount(useFuelBoxCount);
 			fuelBoxMng.ErrorCheck(WorldData.items["FuelBox"] < 1);
 			fuelBoxMng.Prefix(ConfigInlineIcon.Get("FuelBox"));
 		}
@@ -146,10 +146,10 @@ public class VSMsgBoxBattleTutorialInfo : AlralioModalDialog
 		buttonBattle.AddListener(OnClickBattle, OnCheckBattle, OnClickError);
 	}
 
-	void OnClickBattle(AlviTec.AlralioButton b)
+	void OnClickBattle(AlviTec.CibaButton b)
 	{
 		_enterBattle = true;
-		var button = b as AlralioNetButton;
+		var button = b as CibaNetButton;
 		button.RTRequestMode(
 			DataAPI.PlayerInfo_FuelCost((int)ConfigMisc._.BattleCruiseFuelCost)
 			.AddRspSucc(r =>
@@ -159,28 +159,28 @@ public class VSMsgBoxBattleTutorialInfo : AlralioModalDialog
 		);
 	}
 
-	bool OnCheckBattle(AlviTec.AlralioButton button)
+	bool OnCheckBattle(AlviTec.CibaButton button)
 	{
 		if(WorldData.playerInfo.fuel < (int)ConfigMisc._.BattleCruiseFuelCost)
 		{
-			button.errorMsg = AlralioLocalization.GetScene("Msg", "NoEnoughFuel");
+			button.errorMsg = CibaLocalization.GetScene("Msg", "NoEnoughFuel");
 			return false;
 		}
 
 		if(WorldData.parts.isFull)
 		{
-			button.errorMsg = AlralioLocalization.GetScene("Msg", "PartCapacityLimit");
+			button.errorMsg = CibaLocalization.GetScene("Msg", "PartCapacityLimit");
 			return false;
 		}
 
 		return true;
 	}
 
-	void OnClickError(AlralioButton button)
+	void OnClickError(CibaButton button)
 	{
-		Vector2 widgetPosition = AlralioPopupWindowHelper.GetPopupWorldPoint(button.transform as RectTransform, new Vector2(0.0f, 1.0f));
+		Vector2 widgetPosition = CibaPopupWindowHelper.GetPopupWorldPoint(button.transform as RectTransform, new Vector2(0.0f, 1.0f));
 
 		if(button.errorMsg != null)
-			AlralioPopupTextWindow.ShowMsg(button.errorMsg, widgetPosition, 3.0f);
+			CibaPopupTextWindow.ShowMsg(button.errorMsg, widgetPosition, 3.0f);
 	}
 }

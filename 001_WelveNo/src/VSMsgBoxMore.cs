@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UMPS;
 
-public class VSMsgBoxMore : AlralioModalDialog
+public class VSMsgBoxMore : CibaModalDialog
 {
 	public GameObject mainPanel;
 	public ToDoTipsPoint todoTipMail;
@@ -52,17 +52,17 @@ public class VSMsgBoxMore : AlralioModalDialog
 	{
 		VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 
-		AlralioModalDialogManager.ExitWindow(this, ModalDialogExitCode.Cancel);
+		CibaModalDialogManager.ExitWindow(this, ModalDialogExitCode.Cancel);
 
 		if(GameClient.dataUser.isRegister)
-			AlralioModalDialogManager.ShowWindow("MessageBoxUserInfo");
+			CibaModalDialogManager.ShowWindow("MessageBoxUserInfo");
 		else
-			AlralioModalDialogManager.ShowWindow("MessageBoxUserRegister").Get<VSMsgBoxRegister>().Init(false);
+			CibaModalDialogManager.ShowWindow("MessageBoxUserRegister").Get<VSMsgBoxRegister>().Init(false);
 	}
 
 	public void OnClickMail()
 	{
-		AlralioModalDialogManager.ExitWindow(this, ModalDialogExitCode.Cancel);
+		CibaModalDialogManager.ExitWindow(this, ModalDialogExitCode.Cancel);
 		VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 
 		VSLobbyMain.instance.ui.pageManager.Show("Mail");

@@ -158,7 +158,7 @@ public class VSUnitAI : MonoBehaviour
 
     protected virtual void Start()
     {
-        if (unit.unitClass == UnitClass.simple)
+        if (unit.unitClass == UnitClass.Simple)
         {
             _weapon = (unit as SimpleUnit).weapon;
         }

@@ -126,7 +126,7 @@ public class VSUnitViewUnitSlot : MonoBehaviour, UnityEngine.EventSystems.IPoint
             // The canvas point goes to screen space with a null camera, then back to world through
             // the main camera at its near clip plane, flattened to z 0; the end point is the
             // slot's world position.
-            var startPos = RectTransformUtility.WorldToScreenPoint (null, start);
+            Vector3 startPos = RectTransformUtility.WorldToScreenPoint (null, start);
 
             var mainCamera = Camera.main;
             startPos.z = mainCamera.nearClipPlane;
@@ -136,7 +136,7 @@ public class VSUnitViewUnitSlot : MonoBehaviour, UnityEngine.EventSystems.IPoint
             lineRenderer.SetPosition (1, _slot.transform.position);
         } else if (_showPosition == SlotShowPosition.Right) {
             var start = new Vector3 (left, (bottom + top) / 2);
-            var startPos = RectTransformUtility.WorldToScreenPoint (null, start);
+            Vector3 startPos = RectTransformUtility.WorldToScreenPoint (null, start);
 
             var mainCamera = Camera.main;
             startPos.z = mainCamera.nearClipPlane;
@@ -146,7 +146,7 @@ public class VSUnitViewUnitSlot : MonoBehaviour, UnityEngine.EventSystems.IPoint
             lineRenderer.SetPosition (1, _slot.transform.position);
         } else if (_showPosition == SlotShowPosition.Bottom) {
             var start = new Vector3 ((left + right) / 2, top);
-            var startPos = RectTransformUtility.WorldToScreenPoint (null, start);
+            Vector3 startPos = RectTransformUtility.WorldToScreenPoint (null, start);
 
             var mainCamera = Camera.main;
             startPos.z = mainCamera.nearClipPlane;
@@ -157,7 +157,7 @@ public class VSUnitViewUnitSlot : MonoBehaviour, UnityEngine.EventSystems.IPoint
 
         } else if (_showPosition == SlotShowPosition.TopLeft || _showPosition == SlotShowPosition.TopRight) {
             var start = new Vector3 ((left + right) / 2, bottom);
-            var startPos = RectTransformUtility.WorldToScreenPoint (null, start);
+            Vector3 startPos = RectTransformUtility.WorldToScreenPoint (null, start);
 
             var mainCamera = Camera.main;
             startPos.z = mainCamera.nearClipPlane;

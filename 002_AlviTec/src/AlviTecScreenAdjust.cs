@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// 确保UI在所有机型上都在可视区域内<br/>
 /// 该items应该被放置在Screen的第一个Child中<br/>
 /// [使用方法]<br/>
-/// [1] 将Files/EditorResources/Common/Prefabs/LibsAlralio/UI/{ALRALIO}Canvas预置物贴近项目<br/>
+/// [1] 将Files/EditorResources/Common/Prefabs/LibsCiba/UI/{ALRALIO}Canvas预置物贴近项目<br/>
 /// [2] 将该项目的_CanvasUI和_CanvasLoading(如果存在)替换为CibaCanvas<br/>
 /// </summary>
 [ExecuteInEditMode]

@@ -11,7 +11,7 @@ public class AlviTecSoundPlayer : MonoBehaviour
     public bool mute = false;
 
     private AudioSource audioSource;
-    private AlralioAudioClipManager clipManager;
+    private CibaAudioClipManager clipManager;
 
     private System.Collections.Generic.List<System.Enum> id2AudioType = new System.Collections.Generic.List<System.Enum>();
 
@@ -87,7 +87,7 @@ public class AlviTecSoundPlayer : MonoBehaviour
 
     public void Init_(System.Type enumType, System.Enum noneType)
     {
-	    clipManager = AlralioAudioClipManager.CreateManager(audioResPath, enumType);
+	    clipManager = CibaAudioClipManager.CreateManager(audioResPath, enumType);
 
         id2AudioType.Clear();
         id2AudioType.Add(noneType);

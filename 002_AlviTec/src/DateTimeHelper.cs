@@ -4,6 +4,6 @@ public static class DateTimeHelper
 {
 	public static bool IsNoInitTime(this DateTime dateTime)
 	{
-		return AlralioDateTime.IsNoInitTime (dateTime);
+		return CibaDateTime.IsNoInitTime (dateTime);
 	}
 }

@@ -7,7 +7,7 @@ using DG.Tweening;
 using System.Collections;
 using System.Xml;
 
-public class AlralioLocalization
+public class CibaLocalization
 {
     public const int Common = 0;
     public const int UI = 1;
@@ -45,7 +45,7 @@ public class AlralioLocalization
 
     public static bool error { get { return _error; } }
 
-    public static AlralioBadWordMask badWordMask = new AlralioBadWordMask();
+    public static CibaBadWordMask badWordMask = new CibaBadWordMask();
 
     protected static List<string> m_LangFiles = new List<string>();
     protected static string _langName = string.Empty;
@@ -177,7 +177,7 @@ public class AlralioLocalization
         return s;
     }
 
-    protected static IAlralioConfigInlineIcon confingInlineIcon;
+    protected static ICibaConfigInlineIcon confingInlineIcon;
 
     public static string InlineIconTrans(string str)
     {
@@ -356,7 +356,7 @@ public class AlralioLocalization
                     else if (key.EndsWith(":A"))
                     {
                         int val = (int)float.Parse(item.Value);
-                        str = str.Replace(group[0].Value, new AlralioAmount(val).Abbreviate().ToString());
+                        str = str.Replace(group[0].Value, new CibaAmount(val).Abbreviate().ToString());
                     }
                     else
                         str = str.Replace(group[0].Value, string.Format(key, item.Value));
@@ -507,14 +507,14 @@ public class AlralioLocalization
     public static void LoadFromResources()
     {
         _useAssetBundle = false;
-        AlralioLog.Info2("AlralioLocalization.LoadFromResources : langName=" + _langName + ",langTypeName=" + _langTypeName);
+        CibaLog.Info2("CibaLocalization.LoadFromResources : langName=" + _langName + ",langTypeName=" + _langTypeName);
 
         string langName = _langName;
         var lang = _langDir + "/" + langName + "/" + "Common";
         var textAsset = Resources.Load<TextAsset>(lang);
         if (textAsset == null)
         {
-            AlralioLog.Info("AlralioLocalization.LoadFromResources: no lang file found in resource,use default." + _langName + "->" + _defaultLang);
+            CibaLog.Info("CibaLocalization.LoadFromResources: no lang file found in resource,use default." + _langName + "->" + _defaultLang);
             langName = _defaultLang.ToString();
             if (!_useAssetBundle)
             {
@@ -523,7 +523,7 @@ public class AlralioLocalization
             }
         }
 
-        var doc = AlralioResourceLoad.LoadText(_langDir + "/" + langName + "/" + _badWordFileName);
+        var doc = CibaResourceLoad.LoadText(_langDir + "/" + langName + "/" + _badWordFileName);
         if (doc != null && doc != string.Empty)
         {
             badWordMask.Init(doc);
@@ -532,7 +532,7 @@ public class AlralioLocalization
         for (int i = 0; i < m_LangFiles.Count; ++i)
         {
             string path = _langDir + "/" + langName + "/" + m_LangFiles[i];
-            var xDoc = AlralioResourceLoad.LoadXmlDoc(path);
+            var xDoc = CibaResourceLoad.LoadXmlDoc(path);
             if (xDoc != null)
             {
                 _LoadDoc(xDoc, m_LangFiles[i], m_LangDicts[i]);
@@ -542,35 +542,35 @@ public class AlralioLocalization
         _useAssetBundle = false;
         _initFromResources = true;
         _error = false;
-        AlralioFontLocalizeMgr.Init("GlobalObject/AlralioFontLocalizeStyle");
+        CibaFontLocalizeMgr.Init("GlobalObject/CibaFontLocalizeStyle");
     }
 
-    public static AlralioAssetBundleInfo LoadFromURAssetBundle()
+    public static CibaAssetBundleInfo LoadFromURAssetBundle()
     {
         _useAssetBundle = true;
         _error = false;
-        AlralioLog.Info2("AlralioLocalization.LoadFromURAssetBundle : langName=" + _langName + ",langTypeName=" + _langTypeName);
+        CibaLog.Info2("CibaLocalization.LoadFromURAssetBundle : langName=" + _langName + ",langTypeName=" + _langTypeName);
         var lang = _langDir + "/" + _langName;
 
-        var bundle = AlralioResourceManager.instance.LoadAssetBundleManual(lang);
+        var bundle = CibaResourceManager.instance.LoadAssetBundleManual(lang);
         if (bundle == null)
         {
-            AlralioLog.Info("AlralioLocalization.LoadFromURAssetBundle: no lang file found in resource,use default." + _langName + "->" + _defaultLang);
+            CibaLog.Info("CibaLocalization.LoadFromURAssetBundle: no lang file found in resource,use default." + _langName + "->" + _defaultLang);
             _langName = _defaultLang.ToString();
             _langTypeName = _GetLangType(_defaultLang);
 
             lang = _langDir + "/" + _langName;
-            bundle = AlralioAssetBundleManager.instance.LoadAssetBundleManualSync(lang);
+            bundle = CibaAssetBundleManager.instance.LoadAssetBundleManualSync(lang);
         }
         if (bundle == null)
         {
-            AlralioLog.Error("AlralioLocalization.LoadFromURAssetBundle: no lang assetBundle found:" + lang);
+            CibaLog.Error("CibaLocalization.LoadFromURAssetBundle: no lang assetBundle found:" + lang);
             _error = true;
             _initFromAssetBundle = true;
             return null;
         }
 
-        var doc = AlralioResourceManager.instance.abLoader.LoadText(bundle, _badWordFileName);
+        var doc = CibaResourceManager.instance.abLoader.LoadText(bundle, _badWordFileName);
         if (doc != null && doc != string.Empty)
         {
             badWordMask.Init(doc);
@@ -578,7 +578,7 @@ public class AlralioLocalization
 
         for (int i = 0; i < langFileNames.Count; ++i)
         {
-            var xDoc = AlralioResourceManager.instance.abLoader.LoadXmlDoc(bundle, m_LangFiles[i]);
+            var xDoc = CibaResourceManager.instance.abLoader.LoadXmlDoc(bundle, m_LangFiles[i]);
             if (xDoc != null)
             {
                 _LoadDoc(xDoc, m_LangFiles[i], m_LangDicts[i]);
@@ -587,13 +587,13 @@ public class AlralioLocalization
 
         _error = false;
         _initFromAssetBundle = true;
-        AlralioFontLocalizeMgr.Init("GlobalObject/AlralioFontLocalizeStyle");
+        CibaFontLocalizeMgr.Init("GlobalObject/CibaFontLocalizeStyle");
 
         return bundle;
     }
     #endregion
 
-    public static void SetInlineIconConfig(IAlralioConfigInlineIcon config)
+    public static void SetInlineIconConfig(ICibaConfigInlineIcon config)
     {
         confingInlineIcon = config;
     }
@@ -613,9 +613,9 @@ public class AlralioLocalization
                 if (!ld.ContainsKey(node.Name))
                     ld.Add(node.Name, new Dictionary<string, string>());
                 Dictionary<string, string> dic = ld[node.Name];
-                bool b = AlralioXmlUtils.ReadAttrBool(node as XmlElement, "lineTrim", false);
-                bool d = AlralioXmlUtils.ReadAttrBool(node as XmlElement, "hyper", false);
-                bool r = AlralioXmlUtils.ReadAttrBool(node as XmlElement, "rich", false);
+                bool b = CibaXmlUtils.ReadAttrBool(node as XmlElement, "lineTrim", false);
+                bool d = CibaXmlUtils.ReadAttrBool(node as XmlElement, "hyper", false);
+                bool r = CibaXmlUtils.ReadAttrBool(node as XmlElement, "rich", false);
                 foreach (XmlNode n in node.ChildNodes)
                 {
                     if (n.NodeType != XmlNodeType.Element)
@@ -625,14 +625,14 @@ public class AlralioLocalization
                     try
                     {
 
-                        if (AlralioXmlUtils.ReadAttrBool(el, "off", false))
+                        if (CibaXmlUtils.ReadAttrBool(el, "off", false))
                             continue;
                         string str = el.InnerText;
-                        if (b || AlralioXmlUtils.ReadAttrBool(el, "lineTrim", false))
+                        if (b || CibaXmlUtils.ReadAttrBool(el, "lineTrim", false))
                             str = LineTrim(str);
-                        if (d || AlralioXmlUtils.ReadAttrBool(el, "hyper", false))
+                        if (d || CibaXmlUtils.ReadAttrBool(el, "hyper", false))
                             str = RichTextTransHyper(str);
-                        else if (r || AlralioXmlUtils.ReadAttrBool(el, "rich", false))
+                        else if (r || CibaXmlUtils.ReadAttrBool(el, "rich", false))
                             str = RichTextTrans(str);
                         else
                             str = str.Trim();
@@ -648,7 +648,7 @@ public class AlralioLocalization
                     }
                     catch (Exception ex)
                     {
-                        Debug.LogError("AlralioLocalization: field[" + node.Name + ":" + el.Name + "] failed:" + ex.Message);
+                        Debug.LogError("CibaLocalization: field[" + node.Name + ":" + el.Name + "] failed:" + ex.Message);
                     }
 
                 }
@@ -656,13 +656,13 @@ public class AlralioLocalization
         }
         catch (Exception ex)
         {
-            AlralioLog.Error("AlralioLocalization: Load Lang file fail: " + ex.Message + "\n" + fileName + "-" + s0 + "-" + s1);
+            CibaLog.Error("CibaLocalization: Load Lang file fail: " + ex.Message + "\n" + fileName + "-" + s0 + "-" + s1);
         }
     }
 }
 
 [RequireComponent(typeof(Text))]
-public class AlralioTextLocalize : MonoBehaviour
+public class CibaTextLocalize : MonoBehaviour
 {
     public enum UISourceFrom
     {
@@ -688,7 +688,7 @@ public class AlralioTextLocalize : MonoBehaviour
     public string specialCaseAdjust;
 
     Text _cpText;
-    int _langId = AlralioLocalization.UI;
+    int _langId = CibaLocalization.UI;
     bool _defaultUISource = true;
 
     int _resizeTextMaxSizeOrgin;
@@ -721,9 +721,9 @@ public class AlralioTextLocalize : MonoBehaviour
     {
         if (!disableTextTransfer)
             _cpText.text = string.Empty;
-        _cpText.color = AlralioColor.Alpha(_cpText.color, 0);
-        if (!AlralioLocalization.initializeAndNoError)
-            yield return new WaitUntil(() => AlralioLocalization.initializeAndNoError);
+        _cpText.color = CibaColor.Alpha(_cpText.color, 0);
+        if (!CibaLocalization.initializeAndNoError)
+            yield return new WaitUntil(() => CibaLocalization.initializeAndNoError);
         _cpText.DOFade(1, 0.15f).SetUpdate(true);
         _langReady = true;
         _init = true;
@@ -745,13 +745,13 @@ public class AlralioTextLocalize : MonoBehaviour
 
     void _TransferFont()
     {
-        if (AlralioFontLocalizeMgr.enableFontLocalize & !disableFontTransfer && !_fontTransfered)
+        if (CibaFontLocalizeMgr.enableFontLocalize & !disableFontTransfer && !_fontTransfered)
         {
             _fontTransfered = true;
             int specialCaseAdj = 0;
             try
             {
-                if (specialCaseAdjust.Contains(AlralioLocalization.langTypeName))
+                if (specialCaseAdjust.Contains(CibaLocalization.langTypeName))
                 {
                     var split1 = specialCaseAdjust.Split(';');
                     foreach (var item in split1)
@@ -760,7 +760,7 @@ public class AlralioTextLocalize : MonoBehaviour
                         if(item2 == string.Empty)
                             continue;
                         var split2 = item2.Split(',');
-                        if (split2[0].StartsWith(AlralioLocalization.langTypeName))
+                        if (split2[0].StartsWith(CibaLocalization.langTypeName))
                         {
                             specialCaseAdj = int.Parse(split2[1]);
                         }
@@ -770,14 +770,14 @@ public class AlralioTextLocalize : MonoBehaviour
             catch (Exception)
             {
             }
-            if (_cpText.font != AlralioFontLocalizeMgr.fonts[fontIndex])
+            if (_cpText.font != CibaFontLocalizeMgr.fonts[fontIndex])
             {
-                _cpText.font = AlralioFontLocalizeMgr.fonts[fontIndex];
-                _cpText.fontSize = AlralioFontLocalizeMgr.fontSizeAdjusts[fontIndex] + _sizeOrign + specialCaseAdj;
-                if (_cpText.resizeTextForBestFit && AlralioFontLocalizeMgr.fontSizeAdjusts[fontIndex] + specialCaseAdj > 0)
+                _cpText.font = CibaFontLocalizeMgr.fonts[fontIndex];
+                _cpText.fontSize = CibaFontLocalizeMgr.fontSizeAdjusts[fontIndex] + _sizeOrign + specialCaseAdj;
+                if (_cpText.resizeTextForBestFit && CibaFontLocalizeMgr.fontSizeAdjusts[fontIndex] + specialCaseAdj > 0)
                 {
-                    _cpText.resizeTextMaxSize = _resizeTextMaxSizeOrgin + AlralioFontLocalizeMgr.fontSizeAdjusts[fontIndex] + specialCaseAdj;
-                    _cpText.resizeTextMinSize = _resizeTextMinSizeOrgin + AlralioFontLocalizeMgr.fontSizeAdjusts[fontIndex] + specialCaseAdj;
+                    _cpText.resizeTextMaxSize = _resizeTextMaxSizeOrgin + CibaFontLocalizeMgr.fontSizeAdjusts[fontIndex] + specialCaseAdj;
+                    _cpText.resizeTextMinSize = _resizeTextMinSizeOrgin + CibaFontLocalizeMgr.fontSizeAdjusts[fontIndex] + specialCaseAdj;
                 }
             }
         }
@@ -789,9 +789,9 @@ public class AlralioTextLocalize : MonoBehaviour
         {
             string temp;
             if (_defaultUISource)
-                temp = AlralioLocalization.Get((int)langType, type == string.Empty ? AlralioLocalization.sceneName : type, key);
+                temp = CibaLocalization.Get((int)langType, type == string.Empty ? CibaLocalization.sceneName : type, key);
             else
-                temp = AlralioLocalization.Get(_langId, type, key);
+                temp = CibaLocalization.Get(_langId, type, key);
             if (param == string.Empty)
                 _cpText.text = temp;
             else

@@ -1,11 +1,11 @@
 /*
- * Picks outcomes at random. AlralioProbabilityFloat takes one draw and lets a chain of Test calls
+ * Picks outcomes at random. CibaProbabilityFloat takes one draw and lets a chain of Test calls
  * claim it by running probability. The weighted classes keep their entries in order and walk a
- * running total of weights until it passes a single draw. AlralioWeightEvent can keep a
+ * running total of weights until it passes a single draw. CibaWeightEvent can keep a
  * negative-weight default as its last entry, and that default takes whatever is left of maxProb.
- * AlralioWeightEvent2L nests a weighted pick of categories over weighted picks inside each
- * category, and AlralioConditionalWeightEvent first filters entries through a caller's check. Ids
- * and weights are held in AlralioTPValue and AlralioTPFloat wrappers and read back through their
+ * CibaWeightEvent2L nests a weighted pick of categories over weighted picks inside each
+ * category, and CibaConditionalWeightEvent first filters entries through a caller's check. Ids
+ * and weights are held in CibaTPValue and CibaTPFloat wrappers and read back through their
  * implicit conversions.
  */
 using System;
@@ -14,89 +14,13 @@ using UnityEngine;
 using System.Xml.Serialization;
 
 
-//概率结果值,概率事件
-public class AlralioProbabilityFloat
-{
-    /// <summary>
-    /// The one random draw, taken from 0 to max when the instance is made or redrawn.
-    /// </summary>
-    float _probFloat;//将概率范围浮点化
-    /// <summary>
-    /// Running sum of every probability passed to Test since the last draw.
-    /// </summary>
-    float _testFloat; //将事件累积起来并浮点化
-    public AlralioProbabilityFloat() {
-
-    }
-    /// <summary>
-    /// Each call makes a fresh instance with its own draw, so chains on separate instances do not
-    /// disturb each other.
-    /// </summary>
-    public static AlralioProbabilityFloat New(float max = 1.0f) {
-        var ins = new AlralioProbabilityFloat() { _probFloat = AlralioRandom.Range(0.0f, max) };
-        return ins;
-    }
-    public static AlralioProbabilityFloat Create(float max = 1.0f) {
-        return New(max);
-    }
-    /// <summary>
-    /// 对于某个时间相等概率（在CibaProbability构造时提供的）事件的测试
-    /// 对于θ概率的测试一定会触发，更少的概率测试就O.o
-    /// </summary>
-    /// <param name="prob"></param>
-    /// <returns></returns>
-    public bool Test(float prob) {
-        // Probabilities accumulate, so successive calls test adjacent bands. With a draw of 0.37,
-        // Test(0.2) makes the sum 0.2 and fails, then Test(0.3) makes it 0.5 and succeeds. With
-        // non-negative probabilities every later call on the same instance also returns true, so
-        // callers stop at the first hit.
-        _testFloat += prob;
-        return _probFloat < _testFloat;
-    }
-
-    /// <summary>
-    /// One shared instance behind the Fast methods. FastNew and FastNewAndTest reset it, so a chain
-    /// of FastTest calls must not be interleaved with either of them.
-    /// </summary>
-    static AlralioProbabilityFloat instance = new AlralioProbabilityFloat();
-    public static AlralioProbabilityFloat FastNew(float max = 1.0f) {
-        instance._probFloat = AlralioRandom.Range(0.0f, max);
-        instance._testFloat = 0;
-        return instance;
-    }
-    /// <summary>
-    /// 快速概率结果值
-    /// </summary>
-    /// <param name="prob"></param>
-    /// <returns></returns>
-    public static bool FastTest(float prob) {
-        // Tests against the shared draw, so the result depends on the last FastNew and on every
-        // FastTest since then.
-        return instance.Test(prob);
-    }
-
-    /// <summary>
-    /// 快速概率随机源
-    /// </summary>
-    /// <param name="prob"></param>
-    /// <param name="max"></param>
-    /// <returns></returns>
-    public static bool FastNewAndTest(float prob, float max = 1.0f) {
-        // Redraws and clears the sum before a single test, so the result is just whether the new
-        // draw is below prob.
-        instance._probFloat = AlralioRandom.Range(0.0f, max);
-        instance._testFloat = 0;
-        return instance.Test(prob);
-    }
-
-}
 /// <summary>
 /// 概率事件。
 /// 该类使用者可以自定义概率事件范围。
 /// 该类要求事件概率为正数。
 /// 最终权重值按照事件的存入顺序确定
 /// </summary>
-public class AlralioWeightEvent<T>
+public class CibaWeightEvent<T>
 {
     /// <summary>
     /// Each entry keeps its id and weight wrapped, built with an empty name so the wrappers fall
@@ -104,12 +28,12 @@ public class AlralioWeightEvent<T>
     /// </summary>
     protected struct EventInfo
     {
-        public AlralioTPValue<T> eventId;
-        public AlralioTPFloat weight;
+        public CibaTPValue<T> eventId;
+        public CibaTPFloat weight;
 
         public EventInfo(T e, float w) {
-            eventId = new AlralioTPValue<T>(e, string.Empty);
-            weight = new AlralioTPFloat(w, string.Empty);
+            eventId = new CibaTPValue<T>(e, string.Empty);
+            weight = new CibaTPFloat(w, string.Empty);
         }
     }
     /// <summary>
@@ -122,7 +46,7 @@ public class AlralioWeightEvent<T>
     /// maxProb and the default takes the rest.
     /// </summary>
     public float maxProb = 100;//最大可能概率
-    public AlralioWeightEvent() {
+    public CibaWeightEvent() {
 
     }
     public float totalWeight {
@@ -144,8 +68,8 @@ public class AlralioWeightEvent<T>
             return false;
         }
     }
-    public static AlralioWeightEvent<T> New() {
-        return new AlralioWeightEvent<T>();
+    public static CibaWeightEvent<T> New() {
+        return new CibaWeightEvent<T>();
     }
     public void Clear() {
         w = 0.0f;
@@ -157,7 +81,7 @@ public class AlralioWeightEvent<T>
     /// <param name="eventId"></param>
     /// <param name="weight"></param>
     /// <returns></returns>
-    public AlralioWeightEvent<T> AddEvent(T eventId, float weight) {
+    public CibaWeightEvent<T> AddEvent(T eventId, float weight) {
         // Zero and negative weights leave the total unchanged.
         if (weight > 0) {
             w += weight;
@@ -182,7 +106,7 @@ public class AlralioWeightEvent<T>
     /// <param name="eventId"></param>
     /// <param name="weight"></param>
     /// <returns></returns>
-    public AlralioWeightEvent<T> AddEventMerge(T eventId, float weight) {
+    public CibaWeightEvent<T> AddEventMerge(T eventId, float weight) {
         //负数代表默认权重
         //默认权重不允许叠加
         if (weight < 0) return this;
@@ -209,7 +133,7 @@ public class AlralioWeightEvent<T>
         }
         return this;
     }
-    public AlralioWeightEvent<T> AddEventMerge(T eventId, float weight, Predicate<T> matchFunc) {
+    public CibaWeightEvent<T> AddEventMerge(T eventId, float weight, Predicate<T> matchFunc) {
         //负数代表默认权重
         //默认权重不允许叠加
         if (weight < 0) return this;
@@ -251,14 +175,14 @@ public class AlralioWeightEvent<T>
         float tw = 0;
         if (hasDefault) {
             if (w > maxProb) {
-                Debug.LogWarning("AlralioWeightEvent: total weight is greater than maxProb");
+                Debug.LogWarning("CibaWeightEvent: total weight is greater than maxProb");
             }
             // With entries A 30 and B 20, a default, and maxProb 100, r runs from 0 to 100. An r
             // of 42 passes A's band (0 to 30) and lands in B's (30 to 50). An r of 70 passes both
             // bands, the default's negative weight cannot satisfy the test, and the loop ends so
             // the default is returned for the remaining 50. If the total exceeds maxProb, the draw
             // spans the total and the default gets no share.
-            r = AlralioRandom.Range(0.0f, Mathf.Max(w, maxProb));
+            r = CibaRandom.Range(0.0f, Mathf.Max(w, maxProb));
             foreach (var e in events) {
                 if (r < (tw + e.weight)) {
                     return e.eventId;
@@ -269,7 +193,7 @@ public class AlralioWeightEvent<T>
         }
         // Without a default the draw spans the total, so each entry wins in proportion to its
         // weight; an empty total leaves ce at default(T).
-        r = AlralioRandom.Range(0.0f, w);
+        r = CibaRandom.Range(0.0f, w);
         foreach (var e in events) {
             if (r < (tw + e.weight)) {
                 ce = e.eventId;
@@ -295,31 +219,31 @@ public class AlralioWeightEvent<T>
 }
 /// <summary>
 /// Categories are the outcomes of an outer weighted pick, and each category holds its own inner
-/// AlralioWeightEvent of items.
+/// CibaWeightEvent of items.
 /// </summary>
-public class AlralioWeightEvent2L<T, C>
+public class CibaWeightEvent2L<T, C>
 {
     //两层事件
-    public class AlralioWeightEventCataInfo
+    public class CibaWeightEventCataInfo
     {
         public C catagory;
-        public AlralioWeightEvent<T> events = new AlralioWeightEvent<T>();
+        public CibaWeightEvent<T> events = new CibaWeightEvent<T>();
 
-        public AlralioWeightEventCataInfo AddEvent(T eventId, float weight) {
+        public CibaWeightEventCataInfo AddEvent(T eventId, float weight) {
             events.AddEvent(eventId, weight);
             return this;
         }
     }
-    public AlralioWeightEvent<AlralioWeightEventCataInfo> weCatagory = new AlralioWeightEvent<AlralioWeightEventCataInfo>();
+    public CibaWeightEvent<CibaWeightEventCataInfo> weCatagory = new CibaWeightEvent<CibaWeightEventCataInfo>();
 
-    public static AlralioWeightEvent2L<T, C> New() {
-        return new AlralioWeightEvent2L<T, C>();
+    public static CibaWeightEvent2L<T, C> New() {
+        return new CibaWeightEvent2L<T, C>();
     }
     public void Clear() {
         weCatagory.Clear();
     }
-    public AlralioWeightEventCataInfo AddCatagory(C catagory, float catagoryWeight) {
-        var info = new AlralioWeightEventCataInfo() { catagory = catagory };
+    public CibaWeightEventCataInfo AddCatagory(C catagory, float catagoryWeight) {
+        var info = new CibaWeightEventCataInfo() { catagory = catagory };
         weCatagory.AddEvent(info, catagoryWeight);
         return info;
     }
@@ -330,7 +254,7 @@ public class AlralioWeightEvent2L<T, C>
     public C GetCatagory() {
         return weCatagory.Get().catagory;
     }
-    public AlralioWeightEventCataInfo GetCataInfo() {
+    public CibaWeightEventCataInfo GetCataInfo() {
         return weCatagory.Get();
     }
     /// <summary>
@@ -349,18 +273,18 @@ public class AlralioWeightEvent2L<T, C>
 /// Each entry carries a requirement value, which a caller's check can accept or reject before the
 /// draw.
 /// </summary>
-public class AlralioConditionalWeightEvent<T, C>
+public class CibaConditionalWeightEvent<T, C>
 {
     //需要某种条件进行检测的事件
     struct EventInfo
     {
-        public AlralioTPValue<T> eventId;
-        public AlralioTPFloat weight;
+        public CibaTPValue<T> eventId;
+        public CibaTPFloat weight;
         public C conditionRequire;
 
         public EventInfo(T e, float w, C c) {
-            eventId = new AlralioTPValue<T>(e, string.Empty);
-            weight = new AlralioTPFloat(w, string.Empty);
+            eventId = new CibaTPValue<T>(e, string.Empty);
+            weight = new CibaTPFloat(w, string.Empty);
             conditionRequire = c;
         }
     }
@@ -370,17 +294,17 @@ public class AlralioConditionalWeightEvent<T, C>
     /// Reused by every filtered Get and cleared at its start.
     /// </summary>
     List<EventInfo> tmp = new List<EventInfo>();//临时数据结构
-    public AlralioConditionalWeightEvent() {
+    public CibaConditionalWeightEvent() {
 
     }
-    public static AlralioWeightEvent<T> New() {
-        return new AlralioWeightEvent<T>();
+    public static CibaWeightEvent<T> New() {
+        return new CibaWeightEvent<T>();
     }
     public void Clear() {
         w = 0.0f;
         events.Clear();
     }
-    public AlralioConditionalWeightEvent<T, C> AddEvent(T eventId, C conditionRequire, float weight) {
+    public CibaConditionalWeightEvent<T, C> AddEvent(T eventId, C conditionRequire, float weight) {
         // Every weight is added to the total and no entry is treated as a default.
         w += weight;
         EventInfo ei = new EventInfo(eventId, weight, conditionRequire);
@@ -394,7 +318,7 @@ public class AlralioConditionalWeightEvent<T, C>
     }
     public T Get() {
         T ce = default(T);
-        float r = AlralioRandom.Range(0.0f, w);
+        float r = CibaRandom.Range(0.0f, w);
         float tw = 0;
         foreach (var e in events) {
             if (r < (tw + e.weight)) {
@@ -423,7 +347,7 @@ public class AlralioConditionalWeightEvent<T, C>
             }
         }
         T ce = default(T);
-        float r = AlralioRandom.Range(0.0f, tmpw);
+        float r = CibaRandom.Range(0.0f, tmpw);
         float tw = 0;
         foreach (var e in tmp) {
             if (r < (tw + e.weight)) {

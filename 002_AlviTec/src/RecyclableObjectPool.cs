@@ -1,7 +1,7 @@
 /*
- * Keeps idle objects for reuse instead of destroying and recreating them. AlralioGameObjectPool
+ * Keeps idle objects for reuse instead of destroying and recreating them. CibaGameObjectPool
  * is a single scene component reached through static methods and keyed by object name.
- * AlralioGameObjectPool_PSAutoFree hands a particle-effect object back to that pool once its
+ * CibaGameObjectPool_PSAutoFree hands a particle-effect object back to that pool once its
  * longest particle system has run. The generic pools keep idle objects in linked lists, taking
  * from the front on Get and appending on Free, so the earliest freed object is reused first.
  * Subclasses supply creation, reuse and release through New, Reuse and Unuse, and the pools differ
@@ -10,13 +10,13 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class AlralioGameObjectPool : MonoBehaviour
-{//这是一个被弃用的类，try to use AlralioRecyclableObjectPool or its families
+public class CibaGameObjectPool : MonoBehaviour
+{//这是一个被弃用的类，try to use CibaRecyclableObjectPool or its families
     /// <summary>
     /// The pool that all static methods forward to; until Init or Awake sets it, Get returns null
     /// and Free does nothing.
     /// </summary>
-    static AlralioGameObjectPool _instance;//设置成静态的，则方法也有Static
+    static CibaGameObjectPool _instance;//设置成静态的，则方法也有Static
     public bool moveWhenFree = true;
     private Dictionary<string, LinkedList<GameObject>> _recycle = new Dictionary<string, LinkedList<GameObject>>();
     /// <summary>
@@ -26,10 +26,10 @@ public class AlralioGameObjectPool : MonoBehaviour
     public static void Init(GameObject pool = null) {
         if (_instance == null) {
             if (pool == null) {
-                pool = new GameObject("AlralioGameObjectPool");
-                pool.AddComponent<AlralioGameObjectPool>();
+                pool = new GameObject("CibaGameObjectPool");
+                pool.AddComponent<CibaGameObjectPool>();
             }
-            _instance = pool.GetComponent<AlralioGameObjectPool>();
+            _instance = pool.GetComponent<CibaGameObjectPool>();
             _instance._Init();
         }
     }
@@ -76,10 +76,10 @@ public class AlralioGameObjectPool : MonoBehaviour
         go.SetActive(false);
         if (moveWhenFree) {
             // When moveWhenFree is set, a freed object is parented under the pool and moved to
-            // AlralioMath.faraway2D.
+            // CibaMath.faraway2D.
             go.transform.SetParent(transform);
             //move to faraway
-            go.transform.position = AlralioMath.faraway2D;
+            go.transform.position = CibaMath.faraway2D;
         }
         LinkedList<GameObject> list;
         // An object freed under a name that was never requested still gets a list, so a later Get
@@ -104,7 +104,7 @@ public class AlralioGameObjectPool : MonoBehaviour
 
     }
 }
-public class AlralioGameObjectPool_PSAutoFree : MonoBehaviour
+public class CibaGameObjectPool_PSAutoFree : MonoBehaviour
 {
     ParticleSystem[] _ps;
     float maxDuration;
@@ -137,7 +137,7 @@ public class AlralioGameObjectPool_PSAutoFree : MonoBehaviour
         timer += Time.deltaTime;
         if (timer > maxDuration) {
             //回收
-            AlralioGameObjectPool.Free(this.gameObject);
+            CibaGameObjectPool.Free(this.gameObject);
         }
     }
 }
@@ -145,7 +145,7 @@ public class AlralioGameObjectPool_PSAutoFree : MonoBehaviour
 /// Single-list pool: Reuse runs only on recycled objects, never on ones made by New, while Unuse
 /// runs on every Free.
 /// </summary>
-public abstract class AlralioRecyclableObjectPool_MB<RO> : MonoBehaviour
+public abstract class CibaRecyclableObjectPool_MB<RO> : MonoBehaviour
 {
     protected abstract RO New();
     protected abstract void Reuse(RO obj);
@@ -177,7 +177,7 @@ public abstract class AlralioRecyclableObjectPool_MB<RO> : MonoBehaviour
         ro.AddLast(go);
     }
 }
-public abstract class AlralioRecyclableObjectPool_MB_MultiId<RO> : MonoBehaviour where RO : IAlralioRecyclableObject_Id
+public abstract class CibaRecyclableObjectPool_MB_MultiId<RO> : MonoBehaviour where RO : ICibaRecyclableObject_Id
 {
     LinkedList<RO>[] _recycle;
     protected abstract RO New(string name);
@@ -223,7 +223,7 @@ public abstract class AlralioRecyclableObjectPool_MB_MultiId<RO> : MonoBehaviour
         ro.AddLast(go);
     }
 }
-public abstract class AlralioRecyclableObjectPool_MB_MultiName<RO, T> : MonoBehaviour where RO : IAlralioRecyclableObject_Named<T>
+public abstract class CibaRecyclableObjectPool_MB_MultiName<RO, T> : MonoBehaviour where RO : ICibaRecyclableObject_Named<T>
 {
     protected abstract RO New(T name);
     protected abstract void Reuse(RO obj);
@@ -267,9 +267,9 @@ public abstract class AlralioRecyclableObjectPool_MB_MultiName<RO, T> : MonoBeha
     }
 }
 /// <summary>
-/// Behaves like AlralioRecyclableObjectPool_MB_MultiName.
+/// Behaves like CibaRecyclableObjectPool_MB_MultiName.
 /// </summary>
-public abstract class AlralioRecyclableObjectPool_MultiName<RO, T> : MonoBehaviour where RO : IAlralioRecyclableObject_Named<T>
+public abstract class CibaRecyclableObjectPool_MultiName<RO, T> : MonoBehaviour where RO : ICibaRecyclableObject_Named<T>
 {
     protected abstract RO New(T name);
     protected abstract void Reuse(RO obj);

@@ -1,8 +1,8 @@
 /*
  * Holds values twice, once plain and once XORed with a pad derived from a random per-instance
- * magic, so that a change to one copy without the other can be noticed. AlralioTPBool and
- * AlralioTPEnum decode the cipher on read while AlralioTPProtector.tamperProofing is on, and
- * TP_Check reports any mismatch through DataTamper. AlralioTPCheckField guards a whole object
+ * magic, so that a change to one copy without the other can be noticed. CibaTPBool and
+ * CibaTPEnum decode the cipher on read while CibaTPProtector.tamperProofing is on, and
+ * TP_Check reports any mismatch through DataTamper. CibaTPCheckField guards a whole object
  * instead: the target's OnPushCheckField pushes its fields as masked bytes, TP_Set snapshots them,
  * and TP_Check compares a fresh push against that snapshot. Only value is serialized, as an XML
  * attribute, while magic and cipher are ignored, so a loaded value is re-encoded with the new
@@ -15,7 +15,7 @@ using System.Xml.Serialization;
 using UnityEngine;
 
 #region BASIC TAMPER PROOF CLASS DEFINITION
-public class AlralioTPBool : IAlralioTPCheckable
+public class CibaTPBool : ICibaTPCheckable
 {
     /// <summary>
     /// Holds pad ^ 1 or pad ^ 0, and is only meaningful together with magic.
@@ -25,17 +25,17 @@ public class AlralioTPBool : IAlralioTPCheckable
     [XmlIgnore] string tpName = string.Empty;
 
     //默认初始化
-    public AlralioTPBool() {
+    public CibaTPBool() {
         // Starts as false with a matching cipher, so TP_Check passes on a new instance.
-        magic = AlralioRandom.Range(0, ushort.MaxValue);
+        magic = CibaRandom.Range(0, ushort.MaxValue);
         plain = false;
-        cipher = (byte)(AlralioTPProtector.GetXFactorByte(magic, 0) ^ 0);
+        cipher = (byte)(CibaTPProtector.GetXFactorByte(magic, 0) ^ 0);
         tpName = this.GetType().ToString();
     }
-    public AlralioTPBool(string tpName) {
-        magic = AlralioRandom.Range(0, ushort.MaxValue);
+    public CibaTPBool(string tpName) {
+        magic = CibaRandom.Range(0, ushort.MaxValue);
         plain = false;
-        cipher = (byte)(AlralioTPProtector.GetXFactorByte(magic, 0) ^ 0);
+        cipher = (byte)(CibaTPProtector.GetXFactorByte(magic, 0) ^ 0);
         // An empty name falls back to the type name used in reports.
         if (tpName == string.Empty) {
             this.tpName = this.GetType().ToString();
@@ -43,11 +43,11 @@ public class AlralioTPBool : IAlralioTPCheckable
             this.tpName = tpName;
         }
     }
-    public AlralioTPBool(bool value, string tpName = "")
+    public CibaTPBool(bool value, string tpName = "")
     {
-        magic = AlralioRandom.Range(0, ushort.MaxValue);
+        magic = CibaRandom.Range(0, ushort.MaxValue);
         plain = value;
-        cipher = (byte)(AlralioTPProtector.GetXFactorByte(magic, 0) ^ (plain ? 1 : 0));
+        cipher = (byte)(CibaTPProtector.GetXFactorByte(magic, 0) ^ (plain ? 1 : 0));
         if (tpName == string.Empty) {
             this.tpName = this.GetType().ToString();
         } else {
@@ -61,32 +61,32 @@ public class AlralioTPBool : IAlralioTPCheckable
     public void TP_Check() {
         // Decodes the cipher through value and compares it with plain; with protection off nothing
         // is reported.
-        if (!AlralioTPProtector.tamperProofing) return;
+        if (!CibaTPProtector.tamperProofing) return;
         if (!this.value.Equals(plain)) {
-            AlralioTPProtector.DataTamper(this.GetType().ToString(), "TamperProofingValue.TP_Check");
+            CibaTPProtector.DataTamper(this.GetType().ToString(), "TamperProofingValue.TP_Check");
         }
     }
     [XmlAttribute("value")]
     public bool value {
         get {
             // With protection off, reads return plain and the cipher is not consulted.
-            if (!AlralioTPProtector.tamperProofing) {
+            if (!CibaTPProtector.tamperProofing) {
                 return plain;
             }
             // XOR with the same pad restores the stored bit; any other result, such as a byte
             // altered in memory, reads as false.
-            return (AlralioTPProtector.GetXFactorByte(magic, 0) ^ cipher) == 1;
+            return (CibaTPProtector.GetXFactorByte(magic, 0) ^ cipher) == 1;
         }
         set {
-            if (!AlralioTPProtector.tamperProofing) {
+            if (!CibaTPProtector.tamperProofing) {
                 plain = value; return;
             }
             // Writes both copies together so they agree.
             plain = value;
-            cipher = (byte)(AlralioTPProtector.GetXFactorByte(magic, 0) ^ (plain ? 1 : 0));
+            cipher = (byte)(CibaTPProtector.GetXFactorByte(magic, 0) ^ (plain ? 1 : 0));
         }
     }
-    public static implicit operator bool(AlralioTPBool v)
+    public static implicit operator bool(CibaTPBool v)
     {
         return v.value;
     }
@@ -106,33 +106,33 @@ public class AlralioTPBool : IAlralioTPCheckable
 /// Subclasses push their fields in OnPushCheckField, and must call TP_Set after every legitimate
 /// change, or the next TP_Check reports one.
 /// </summary>
-public abstract class AlralioTPCheckTarget : IAlralioTPCheckTarget
+public abstract class CibaTPCheckTarget : ICibaTPCheckTarget
 {
-    [XmlIgnore] public AlralioTPCheckField tpck;
+    [XmlIgnore] public CibaTPCheckField tpck;
     public abstract void OnPushCheckField();
-    public AlralioTPCheckTarget() {
-        tpck = new AlralioTPCheckField(this);
+    public CibaTPCheckTarget() {
+        tpck = new CibaTPCheckField(this);
     }
 
     public virtual void TP_Set() {
         tpck.TP_Set();
     }
     public virtual void TP_Check() {
-        if (AlralioTPProtector.tamperProofing) {
+        if (CibaTPProtector.tamperProofing) {
             tpck.TP_Check();
         }
     }
 }
-public class AlralioTPCheckField : IAlralioTPCheckable
+public class CibaTPCheckField : ICibaTPCheckable
 {
-    IAlralioTPCheckTarget target;
+    ICibaTPCheckTarget target;
     string tpName;
     /// <summary>
     /// Holds the snapshot from TP_Set, while temp collects the bytes of the current push round.
     /// </summary>
     List<byte> cipher = new List<byte>();
     List<byte> temp = new List<byte>();
-    public AlralioTPCheckField(IAlralioTPCheckTarget target, string tpName = "") {
+    public CibaTPCheckField(ICibaTPCheckTarget target, string tpName = "") {
         this.target = target;
         if (tpName == string.Empty) {
             this.tpName = this.GetType().ToString();
@@ -141,7 +141,7 @@ public class AlralioTPCheckField : IAlralioTPCheckable
         }
     }
     public void TP_Set() {
-        if (!AlralioTPProtector.tamperProofing) return;
+        if (!CibaTPProtector.tamperProofing) return;
         temp.Clear();
         // The target must call Push on tpck for each field, in the same order and with the same
         // magic every time, because the check compares bytes by position.
@@ -150,18 +150,18 @@ public class AlralioTPCheckField : IAlralioTPCheckable
         cipher.AddRange(temp);
     }
     public void TP_Check() {
-        if (!AlralioTPProtector.tamperProofing) return;
+        if (!CibaTPProtector.tamperProofing) return;
         temp.Clear();
         target.OnPushCheckField();
         // A change in length, such as a pushed string growing, is reported before any bytes are
         // compared, and only the first mismatch is reported.
         if (temp.Count != cipher.Count) {
-            AlralioTPProtector.DataTamper(tpName, "TamperProofingCheckField.TP_Check");
+            CibaTPProtector.DataTamper(tpName, "TamperProofingCheckField.TP_Check");
             return;
         }
         for (int i = 0; i < temp.Count; i++) {
             if (temp[i] != cipher[i]) {
-                AlralioTPProtector.DataTamper(tpName, "TamperProofingCheckField.TP_Check");
+                CibaTPProtector.DataTamper(tpName, "TamperProofingCheckField.TP_Check");
                 return;
             }
         }
@@ -170,7 +170,7 @@ public class AlralioTPCheckField : IAlralioTPCheckable
         // Each of the float's four bytes is XORed with the pad byte for its position.
         byte[] bytes = BitConverter.GetBytes(value);
         for (int i = 0; i < bytes.Length; i++) {
-            bytes[i] = (byte)(bytes[i] ^ AlralioTPProtector.GetXFactorByte(magic, i));
+            bytes[i] = (byte)(bytes[i] ^ CibaTPProtector.GetXFactorByte(magic, i));
         }
         temp.AddRange(bytes);
     }
@@ -178,7 +178,7 @@ public class AlralioTPCheckField : IAlralioTPCheckable
         // A bool yields one byte.
         byte[] bytes = BitConverter.GetBytes(value);
         for (int i = 0; i < bytes.Length; i++) {
-            bytes[i] = (byte)(bytes[i] ^ AlralioTPProtector.GetXFactorByte(magic, i));
+            bytes[i] = (byte)(bytes[i] ^ CibaTPProtector.GetXFactorByte(magic, i));
         }
         temp.AddRange(bytes);
     }
@@ -187,24 +187,24 @@ public class AlralioTPCheckField : IAlralioTPCheckable
         // encoding.
         byte[] plain = Encoding.Default.GetBytes(value);
         for (int i = 0; i < plain.Length; i++) {
-            plain[i] = (byte)(plain[i] ^ AlralioTPProtector.GetXFactorByte(magic, i));
+            plain[i] = (byte)(plain[i] ^ CibaTPProtector.GetXFactorByte(magic, i));
         }
         temp.AddRange(plain);
     }
     public void Push(int value, int magic) {
         // Ints and enums are masked as whole values before being turned into four bytes; enums use
         // GetHashCode as their number.
-        var r = value ^ AlralioTPProtector.GetXFactorInt(magic);
+        var r = value ^ CibaTPProtector.GetXFactorInt(magic);
         byte[] d = BitConverter.GetBytes(r);
         temp.AddRange(d);
     }
     public void Push(Enum value, int magic) {
-        var r = value.GetHashCode() ^ AlralioTPProtector.GetXFactorInt(magic);
+        var r = value.GetHashCode() ^ CibaTPProtector.GetXFactorInt(magic);
         byte[] d = BitConverter.GetBytes(r);
         temp.AddRange(d);
     }
 }
-public class AlralioTPEnum<T> : IAlralioTPCheckable
+public class CibaTPEnum<T> : ICibaTPCheckable
 {
     /// <summary>
     /// Holds the pad XORed with GetHashCode of the value.
@@ -214,22 +214,22 @@ public class AlralioTPEnum<T> : IAlralioTPCheckable
     /// <summary>
     /// Starts at default(T) with a matching cipher.
     /// </summary>
-    public AlralioTPEnum() {
+    public CibaTPEnum() {
         tpName = string.Empty;
-        magic = AlralioRandom.Range(0, ushort.MaxValue);
+        magic = CibaRandom.Range(0, ushort.MaxValue);
         T i = default(T);
         plain = i;
-        var pad = AlralioTPProtector.GetXFactorInt(magic);
+        var pad = CibaTPProtector.GetXFactorInt(magic);
         i = plain;
         cipher = pad ^ i.GetHashCode();
         tpName = this.GetType().ToString();
     }
-    public AlralioTPEnum(string tpName) {
+    public CibaTPEnum(string tpName) {
         this.tpName = string.Empty;
-        magic = AlralioRandom.Range(0, ushort.MaxValue);
+        magic = CibaRandom.Range(0, ushort.MaxValue);
         T i = default(T);
         plain = i;
-        var pad = AlralioTPProtector.GetXFactorInt(magic);
+        var pad = CibaTPProtector.GetXFactorInt(magic);
         i = plain;
         cipher = pad ^ i.GetHashCode();
         if (tpName == string.Empty) {
@@ -241,10 +241,10 @@ public class AlralioTPEnum<T> : IAlralioTPCheckable
     [XmlIgnore]
     string tpName = string.Empty;
 
-    public AlralioTPEnum(T value, string tpName = "") {
-        magic = AlralioRandom.Range(0, ushort.MaxValue);
+    public CibaTPEnum(T value, string tpName = "") {
+        magic = CibaRandom.Range(0, ushort.MaxValue);
         plain = value;
-        cipher = AlralioTPProtector.GetXFactorInt(magic) ^ plain.GetHashCode();
+        cipher = CibaTPProtector.GetXFactorInt(magic) ^ plain.GetHashCode();
         if (tpName == string.Empty) {
             this.tpName = this.GetType().ToString();
         } else {
@@ -255,32 +255,32 @@ public class AlralioTPEnum<T> : IAlralioTPCheckable
     public T plain { get; private set; }//明文
     //校验明文与密文是否一致
     public void TP_Check() {
-        if (!AlralioTPProtector.tamperProofing) return;
+        if (!CibaTPProtector.tamperProofing) return;
         // The decoded value is compared with plain by Equals.
         if (!this.value.Equals(plain)) {
-            AlralioTPProtector.DataTamper(this.GetType().ToString(), "TamperProofingValue.TP_Check");
+            CibaTPProtector.DataTamper(this.GetType().ToString(), "TamperProofingValue.TP_Check");
         }
     }
     [XmlAttribute("value")]
     public T value {
         get {
-            if (!AlralioTPProtector.tamperProofing) {
+            if (!CibaTPProtector.tamperProofing) {
                 return plain;
             }
-            var r = (AlralioTPProtector.GetXFactorInt(magic) ^ cipher);
+            var r = (CibaTPProtector.GetXFactorInt(magic) ^ cipher);
             // Enum.ToObject requires T to be an enum type and throws otherwise.
             return (T)Enum.ToObject(typeof(T), r);
         }
         set {
-            if (!AlralioTPProtector.tamperProofing) {
+            if (!CibaTPProtector.tamperProofing) {
                 plain = value; return;
             }
             plain = value;
             // Re-encodes with the same magic, keeping cipher and plain in step.
-            cipher = AlralioTPProtector.GetXFactorInt(magic) ^ plain.GetHashCode();
+            cipher = CibaTPProtector.GetXFactorInt(magic) ^ plain.GetHashCode();
         }
     }
-    public static implicit operator T(AlralioTPEnum<T> v)
+    public static implicit operator T(CibaTPEnum<T> v)
     {
         return v.value;
     }

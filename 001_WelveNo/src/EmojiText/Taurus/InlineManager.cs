@@ -54,14 +54,14 @@ namespace EmojiText.Taurus
         {
             _spriteAssets = new List<SpriteAsset>();
             // Only this one asset is loaded, so every id and tag comes from it.
-            _spriteAssets.Add(AlralioResourceManager.instance.LoadAsset<SpriteAsset>("GUI/CommonIcon", "InlineIcon/Icon32"));
+            _spriteAssets.Add(CibaResourceManager.instance.LoadAsset<SpriteAsset>("GUI/CommonIcon", "InlineIcon/Icon32"));
 
             _InitializeData();
         }
 
         void _InitializeData()
         {
-            AlralioLog.Debug2("InlineManager Initialize");
+            CibaLog.Debug2("InlineManager Initialize");
             // Clearing first lets a later call rebuild from scratch instead of throwing on
             // duplicate keys in Add.
             tagToAsset.Clear();

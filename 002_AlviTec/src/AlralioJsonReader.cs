@@ -1,8 +1,0 @@
-/*
- * Declares a class with no members and no behaviour.
- */
-using UnityEngine;
-
-public class AlralioJsonReader
-{
-}

@@ -1,4 +1,0 @@
-public class AlralioSceneLoadState
-{
-    public int sceneLoadCount;
-}

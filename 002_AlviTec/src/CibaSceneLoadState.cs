@@ -1,0 +1,4 @@
+public class CibaSceneLoadState
+{
+    public int sceneLoadCount;
+}
