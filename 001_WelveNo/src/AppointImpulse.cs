@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Pathfinding;
-using Debugger;
 
 public class AppointImpulse : MonoBehaviour, IBullet {
     protected Unit m_Target;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Pathfinding;
-using Debugger;
 
 public class AppointLance : MonoBehaviour, IBullet {
     public bool inAttack {

@@ -418,6 +418,7 @@ public abstract class BaseSkill : Skill
         Channel = 0,
         Position = 1,
         Click = 2,
+        WayPoint = 3,
     }
 
     const int reinforcementChannels = 3;

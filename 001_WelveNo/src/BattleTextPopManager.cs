@@ -173,9 +173,9 @@ public class BattleTextPopManager
     /// <param name="number">Number.</param>
     /// <param name="faction">Faction.</param>
     /// <param name="p">P.</param>
-    /// <param name="crit">If set to <c>true</c> crit.</param>
+    /// <param name="showOutline">If set to <c>true</c> show outline.</param>
     /// <param name="referenceSize">Reference size.</param>
-    public static void DrawBadState(string number, int faction, Vector3 p , bool crit, float referenceSize = -1f)
+    public static void DrawBadState(string number, int faction, Vector3 p , bool showOutline, float referenceSize = -1f)
     {
         if ((bool)VSOption.battleShowPopStateText == false) {
             return;
@@ -193,9 +193,9 @@ public class BattleTextPopManager
     /// <param name="number">Number.</param>
     /// <param name="faction">Faction.</param>
     /// <param name="p">P.</param>
-    /// <param name="crit">If set to <c>true</c> crit.</param>
+    /// <param name="showOutline">If set to <c>true</c> show outline.</param>
     /// <param name="referenceSize">Reference size.</param>
-    public static void DrawGoodState(string number, int faction, Vector3 p , bool crit, float referenceSize = -1f)
+    public static void DrawGoodState(string number, int faction, Vector3 p , bool showOutline, float referenceSize = -1f)
     {
         if ((bool)VSOption.battleShowPopStateText == false) {
             return;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Pathfinding;
-using Pathfinding.Util;
 
 internal class BattleVSMoveChannel
 {

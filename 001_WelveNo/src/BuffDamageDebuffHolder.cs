@@ -1,5 +1,4 @@
 using UnityEngine;
-using VSCommon;
 
 public class BuffDamageDebuffHolder : Buff
 {

@@ -24,6 +24,6 @@ public class BuffEngineTearer : Buff
         speedSlowDown = (int)(speedDownPercent / 100f * (float)unitOn.engine.moveSpeed);
         unitOn.engine.moveSpeedBuffAdd -= speedSlowDown;
         unitOn.StartSmoke();
-        BattleTextPopManager.Draw(CibaLocalization.GetScene("EngineTearer"), (unitOn.faction != 1) ? Color.cyan : Color.red, unitOn.transform.position + new Vector3(0f, unitOn.boundRadius * 2f, 0f), showOutline: false, unitOn.boundRadius);
+        BattleTextPopManager.Draw(CibaLocalization.GetScene("EngineTearer"), (unitOn.faction != 1) ? Color.cyan : Color.red, unitOn.transform.position + new Vector3(0f, unitOn.boundRadius * 2f, 0f), false, unitOn.boundRadius);
     }
 }

@@ -1,4 +1,3 @@
-using VSCommon;
 
 public class BuffEventLeave : Buff
 {
@@ -16,13 +15,13 @@ public class BuffEventLeave : Buff
 
 	public override void OnCancel()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd += this.speed;
 	}
 
 	public override void OnStart()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd -= this.speed;
 	}
 }

@@ -13,13 +13,13 @@ public class BuffEventSpeedDown : Buff
 
 	public override void OnCancel()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd += this.speed;
 	}
 
 	public override void OnStart()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd -= this.speed;
 	}
 }

@@ -14,13 +14,13 @@ public class BuffEventSpeedUp : Buff
 
 	public override void OnCancel()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd -= this.speed;
 	}
 
 	public override void OnStart()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd += this.speed;
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using VSCommon;
 
 public class BuffGreed : Buff
 {

@@ -51,14 +51,14 @@ public class BuffList
 		}
 	}
 
-	public void CancelBuff(Buff buff)
+	public void CancelBuff(Buff buff, bool recycle = true)
 	{
 		for (int i = this.buffs.Count - 1; i >= 0; i--)
 		{
 			if (this.buffs[i] == buff)
 			{
 				buff.Cancel();
-				buff.Free(true);
+				buff.Free(recycle);
 				this.buffs.RemoveAt(i);
 			}
 		}

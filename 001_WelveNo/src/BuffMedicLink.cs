@@ -20,7 +20,7 @@ public class BuffMedicLink : Buff
 		if (this.unitOn.engine.moveSpeedBuffed < this.medicUnit.engine.moveSpeedBuffed)
 		{
 			this.speedAdd = this.medicUnit.engine.moveSpeedBuffed - this.unitOn.engine.moveSpeedBuffed;
-			VSUnitEngine engine = this.unitOn.engine;
+			Engine engine = this.unitOn.engine;
 			engine.moveSpeedBuffAdd += this.speedAdd;
 		}
 		else

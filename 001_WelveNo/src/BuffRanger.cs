@@ -10,7 +10,7 @@ public class BuffRanger : Buff
 
 	public override void OnCancel()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd -= ((SkillRanger)this.srcSkill).speedAdd;
 		this.unitOn.dodge -= this.srcSkill.attr.Get("dodge", 0f);
 		this.unitOn.mainFrame.flameCtrl.StopSprint(0);
@@ -19,7 +19,7 @@ public class BuffRanger : Buff
 
 	public override void OnStart()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd += ((SkillRanger)this.srcSkill).speedAdd;
 		this.unitOn.dodge += this.srcSkill.attr.Get("dodge", 0f);
 		this._inCast = true;

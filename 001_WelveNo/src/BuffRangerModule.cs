@@ -10,7 +10,7 @@ public class BuffRangerModule : Buff
 
 	public override void OnCancel()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd -= ((SkillPartRangerModule)this.srcSkill).speedAdd;
 		this.unitOn.mainFrame.flameCtrl.StopSprint(0);
 		this._inCast = false;
@@ -18,7 +18,7 @@ public class BuffRangerModule : Buff
 
 	public override void OnStart()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd += ((SkillPartRangerModule)this.srcSkill).speedAdd;
 		this._inCast = true;
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using VSCommon;
 
 public class BuffSpeedDown : Buff
 {
@@ -18,13 +17,13 @@ public class BuffSpeedDown : Buff
 
 	public override void OnCancel()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd += this.speedDown;
 	}
 
 	public override void OnStart()
 	{
-		VSUnitEngine engine = this.unitOn.engine;
+		Engine engine = this.unitOn.engine;
 		engine.moveSpeedBuffAdd -= this.speedDown;
 		BattleTextPopManager.DrawBadState(CibaLocalization.GetScene("SpeedDown"), this.unitOn.faction, this.unitOn.transform.position + new Vector3(0f, this.unitOn.boundRadius * 2f, 0f), true, this.unitOn.boundRadius);
 	}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using VSCommon;
 
 public class BuffThorns : Buff
 {
@@ -23,7 +22,7 @@ public class BuffThorns : Buff
 			int num = UnityEngine.Random.Range(0, 12) * 30;
 			Vector3 dir = VSUtils.AngleToDir((float)num);
 			Vector3 vector = this.skill.unit.position + dir * 50f;
-			BulletManager.CreateBullet(this.skill.flyerTypeName, dir, vector, this.skill.unit, attackInfo, false, false);
+			BulletManager.CreateBullet(this.skill.flyerTypeName, dir, vector, this.skill.unit, attackInfo);
 		}
 	}
 }

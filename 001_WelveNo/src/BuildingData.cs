@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using System;
-using Pathfinding.Serialization.JsonFx;
 
 public class VS2PlayerBuilding : ICibaTPCheckable
 {
@@ -198,7 +197,7 @@ public class VS2PlayerBuilding : ICibaTPCheckable
         customUnitCount = customUnitList.Count;
     }
 	// Use this for initialization
-    public void Init(int playerId, int initPoint, float recoverSpeed, int initSkillPoint, float skillRecoverSpeed, BaseSkill baseSkill, float rocoverScaleOnBoss)
+    public void Init(int playerId, int initPoint, float recoverSpeed, int initSkillPoint, float skillRecoverSpeed, BaseSkill baseSkill, float rocoverScaleOnBoss = 1f)
     {
         this.recoverSpeed = recoverSpeed;
         this.skillRecoverSpeed = skillRecoverSpeed;

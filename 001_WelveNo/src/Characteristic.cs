@@ -80,7 +80,7 @@ public class Characteristic
         this.quality = q;
     }
 
-    public Characteristic(ICharProvider p, CharType t, float v, float vLevelUpAdd, CharScope s, string r, int q)
+    public Characteristic(ICharProvider p, CharType t, float v, float vLevelUpAdd, CharScope s, string r, int q = -1)
     {
         this.provider = p;
         this.type = t;

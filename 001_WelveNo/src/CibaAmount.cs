@@ -58,6 +58,8 @@ public enum PlayerType
 	Computer,
 	RealPlayer,
 	SimPlayer,
+	Player = MainUser,
+	Human = MainUser,
 }
 
 /// <summary>

@@ -121,7 +121,7 @@ public class CibaAppTool
 	/// first time, or again after FreeAll. Because the lambdas below read the static fields when
 	/// they fire, a later call just swaps the game's handlers.
 	/// </summary>
-	public static void AutoAdsInit(AdsCallback_VideoReward videoRewardCallback,
+	public static void AutoAdsInit(AdsCallback_VideoReward videoRewardCallback=null,
 							AdsCallback_LoadFail interstitalLoadFail=null,
 							AdsCallback_LoadFail bannerLoadFail=null,
 							AdsCallback_LoadFail rewardedVideoLoadFail=null){

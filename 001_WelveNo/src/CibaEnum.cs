@@ -65,6 +65,8 @@ public enum GenericType
     Base,
     CustomUnit,
     PrefabUnit,
+    OwnUnit = Unit,// 旧名: 玩家拥有的单位
+    Fighter = Unit,// 旧名: 按防御类型区分的战斗单位
 }
 
 
@@ -329,6 +331,49 @@ public enum CharType
     CommonUnitSP3,
     CommonUnitSP4,
     CommonUnitSP5,
+
+    /// <summary>
+    /// The same band limits in the spelling the range tests use (CharAppliable, CharInfoBlock,
+    /// CharacteristicsList). Each one equals a marker above, so a test such as
+    /// c &gt; Weapon_Normal_Begin &amp;&amp; c &lt; Weapon_Normal_End selects exactly the members of that
+    /// band. The common band counts as physical: it applies to every part. Sp_FireAdd to
+    /// Sp_GreenAdd are the first and last of the five unit stat-point members, both included.
+    /// </summary>
+    MainFrameMin = _MainFrameStart,
+    MainFrameMax = _MainFrameEnd,
+    WeaponMin = _WeaponStart,
+    GlobalWeaponMax = _WeaponCommonEnd,
+    WeaponMax = _WeaponEnd,
+    ShieldGenMin = _ShieldStart,
+    ShieldGenMax = _ShieldEnd,
+    ArmorMin = _ArmorStart,
+    ArmorMax = _ArmorEnd,
+    SkillMin = _SkillStart,
+    SkillMax = _SkillEnd,
+
+    Weapon_AttackAdd_End = _WeaponCommonEnd,
+    Weapon_HeavyAttackAdd_End = _WeaponHeavyEnd,
+    Weapon_LightAttackAdd_End = _WeaponLightEnd,
+    Weapon_Normal_Begin = _WeaponNormalStart,
+    Weapon_Normal_End = _WeaponNormalEnd,
+    Weapon_DPCorCooldown_Begin = _WeaponCooldownStart,
+    Weapon_DPCorCooldown_End = _WeaponCooldownEnd,
+    Weapon_DPC_Begin = _WeaponDurationStart,
+    Weapon_DPC_End = _WeaponDurationEnd,
+    Weapon_SpecifiedAttackModeDesc_Begin = _WeaponAttackModeStart,
+    Weapon_SpecifiedAttackModeDesc_End = _WeaponAttackModeEnd,
+
+    Skill_CharType_Begin = _SkillStart,
+    Skill_LevelAdd_Begin = _SkillLevelUpStart,
+    Skill_LevelAdd_End = _SkillLevelUpEnd,
+    Skill_CooldownReducePercent_Begin = _SkillCDReduceStart,
+    Skill_CooldownReducePercent_End = _SkillCDReduceEnd,
+    Skill_AttrGainPercent_Begin = _SkillAttrAddStart,
+    Skill_AttrGainPercent_End = _SkillAttrAddEnd,
+    Physical_CharType_Begin = _CommonStart,
+
+    Sp_FireAdd = CommonUnitSP1,
+    Sp_GreenAdd = CommonUnitSP5,
 }
 
 public enum CharValueType
@@ -359,6 +404,7 @@ public enum DamageMode
     Normal,
     // DPC攻击 Damage= Def/(Def+k1*Att + k2)+ k3*Att ，k,∈[0,1]
     DPC,
+    Simple = Normal,// 未指定时按普通攻击计算
 }
 
 
@@ -396,6 +442,8 @@ public enum DamageType
     Quantum = 1 << 13,// 量子伤害
 
     Real = 1 << 14,// 真实伤害
+
+    None = Normal,// 无标记
 }
 public enum DataType
 {
@@ -404,17 +452,22 @@ public enum DataType
     HalfSync,// 半同步数据（双向同步，更新后再回填）
     Local,// 本地数据
 }
+/// <summary>
+/// Mini to Armor are the eight kinds that weapons' anti values, the Anti damage flags and the
+/// player's defence-type characteristics are indexed by, so they keep the numbers 0 to 7; Fort and
+/// Damaged come after them.
+/// </summary>
 public enum DefenceType
 {
     Mini,
     Light,
     Middle,
     Heavy,
-    Fort,
     Super,
     Building,
     Shield,
     Armor,
+    Fort,
     Damaged,
 }
 
@@ -455,6 +508,7 @@ public enum GameState
     MainMenu,
     Lab,
     Sector, // 区域地图
+    Battle = BattleVS,
 };
 
 public enum LoginErrorType
@@ -493,6 +547,11 @@ public enum PartInfoShowFlag
     SellPrice = 1<<1,
     LevelUpPrice = 1<<2,
     InstallState = 1<<3,
+    OemUpgrade = 1<<4,
+    Sell = SellPrice,
+    LevelUp = LevelUpPrice,
+    BatteryInstallState = InstallState,
+    Full = SellPrice | LevelUpPrice | InstallState | OemUpgrade,
 }
 
 public enum PartType
@@ -502,10 +561,11 @@ public enum PartType
     ShieldGen,
     Armor,
     Module,
-    Base,
     Extend,
     SimpleUnit,
     Error,
+    Base = MainFrame,// 机械体的主体零件, 即MainFrame
+    Body = MainFrame,
 }
 
 public enum PartSub
@@ -568,6 +628,7 @@ public enum QuestType
     PlayerItemUse = 13,//使用玩家物品
     PlayerItemGet = 14,//获得玩家物品
     DriverCreate = 15,//生成军官
+    Mission = MissionFirstPass,//mission, 通关关卡
 }
 
 public enum QuestCategory
@@ -613,6 +674,8 @@ public enum ShopCostType
     Game,
     IAP,
     VideoReward,
+    GameCoin = Game,
+    GameResource = Game,
 }
 
 public enum SkillCategory
@@ -622,6 +685,7 @@ public enum SkillCategory
     Support,// 增益
     Modify,//变身
     AttackEffect,//攻击特效
+    Null = None,
 }
 public enum SkillMode
 {
@@ -629,12 +693,14 @@ public enum SkillMode
     TriggerCast,
     Passive,
     Special,
+    ToggleCast,// 开关施放: 再次施放即关闭
 }
 public enum SkillState
 {
     Casting,// 正在施放
     Cooldown,// 冷却
     Ready,// 就绪状态
+    Cooling = Cooldown,
 }
 
 public enum SkillTargetType
@@ -653,6 +719,9 @@ public enum SlotLayer
     ModuleSkill,
     Defence,
     None,//无层限制的模块
+    Hull,// 机体主体
+    Offence = Weapon,
+    Basic = None,
 }
 
 public enum SlotShowPosition
@@ -695,6 +764,7 @@ public enum StatGainType
     ArmorHp = 12,//   Format
     Armor = 13,//   Format
     SkillAttr = 14,// 技能属性
+    AllAttack = Attack,// 所有类型的伤害
 }
 
 public enum Style
@@ -815,12 +885,14 @@ public enum AmountClazz
 	Account,
 	Blueprint,
 	PlayerItem,
+	ResourceOrCurrency = Account,
 }
 
 public enum AnimType
 {
 	OneTime,
 	Loop,
+	Once = OneTime,
 }
 
 /// <summary>
@@ -885,4 +957,139 @@ public enum RTEffectType
 {
 	Outterline,
 	Glow,
+}
+
+/// <summary>
+/// Ordered from small to big: code tests sizes with &gt;= and &lt;=. The first four line up with
+/// DefenceType's Mini to Heavy, so a simple unit's size can be cast from its defence type. M is
+/// the old name of Middle.
+/// </summary>
+public enum UnitSize
+{
+    Mini,
+    Small,
+    Middle,
+    Large,
+    VeryLarge,
+    Huge,
+    M = Middle,
+}
+
+/// <summary>
+/// Borning is None: a unit that Init or Reinit puts into Borning becomes Valid when Valid() is
+/// called on its first frame in play.
+/// </summary>
+public enum UnitState
+{
+    None,// 刚创建
+    Borning = None,// 出生中(尚未进入战场)
+    Valid,// 有效
+    Dying,// 死亡中
+    Free,// 已回收
+}
+
+public enum UnitRarity
+{
+    Normal,
+    Radiant,
+    Elite,
+    _All,
+}
+
+/// <summary>
+/// Defence kinds beyond DefenceType's. Stealth takes the next number after DefenceType.Damaged, so
+/// a unit's DefenceType compared as this type is never taken for stealth by mistake.
+/// </summary>
+public enum UnitDefenceType
+{
+    Stealth = (int)DefenceType.Damaged + 1,
+}
+
+/// <summary>
+/// Index into Unit.summaryAttr; MaxSummaryAttrKey is the array's length.
+/// </summary>
+public enum AttrKey
+{
+    Attack,// 每秒伤害
+    ProfitAttackShow,// 单发伤害
+    Armor,
+    ArmorHp,
+    ArmorRps,
+    Shield,
+    ShieldRps,
+    ShieldHpRecoveryShow,
+    HpShow,
+    Defence,
+    MoveSpeed,
+    PowerSupply,
+    MaxSummaryAttrKey,
+}
+
+/// <summary>
+/// The summary attributes a skill's attribute can gain from (InfoSkill); same numbers as AttrKey.
+/// </summary>
+public enum UnitSummaryAttrType
+{
+    Attack = (int)AttrKey.Attack,
+    ProfitAttackShow = (int)AttrKey.ProfitAttackShow,
+    Armor = (int)AttrKey.Armor,
+    ArmorHp = (int)AttrKey.ArmorHp,
+    ArmorRps = (int)AttrKey.ArmorRps,
+    Shield = (int)AttrKey.Shield,
+    ShieldRps = (int)AttrKey.ShieldRps,
+    ShieldHpRecoveryShow = (int)AttrKey.ShieldHpRecoveryShow,
+    HpShow = (int)AttrKey.HpShow,
+    Defence = (int)AttrKey.Defence,
+    MoveSpeed = (int)AttrKey.MoveSpeed,
+    PowerSupply = (int)AttrKey.PowerSupply,
+}
+
+/// <summary>
+/// Old names of some AttrKey entries, as the unit info panel reads them.
+/// </summary>
+public enum AttrId
+{
+    AttCoeff_ePSDPS = (int)AttrKey.Attack,
+    DPH = (int)AttrKey.ProfitAttackShow,
+    amr_fPSArmor = (int)AttrKey.Armor,
+    ArmorHP = (int)AttrKey.ArmorHp,
+}
+
+/// <summary>
+/// Root element names of the unit definition files.
+/// </summary>
+public enum ObjectType
+{
+    SimpleUnit,
+}
+
+/// <summary>
+/// Commands of the combat AI (VSUnitAI) that summoning code pushes; VSUnitAI takes them as int.
+/// </summary>
+public static class CombatUnitCmdType
+{
+    public const int IDLE = VSUnitAI.Hold;// 原地待命, 没有命令时的默认
+}
+
+public enum DriverQuality
+{
+    Red = 5,// 驾驶员最高品质, 显示为传说品质的颜色
+}
+
+public enum EquipQuality
+{
+    NORMAL_GRAD = PartQuality.Peerless4,// 普通品级的最高品质, 之上为特殊品质
+}
+
+public enum InstallPos
+{
+    NOT_USE = 0,// 未安装
+}
+
+/// <summary>
+/// InfoFaction.defaultPartLooks values; 0 is the basic look with no sprite suffix.
+/// </summary>
+public static class FactionPartLooks
+{
+    public const int Basic = 0;
 }

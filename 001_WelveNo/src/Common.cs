@@ -7,6 +7,7 @@ using DG.Tweening;
 public class Common
 {
     public const int playerFaction = 1;
+    public const int faction1 = playerFaction;// 玩家一方的势力
     public const ulong playerMotherPlanetId = 1;
 
     public const float battleFieldSize = 4000;

@@ -50,6 +50,7 @@ public class ConfigBattleDrop
     public CibaXmlRangeInt FastFightDropBlueprintAmount;
 
     public static ConfigBattleDrop _;
+    public static ConfigBattleDrop instance { get { return _; } }
     public static bool Init()
     {
         try

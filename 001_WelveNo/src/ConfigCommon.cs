@@ -12,6 +12,7 @@ public class ConfigCommon {
 	public CibaXmlValueGrowthFloat PlayerBaseLevelExpRequire;		//玩家Base升级需要
 
 	public static ConfigCommon _;
+	public static ConfigCommon instance { get { return _; } }
 
 	public static bool Init() {
 		try {

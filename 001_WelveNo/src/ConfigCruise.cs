@@ -24,6 +24,7 @@ public class ConfigCruise {
 	public AmountChange PVPDefenceWinReward;
 
 	public static ConfigCruise _;
+	public static ConfigCruise instance { get { return _; } }
 
 	public static bool Init() {
 		try {

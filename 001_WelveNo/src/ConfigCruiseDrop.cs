@@ -19,6 +19,7 @@ public class ConfigCruiseDrop {
 	[XmlElement("FastRewardRandom")] public ConfigRewardRandom FastRewardRandom;
 
 	public static ConfigCruiseDrop _;
+	public static ConfigCruiseDrop instance { get { return _; } }
 
 	public static bool Init() {
 		try {

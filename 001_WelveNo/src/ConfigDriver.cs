@@ -16,6 +16,7 @@ public class ConfigDriver {
 	public CibaTPFloat SlotLevelUpAttrAdd;
 
 	public static ConfigDriver _;
+	public static ConfigDriver instance { get { return _; } }
 
 	public static bool Init() {
 		try {

@@ -28,6 +28,7 @@ public class ConfigMisc {
 	public CibaTPInt MoneyTokenTurnLimit;
 
 	public static ConfigMisc _;
+	public static ConfigMisc instance { get { return _; } }
 
 	#region TamperProofing
 	public void TP_Check() {

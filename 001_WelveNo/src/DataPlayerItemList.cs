@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using WelveNo;
-using CibaLibs;
 
 public struct PlayerItemChange
 {

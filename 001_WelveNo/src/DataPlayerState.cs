@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 using WelveNo;
-using Pathfinding.Serialization.JsonFx;
 
 public class DataPlayerState
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using CibaLibs;
 using WelveNo;
-using Pathfinding.Serialization.JsonFx;
 
 public class SaveSlotId
 {

@@ -158,7 +158,7 @@ public class EffectManager  {
 	}
 
 	public static T CreateEffect<T>(string effectType, string effectName, Color effectColor,
-		Style style, Vector3 position, Transform parent = null) {
+		Style style, Vector3 position = default(Vector3), Transform parent = null) {
 		Effect e = EffectManager.CreateEffect(effectType, effectName, effectColor, 0, style, position, Vector3.zero, parent);
 		return (e) ? e.GetComponent<T>() : default(T);
 	}
@@ -172,7 +172,7 @@ public class EffectManager  {
 	///  创建一个模型子节点上的特效（无缩放继承，无颜色继承）
 	/// </summary>
 	public static Effect CreateEffectOnModelPoint(string effectType, string effectSubName,
-			  Transform pointOn, int faction, Color color, float modelScale, Style style, Renderer orderOwner, int order) {
+			  Transform pointOn, int faction, Color color, float modelScale, Style style, Renderer orderOwner, int order = VSConst.sortLayerEffectOrder) {
 		string StyleKey = string.Empty;
 		if(effectSubName != string.Empty) {
 			StyleKey = effectType + "_" + effectSubName;

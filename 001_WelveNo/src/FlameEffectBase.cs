@@ -7,6 +7,14 @@ public class FlameCtrl
 	public const int LEFT = 2;
 	public const int RIGHT = 3;
 
+	// 按用途取的喷口: 主推进 / 转向时的两侧
+	public static class ID
+	{
+		public const int Flame = MAIN;
+		public const int Turn1 = LEFT;
+		public const int Turn2 = RIGHT;
+	}
+
 	public System.Collections.Generic.List<FlameEffectBase>[] flameEffects = new System.Collections.Generic.List<FlameEffectBase>[4];
 	int[] inPlay = new int[4];
 	public FlameCtrl()
@@ -78,7 +86,7 @@ public class FlameCtrl
 	}
 
 
-	public void Start(int flameType)
+	public void Start(int flameType = MAIN)
 	{
 		if (inPlay [flameType] == 1) {
 			return;
@@ -95,7 +103,7 @@ public class FlameCtrl
 		inPlay [flameType] = 1;
 	}
 
-	public void Stop(int flameType)
+	public void Stop(int flameType = MAIN)
 	{
 		if (inPlay [flameType] == 0) {
 			//已经停止了

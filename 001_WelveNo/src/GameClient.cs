@@ -80,7 +80,7 @@ public class GameClient : MonoBehaviour
     //=========================================================================
     // 全局调用接口
     //=========================================================================
-    public static void Init(Action<WelveNo.CibaRequest> onDataPulling, Func<string, bool> onDataLoaded, Func<string, bool> onGameRecalc, Action<WelveNo.CibaRequest> onHeart, Action onBeforeQuitClose)
+    public static void Init(Action<WelveNo.CibaRequest> onDataPulling, Func<string, bool> onDataLoaded, Func<string, bool> onGameRecalc, Action<WelveNo.CibaRequest> onHeart, Action onBeforeQuitClose = null)
     {
         if (_instance == null)
         {

@@ -24,6 +24,7 @@ class InfoAffix
     {
         Characteristics,//特性加成
         Skill,//技能加成
+        Value = Characteristics,//数值加成
     }
 
     /// <summary>

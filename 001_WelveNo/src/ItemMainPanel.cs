@@ -31,7 +31,7 @@ public class ItemMainPanel : CibaMultiPageFrame
                     panelSub[i].GetComponent<ScrollRect>().normalizedPosition = new Vector2(1f, 1f);
 
                     currentSelect = i;
-                    AlviTecSoundPlayer.Play(AlviTec.AlviTecSoundPlayer.AlviTecSound.TabSwitch);
+                    AlviTecSoundPlayer.Play(AlviTecSoundPlayer.AlviTecSound.TabSwitch);
                 }
             }
             break;

@@ -19,7 +19,7 @@ public class LobbyPageLabelBar : MonoBehaviour
 		_start = true;
 	}
 
-	public void Show(List<SPageLabelButtonInfo> infos, float totalTime, float delay)
+	public void Show(List<SPageLabelButtonInfo> infos, float totalTime, float delay = 0)
 	{
 		float t = totalTime / _buttons.Length;
 		if (t > 0.2f)

@@ -46,7 +46,7 @@ public class LobbyPagePanel : MonoBehaviour
     private Stack<string> backupSubWindows = new Stack<string>();
     private Stack<object> backupData = new Stack<object>();
 
-    public void ChangeSubWindow(string subWindow, object data)
+    public void ChangeSubWindow(string subWindow, object data = null)
     {
         backupSubWindows.Push(this.subWindow);
         backupData.Push(this.data);
@@ -164,7 +164,7 @@ public class LobbyPagePanel : MonoBehaviour
 
     //-------------------------
 
-    public virtual void Show(string subLabel, object data, bool newOpenOrGoBack)
+    public virtual void Show(string subLabel, object data, bool newOpenOrGoBack = true)
     {
         inPageInitShow = true;
 
@@ -213,7 +213,7 @@ public class LobbyPagePanel : MonoBehaviour
 
     //******* Show UI 不同类型 ************
 
-    public void ShowUIAuto(List<SPageLabelButtonInfo> labelButtonInfo, VSAccountStatePanel.State accountStatePanelState, bool showSideButtonPanel)
+    public void ShowUIAuto(List<SPageLabelButtonInfo> labelButtonInfo, VSAccountStatePanel.State accountStatePanelState, bool showSideButtonPanel = false)
     {
         if (inPageInitShow)
         {
@@ -239,7 +239,7 @@ public class LobbyPagePanel : MonoBehaviour
             // 起始状态 LabelBar 是 Hide 状态
             // 结束状态 LabelBar 是 Normal 状态
             LobbyPageLabelBarAnim.instance.Show(
-                timeShow: s * 0.4f,
+                time: s * 0.4f,
                 delay: s * 0.5f);
 
             // Label Show
@@ -248,8 +248,8 @@ public class LobbyPagePanel : MonoBehaviour
             if (labelButtonInfo != null)
             {
                 LobbyPageManager.instance.ShowLabels(labelButtonInfo, 
-                    showTime: s * 0.15f,
-                    showDelay: s * 1f);
+                    time: s * 0.15f,
+                    delay: s * 1f);
             }
 
             // Account Show
@@ -283,7 +283,7 @@ public class LobbyPagePanel : MonoBehaviour
             // 起始状态 LabelBar 是 Normal 状态
             // 结束状态 LabelBar 是 Normal 状态
             LobbyPageLabelBarAnim.instance.Show(
-                timeShow: s * 0.25f,
+                time: s * 0.25f,
                 delay: 0f);
 
             // Label Show
@@ -292,8 +292,8 @@ public class LobbyPagePanel : MonoBehaviour
             if (labelButtonInfo != null)
             {
                 LobbyPageManager.instance.ShowLabels(labelButtonInfo,
-                    showTime: s * 0.4f,
-                    showDelay: s * 0.35f);
+                    time: s * 0.4f,
+                    delay: s * 0.35f);
             }
 
             // Account Show
@@ -337,8 +337,8 @@ public class LobbyPagePanel : MonoBehaviour
         {
             LobbyPageManager.instance.ShowLabels(
                 labelButtonInfo, 
-                showTime: 0.4f,
-                showDelay: 0);
+                time: 0.4f,
+                delay: 0);
         }
 
         // Account Show
@@ -378,8 +378,8 @@ public class LobbyPagePanel : MonoBehaviour
         {
             LobbyPageManager.instance.ShowLabels(
                 labelButtonInfo,
-                showTime: s,
-                showDelay: 0);
+                time: s,
+                delay: 0);
         }
 
         // Account Show
@@ -422,8 +422,8 @@ public class LobbyPagePanel : MonoBehaviour
         // 起始状态 Label 是 Show 状态
         // 结束状态 Label 是 Hide 状态
         LobbyPageManager.instance.HideLabels(
-            hideTime: s * 1f / 3f, 
-            hideDelay: 0);
+            time: s * 1f / 3f, 
+            delay: 0);
 
         // Side -Button Panel Hide 
         // 起始状态 Account 是 Show 状态
@@ -443,7 +443,7 @@ public class LobbyPagePanel : MonoBehaviour
         // 起始状态 LabelBar 是 Normal 状态
         // 结束状态 LabelBar 是 Hide 状态
         LobbyPageLabelBarAnim.instance.Hide(
-            timeHide: s * 1f / 3f,
+            time: s * 1f / 3f,
             delay: s * 2f / 3f);
     }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Pathfinding.RVO;
 using System.Xml;
-using CibaLibs;
 
 public class MainFrame : PartImp
 {

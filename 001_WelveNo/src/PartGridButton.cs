@@ -45,7 +45,7 @@ public class PartGridButton : MonoBehaviour
 		_SetState_Select(true);
 	}
 
-	public void Show(DataPart partData, PartGridButtonClickMode clickMode, PartSelectList selectList, System.Action<PartGridButton> onClick)
+	public void Show(DataPart partData, PartGridButtonClickMode clickMode, PartSelectList selectList = null, System.Action<PartGridButton> onClick = null)
 	{
 		_clickMode = clickMode;
 		_partData = partData;

@@ -270,6 +270,7 @@ public class ConfigQuest
 
 
     public static ConfigQuest _;
+    public static ConfigQuest inst { get { return _; } }
     public static bool Init()
     {
         try

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using AlviTec;
-using CibaDynamicDef;
 using UnityEngine.UI;
 using CString;
 using System;
@@ -79,7 +78,7 @@ public class PartInfoPanel : MonoBehaviour
 
     }
 
-    public void Refresh( bool reload )
+    public void Refresh( bool reload = false )
     {
         if (reload)
         {

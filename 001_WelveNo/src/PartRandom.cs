@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 using UnityEngine;
 
-using CibaLibs;
+using WE2 = CibaConditionalWeightEvent<string, float>;
 
 public class PartRandom
 {
@@ -15,7 +15,7 @@ public class PartRandom
         return _CreatePart_NoAffix(name, quality, ilvl, potential);
     }
 
-    public static string Pick(int quality, int cLevel)
+    public static string Pick(int quality, int cLevel = -1)
     {
         if (quality >= 5)
         {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using AlviTec;
-using CibaDynamicDef;
 using UnityEngine.UI;
 using CString;
 using System;

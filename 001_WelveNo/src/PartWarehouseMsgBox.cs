@@ -1,7 +1,6 @@
 using UnityEngine;
 using CString;
 using AlviTec;
-using CibaDynamicDef;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CibaLibs;
 using AlviTec;
 using WelveNo;
 

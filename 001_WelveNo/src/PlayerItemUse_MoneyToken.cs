@@ -1,8 +1,6 @@
 using UnityEngine;
-using CibaLibs;
 using AlviTec;
 using WelveNo;
-using VSCore;
 
 public class PlayerItemUse_MoneyToken : IPlayerItemUse
 {

@@ -179,7 +179,7 @@ public class RangeFlamer : MonoBehaviour, IBullet
 		bool hitSome = false;
 		for (int i = 0; i < hitCount; i++)
 		{
-			var toPos = _hits[i].point.V2toV3() - transform.position;
+			var toPos = VSUtils.V2toV3(_hits[i].point) - transform.position;
 			_inArc[i] = Mathf.Abs(Vector3.Angle(up, toPos)) < _attackArc / 2f;
 		}
 		_targetPick.Clear();

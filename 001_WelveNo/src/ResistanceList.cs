@@ -1,6 +1,3 @@
-using CibaLibs.XmlRW;
-using CibaLibs;
-using CibaLibs.XmlRW.Char;
 
 public class ResistanceList
 {

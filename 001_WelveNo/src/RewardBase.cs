@@ -4,7 +4,6 @@ using UnityEngine;
 
 using DG.Tweening;
 
-using CibaLibs;
 
 public abstract class RewardBase : IReward, ICibaTPCheckable
 {

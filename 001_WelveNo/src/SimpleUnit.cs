@@ -91,7 +91,7 @@ public class SimpleUnit : Unit
 
         //size used in hull dmaage effect, and shield remove effect
         UnitSize us = UnitSize.Large;
-        if (mainInfo.defenceType < DefenceType.Fort)
+        if (mainInfo.defenceType < DefenceType.Super)
         {
             us = (UnitSize)mainInfo.defenceType;
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System;
 using System.Xml;
+using UnityEngine;
 
 public class SimpleUnitDefine
 {
@@ -45,6 +46,31 @@ public class SimpleUnitDefine
         }
         CibaLog.Error("SimpleUnitDefine.GetUnitDoc fail,name=" + name);
         return null;
+    }
+
+    // 模型引用及其缩放、颜色; 未指定颜色时alpha为0, 没有引用时为空串(使用同名模型)
+    public static void GetModelRef(XmlDocument doc, out string modelRef, out float modelScale, out Color modelColor)
+    {
+        modelRef = string.Empty;
+        modelScale = 0;
+        modelColor = new Color(0, 0, 0, 0);
+        if (doc == null)
+        {
+            return;
+        }
+        string xpath = "/SimpleUnit/ModelRef";
+        XmlElement node = (XmlElement)doc.SelectSingleNode(xpath);
+        if (node == null)
+        {
+            return;
+        }
+        modelRef = node.ReadAttrStr("name", string.Empty);
+        modelScale = node.ReadAttrFloat("scale", 0);
+        string color = node.ReadAttrStr("color", string.Empty);
+        if (color != string.Empty)
+        {
+            modelColor = CibaColor.HexStrToColor(color);
+        }
     }
 
     public static XmlElement GetUnitInfo(XmlDocument doc)

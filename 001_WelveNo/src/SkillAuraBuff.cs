@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using VSCommon;
 
 public class SkillAuraBuff : Skill
 {
@@ -47,7 +46,7 @@ public class SkillAuraBuff : Skill
 			this.repeatTimer = 0.2f;
 			if (this.auraAreaType == AuraAreaType.All)
 			{
-				LinkedList<Unit> units = UnitManager.GetUnits(this.unit.playerId, false);
+				LinkedList<Unit> units = UnitManager.GetUnits(this.unit.playerId);
 				foreach (Unit other in units)
 				{
 					if (!(other == this.unit) || this.includeSelf)
@@ -82,7 +81,7 @@ public class SkillAuraBuff : Skill
 			}
 			else if (this.auraAreaType == AuraAreaType.Radius)
 			{
-				LinkedList<Unit> units = UnitManager.GetUnits(this.unit.playerId, false);
+				LinkedList<Unit> units = UnitManager.GetUnits(this.unit.playerId);
 				Vector3 position = this.unit.position;
 				float radiusSqr = this.auraRadius * this.auraRadius;
 				foreach (Unit other in units)

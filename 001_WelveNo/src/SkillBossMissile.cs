@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rentara;
 using System.Collections;
 using System.Collections.Generic;
 

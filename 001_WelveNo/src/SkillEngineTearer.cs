@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rentara;
 using System.Collections.Generic;
 
 public class SkillEngineTearer : Skill

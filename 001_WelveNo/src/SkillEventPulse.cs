@@ -1,4 +1,3 @@
-using CibaLibs;
 using UnityEngine;
 
 public class SkillEventPulse : Skill

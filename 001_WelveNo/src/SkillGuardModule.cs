@@ -1,3 +1,6 @@
 public class SkillGuardModule : Skill
 {
+	protected override void OnNew()
+	{
+	}
 }

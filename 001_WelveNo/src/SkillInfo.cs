@@ -14,7 +14,7 @@ public class SkillInfo {
 	public string        remark;
 	public InfoSkill     infoSkill;
 
-	public SkillInfo(string name, IPartProperty part, int levelAdd, int starAdd, int quality = -1, string remark = "") {
+	public SkillInfo(string name, IPartProperty part, int levelAdd, int starAdd = 0, int quality = -1, string remark = "") {
 		this.name      = name;
 		this.partLevel = part;
 		this.levelAdd  = levelAdd;

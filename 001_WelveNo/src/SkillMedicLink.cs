@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CibaLibs;
 using UnityEngine;
 
 public class SkillMedicLink : Skill

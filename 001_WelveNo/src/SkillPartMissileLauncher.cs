@@ -1,10 +1,5 @@
 using System.Collections;
-using SoyEngine;
 using UnityEngine;
-using VS;
-using VS.UI;
-using VSCommon;
-using VSCommon.Protocol;
 
 public class SkillPartMissileLauncher : Skill
 {

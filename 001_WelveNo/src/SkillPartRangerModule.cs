@@ -1,4 +1,3 @@
-using SoyEngine;
 
 public class SkillPartRangerModule : Skill
 {

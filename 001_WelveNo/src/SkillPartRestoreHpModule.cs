@@ -1,6 +1,4 @@
-using SoyEngine;
 using UnityEngine;
-using VS;
 
 public class SkillPartRestoreHpModule : Skill
 {

@@ -1,7 +1,3 @@
-using SoyEngine;
-using VS;
-using VSCommon;
-using VSCommon.Protocol;
 
 public class SkillRanger : Skill
 {

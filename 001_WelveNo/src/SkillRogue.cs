@@ -1,9 +1,4 @@
-using SoyEngine;
 using UnityEngine;
-using VS;
-using VS.UI;
-using VSCommon;
-using VSCommon.Protocol;
 
 public class SkillRogue : Skill
 {

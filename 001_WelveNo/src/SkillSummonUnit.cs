@@ -1,11 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using SoyEngine;
 using UnityEngine;
-using VS;
-using VS.UI;
-using VSCommon;
-using VSCommon.Protocol;
 
 public class SkillSummonUnit : Skill
 {

@@ -1,8 +1,4 @@
-using SoyEngine;
 using UnityEngine;
-using VS;
-using VSCommon;
-using VSCommon.Protocol;
 
 public class SkillThorns : Skill
 {

@@ -71,6 +71,17 @@ public class StateMachine<T, E>
         }
     }
 
+    //jump to the state without triggering, its timer restarts
+    public void ResetCurState(T state)
+    {
+        StateInfo si;
+        if (m_StateDict.TryGetValue(state, out si))
+        {
+            si.timeLeft = si.duration;
+        }
+        m_CurState = state;
+    }
+
     public void AddState(T state, StateFuncDelegate func = null, StateTriggerDelegate enterFunc = null)
     {
         StateInfo si = new StateInfo();

@@ -164,7 +164,7 @@ public class TargetPick
         {
             part = collider.GetComponent<Part>();
 
-            Vector2 normalized = (attackFromPos - part.unit.position).normalized;
+            Vector2 normalized = (attackFromPos - (Vector2)part.unit.position).normalized;
             if (randomPoint)
                 point = (Vector2)part.unit.position + Random.insideUnitCircle * part.unit.boundRadius;
             else

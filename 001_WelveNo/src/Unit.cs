@@ -12,6 +12,10 @@ public enum UnitType {
 	Resource           = 0x0010,	// 资源
 	SpaceField         = 0x0020,	// 空间站资源
 	Base               = 0x0040,
+	Ship               = 0x0080,	// 舰船
+	SuperShip          = 0x0100,	// 超大型舰船
+	_None              = None,
+	shipBase           = Building|Base,	// 不能移动的基地类
 	Machinery          = Plane|Electron|Building,
 	NoBug              = Machinery|Resource,
 	NoResource         = Machinery|Biological|SpaceField,
@@ -257,7 +261,7 @@ public abstract class Unit: MonoBehaviour {
 		if (draw == null) {
 			draw = gameObject.AddComponent<TextDraw>();
 		}
-		draw.Show(text, 0.8f, transform.position,0.0f);
+		draw.Show(text, 0.8f, transform.position, 0.0f, 0.0f, 0.0f);
 	}
 
 	public virtual void RegFire(UnitFireDelegate call, bool isReg = true) {
@@ -518,10 +522,10 @@ public abstract class Unit: MonoBehaviour {
 	public virtual void Teleport(Vector3 position, Vector3 face) {
 	}
 
-	public virtual void ResetPosition(Vector3 position, float faceAngle) {
+	public virtual void ResetPosition(Vector3 position, float faceAngle = 0) {
 		this.position = position;
 		rotateZ = faceAngle;
-		up = faceAngle.AngleToDir();
+		up = VSUtils.AngleToDir(faceAngle);
 		mainFrame.Reset(position, faceAngle);
 	}
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CibaLib;
+using DG.Tweening;
 
 class UnitHpBarAdv : MonoBehaviour
 {

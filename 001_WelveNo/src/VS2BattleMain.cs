@@ -334,7 +334,7 @@ public class VS2BattleMain : MonoBehaviour
                 SkillInfo skillInfo = new SkillInfo(unit.name, skillProp, VSWorldData.units.GetLevelUpAddForBaseSkill(WorldData.fleetInUse.skill));
                 skillProp.charList.GetCharSkillGain(skillInfo);
 
-                player0Skill = SkillFactory.Create(skillInfo, baseHulls[0].midBase, baseHulls[0].midBasePart);
+                player0Skill = (BaseSkill)SkillFactory.Create(skillInfo, baseHulls[0].midBase, baseHulls[0].midBasePart);
                 player0Skill.playerId = 0;
             }
         }
@@ -344,7 +344,7 @@ public class VS2BattleMain : MonoBehaviour
             VirtualPartProperty skillProp = new VirtualPartProperty(1, 0);
             SkillInfo skillInfo = new SkillInfo(unit.name, skillProp, 0);
 
-            player0Skill = SkillFactory.Create(skillInfo, baseHulls[0].midBase, baseHulls[0].midBasePart);
+            player0Skill = (BaseSkill)SkillFactory.Create(skillInfo, baseHulls[0].midBase, baseHulls[0].midBasePart);
             player0Skill.playerId = 0;
         }
 
@@ -375,7 +375,7 @@ public class VS2BattleMain : MonoBehaviour
         {
             VirtualPartProperty skillProp = new VirtualPartProperty(md.level, md.star);
             SkillInfo skillInfo = new SkillInfo(md.skill, skillProp, 0);
-            enemy1Skill = SkillFactory.Create(skillInfo, baseHulls[1].midBase, baseHulls[1].midBasePart);
+            enemy1Skill = (BaseSkill)SkillFactory.Create(skillInfo, baseHulls[1].midBase, baseHulls[1].midBasePart);
             enemy1Skill.playerId = 1;
         }
         else

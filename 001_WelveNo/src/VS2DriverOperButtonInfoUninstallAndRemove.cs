@@ -1,7 +1,6 @@
 using UnityEngine;
 using AlviTec;
 using WelveNo;
-using SimpleJSON;
 
 public class VS2DriverOperButtonInfoUninstallAndRemove : OperButtonInfo {
 	

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using AlviTec;
 using WelveNo;
-using SimpleJSON;
 
 public class VS2DriverSlot : MonoBehaviour , IPointerClickHandler
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using AlviTec;
-using CibaLib;
 
 // 目前请使用OperButtonInfo描述，然后添加到VS2GenericOperButtonList的List里播散
 // 额外状态，如达到一定星级的按钮不显示什么的，等需要不再使用统一的List播散，再扩展

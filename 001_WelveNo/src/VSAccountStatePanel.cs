@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using MOBA.Data;
 
 /// <summary>
 /// 玩家账户状态面板

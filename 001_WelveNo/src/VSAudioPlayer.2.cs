@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using Ciba.XmlLoad;
 
 using Random = UnityEngine.Random;
 

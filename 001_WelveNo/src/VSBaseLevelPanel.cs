@@ -2,7 +2,6 @@ using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using MOBA.Data;
 
 public class VSBaseLevelPanel : MonoBehaviour
 {

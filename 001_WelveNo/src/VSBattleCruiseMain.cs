@@ -501,7 +501,7 @@ public class VSBattleCruiseMain : MonoBehaviour
                     continue;
                 if (Mathf.Abs(unit.transform.position.y) > VSConst.battleFaraway - 100)
                     continue;
-                if (unit.defenceType == UnitDefenceType.Stealth)
+                if ((UnitDefenceType)unit.defenceType == UnitDefenceType.Stealth)
                     continue;
 
                 player0UnitCount++;
@@ -528,7 +528,7 @@ public class VSBattleCruiseMain : MonoBehaviour
                     continue;
                 if (Mathf.Abs(unit.transform.position.y) > VSConst.battleFaraway - 100)
                     continue;
-                if (unit.defenceType == UnitDefenceType.Stealth)
+                if ((UnitDefenceType)unit.defenceType == UnitDefenceType.Stealth)
                     continue;
 
                 player1UnitCount++;

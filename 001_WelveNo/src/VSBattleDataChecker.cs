@@ -1,7 +1,4 @@
 using System;
-using Common.ResMgr;
-using CSProto;
-using CSProtoBattle;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using MOBA.Data;
 
 public class VSBillPanel : MonoBehaviour
 {
@@ -10,7 +9,7 @@ public class VSBillPanel : MonoBehaviour
     Button infoButton;
 
     CibaGradientNumber _gn = new CibaGradientNumber(0, 1000, 0.2f);
-    CibaAmount _amount = new CibaAmount();
+    CibaAmount _amount = new CibaAmount(0);
 
     void Start()
     {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using MOBA.Data;
 
 public class VSBlueprintPanel : MonoBehaviour
 {
@@ -9,7 +8,7 @@ public class VSBlueprintPanel : MonoBehaviour
 
     DataGenericUnitEx data;
     CibaGradientNumber _gn = new CibaGradientNumber(0, 200, 0.2f);
-    CibaAmount _amount = new CibaAmount();
+    CibaAmount _amount = new CibaAmount(0);
 
     void Start()
     {

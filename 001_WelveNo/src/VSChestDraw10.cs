@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Pathfinding.WebApi3.Server.Messages;
 using WelveNo;
 public class VSChestDraw10 : MonoBehaviour
 {

@@ -5,7 +5,6 @@
 using UnityEngine;
 using System.Xml.Serialization;
 
-using Ciba.XmlLoad;
 
 [XmlRoot("VSConfig")]
 public class VSConfig

@@ -89,7 +89,7 @@ public class VSCruiseFleetItemDragButton : VS2FleetItemDragButton
     
     protected override void OperButton_OnClickLock_Post(CibaButton button)
     {
-		CibaModalDialogManager.ExitWindow(this);
+		CibaModalDialogManager.ExitWindow(this, ModalDialogExitCode.Cancel);
         VSCruiseFleetUIEvent.ChangeItemType(source.type);
     }
 

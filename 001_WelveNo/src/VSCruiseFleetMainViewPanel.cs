@@ -496,7 +496,7 @@ public class VSCruiseFleetMainViewPanel : MonoBehaviour
 
 	void OnClickError(CibaButton button)
 	{
-		Vector2 pt = CibaPopupWindowHelper.GetPopupWorldPoint(button.transform as RectTransform);
+		Vector2 pt = CibaPopupWindowHelper.GetPopupWorldPoint(button.transform as RectTransform, new Vector2(0, 1));
 		if (button.errorMsg != null && button.errorMsg != string.Empty)
 		{
 			CibaPopupTextWindow.ShowMsg(button.errorMsg, pt);

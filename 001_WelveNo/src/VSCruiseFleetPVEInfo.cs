@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.IO;
 
 using LitJson;
-using JsonFx.Json;
 
 public class VSCruiseFleetPVEInfo
 {

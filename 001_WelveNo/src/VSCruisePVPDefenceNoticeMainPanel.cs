@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;
 using WelveNo;
-using CibaLibs;
 
 public class VSCruisePVPDefenceNoticeMainPanel : CibaModalDialog
 {

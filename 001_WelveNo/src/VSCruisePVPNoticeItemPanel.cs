@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using CibaLibs;
 
 public class VSCruisePVPNoticeItemPanel : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 
 using WelveNo;
-using CibaLibs;
 
 public class VSCruisePVPRecordItemPanel : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.UI;
-using CibaLibs;
 using DG.Tweening;
 using WelveNo;
 

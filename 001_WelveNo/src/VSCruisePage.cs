@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using WelveNo;
-using CibaLibs;
 
 public class VSCruisePage : LobbyPagePanel
 {

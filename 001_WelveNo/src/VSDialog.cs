@@ -75,7 +75,7 @@ public class VSDialog
         return true;
     }
 
-    static public VSDialogStage Find(VSDialogCondition condition, int param)
+    static public VSDialogStage Find(VSDialogCondition condition, int param = -1)
     {
         //找出符合该条件的stage
         VSDialogStage stage = System.Array.Find(instance.stages, delegate(VSDialogStage s)

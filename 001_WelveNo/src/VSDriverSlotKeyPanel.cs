@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using MOBA.Data;
 
 public class VSDriverSlotKeyPanel : MonoBehaviour
 {
@@ -11,7 +10,7 @@ public class VSDriverSlotKeyPanel : MonoBehaviour
     Button infoButton;
 
     CibaGradientNumber _gn = new CibaGradientNumber(0, 100, 0.2f);
-    CibaAmount _amount = new CibaAmount();
+    CibaAmount _amount = new CibaAmount(0);
 
     IEnumerator Start()
     {

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using AlviTec;
 using WelveNo;
-using CibaScrollRect;
 using UnityEngine.Events;
 
 #pragma warning disable 0649

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using Pathfinding.Serialization.JsonFx;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using CibaLibs;
 using AlviTec;
-using CibaGUI;
 using WelveNo;
-using VSCore;
 
 public class VSItemPage : LobbyPagePanel
 {

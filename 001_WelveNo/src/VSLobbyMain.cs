@@ -1,9 +1,7 @@
-using CibaModalDialogUI;
 using WelveNo;
 using AlviTec;
 using DG.Tweening;
 using CibaLua;
-using CibaLibs;
 using System;
 using System.Collections;
 using UnityEngine;

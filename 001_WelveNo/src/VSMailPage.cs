@@ -5,9 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
 using AlviTec;
-using CibaGUI;
 using WelveNo;
-using VSCore;
 
 public class MailGridPanel : MonoBehaviour
 {

@@ -312,7 +312,7 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void SetRandomLevel(int l, int d)
+    public void SetRandomLevel(int l, int d = 0)
     {
         this.missions[0].missionSpecialName = "Pirate";
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using MOBA.Data;
 
 public class VSMoneyPanel : MonoBehaviour
 {
@@ -11,7 +10,7 @@ public class VSMoneyPanel : MonoBehaviour
     Button infoButton;
 
     CibaGradientNumber _gn = new CibaGradientNumber(0, 1000, 0.2f);
-    CibaAmount _amount = new CibaAmount();
+    CibaAmount _amount = new CibaAmount(0);
 
     void Start()
     {

@@ -1,13 +1,11 @@
 using System;
 using DG.Tweening;
-using CibaModalDialogUI;
 using AlviTec;
 using CibaLua;
 using WelveNo;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using CibaLibs;
 using System.Linq;
 using System.Text.RegularExpressions;
 

@@ -109,7 +109,7 @@ public class VSMsgBoxBattlePirateInfo : CibaModalDialog
 		_enterInfo.id = VSWorldData.playerBase.level;
 
 		VSMissionData.Mission mission = VSMissionDefine.missionData.Get(_enterInfo.mode, _enterInfo.id, _enterInfo.diffcult);
-		textTitle.text = VSUtils.GetGameModeText(VSGameMode.Pirate);
+		textTitle.text = VSUtils.GetGameModeText(VSGameMode.Pirate, _enterInfo.diffcult, _enterInfo.id);
 		textHelp.text = CibaLocalization.Get(3, "VSLobby", "ME" + pirateMode);
 		textRecommend.text = CibaLocalization.Get(1, "VSLobby", "Recommend") + (int)(mission.level / 1.4f);
 

@@ -52,7 +52,7 @@ public class VSMsgBoxDialog : MonoBehaviour, IPointerDownHandler
     private bool _contextAllShown;
 
 
-    public void Init(VSDialogStage stage, GameObject uiShowPanel)
+    public void Init(VSDialogStage stage, GameObject uiShowPanel = null)
     {
         if (CibaLocalization.langTypeName == "En")
         {

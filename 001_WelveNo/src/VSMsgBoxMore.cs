@@ -1,9 +1,7 @@
 using WelveNo;
 using DG.Tweening;
-using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
-using UMPS;
 
 public class VSMsgBoxMore : CibaModalDialog
 {

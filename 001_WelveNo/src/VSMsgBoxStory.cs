@@ -3,7 +3,6 @@ using WelveNo;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Pathfinding.Serialization.JsonFx;
 
 #pragma warning disable 0649
 #pragma warning disable 0414

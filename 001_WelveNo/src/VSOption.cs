@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 
-using Ciba.XmlLoad;
 
 class VSOption
 {

@@ -1,4 +1,3 @@
-using Pathfinding.WebApi3.Server.Messages;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

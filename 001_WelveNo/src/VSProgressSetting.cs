@@ -5,7 +5,6 @@
  */
 using System.Xml.Serialization;
 
-using Ciba.XmlLoad;
 
 [XmlRoot("VSProgressSetting")]
 public class VSProgressSetting

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CibaLibs;
 using WelveNo;
 using CibaLua;
 using LuaInterface;

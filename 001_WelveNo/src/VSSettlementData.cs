@@ -96,7 +96,7 @@ public class VSSettlementData
 		return false;
 	}
 
-	public CibaRequest CollectMoney(bool isDouble)
+	public CibaRequest CollectMoney(bool isDouble = false)
 	{
 		int total = 0;
 		for (int i = 0; i < settlements.Count; i++)

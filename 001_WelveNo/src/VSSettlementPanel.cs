@@ -71,7 +71,7 @@ public class VSSettlementPanel : CibaMultiPageFrame
 		if (VSWorldData.settlement.HasMoneyAmount())
 		{
 			CibaNetButton cibaNetButton = button as CibaNetButton;
-			CibaRequest request = VSWorldData.settlement.CollectMoney(isVideoReward: true);
+			CibaRequest request = VSWorldData.settlement.CollectMoney(isDouble: true);
 			cibaNetButton.ANRequestMode(request);
 			_Set();
 		}

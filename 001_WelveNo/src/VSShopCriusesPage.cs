@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CibaCore.GUI;
-using CibaCore;
 using WelveNo;
 
 public class VSShopCriusesPage : LobbyPagePanel

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using CibaCore.GUI;
 using UnityEngine.UI;
-using CibaCore;
-using CibaResource;
 using AlviTec;
 
 

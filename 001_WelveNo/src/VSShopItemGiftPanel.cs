@@ -3,9 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using WelveNo;
 using CibaButton = AlviTec.CibaButton;
-using AlviTecManager = AlviTec.AlviTecManager;
 using CibaFullScreenBlock = AlviTec.CibaFullScreenBlock;
-using CibaDialogWindow = AlviTec.CibaDialogWindow;
 using System.IO;
 
 public class VSShopItemGiftPanel : VSShopItemPanel

@@ -5,9 +5,7 @@ using System.IO;
 using System.Collections.Generic;
 using WelveNo;
 using CibaButton = AlviTec.CibaButton;
-using AlviTecManager = AlviTec.AlviTecManager;
 using CibaFullScreenBlock = AlviTec.CibaFullScreenBlock;
-using CibaDialogWindow = AlviTec.CibaDialogWindow;
 
 public class VSShopItemPanel: MonoBehaviour
 {

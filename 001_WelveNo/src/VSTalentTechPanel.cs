@@ -45,7 +45,7 @@ public class VSTalentTechPanel : CibaModalDialog
 			VSLobbyMain.pageMDManager.Exit(ModalDialogExitCode.Abort);
 			LobbyPageManager.CurPage.OnSubWindowClose();
 		}, null));
-		LobbyPageManager.CurPage.ShowUISubWindowMode(list, VSAccountStatePanel.State.Default, anyButtonMode: false, delegate
+		LobbyPageManager.CurPage.ShowUISubWindowMode(list, VSAccountStatePanel.State.Default, showSideButtonPanel: false, delegate
 		{
 			LobbyPageManager.CurPage.ChangeSubWindow("TalentTech");
 			VSTalentTechPanel sTechPanel = VSLobbyMain.pageMDManager.Show("MessageBoxTalentTechTree").SetExitCallback(ModalDialogExitCode.Abort, delegate

@@ -44,6 +44,14 @@ public class VSUnitAI : MonoBehaviour
     public const int VSCruiseEnter = 51;
     public const int VSCruiseWaitStart = 52;
 
+    // 按用途取的指令
+    public static class CmdType
+    {
+        public const int Entering = VSEnter;
+        public const int GoTarget = VSMove;
+        public const int Winning = Stop;
+    }
+
     public Unit unit;
     public int channel;
     public bool isOtherUnit;
@@ -225,7 +233,7 @@ public class VSUnitAI : MonoBehaviour
         }
     }
 
-    public virtual void Init(Unit enemyBase, int player, int chl, Unit summoner)
+    public virtual void Init(Unit enemyBase, int player, int chl, Unit summoner = null)
     {
         this.summonerUnit = summoner;
         this.enemyBase = enemyBase;

@@ -1,4 +1,3 @@
-using CibaLibs;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

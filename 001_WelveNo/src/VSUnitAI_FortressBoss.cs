@@ -1,4 +1,3 @@
-using CibaLibs;
 using UnityEngine;
 public class VSUnitAI_FortressBoss : VSUnitAI_Fortress
 {

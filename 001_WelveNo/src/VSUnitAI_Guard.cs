@@ -1,4 +1,3 @@
-using CibaLibs;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CibaLibs;
 
 public class VSUnitAI_Light : VSUnitAI
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using AlviTec;
 using WelveNo;
-using WelveNo.SPBuildLevel;
 
 public class VSUnitEditorUnitMainSPResetButton : MonoBehaviour
 {

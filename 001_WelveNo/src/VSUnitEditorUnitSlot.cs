@@ -311,7 +311,7 @@ public class VSUnitEditorUnitSlot : MonoBehaviour, IDropHandler, IPointerClickHa
 
     public void PartButton_OnClick(PartGridDragButton button)
     {
-        PartInfoPopupWindow.Show((button.transform.position - new Vector3(0, (button.transform as RectTransform).rect.height / 2)), showInCenterIfOverflow: true)
+        PartInfoPopupWindow.Show((button.transform.position - new Vector3(0, (button.transform as RectTransform).rect.height / 2)))
             .Show(button.partData, _slot, _buttonInfos, PartInfoShowFlag.LevelUpPrice);
         VSUnitEditorUIEvent.SlotChange(_slot);
     }

@@ -182,7 +182,7 @@ public class VSWorldData
         normalQuests.OnGameWin(gameMode, diffcult, missionId, star, winCount, loots);
         dailyQuests.OnGameWin(gameMode, diffcult, missionId, star, winCount, loots);
     }
-    public static void OnShopPurchase(string name, int count)
+    public static void OnShopPurchase(string name, int count = 1)
     {
         if(name == string.Empty)
         {

@@ -1,6 +1,5 @@
 using System.Xml;
 using UnityEngine;
-using CibaLib;
 
 public class WeaponInfo {
     public DamageType damageType;

@@ -3,7 +3,7 @@ using UnityEngine;
 public abstract class WeaponNormal : Weapon {
 
 	protected float _fireCDTimer = 0f;
-    protected SkillState _state = null;
+    protected SkillState _state;
 
     public override bool isInAttacking
     {

@@ -1,4 +1,3 @@
-using CibaLib;
 
 public class WorldData
 {

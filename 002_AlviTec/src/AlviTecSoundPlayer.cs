@@ -4,6 +4,39 @@ using System;
 [RequireComponent(typeof(AudioSource))]
 public class AlviTecSoundPlayer : MonoBehaviour
 {
+    /// <summary>
+    /// 界面音效的id, 0为无; 用SetUISound设定对应的音效
+    /// </summary>
+    public enum UISoundType
+    {
+        ButtonClick = 1,
+        ButtonClick2,
+        ButtonClick3,
+        ButtonClickBack,
+        Error,
+    }
+
+    /// <summary>
+    /// 窗口按钮的音效(界面音效id, 用Play(int)播放)
+    /// </summary>
+    public class SE_TYPE
+    {
+        public const int OK = (int)UISoundType.ButtonClick;
+        public const int YES = (int)UISoundType.ButtonClick;
+        public const int NO = (int)UISoundType.ButtonClickBack;
+        public const int CLOSE = (int)UISoundType.ButtonClickBack;
+    }
+
+    public class SoundType
+    {
+        public const int LobbyBottomButton = (int)UISoundType.ButtonClick2;
+    }
+
+    public class AlviTecSound
+    {
+        public const int TabSwitch = (int)UISoundType.ButtonClick3;
+    }
+
     public static AlviTecSoundPlayer instance;
 
     public string audioResPath = "Audio/UI";

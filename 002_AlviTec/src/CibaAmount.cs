@@ -11,6 +11,14 @@ public class CibaAmount
         None,
         Abbreviated,
         ThousandSeparated,
+        k,
+        Short,
+        Inline,
+        Ext1,
+        Currency,
+        OneDivCurrency,
+        SignSeparatorIcon,
+        StaticString,
     }
 
     public enum Unit

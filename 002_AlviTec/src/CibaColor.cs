@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 using System.Globalization;
 
-public class CibaColor : MonoBehaviour
+public static class CibaColor
 {
-	public static Color Alpha(Color c, float a)
+	public static Color Alpha(this Color c, float a)
 	{
 		return new Color(c.r,c.g,c.b,a);	
 	}
@@ -24,7 +24,7 @@ public class CibaColor : MonoBehaviour
         return HexToColor(_hex);
     }
 
-    public static string ColorToHexStr(Color c)
+    public static string ColorToHexStr(this Color c)
     {
         Color32 _32 = c;
         string str = string.Format("{0:X8}", (_32.r << 24) | (_32.g << 16) | (_32.b << 8) | (_32.a));

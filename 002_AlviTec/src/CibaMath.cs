@@ -1,23 +1,23 @@
 using UnityEngine;
 
-public class CibaMath : MonoBehaviour
+public static class CibaMath
 {
     public const float angleDiffThresHold = 0.001f;
     public const float floatDiffThresHold = 0.00001f;
 
 
 
-    public static Vector3 Z(Vector3 v, float z)
+    public static Vector3 Z(this Vector3 v, float z)
     {
         return new Vector3(v.x, v.y, z);
     }
 
-    public static Vector3 Z(Vector2 v, float z)
+    public static Vector3 Z(this Vector2 v, float z)
     {
         return new Vector3(v.x, v.y, z);
     }
 
-    public static Vector3 Z0(Vector3 v)
+    public static Vector3 Z0(this Vector3 v)
     {
         return new Vector3(v.x, v.y, 0);
     }

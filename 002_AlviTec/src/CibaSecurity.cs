@@ -110,7 +110,7 @@ public class CibaSecurity
 				{
 					var buffer = new byte[cipherText.Length];
 
-					var count = cryptoStream.Read(buffer, 0, buffer.Length);
+					var count = cryptoStream.ReadAtLeast(buffer, buffer.Length, false);
 					output = new byte[count];
 					Array.Copy (buffer, output, count);
 				}

@@ -1,4 +1,3 @@
-using UnityEngine.Assertions;
 using System.Collections.Generic;
 using System;
 using UnityEngine;

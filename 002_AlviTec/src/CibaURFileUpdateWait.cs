@@ -5,6 +5,10 @@ public class CibaURFileUpdateWait : CibaAsyncResourceWait {
         Compare,
         Download,
         Collate,
+        CheckRemoteIndexFile,
+        DownloadLocalIndexFile,
+        FilterAndSortData,
+        DownloadFiles,
     }
     
     public State state;

@@ -627,12 +627,12 @@ public class CibaXmlProb2L<T,C> where T : ICibaXmlProb<T>
 /// <summary>
 /// 配置表用的解析工具
 /// </summary>
-public class CibaXmlUtils
+public static class CibaXmlUtils
 {
     /// <summary>
     /// 读属性是枚举类型
     /// </summary>
-    public static T ReadAttrEnum<T>(XmlElement e, string name, T defaultValue = default(T))
+    public static T ReadAttrEnum<T>(this XmlElement e, string name, T defaultValue = default(T))
     {
         if (e != null && e.HasAttribute(name) == true)
             return (T)Enum.Parse(typeof(T), e.GetAttribute(name));
@@ -643,7 +643,7 @@ public class CibaXmlUtils
     /// <summary>
     /// 读属性是枚举类型,解析可组合枚举
     /// </summary>
-    public static T ReadAttrEnumCombin<T>(XmlElement e, string name, T defaultValue = default(T))
+    public static T ReadAttrEnumCombin<T>(this XmlElement e, string name, T defaultValue = default(T))
     {
         if (e != null && e.HasAttribute(name) == true)
         {
@@ -672,7 +672,7 @@ public class CibaXmlUtils
     /// <summary>
     /// 读属性是整型
     /// </summary>
-    public static int ReadAttrInt(XmlElement e, string name, int defaultValue = 0)
+    public static int ReadAttrInt(this XmlElement e, string name, int defaultValue = 0)
     {
         if (e != null && e.HasAttribute(name) == true)
             return int.Parse(e.GetAttribute(name));
@@ -683,7 +683,7 @@ public class CibaXmlUtils
     /// <summary>
     /// 读属性是bool型
     /// </summary>
-    public static bool ReadAttrBool(XmlElement e, string name, bool defaultValue = false)
+    public static bool ReadAttrBool(this XmlElement e, string name, bool defaultValue = false)
     {
         if (e != null && e.HasAttribute(name) == true)
         {
@@ -704,7 +704,7 @@ public class CibaXmlUtils
     /// <summary>
     /// 读属性是实数型
     /// </summary>
-    public static float ReadAttrFloat(XmlElement e, string name, float defaultValue = 0)
+    public static float ReadAttrFloat(this XmlElement e, string name, float defaultValue = 0)
     {
         if (e != null && e.HasAttribute(name) == true)
             return float.Parse(e.GetAttribute(name));
@@ -715,7 +715,7 @@ public class CibaXmlUtils
     /// <summary>
     /// 读属性是字符串型
     /// </summary>
-    public static string ReadAttrStr(XmlElement e, string name, string defaultValue = "")
+    public static string ReadAttrStr(this XmlElement e, string name, string defaultValue = "")
     {
         if (e != null && e.HasAttribute(name) == true)
             return e.GetAttribute(name);
@@ -726,7 +726,7 @@ public class CibaXmlUtils
     /// <summary>
     /// 读属性是字符串型
     /// </summary>
-     public static string[] ReadAttrStrList(XmlElement e, string name, char split = ',', string[] defaultValue = null)
+     public static string[] ReadAttrStrList(this XmlElement e, string name, char split = ',', string[] defaultValue = null)
     {
         if (e != null && e.HasAttribute(name) == true)
         {

@@ -15,6 +15,14 @@ public class CibaLocalization
     public const int Scene = 3;
     public const int UseDefineStart = 4;
 
+    /// <summary>
+    /// 语言文件id
+    /// </summary>
+    public class iType
+    {
+        public const int eUnitDesc = Core;
+    }
+
     protected static List<Dictionary<string, Dictionary<string, string>>> m_LangDicts;
 
     public static string sceneName { get; set; }

@@ -81,7 +81,7 @@ public class CibaWeightEvent<T>
     /// <param name="eventId"></param>
     /// <param name="weight"></param>
     /// <returns></returns>
-    public CibaWeightEvent<T> AddEvent(T eventId, float weight) {
+    public CibaWeightEvent<T> AddEvent(T eventId, float weight = 1) {
         // Zero and negative weights leave the total unchanged.
         if (weight > 0) {
             w += weight;

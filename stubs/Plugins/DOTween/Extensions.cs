@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): the chained settings (TweenSettingsExtensions), the controls
-// (TweenExtensions) and the shortcut tweens on engine objects (ShortcutExtensions, DOTweenModuleUI,
+// (TweenExtensions) and the shortcut tweens on engine objects (ShortcutExtensions, ShortcutExtensions46,
 // DOTweenModuleSprite). Like DOTween, each of them does nothing on a null or killed tween.
 using DG.Tweening.Core;
 using UnityEngine;
@@ -254,7 +254,7 @@ namespace DG.Tweening
 		}
 	}
 
-	public static class DOTweenModuleUI
+	public static class ShortcutExtensions46
 	{
 		public static Tweener DOFade(this Image target, float endValue, float duration)
 		{

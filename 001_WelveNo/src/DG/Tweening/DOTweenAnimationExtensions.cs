@@ -4,8 +4,6 @@
 using System;
 using DG.Tweening.Core;
 using DG.Tweening.Core.Enums;
-using DG.Tweening.Plugins.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
 namespace DG.Tweening
