@@ -333,11 +333,17 @@ public enum CharType
     CommonUnitSP5,
 
     /// <summary>
+    /// Sp_FireAdd to Sp_GreenAdd, both included, are the stat-point characteristics; a member's
+    /// distance from Sp_FireAdd is its stat index.
+    /// </summary>
+    Sp_FireAdd = 11007,
+    Sp_GreenAdd,
+
+    /// <summary>
     /// The same band limits in the spelling the range tests use (CharAppliable, CharInfoBlock,
     /// CharacteristicsList). Each one equals a marker above, so a test such as
     /// c &gt; Weapon_Normal_Begin &amp;&amp; c &lt; Weapon_Normal_End selects exactly the members of that
-    /// band. The common band counts as physical: it applies to every part. Sp_FireAdd to
-    /// Sp_GreenAdd are the first and last of the five unit stat-point members, both included.
+    /// band. The common band counts as physical: it applies to every part.
     /// </summary>
     MainFrameMin = _MainFrameStart,
     MainFrameMax = _MainFrameEnd,
@@ -371,9 +377,6 @@ public enum CharType
     Skill_AttrGainPercent_Begin = _SkillAttrAddStart,
     Skill_AttrGainPercent_End = _SkillAttrAddEnd,
     Physical_CharType_Begin = _CommonStart,
-
-    Sp_FireAdd = CommonUnitSP1,
-    Sp_GreenAdd = CommonUnitSP5,
 }
 
 public enum CharValueType

@@ -238,7 +238,7 @@ public static class UserAPI
 
 	public static void LogOut()
 	{
-		if(GameClient.dataUser.id != string.Empty)
+		if(GameClient.dataUser != null && GameClient.dataUser.id != string.Empty)
 			GameClient.IOClient.Notice("user.logout", GameClient.GenReqJsonWithoutToken());
 	}
 

@@ -322,7 +322,7 @@ public class InfoQuest
 
 
 
-[XmlTypeAttribute("Quest")]
+[XmlTypeAttribute("DailyQuest")]
 public class InfoDailyQuest : InfoQuest
 {
     [XmlAttributeAttribute]

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 
 using System.Collections.Generic;
 
-[XmlTypeAttribute("Quest")]
+[XmlTypeAttribute("RandomQuestTemplate")]
 public class InfoRandomQuestTemplate : InfoQuest
 {
     [XmlAttributeAttribute]

@@ -1,6 +1,8 @@
 // Stand-in for the Unity player's scenes: the game came without scene files, so loading a scene
-// creates what the scene would hold: its root object with the scene's root component (its unset
-// serialized fields filled with blank placeholders, as the scene would have set them), the main
+// creates what the scene would hold: its root object with the scene's root component and, for the
+// game's scenes, FullScreenBlockController (VS2BattleMain and VSBattleCruiseMain take it from their
+// own object), their unset serialized fields filled with blank placeholders as the scene would have
+// set them, the main
 // camera (orthographic, tag MainCamera) and the EventSystem. A scene the code names that has no
 // root class here (the additive Chapter scenes) loads blank.
 using System;
@@ -16,14 +18,14 @@ namespace UnityPlayer
 		/// <summary>The scene the player starts with.</summary>
 		public const string first = "VSFirstLoading";
 
-		/// <summary>Scene name -> class of the scene's root component.</summary>
-		public static readonly Dictionary<string, string> roots = new Dictionary<string, string>
+		/// <summary>Scene name -> classes of the components on the scene's root object, the root class first.</summary>
+		public static readonly Dictionary<string, string[]> roots = new Dictionary<string, string[]>
 		{
-			{ "VSFirstLoading", "VSFirstLoading" },
-			{ "VSLobby", "VSLobbyMain" },
-			{ "VSBattle", "VS2BattleMain" },
-			{ "VSBattleCruise", "VSBattleCruiseMain" },
-			{ "ErrorLog", "CibaErrorLogShow" },
+			{ "VSFirstLoading", new[] { "VSFirstLoading", "FullScreenBlockController" } },
+			{ "VSLobby", new[] { "VSLobbyMain", "FullScreenBlockController" } },
+			{ "VSBattle", new[] { "VS2BattleMain", "FullScreenBlockController" } },
+			{ "VSBattleCruise", new[] { "VSBattleCruiseMain", "FullScreenBlockController" } },
+			{ "ErrorLog", new[] { "CibaErrorLogShow" } },
 		};
 
 		/// <summary>How many levels of placeholders get their own fields filled.</summary>
@@ -38,12 +40,12 @@ namespace UnityPlayer
 		/// <summary>UnityPlayerLoop.sceneLoader: creates the scene's objects; returns its root (null for a blank scene).</summary>
 		public static GameObject Load(string sceneName)
 		{
-			if (!roots.TryGetValue(sceneName, out string className))
+			if (!roots.TryGetValue(sceneName, out string[] classNames))
 			{
 				Console.WriteLine("[Player] scene " + sceneName + " (blank)");
 				return null;
 			}
-			Type type = Assembly.Load("WelveNo").GetType(className, true);
+			string className = classNames[0];
 			Console.WriteLine("[Player] scene " + sceneName + " (" + className + ")");
 
 			GameObject camera = new GameObject("Main Camera");
@@ -53,8 +55,10 @@ namespace UnityPlayer
 
 			GameObject root = new GameObject(className);
 			root.SetActive(false);
-			Component component = root.AddComponent(type);
-			Fill(component, 0);
+			Assembly game = Assembly.Load("WelveNo");
+			foreach (string name in classNames)
+				Fill(root.AddComponent(game.GetType(name, true)), 0);
+			Component component = root.GetComponent(game.GetType(className, true));
 			if (s_inside.TryGetValue(className, out KeyValuePair<string, string[]> inside))
 			{
 				Transform parent = Field(component, inside.Key).transform;

@@ -23,6 +23,8 @@ public class BattleTests : IDisposable
         UnityPlayerLoop.dataPath = Path.Combine(dir, "Assets");
         UnityPlayerLoop.persistentDataPath = Path.Combine(dir, "Persistent");
         Directory.CreateDirectory(UnityPlayerLoop.persistentDataPath);
+        CibaLocalization.InitEnv(new string[] { "Story", "Shop" }, "BadWord", "Data/Lang", SystemLanguage.ChineseSimplified);
+        CibaTPProtector.Init<GameTPProtector>();
         Common.InitScene(GameState.Battle, "VSBattle");
     }
 
@@ -50,7 +52,7 @@ public class BattleTests : IDisposable
     // The battle formulas' tuning values; blockProbBase decides whether a hit weaker than the armour is blocked.
     void LoadBattleCalc(float blockProbBase)
     {
-        Write("Data/Config/BattleCalc.xml", "<ConfigBattleCalc>" + Fields(
+        Write("Data/Config/BattleCalc.xml", "<BattleCalc>" + Fields(
             "DodgeMaxLimit", 80, "AbsorptivityMaxLimit", 70, "DeflectionMaxLimit", 70, "ResistanceMaxLimit", 90,
             "CritProbMaxLimit", 80, "ArmorPenetrationMaxLimit", 90, "ResistancePenetrationMaxLimit", 50,
             "DefencePenetrationMaxLimit", 90, "DefaultCritAttackAddPercent", 100, "ArmorRealDefenceBaseRate", 0.5,
@@ -60,7 +62,7 @@ public class BattleTests : IDisposable
             "AbsorptivityProbDHFactor", 0, "ResistCondition", 30, "ResistProbBase", 0, "ResistProbAdd", 1,
             "ResistProbDHFactor", 0, "DeflectionProbBase", 0, "DeflectionProbAdd", 1, "DeflectionProbDHFactor", 0,
             "DeflectionBlockProbBase", blockProbBase, "DeflectionBlockProbAdd", 0, "DeflectionBlockDefenceAdd", 0,
-            "DeflectionHullDamageTransmittanceSubtract", 0) + "</ConfigBattleCalc>");
+            "DeflectionHullDamageTransmittanceSubtract", 0) + "</BattleCalc>");
         Assert.True(ConfigBattleCalc.Init());
         AttackCalc.ApplyConfig();
     }
@@ -75,7 +77,8 @@ public class BattleTests : IDisposable
     // A hull part whose model has two slots, a module (power consumer, extra hull) and a left armour.
     CustomUnit BuildCustomUnit()
     {
-        Write("Data/Config/PartGrowth.xml", "<PartGrowth>" + Fields("StarUpAddFactor", 0.5, "BaseValueRandomQualityFactor", 1,
+        Write("Data/Config/PartGrowth.xml", "<PartGrowth>" + Fields("StarUpAddFactor", 0.5, "PotentialAttrLevelUpFactor", 0,
+            "PotentiaCharLevelUpFactor", 0, "PotentiaCharBaseFactor", 0, "BaseValueRandomQualityFactor", 1,
             "BaseValueSpecialQualityFactor", 1, "ScoreIlvlAddRate", 0) +
             "<BaseValuePartSubFactor>" + string.Concat(System.Linq.Enumerable.Repeat("<PartSub value=\"1\"/>", 10)) + "</BaseValuePartSubFactor></PartGrowth>");
         Write("Data/Define/Part/TestHull.xml",
@@ -86,12 +89,19 @@ public class BattleTests : IDisposable
             "<Part type=\"Module\" sub=\"ModuleNormal\"><Info><AttrBase hp=\"200\"/></Info><Generic powerCost=\"30\" baseValue=\"5\"/></Part>");
         Write("Data/Define/Part/TestArmor.xml",
             "<Part type=\"Armor\" sub=\"ArmorLeft\"><Info><AttrBase armor=\"40\" armorHp=\"300\"/></Info><Generic powerCost=\"20\" baseValue=\"5\"/></Part>");
+        Write("Data/Info/Faction/1.xml", "<Faction><Name>Human</Name><MainColor>4080FFFF</MainColor><Style>Human</Style></Faction>");
         Assert.True(ConfigPartGrowth.Init());
+        Assert.True(InfoFaction.Init());
+        Common.factions = InfoFaction.factions;
         Assert.True(InfoModel.Init());
         Assert.True(PartDefine.Init());
 
-        // the hull's model prefab, as the asset would be: slots are children tagged "Slot"
+        // the hull's model prefab, as the asset would be: model, part and main frame components,
+        // slots are children tagged "Slot"
         GameObject model = Resources.Load<GameObject>("Model/Hull/TestHull");
+        model.AddComponent<Model>();
+        model.AddComponent<Part>();
+        model.AddComponent<MainFrame>();
         foreach (var (slotName, sub) in new[] { ("SlotModule", PartSub.ModuleNormal), ("SlotArmorLeft", PartSub.ArmorLeft) })
         {
             var slotGo = new GameObject(slotName);
@@ -155,6 +165,7 @@ public class BattleTests : IDisposable
     {
         LoadBattleCalc(-1);
         CustomUnit unit = BuildCustomUnit();
+        unit.ResetPosition(Vector3.zero);
         unit.Valid();
         Armor armor = unit.armorLeft;
         armor.curArmorHp = armor.armorHp;
@@ -162,11 +173,13 @@ public class BattleTests : IDisposable
         var info = new AttackInfo { attack = 100, damageType = DamageType.Kinetic };
         var pick = new TargetPick();
         Assert.True(pick.From(unit, new Vector2(-100, 0), false, 1f));
-        // from the left: the left armour (40) is below the hit (100), so it is pierced
+        // from the left: the left armour (40) is below the hit (100), so it is pierced; it wears
+        // by 100 x 100/(100+40) = 71 and lets 30% of that through, 21, which the hull's defence
+        // (50) cuts to 14
         info.AttackOn(pick, new Vector3(-100, 0, 0), null, null, 0);
 
-        Assert.True(armor.curArmorHp < armor.armorHp);
-        Assert.True(unit.curHp < unit.hp);
+        Assert.Equal(300 - 71, armor.curArmorHp);
+        Assert.Equal(1300 - 14, unit.curHp);
     }
 
     // ---- rules ----------------------------------------------------------------------------------
@@ -182,20 +195,20 @@ public class BattleTests : IDisposable
         info.antiList[(int)DefenceType.Heavy] = 50;
         var pick = new TargetPick();
 
-        // 200 x (100+50)% anti x (100-20)% resistance x 100/(100+100) defence
-        Assert.Equal(120, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 200, 100, null));
+        // 201 x (100+50)% anti x (100-20)% resistance x 100/(100+100) defence = 120.6, cut to 120
+        Assert.Equal(120, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 201, 100, null));
 
         info.defencePenetration = 100;
-        Assert.Equal(240, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 200, 100, null));
+        Assert.Equal(241, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 201, 100, null));
 
         info.damageType = DamageType.Real;
-        Assert.Equal(200, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 200, 100, null));
+        Assert.Equal(201, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 201, 100, null));
 
         // an immunity with enough resistance takes nothing
         info.damageType = DamageType.Kinetic;
         unit.resistanceList.resistanceList[0] = 50;
         unit.resistanceList.immuneList[0] = true;
-        Assert.Equal(0, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 200, 100, null));
+        Assert.Equal(0, AttackCalc.DamageOnUnit(unit, null, pick, Vector3.zero, info, false, 201, 100, null));
     }
 
     [Fact]
@@ -228,28 +241,43 @@ public class BattleTests : IDisposable
         Assert.Equal(-25, AttackCalc.DamageOnShield(unit, shield, null, pick, Vector3.zero, info, false, 200, 100, null));
     }
 
-    [Fact]
-    public void DamageOnArmor_WeakHitBlockedOrWearsArmour_StrongHitPiercesToHull()
+    Armor AddArmor(int armorValue, int armorHp)
     {
+        var armor = new GameObject("Armor").AddComponent<Armor>();
+        armor.armor = armorValue;
+        armor.armorHp = armor.curArmorHp = armorHp;
+        return armor;
+    }
+
+    [Fact]
+    public void DamageOnArmor_BlockRollStopsAHitWeakerThanTheArmour()
+    {
+        LoadBattleCalc(1000);
+        var unit = AddUnit<EmptyUnit>(1);
+        Armor armor = AddArmor(200, 500);
+        var weak = new AttackInfo { attack = 100, damageType = DamageType.Kinetic };
+        int toArmor = -1;
+
+        Assert.Equal(0, AttackCalc.DamageOnArmor(unit, armor, null, new TargetPick(), Vector3.zero, weak, false, 100, 100, ref toArmor, null));
+        Assert.Equal(0, toArmor);
+    }
+
+    [Fact]
+    public void DamageOnArmor_UnblockedWeakHitWearsArmour_StrongHitPiercesToHull()
+    {
+        LoadBattleCalc(-1);
         var unit = AddUnit<EmptyUnit>(1);
         unit.hp = 1000;
-        var armor = new GameObject("Armor").AddComponent<Armor>();
-        armor.armor = 200;
-        armor.armorHp = armor.curArmorHp = 500;
+        Armor armor = AddArmor(200, 500);
         var pick = new TargetPick();
-        var weak = new AttackInfo { attack = 100, damageType = DamageType.Kinetic };
         int toArmor = 0;
 
-        LoadBattleCalc(1000);
-        Assert.Equal(0, AttackCalc.DamageOnArmor(unit, armor, null, pick, Vector3.zero, weak, false, 100, 100, ref toArmor, null));
-        Assert.Equal(0, toArmor);
-
-        // not blocked: nothing reaches the hull, the armour wears by 100 x 100/(100+200)
-        LoadBattleCalc(-1);
+        // nothing reaches the hull, the armour wears by 100 x 100/(100+200)
+        var weak = new AttackInfo { attack = 100, damageType = DamageType.Kinetic };
         Assert.Equal(0, AttackCalc.DamageOnArmor(unit, armor, null, pick, Vector3.zero, weak, false, 100, 100, ref toArmor, null));
         Assert.Equal(33, toArmor);
 
-        // a hit above the armour passes part of itself to the hull
+        // a hit above the armour wears it by 400 x 400/(400+200) and passes a quarter of that to the hull
         var strong = new AttackInfo { attack = 400, damageType = DamageType.Kinetic };
         int toHull = AttackCalc.DamageOnArmor(unit, armor, null, pick, Vector3.zero, strong, false, 400, 400, ref toArmor, null);
         Assert.Equal(266, toArmor);

@@ -21,6 +21,8 @@ public class EconomyTests : IDisposable
         UnityPlayerLoop.dataPath = Path.Combine(dir, "Assets");
         UnityPlayerLoop.persistentDataPath = Path.Combine(dir, "Persistent");
         Directory.CreateDirectory(UnityPlayerLoop.persistentDataPath);
+        CibaLocalization.InitEnv(new string[] { "Story", "Shop" }, "BadWord", "Data/Lang", SystemLanguage.ChineseSimplified);
+        CibaTPProtector.Init<GameTPProtector>();
     }
 
     public void Dispose()

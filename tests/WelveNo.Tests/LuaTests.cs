@@ -11,6 +11,7 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
+[Collection("UnityPlayerLoop")]
 public class LuaTests : IDisposable
 {
 	static readonly string repoRoot = typeof(LuaTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;

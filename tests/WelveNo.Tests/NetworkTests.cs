@@ -60,6 +60,7 @@ public class NetworkTests : IDisposable, IClassFixture<GameServerFixture>
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		UnityPlayerLoop.Reset();
+		UnityPlayerLoop.realTime = true; // waits on the server in wall-clock time
 		UnityPlayerLoop.dataPath = server.dataPath;
 		UnityPlayerLoop.persistentDataPath = server.persistentDataPath;
 		CibaServerINI.instance.LoadResource("Data/Net/Server");
@@ -74,10 +75,14 @@ public class NetworkTests : IDisposable, IClassFixture<GameServerFixture>
 	public void NewGuestLogsInAndPullsTheUserData()
 	{
 		// what the boot has done before the login (VSFirstLoading: language, channel, configs)
-		CibaLocalization.InitEnv(new string[] { "Story", "Shop" }, "BadWord", "Data/Lang", SystemLanguage.ChineseSimplified);
-		CibaAppTool.cfg = new CibaChlCfg();
-		VSTalentTechDefine.inst = new VSTalentTechDefine();
-		ConfigCruise._ = new ConfigCruise { FleetCount = new CibaXmlField<int>(0) };
+		if (CibaLocalization.langFileNames.Count == 0)
+			CibaLocalization.InitEnv(null, "BadWord", "Data/Lang", SystemLanguage.English);
+		if (CibaAppTool.cfg == null)
+			CibaAppTool.cfg = new CibaChlCfg();
+		if (VSTalentTechDefine.inst == null)
+			VSTalentTechDefine.inst = new VSTalentTechDefine();
+		if (ConfigCruise._ == null)
+			ConfigCruise._ = new ConfigCruise { FleetCount = new CibaXmlField<int>(0) };
 
 		GameClient.Init(VSWorldData.OnDataPulling, null, null, VSWorldData.OnHeart);
 		CibaTPProtector.Init<GameTPProtector>();

@@ -85,6 +85,7 @@ public class PluginsTests : IDisposable
 	[Fact]
 	public void JSONObject_MailReplyFillsDataMail()
 	{
+		CibaTPProtector.Init<GameTPProtector>();
 		JSONObject rsp = new JSONObject("{ \"mails\": [ { \"id\": \"m1\", \"title\": \"Hi \\\"pilot\\\"\", \"text\": \"a\\nb \\u00e9\"," +
 			" \"type\": 9, \"sendTimeTS\": \"1500000000000\", \"expirationTimeTS\": \"\", \"sender\": \"HQ\", \"senderId\": \"0\"," +
 			" \"claim\": false, \"open\": true, \"attachments\": [ { \"c\": \"PlayerBaseExp\", \"a\": 120 }, { \"c\": \"TopUpPoint\", \"a\": 5 } ] } ] }");

@@ -3,7 +3,7 @@
 
 Every folder under Bundle/ named like a bundle (data/config.abb, data/lang/chinesetraditional.abm,
 ...) becomes that asset bundle: in the engine stand-in an AssetBundle file is a zip of its assets,
-stored here by file name. As CibaURFileUpdater expects, each bundle ships gzipped as <name>.za, the
+stored by their path inside the folder (the asset names the game loads them by). As CibaURFileUpdater expects, each bundle ships gzipped as <name>.za, the
 manifest bundle is URData (a zip holding the text entry AssetBundleManifest, one bundle per line)
 and index.list lists every file as name|md5|size after the data time line !!yyyyMMddHHmmss.
 
@@ -33,8 +33,13 @@ def main():
         dirs.sort()
         if os.path.splitext(root)[1] in BUNDLE_EXTS:
             name = os.path.relpath(root, HERE).replace(os.sep, '/').lower()
-            entries = [(f, open(os.path.join(root, f), 'rb').read()) for f in files]
+            entries = []
+            for sub, _, subfiles in os.walk(root):
+                for f in subfiles:
+                    path = os.path.join(sub, f)
+                    entries.append((os.path.relpath(path, root).replace(os.sep, '/'), open(path, 'rb').read()))
             bundles.append((name, zip_of(entries)))
+            dirs[:] = []
     bundles.sort()
 
     if os.path.isdir(OUT):

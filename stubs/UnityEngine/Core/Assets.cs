@@ -1,6 +1,7 @@
 // Stand-in machinery for Unity's asset loading (used by Resources and AssetBundle): decides from a
-// file's extension what kind of asset it is and makes the asset: data files become TextAssets, art
-// (images, audio, materials, fonts, prefabs, ...) becomes a blank placeholder of the asked type.
+// file's extension what kind of asset it is and makes the asset: data files become TextAssets, a
+// .prefab file the prefab it describes (PrefabText), other art (images, audio, materials, fonts, ...)
+// a blank placeholder of the asked type.
 using System;
 using System.IO;
 
@@ -107,6 +108,11 @@ namespace UnityEngine
 			Kind k = KindOf(ext);
 			if (k == Kind.Text && (t == typeof(TextAsset) || t == typeof(Object)))
 				return new TextAsset(name, bytes());
+			if (k == Kind.Prefab && (t == typeof(Object) || IsPrefabType(t)))
+			{
+				GameObject prefab = PrefabText.Load(name, new TextAsset(name, bytes()).text);
+				return t == typeof(Object) || t == typeof(GameObject) ? prefab : prefab.GetComponent(t);
+			}
 			if (t == typeof(Object))
 			{
 				if (k == Kind.Prefab)

@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.Resources: loads from the files under
 // <dataPath>/Resources/<path>.<any extension> (names matched case-insensitively when there is no
-// exact match). Data files become TextAssets; art and prefabs, with or without a file, are blank
-// placeholders; a missing TextAsset is null. Repeated loads give the same object.
+// exact match). Data files become TextAssets; a .prefab file the prefab it describes (PrefabText);
+// other art and prefabs, with or without a file, are blank placeholders; a missing TextAsset is null.
+// Repeated loads give the same object.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -518,6 +518,19 @@ namespace UnityEngine
 		/// </summary>
 		public static void FillPlaceholders(Component c)
 		{
+			// components that name each other would fill without end: placeholders of placeholders
+			// are filled a few levels deep only
+			if (s_fillDepth >= 3)
+				return;
+			s_fillDepth++;
+			try { FillFields(c); }
+			finally { s_fillDepth--; }
+		}
+
+		static int s_fillDepth;
+
+		static void FillFields(Component c)
+		{
 			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
 			{
 				Type t = f.FieldType;
