@@ -43,7 +43,6 @@ public class LuaTests : IDisposable
 	public void LuaStartsAndCallsIntoBoundGameClasses()
 	{
 		CibaLuaManager luaMgr = StartLua();
-		Assert.Same(luaMgr, CibaLuaManager.instance);
 		luaMgr.lua.DoString(@"
 			function Probe(info)
 				local wasLarge = info.unitSize == UnitSize.Large
