@@ -229,10 +229,12 @@ using GoogleMobileAds.Api;
 		
 		/// <summary>
 		/// Unlike the other Prepare methods, this skips the IsNoAds() check and keeps the same
-		/// singleton. It subscribes the handlers, then requests a load with videoAdsId.
+		/// singleton. It subscribes the handlers (the first time), then requests a load with videoAdsId.
 		/// </summary>
 		public override void PrepareRewardedVideo()
 		{
+			// The singleton keeps the handlers subscribed earlier: only load again.
+			if (rewardBasedVideo != null) { RequestRewardBasedVideo(); return; }
             // Get singleton reward based video ad reference.
             rewardBasedVideo = RewardBasedVideoAd.Instance;
 			

@@ -22,6 +22,7 @@ public class IAPAndroidDefault: CibaIAPBase {
         onConsumeSucc = p.onConsumeSucc;
         onConsumeFail = p.onConsumeFail;
 
+        chlCfg = cfg;
         items = p.items;
         consumeItems = p.consumeItems;
 

@@ -579,6 +579,7 @@ public class DataAccount : ICibaTPCheckable
                 case AccountType.Money: return money;
                 case AccountType.Bill: return bill;
                 case AccountType.ProductPoint: return productPoint;
+                case AccountType.Crystal: return crystal;
             }
             return 0;
         }

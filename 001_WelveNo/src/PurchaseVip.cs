@@ -7,6 +7,6 @@ public class PurchaseVip : ShopPurchaseController
     public override CibaRequest Purchase(DataShopRecord record, IAmountChange gameCost)
     {
         VSWorldData.OnShopPurchase(infoShop.content, 1);
-        return DataAPI.ShopRecords_PushOne(record);
+        return record == null ? null : DataAPI.ShopRecords_PushOne(record);
     }
 }

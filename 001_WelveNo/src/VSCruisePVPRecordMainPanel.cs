@@ -55,6 +55,7 @@ public class VSCruisePVPRecordMainPanel : CibaModalDialog
 
 	private void Awake()
 	{
+		buttonDeleteAll.onClick.AddListener(OnClickDeleteAll);
 	}
 
 	public VSCruisePVPRecordMainPanel Init()

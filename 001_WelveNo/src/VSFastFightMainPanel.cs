@@ -82,7 +82,7 @@ public class VSFastFightMainPanel : CibaModalDialog
         VSFastFight.GenRecordReward(data, fightCount, ref recordRewardShow, ref totalList);
         string missionStr = VSUtils.GetMissionStr(data.mode, data.diffcult, data.id);
         PlayerItemChange itemChange = new PlayerItemChange("FastFightToken", fastFightTokenCost);
-        var request = DataAPI.Mission_FastFight(data.mode, data.diffcult, data.id, missionStr, fightCount, totalList, itemChange, fuelCost);
+        var request = DataAPI.Mission_FastFight(data.mode, data.id, data.diffcult, missionStr, fightCount, totalList, itemChange, fuelCost);
         request.AddRspSucc((r) => 
         {
             ShortcutExtensions46.DOFade(goWaiting.GetComponent<CanvasGroup>(), 0, 0.15f).SetUpdate(true).OnComplete(() =>

@@ -256,6 +256,8 @@ public class VSFirstLoading : MonoBehaviour
             progressBase    += 0.2f;
             textState.text  = CibaLocalization.Get("InitState", "GameInit");
             var resMgr = AppFacade.instance.AddManager<CibaResourceManager_Updatable>("ResourceManager");
+            ConfigInlineIcon.Init();
+            CibaLocalization.SetInlineIconConfig(ConfigInlineIcon._);
 
             var langAB = CibaLocalization.LoadFromURAssetBundle();
             if (langAB == null)
@@ -275,7 +277,6 @@ public class VSFirstLoading : MonoBehaviour
             }
 
             resMgr.UnloadAssetBundleManual(langAB);
-            CibaLocalization.SetInlineIconConfig(ConfigInlineIcon._);
 
             yield return null;
 
@@ -491,7 +492,7 @@ public class VSFirstLoading : MonoBehaviour
         VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 
         CibaModalDialogManager.ShowWindow("MessageBoxUserRegister")
-            .SetExitCallback(ModalDialogExitCode.Yes, (md) => {
+            .SetExitCallback(ModalDialogExitCode.OK, (md) => {
                 state = State.UserLogin;
             })
             .SetExitCallback((md) => {
@@ -517,7 +518,7 @@ public class VSFirstLoading : MonoBehaviour
         VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 
         CibaModalDialogManager.ShowWindow("MessageBoxUserSignIn")
-            .SetExitCallback(ModalDialogExitCode.Yes, (md) => {
+            .SetExitCallback(ModalDialogExitCode.OK, (md) => {
                 state = State.UserLogin;
             })
             .SetExitCallback((md) => {

@@ -599,20 +599,20 @@ public class DataCruiseFleet
 	#region logits help
 	public VSCruiseMode RandomMode()
 	{
-		CibaProbabilityFloat pf = CibaProbabilityFloat.New(100);
-		if (pf.Test(this.battlePVPProb)) return VSCruiseMode.PVP;
-		if (pf.Test(this.battleBossProb)) return VSCruiseMode.Boss;
+		CibaProbability pf = CibaProbability.New(100);
+		if (pf.Test((int)this.battlePVPProb)) return VSCruiseMode.PVP;
+		if (pf.Test((int)this.battleBossProb)) return VSCruiseMode.Boss;
 
-		if (pf.Test(this.battleNormalProb)) return VSCruiseMode.Normal;
+		if (pf.Test((int)this.battleNormalProb)) return VSCruiseMode.Normal;
 
 		return VSCruiseMode.Guerrilla;
 	}
     public VSCruiseMode RandomMode_NoPVP()
     {
-        CibaProbabilityFloat pf = CibaProbabilityFloat.New(100);
-        if (pf.Test(this.battleBossProb)) return VSCruiseMode.Boss;
+        CibaProbability pf = CibaProbability.New(100);
+        if (pf.Test((int)this.battleBossProb)) return VSCruiseMode.Boss;
 
-        if (pf.Test(this.battleNormalProb)) return VSCruiseMode.Normal;
+        if (pf.Test((int)this.battleNormalProb)) return VSCruiseMode.Normal;
 
         return VSCruiseMode.Guerrilla;
     }

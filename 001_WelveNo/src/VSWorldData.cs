@@ -149,6 +149,7 @@ public class VSWorldData
         if (CibaNetworkTime.isStateOK)
 		{
 			playerInfo.Refresh();
+			topUp.Refresh();
 			settlement.Refresh();
 			playerBase.CheckLevelUp();
 			dailyQuests.Refresh();

@@ -491,6 +491,7 @@ public class CibaLocalization
         _langTypeName ="Ch";
         
         m_LangDicts = new List<Dictionary<string, Dictionary<string, string>>>();
+        m_LangFiles.Clear();
 
         m_LangFiles.Add("Common");
         m_LangFiles.Add("UI");

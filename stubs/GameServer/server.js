@@ -4,7 +4,13 @@
 // the changes the client sends, so that the later pulls return them. It checks no auth hash,
 // grants nothing by itself and makes no game rules: the client computes every change.
 //
-// Usage: node server.js <port>    (listens on 127.0.0.1; port 0 picks a free one)
+// It also stands in for the resource server: GET /urdata/<file> serves the updatable resources
+// (INI URDownload.URL) from <assets>/StreamingAssets/URData.
+//
+// Usage: node server.js <port> [assets]    (listens on 127.0.0.1; port 0 picks a free one)
+//   assets: the game's data folder (default: env WELVENO_ASSETS, else 001_WelveNo/Assets of the
+//   checkout); new users get one generic unit per Research of its GenericUnitResearch.xml, and
+//   orders name the store product id of IAPProduct.xml.
 // Prints "listening <port>" once it accepts connections.
 // Times are Unix milliseconds as strings (CibaDateTime).
 // Reply of every request: { code, data } (code 0 = success; the others are RspCode's table).
@@ -12,6 +18,8 @@
 
 const http = require('http');
 const crypto = require('crypto');
+const fs = require('fs');
+const path = require('path');
 const { Server } = require('socket.io');
 
 const VERSION = '1.7.2b5'; // envelope version the client sends as "v"
@@ -32,6 +40,35 @@ const RANDOM_QUEST_SLOTS = 3;
 
 // PVP record read states (VSCruisePVPRecordReadState)
 const READ = { NOTICE: 9, NEW: 8, NORMAL: 0, DELETE: -1 };
+
+const ASSETS = path.resolve(process.argv[3] || process.env.WELVENO_ASSETS || path.join(__dirname, '../../001_WelveNo/Assets'));
+const URDATA = path.join(ASSETS, 'StreamingAssets/URData');
+
+// The store product id of a billing product (the IAPProductId of its Product in IAPProduct.xml), or ''.
+function storeProductId(productName) {
+	const xml = fs.readFileSync(path.join(ASSETS, 'Bundle/data/define.abb/IAPProduct.xml'), 'utf8');
+	for (const m of xml.matchAll(/<Product\b[^>]*>[\s\S]*?<\/Product>/g)) {
+		const name = /\bname="([^"]*)"/.exec(m[0]);
+		const id = /<IAPProductId\s+value="([^"]*)"/.exec(m[0]);
+		if (name && id && name[1] === productName) return id[1];
+	}
+	return '';
+}
+
+// A new user's generic units: one per Research, not unlocked (level 0), no blueprints or drivers.
+function newGenericUnits() {
+	const xml = fs.readFileSync(path.join(ASSETS, 'Bundle/data/define.abb/GenericUnitResearch.xml'), 'utf8');
+	return Array.from(xml.matchAll(/<Research\b[^>]*>/g), m => ({
+		id: Number(/\bid="(\d+)"/.exec(m[0])[1]), n: /\bname="([^"]*)"/.exec(m[0])[1],
+		l: 0, s: 0, b: 0, i: [], sl: [], d: [],
+	}));
+}
+
+// A new user's daily quests: one per DailyQuest of its DailyQuest.xml, no progress.
+function newDailyQuests() {
+	const xml = fs.readFileSync(path.join(ASSETS, 'Bundle/data/define.abb/DailyQuest.xml'), 'utf8');
+	return Array.from(xml.matchAll(/<DailyQuest\b[^>]*\bid="(\d+)"/g), m => ({ id: Number(m[1]), p: 0, c: false }));
+}
 
 const users = new Map();   // id -> user
 const sessions = new Map(); // token -> user
@@ -73,14 +110,14 @@ function newUser(fields) {
 				contract1CanSign: true, contract2CanSign: true, contract1Point: 0, contract2Point: 0,
 				contract1EndTS: '', contract2EndTS: '',
 			},
-			genericUnits: [],
+			genericUnits: newGenericUnits(),
 			fleetInUse: { units: [], customUnits: [], turret: '', skill: '' },
 			customUnits: [],
 			parts: [],
 			missionPass: { normal1: '', normal2: '', normal3: '', hard1: '', hard2: '', hard3: '', crazy1: '', crazy2: '', crazy3: '' },
 			shopRecords: [],
 			playerItems: [],
-			dailyQuests: [],
+			dailyQuests: newDailyQuests(),
 			randomQuests: Array.from({ length: RANDOM_QUEST_SLOTS }, (_, i) => ({ id: i, v: false })),
 			playerStates: [],
 			talentTech: '',
@@ -430,7 +467,7 @@ const NOTICE = {
 const USER = {
 	'common.heart': u => ({
 		time: ts(),
-		newMailCount: u.mails.filter(m => !m.open).length,
+		newMailCount: u.mails.filter(m => !m.open || (m.attachments.length > 0 && !m.claim)).length,
 		pvpDefenceNoticeCount: pvpRecordsOf(u, true).length,
 	}),
 	'userData.pullBattleCheck': (u, q) => {
@@ -452,14 +489,24 @@ const USER = {
 	'customUnits.pull': u => pull(u, ['customUnits']),
 	'topUp.pull': u => pull(u, ['topUp']),
 	'mails.get': u => ({ mails: u.mails }),
+	// Test-only (the client never sends it): puts a mail into the user's mailbox, as the game's staff would.
+	'test.mailAdd': (u, q) => {
+		const m = Object.assign({ type: 9, sendTimeTS: ts(), expirationTimeTS: '', sender: '', senderId: '0', attachments: [] },
+			q.mail, { id: newId(), claim: false, open: false });
+		u.mails.push(m);
+		return { mailId: m.id };
+	},
 	'cruisePVPRecords.get': u => ({ cruisePVPRecords: pvpRecordsOf(u, false) }),
 	'cruisePVPRecords.getDefenceNotice': u => ({ cruisePVPRecords: pvpRecordsOf(u, true) }),
 	'cruiseEnemies.preparePVP': preparePVP,
 	'cruiseFleets.battlePlayStart': battlePlayStart,
+	// The order of a billing product; purchaseId is the store's product id the client asks billing for.
 	'order.create': (u, q) => {
+		const purchaseId = storeProductId(q.productName);
+		if (!purchaseId) return { code: CODE.ERROR };
 		const orderId = newId();
 		u.orders[orderId] = { productName: q.productName, finished: false };
-		return { orderId, purchaseId: q.productName };
+		return { orderId, purchaseId };
 	},
 	'order.clientFinish': (u, q) => {
 		const order = u.orders[q.orderId];
@@ -512,7 +559,19 @@ function reply(res) {
 }
 
 const port = parseInt(process.argv[2] || '0', 10);
-const httpServer = http.createServer((req, res) => { res.writeHead(404); res.end(); });
+const httpServer = http.createServer((req, res) => {
+	const url = new URL(req.url, 'http://localhost');
+	const file = path.join(URDATA, decodeURIComponent(url.pathname.replace(/^\/urdata\//, '')));
+	if (req.method !== 'GET' || !url.pathname.startsWith('/urdata/') || !file.startsWith(URDATA + path.sep)) {
+		res.writeHead(404);
+		res.end();
+		return;
+	}
+	fs.readFile(file, (err, data) => {
+		res.writeHead(err ? 404 : 200);
+		res.end(err ? undefined : data);
+	});
+});
 const io = new Server(httpServer);
 
 io.on('connection', socket => {

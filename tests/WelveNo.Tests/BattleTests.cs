@@ -26,6 +26,7 @@ public class BattleTests : IDisposable
         CibaLocalization.InitEnv(new string[] { "Story", "Shop" }, "BadWord", "Data/Lang", SystemLanguage.ChineseSimplified);
         CibaTPProtector.Init<GameTPProtector>();
         Common.InitScene(GameState.Battle, "VSBattle");
+        BattleTextPopManager.Init();
     }
 
     public void Dispose()

@@ -89,9 +89,7 @@ public class LibraryTests : IDisposable
         Write("Resources/Data/Lang/English/Common.xml",
             "<Lang><Default><Hello rich=\"true\">[b]Hi[/b] {0}</Hello></Default></Lang>");
         Write("Resources/Data/Lang/English/BadWord.txt", "# words\nfoo,barbaz\n");
-        if (CibaLocalization.langFileNames.Count == 0)
-            CibaLocalization.InitEnv(null, "BadWord", "Data/Lang", SystemLanguage.English);
-
+        CibaLocalization.InitEnv(null, "BadWord", "Data/Lang", SystemLanguage.English);
         CibaLocalization.LoadFromResources();
 
         Assert.Equal("<b>Hi</b> Ann", CibaLocalization.Format("Default", "Hello", "Ann"));
@@ -395,6 +393,7 @@ public class LibraryTests : IDisposable
     public void SaveSlot_FileFromAnotherKeyLoadsAsNew()
     {
         CibaSavingFile.SetSaveSlot(string.Empty);
+        CibaSavingFile.saveEncryption = false; // the boot (VSFirstLoading.Awake) turns it on
         CibaXmlSavingFile.SaveData(new SaveSample { level = 7 }, "Plain");
         CibaSavingFile.saveEncryption = true;
         try

@@ -1,14 +1,16 @@
 // Networking: GameClient connecting to the game server stand-in (stubs/GameServer, started on a
-// free loopback port that the INI setting Data/Net/Server names), a new guest logging in and the
-// five data pulls filling VSWorldData, and a DataAPI request with a token the server does not know
-// failing with its code and message. Needs `npm ci` in stubs/GameServer.
+// free loopback port that the INI setting Data/Net/Server names) and a DataAPI request with a token
+// the server does not know failing with its code and message (a new guest logging in and the five
+// data pulls: GameFixture and LobbyTests). Needs `npm ci` in stubs/GameServer.
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using WelveNo;
 using Xunit;
@@ -20,28 +22,35 @@ public sealed class GameServerFixture : IDisposable
 	readonly Process server;
 	public readonly string dataPath;
 	public readonly string persistentDataPath;
+	/// <summary>What the server printed after "listening" (e.g. the bug reports it got).</summary>
+	public readonly ConcurrentQueue<string> output = new ConcurrentQueue<string>();
 
 	public GameServerFixture()
 	{
-		server = Process.Start(new ProcessStartInfo("node", "server.js 0")
+		// the game's data (also served by the server: URData), with the INI pointing at its port
+		string temp = Path.Combine(Path.GetTempPath(), "WelveNoNet_" + Guid.NewGuid().ToString("N"));
+		dataPath = Path.Combine(temp, "Assets");
+		persistentDataPath = Path.Combine(temp, "PersistentData");
+		string assets = Path.Combine(repoRoot, "001_WelveNo");
+		foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories).Where(f => !f.Contains("/src/")))
 		{
+			string copy = Path.Combine(temp, Path.GetRelativePath(assets, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		server = Process.Start(new ProcessStartInfo("node")
+		{
+			ArgumentList = { "server.js", "0", dataPath },
 			WorkingDirectory = Path.Combine(repoRoot, "stubs/GameServer"),
 			RedirectStandardOutput = true,
 			UseShellExecute = false,
 		});
 		string port = server.StandardOutput.ReadLine().Split(' ')[1];
-
-		// the game's data, with the INI pointing at this server's port
-		string temp = Path.Combine(Path.GetTempPath(), "WelveNoNet_" + Guid.NewGuid().ToString("N"));
-		dataPath = Path.Combine(temp, "Assets");
-		persistentDataPath = Path.Combine(temp, "PersistentData");
-		string assets = Path.Combine(repoRoot, "001_WelveNo/Assets");
-		foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories))
+		new Thread(() =>
 		{
-			string copy = Path.Combine(dataPath, Path.GetRelativePath(assets, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
+			for (string line; (line = server.StandardOutput.ReadLine()) != null;)
+				output.Enqueue(line);
+		}) { IsBackground = true }.Start();
 		string ini = Path.Combine(dataPath, "Resources/Data/Net/Server.txt");
 		File.WriteAllText(ini, Regex.Replace(File.ReadAllText(ini), @"(?m)^URL=http://127\.0\.0\.1:\d+", "URL=http://127.0.0.1:" + port));
 	}
@@ -69,45 +78,6 @@ public class NetworkTests : IDisposable, IClassFixture<GameServerFixture>
 	public void Dispose()
 	{
 		UnityPlayerLoop.Reset();
-	}
-
-	[Fact]
-	public void NewGuestLogsInAndPullsTheUserData()
-	{
-		// what the boot has done before the login (VSFirstLoading: language, channel, configs)
-		if (CibaLocalization.langFileNames.Count == 0)
-			CibaLocalization.InitEnv(null, "BadWord", "Data/Lang", SystemLanguage.English);
-		if (CibaAppTool.cfg == null)
-			CibaAppTool.cfg = new CibaChlCfg();
-		if (VSTalentTechDefine.inst == null)
-			VSTalentTechDefine.inst = new VSTalentTechDefine();
-		if (ConfigCruise._ == null)
-			ConfigCruise._ = new ConfigCruise { FleetCount = new CibaXmlField<int>(0) };
-
-		GameClient.Init(VSWorldData.OnDataPulling, null, null, VSWorldData.OnHeart);
-		CibaTPProtector.Init<GameTPProtector>();
-		VSWorldData.Init();
-		Assert.True(UnityPlayerLoop.RunUntil(() => GameClient.isConnectionOK, 10));
-
-		GameClient.LoadLocalUserId();
-		CibaRequest guest = UserAPI.NewGuest();
-		Assert.True(UnityPlayerLoop.RunUntil(() => guest.isRsp, 10));
-		Assert.Equal(RspState.RspSucc, guest.rspState);
-		Assert.NotEqual(string.Empty, GameClient.dataUser.id);
-
-		GameClient.Login();
-		Assert.True(UnityPlayerLoop.RunUntil(() => GameClient.isLoginOK || GameClient.isLoginError, 20));
-		Assert.True(GameClient.isLoginOK, GameClient.errorMsg);
-		Assert.Equal(1.0f, GameClient.loginProgress);
-		Assert.NotEqual(string.Empty, GameClient.dataUser.token);
-		Assert.True(CibaNetworkTime.isStateOK);
-		// one list of each pull
-		Assert.True(VSWorldData.playerBase.init);
-		Assert.True(VSWorldData.fleetInUse.init);
-		Assert.True(VSWorldData.parts.init);
-		Assert.Equal(3, VSWorldData.randomQuests.list.Count);
-		Assert.True(VSWorldData.cruiseFleets.init);
-		Assert.Equal(GameClient.dataUser.nickName, VSWorldData.playerBase.nickName);
 	}
 
 	[Fact]

@@ -8,6 +8,7 @@
 // properties through ".get"/".set" tables, metamethods, and the base class through ".base"). A C# object
 // is a 4-byte userdata holding its handle in the object table; one userdata per live object is kept in
 // a weak table, so the same object always comes back as the same userdata, and its __gc frees the handle.
+// A List<T> gets tolua's own List class (its Add).
 //
 // C# callbacks never raise Lua errors: every C# function is registered as a C closure (one dispatcher
 // with the function's id as upvalue) inside a Lua closure that checks for the error marker pushed by
@@ -186,6 +187,27 @@ return H
 			PushCSFunction(lua, ToLua.op_ToString);
 			lua.RawSet(classIndex);
 			EndClass();
+
+			// tolua's own class of every List<T> (its base type System_Collections_Generic_ListWrap)
+			classIndex = CreateClass(typeof(List<>), null);
+			lua.PushString("Add");
+			PushCSFunction(lua, ListAdd);
+			lua.RawSet(classIndex);
+			EndClass();
+		}
+
+		static int ListAdd(IntPtr L)
+		{
+			try
+			{
+				ToLua.CheckArgsCount(L, 2);
+				((System.Collections.IList)ToLua.ToObject(L, 1)).Add(ToLua.ToVarObject(L, 2));
+				return 0;
+			}
+			catch (Exception e)
+			{
+				return LuaDLL.toluaL_exception(L, e);
+			}
 		}
 
 		internal static LuaState Get(IntPtr L)
@@ -472,6 +494,8 @@ return H
 			for (Type c = t; c != null; c = c.BaseType)
 			{
 				if (classRefs.TryGetValue(c, out reference))
+					return true;
+				if (c.IsGenericType && classRefs.TryGetValue(c.GetGenericTypeDefinition(), out reference))
 					return true;
 			}
 			reference = 0;

@@ -118,6 +118,12 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
+			return AddComponent(componentType, null);
+		}
+
+		/// <summary>AddComponent; beforeAwake sets the new component's fields first, as a prefab or scene has them before Awake.</summary>
+		internal Component AddComponent(Type componentType, Action<Component> beforeAwake)
+		{
 			if (componentType == null)
 				throw new ArgumentNullException(nameof(componentType));
 			if (!IsAddable(componentType))
@@ -139,6 +145,8 @@ namespace UnityEngine
 			c.m_gameObject = this;
 			m_components.Add(c);
 			UnityPlayerLoop.Register(c);
+			if (beforeAwake != null)
+				beforeAwake(c);
 			c.Refresh();
 			return c;
 		}
@@ -177,9 +185,7 @@ namespace UnityEngine
 			Component found = FindComponent(type);
 			if (found == null && m_isPlaceholder && !m_destroyed && IsAddable(type))
 			{
-				found = AddComponent(type);
-				if (found != null)
-					UnityPlayerLoop.FillPlaceholders(found);
+				found = AddComponent(type, UnityPlayerLoop.FillPlaceholders);
 			}
 			return found;
 		}

@@ -515,6 +515,9 @@ namespace UnityEngine
 		/// Sets each null serialized field of c that holds a UnityEngine.Object to a blank placeholder:
 		/// a child placeholder object (with a blank component of the field's type) or a blank asset.
 		/// Data (TextAsset) stays null. Null serialized arrays and lists of such objects become empty.
+		/// A null serialized string becomes empty, as Unity's serializer leaves none null.
+		/// An object field hidden from the inspector ([HideInInspector]) could not be set in a scene or
+		/// prefab: it stays null.
 		/// </summary>
 		public static void FillPlaceholders(Component c)
 		{
@@ -536,7 +539,9 @@ namespace UnityEngine
 				Type t = f.FieldType;
 				if (f.GetValue(c) != null)
 					continue;
-				if (typeof(Object).IsAssignableFrom(t))
+				if (t == typeof(string))
+					f.SetValue(c, string.Empty);
+				else if (typeof(Object).IsAssignableFrom(t) && !f.IsDefined(typeof(HideInInspector), true))
 					f.SetValue(c, Placeholder(t, f.Name, c));
 				else if (t.IsArray && typeof(Object).IsAssignableFrom(t.GetElementType()))
 					f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));

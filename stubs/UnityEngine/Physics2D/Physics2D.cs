@@ -2,8 +2,11 @@
 // active objects (filtered by GameObject.layer and transform depth z; casts return hits nearest
 // first), and a contact pass run every frame on UnityPlayerLoop.onUpdate: two colliders, at least one
 // of them with a Rigidbody2D (on its object or a parent), that start to overlap send
-// OnCollisionEnter2D (OnTriggerEnter2D if either is a trigger) to the objects on both sides. The same
-// pass turns spinning 3D Rigidbody objects.
+// OnCollisionEnter2D (OnTriggerEnter2D if either is a trigger) to the objects on both sides, unless
+// the layer collision matrix says their layers ignore each other. The matrix is the project's
+// setting: read from ProjectSettings/Physics2DSettings.txt beside the data folder (lines
+// "ignore <layers> <layers>", layers given as numbers and ranges like 18-23, comma separated), and
+// changed with IgnoreLayerCollision. The same pass turns spinning 3D Rigidbody objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +24,61 @@ namespace UnityEngine
 		static HashSet<(int, int)> s_touching = new HashSet<(int, int)>();
 		static readonly List<Rigidbody> s_spinning = new List<Rigidbody>();
 		static bool s_hooked;
+		static readonly int[] s_ignore = new int[32];
+		static string s_settingsPath;
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			LoadSettings();
+			if (ignore)
+			{
+				s_ignore[layer1] |= 1 << layer2;
+				s_ignore[layer2] |= 1 << layer1;
+			}
+			else
+			{
+				s_ignore[layer1] &= ~(1 << layer2);
+				s_ignore[layer2] &= ~(1 << layer1);
+			}
+		}
+
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
+		{
+			LoadSettings();
+			return (s_ignore[layer1] & (1 << layer2)) != 0;
+		}
+
+		/// <summary>Reads the layer collision matrix of the project the data folder belongs to, once per folder.</summary>
+		static void LoadSettings()
+		{
+			string path = System.IO.Path.Combine(UnityPlayerLoop.dataPath, "..", "ProjectSettings", "Physics2DSettings.txt");
+			if (path == s_settingsPath)
+				return;
+			s_settingsPath = path;
+			Array.Clear(s_ignore, 0, s_ignore.Length);
+			if (!System.IO.File.Exists(path))
+				return;
+			foreach (string raw in System.IO.File.ReadAllLines(path))
+			{
+				string[] words = raw.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length != 3 || words[0] != "ignore")
+					continue;
+				foreach (int a in Layers(words[1]))
+					foreach (int b in Layers(words[2]))
+						IgnoreLayerCollision(a, b);
+			}
+		}
+
+		static IEnumerable<int> Layers(string list)
+		{
+			foreach (string part in list.Split(','))
+			{
+				string[] range = part.Split('-');
+				int from = int.Parse(range[0]), to = int.Parse(range[range.Length - 1]);
+				for (int i = from; i <= to; i++)
+					yield return i;
+			}
+		}
 
 		// ---- registry ---------------------------------------------------------------------------
 
@@ -228,6 +286,7 @@ namespace UnityEngine
 				entries.Add(e);
 			}
 
+			LoadSettings();
 			HashSet<(int, int)> touching = new HashSet<(int, int)>();
 			List<(Entry, Entry)> started = new List<(Entry, Entry)>();
 			for (int i = 0; i < entries.Count; i++)
@@ -239,6 +298,8 @@ namespace UnityEngine
 					if (a.body == null && b.body == null)
 						continue;
 					if (a.body != null && ReferenceEquals(a.body, b.body))
+						continue;
+					if ((s_ignore[a.collider.gameObject.layer] & (1 << b.collider.gameObject.layer)) != 0)
 						continue;
 					if (a.max.x < b.min.x || b.max.x < a.min.x || a.max.y < b.min.y || b.max.y < a.min.y)
 						continue;

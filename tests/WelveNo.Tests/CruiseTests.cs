@@ -1,0 +1,414 @@
+// Cruise in the booted game (GameFixture): fleets unlocked by the lobby's timer and filled on the cruise
+// page by drag and drop, sailing (a battle per supply period; the tests move the sail time back),
+// enemies built by the Lua builder CruiseFleetPVECreate or taken from another player's fleet at sea,
+// give up and return, the cruise battle in the VSBattleCruise scene as the start program creates it,
+// the fast fight, and PvP records and defence notices; each checked on the client and in a later pull
+// from the server stand-in. Units and money come mailed to the player (a test-only message of the stand-in).
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using WelveNo;
+using Xunit;
+
+[Collection(GameCollection.name)]
+public class CruiseTests : IDisposable
+{
+	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
+	static readonly string[] fleetUnits = { "Human_Bomber", "Human_Medic", "Human_BattleShip", "Human_Fighter", "Human_Frigate" };
+
+	readonly GameFixture game;
+
+	public CruiseTests(GameFixture game)
+	{
+		this.game = game;
+		NewUser(null);
+	}
+
+	public void Dispose()
+	{
+		if (SceneManager.GetActiveScene().name != "VSLobby")
+			game.Boot();
+	}
+
+	// ---- helpers --------------------------------------------------------------------------------
+
+	/// <summary>Signs out and logs in (the boot's steps after a sign-out) as a new guest, or as the user that the request (a sign-up or sign-in) answers for.</summary>
+	void NewUser(Func<CibaRequest> signIn)
+	{
+		if (LobbyPageManager.CurPage is VSCruisePage)
+			VSLobbyMain.instance.ui.pageManager.Show("World");
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy && !(LobbyPageManager.CurPage is VSCruisePage)));
+		GameClient.SignOut();
+		VSWorldData.Init();
+		LobbyPageManager.ClearHistory();
+		if (signIn != null)
+		{
+			CibaRequest r = signIn();
+			Assert.True(GameFixture.Until(() => r.isRsp) && r.rspState == RspState.RspSucc);
+		}
+		game.Boot();
+	}
+
+	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
+	static JSONObject Server(string msg)
+	{
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
+		return Ask(msg, GameClient.GenReqJson());
+	}
+
+	static JSONObject Ask(string msg, JSONObject req)
+	{
+		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
+		Assert.True(GameFixture.Until(() => r.isRsp));
+		Assert.True(RspState.RspSucc == r.rspState, msg + " " + r.rspCode);
+		return r.dataRsp;
+	}
+
+	static JSONObject StoredFleet()
+	{
+		return Server("userData.allPull5")["cruiseFleets"].list.First(f => (int)f["id"].n == 1);
+	}
+
+	static int StoredItem(string name)
+	{
+		JSONObject item = Server("userData.allPull4")["playerItems"].list.FirstOrDefault(i => i["n"].str == name);
+		return item == null ? 0 : (int)item["a"].n;
+	}
+
+	/// <summary>Mails the attachments (JSON rewards) to the player, who claims them.</summary>
+	static void Grant(string attachments)
+	{
+		JSONObject req = GameClient.GenReqJson();
+		req.AddField("mail", new JSONObject("{\"title\":\"Grant\",\"text\":\"\",\"attachments\":[" + attachments + "]}"));
+		Ask("test.mailAdd", req);
+		CibaRequest get = VSWorldData.MailGet();
+		Assert.True(GameFixture.Until(() => get.isRsp));
+		dataAPI.GetMethod("Mail_ClaimAll").Invoke(null, null);
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+	}
+
+	static VSCruiseFleetMainViewPanel View { get { return VSCruisePage.instance.panelMainView; } }
+
+	static VSCruiseFleetInUseSlot[] Slots()
+	{
+		return VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetInUseSlot>();
+	}
+
+	static void Tap(Component button)
+	{
+		button.GetComponent<Button>().onClick.Invoke();
+	}
+
+	/// <summary>Taps the page's label button of that name ("Close").</summary>
+	static void Label(string name)
+	{
+		string text = CibaLocalization.GetUI("PageSubLabel", name);
+		LobbyPageLabelButton button = null;
+		Assert.True(GameFixture.Until(() => (button = LobbyPageManager.instance.subLabelBarList.SelectMany(b => b.GetComponentsInChildren<LobbyPageLabelButton>())
+			.FirstOrDefault(b => b.textTitle.text == text)) != null));
+		Tap(button);
+	}
+
+	/// <summary>Drags the button's unit onto the slot, as the pointer does.</summary>
+	static void Drag(VSCruiseFleetItemDragButton button, VSCruiseFleetInUseSlot slot)
+	{
+		PointerEventData pointer = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
+		button.OnBeginDrag(pointer);
+		slot.OnDrop(pointer);
+	}
+
+	/// <summary>The five units unlocked from mailed blueprints (as their unlock button does), then the cruise page of fleet 1.</summary>
+	static DataCruiseFleet OpenCruisePage()
+	{
+		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":6000}" + string.Concat(fleetUnits.Select(n => ",{\"c\":\"Blueprint\",\"n\":\"" + n + "\",\"a\":20}")));
+		foreach (string name in fleetUnits)
+		{
+			InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
+			dataAPI.GetMethod("GenericUnits_Unlock").Invoke(null, new object[] { name, research.unlockCount, new AccountChange(AccountType.Money, research.cost) });
+			WorldData.player.sourceList.GetUnitSource(name).Refresh();
+		}
+		Assert.True(GameFixture.Until(() => WorldData.cruiseFleets.Has(1)));
+		ShowCruisePage();
+		return WorldData.cruiseFleets.Get(1);
+	}
+
+	static void ShowCruisePage()
+	{
+		VSLobbyMain.instance.ui.pageManager.Show("Cruise", VSCruisePage.SubLabel_CruiseFleetView, 1);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSCruisePage));
+	}
+
+	static DataCruiseFleet EditFleet()
+	{
+		OpenCruisePage();
+		return FillFleet();
+	}
+
+	/// <summary>The units dragged from the edit panel's list into the fleet's slots; "Close" pushes the fleet.</summary>
+	static DataCruiseFleet FillFleet()
+	{
+		DataCruiseFleet fleet = WorldData.cruiseFleets.Get(1);
+		Tap(View.buttonEdit);
+		VSCruiseFleetInUseSlot[] slots = Slots();
+		slots[0].OnPointerClick(new PointerEventData(EventSystem.current));
+		UnityPlayerLoop.RunFrames(2);
+		VSCruiseFleetItemListView list = VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListView>();
+		for (int i = 0; i < slots.Length; i++)
+			Drag(list.GetComponentsInChildren<VSCruiseFleetItemDragButton>().First(b => b.source.name == fleetUnits[i]), slots[i]);
+		Label("Close");
+		return fleet;
+	}
+
+	/// <summary>Sails; minutes later (the sail time moved back) the lobby's timer has brought a battle per supply period and the first enemy, of the mode the fleet suggests.</summary>
+	static DataCruiseEnemy Sail(DataCruiseFleet fleet, int minutes, VSCruiseMode mode)
+	{
+		Tap(View.buttonSail);
+		Assert.True(fleet.isInCruising);
+		fleet.startTime = fleet.startTime.AddMinutes(-minutes);
+		return Meet(fleet, mode);
+	}
+
+	/// <summary>The next enemy, shown on the page (the mode the fleet suggests, else RandomMode's).</summary>
+	static DataCruiseEnemy Meet(DataCruiseFleet fleet, VSCruiseMode mode)
+	{
+		fleet.nextModeSuggest = mode;
+		Assert.True(GameFixture.Until(() => fleet.cruiseEnemy.isReady && View.goStateVSReady.activeSelf), GameClient.errorMsg);
+		return fleet.cruiseEnemy;
+	}
+
+	/// <summary>The battle's scene, its data checked with the server and its fleets built.</summary>
+	static VSBattleCruiseMain Battle()
+	{
+		Assert.True(GameFixture.Until(() => SceneManager.GetActiveScene().name == "VSBattleCruise" && VSBattleCruiseMain.instance != null
+			&& VSBattleCruiseMain.instance.initBattleOK), GameClient.errorMsg);
+		return VSBattleCruiseMain.instance;
+	}
+
+	/// <summary>Back in the lobby's cruise page (the result window's return button), the fleet's battle closed.</summary>
+	static void BackToCruisePage(Action onClickReturn)
+	{
+		onClickReturn();
+		Assert.True(GameFixture.Until(() => SceneManager.GetActiveScene().name == "VSLobby" && VSCruisePage.instance != null
+			&& VSCruisePage.instance.gameObject.activeInHierarchy && WorldData.cruiseFleets.Get(1).battlePlayState == 0 && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+	}
+
+	// ---- jobs -----------------------------------------------------------------------------------
+
+	[Fact]
+	public void Cruise_SailMeetLuaEnemies_GiveUp_SuppliesUpToTheMaximum_Return()
+	{
+		DataCruiseFleet fleet = EditFleet();
+		Assert.Equal(1, (int)StoredFleet()["l"].n);
+
+		// no other player's fleet is at sea: the PvP enemy is refused (201) and a PvE one comes instead
+		DataCruiseEnemy enemy = Sail(fleet, 31, VSCruiseMode.PVP);
+		Assert.Equal(6, fleet.battleCount);
+		Assert.NotEqual(VSCruiseMode.PVP, enemy.mode);
+		JSONObject stored = StoredFleet();
+		Assert.Equal(6, (int)stored["b"].n);
+		Assert.Equal(CibaDateTime.DateTimeToTimestamp(fleet.startTime), stored["t"].str);
+
+		Tap(View.buttonGiveUp);
+		Assert.InRange(6 - fleet.battleCount, 1, 3);
+		Assert.True(fleet.cruiseEnemy.isEmpty);
+
+		// the Lua builder's Normal fleet: five slots of units, kept on the server
+		enemy = Meet(fleet, VSCruiseMode.Normal);
+		Assert.Equal(fleet.battleCount, (int)StoredFleet()["b"].n);
+		Assert.Equal("Normal", enemy.pve.nameKey);
+		Assert.Equal(new[] { "Human_BattleShip", "Human_Bomber", "Human_Medic", "Human_Bomber", "Human_Bomber" }, enemy.pve.unitItems.Select(u => u.unit));
+		JSONObject storedEnemy = Server("userData.allPull5")["cruiseEnemies"].list.First(e => (int)e["id"].n == 1);
+		Assert.Equal("Normal", storedEnemy["mode"].str);
+		Assert.Equal(5, storedEnemy["pve"]["unitItems"].Count);
+		VSCruiseEnemyInfo info = enemy.CreateEnemyInfo();
+		Assert.Equal(PlayerType.Computer, info.player.playerType);
+		Assert.Equal(8, info.player.cruiseFleets.Get(info.fleetId).counts.Sum());
+
+		// supplies come no further than the fleet's maxBattle
+		fleet.startTime = fleet.startTime.AddMinutes(-1000);
+		Assert.True(GameFixture.Until(() => fleet.battleCount == fleet.maxBattle));
+
+		Tap(View.buttonReturn);
+		Assert.False(fleet.isInCruising);
+		stored = StoredFleet();
+		Assert.Equal(string.Empty, stored["t"].str);
+		Assert.Equal(0, (int)stored["b"].n);
+	}
+
+	[Fact]
+	public void CruiseFleetEdit_DragAndDropFillsAndSwapsSlots_PushedOnClose_EmptySlotRefusesSail()
+	{
+		DataCruiseFleet fleet = OpenCruisePage();
+		Tap(View.buttonSail);
+		Assert.False(fleet.isInCruising);
+		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "FleetHasEmpty"), View.buttonSail.errorMsg);
+
+		FillFleet();
+		Assert.Equal(fleetUnits, fleet.units);
+		Assert.False(fleet.dirty);
+		JSONObject stored = StoredFleet();
+		Assert.Equal(fleetUnits, stored["u"].list.Select(u => u.str));
+		Assert.Equal(fleet.GetScore(WorldData.player), (int)stored["r"].n);
+
+		Tap(View.buttonEdit);
+		UnityPlayerLoop.RunFrames(2);
+		Drag(Slots()[0].itemButton, Slots()[1]);
+		Label("Close");
+		string[] swapped = { fleetUnits[1], fleetUnits[0], fleetUnits[2], fleetUnits[3], fleetUnits[4] };
+		Assert.Equal(swapped, fleet.units);
+		Assert.Equal(swapped, StoredFleet()["u"].list.Select(u => u.str));
+	}
+
+	[Fact]
+	public void CruiseBattle_PvEWinAddsWinPoints_TheReturnPaysThem()
+	{
+		DataCruiseFleet fleet = EditFleet();
+		Sail(fleet, 16, VSCruiseMode.Boss);
+		Tap(View.buttonBattle);
+		VSBattleCruiseMain battle = Battle();
+		Assert.Equal(100 - (int)ConfigMisc._.BattleCruiseFuelCost, WorldData.playerInfo.fuel);
+		Assert.Equal(2, fleet.battleCount);
+		Assert.Equal(12, UnitManager.playerUnits[1].Count);
+		Assert.NotEmpty(UnitManager.playerUnits[0]);
+
+		UnityPlayerLoop.RunFrames(60);
+		battle.GameWin(2f); // the battle's test-win button
+		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		int points = ConfigCruise._.WinPointRewardList[(int)VSCruiseMode.Boss].value;
+		Assert.Equal(points, fleet.winPoint);
+		Assert.Equal(1, fleet.winCount);
+		JSONObject stored = StoredFleet();
+		Assert.Equal(points, (int)stored["p"].n);
+		Assert.Equal(1, (int)stored["w"].n);
+		Assert.Equal(2, (int)stored["y"].n);
+		Assert.Equal(WorldData.account.money.ToString(), Server("account.pull")["account"]["moneyStr"].str);
+
+		BackToCruisePage(battle.uiWin.OnClickReturn);
+		Meet(fleet, VSCruiseMode.Guerrilla);
+		Tap(View.buttonReturn);
+		Assert.Equal(points, WorldData.items["CruiseWinPoint"]);
+		Assert.Equal(points, StoredItem("CruiseWinPoint"));
+	}
+
+	[Fact]
+	public void CruiseFastFight_CountLimitedByTokensFuelAndBattles_BossRefused()
+	{
+		DataCruiseFleet fleet = EditFleet();
+		Grant("{\"c\":\"PlayerItem\",\"n\":\"FastFightToken\",\"a\":2}");
+		Sail(fleet, 31, VSCruiseMode.Boss);
+		View.buttonFastBattle.UpdateState();
+		Assert.False(View.buttonFastBattle.interactable);
+		Assert.Equal(CibaLocalization.GetScene("Msg", "FleetBossAndPVPCannotFastBattle"), View.buttonFastBattle.errorMsg);
+
+		Tap(View.buttonGiveUp);
+		Meet(fleet, VSCruiseMode.Guerrilla);
+		int battles = fleet.battleCount;
+		Assert.Equal(2, VSCruiseFastFight.GetFastFightCount(10, battles));
+		Assert.Equal(1, VSCruiseFastFight.GetFastFightCount(1, battles));
+		Assert.Equal(1, VSCruiseFastFight.GetFastFightCount(10, 1));
+
+		Tap(View.buttonFastBattle);
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy && CibaModalDialogManager.IsWindowInShown("MessageBoxFastFightCruise")), GameClient.errorMsg);
+		int fights = VSCruiseFastFight.realFightCount;
+		Assert.InRange(fights, 1, 2);
+		int points = fights * ConfigCruise._.WinPointRewardList[(int)VSCruiseMode.Guerrilla].value;
+		int tokens = 2 - fights + VSCruiseFastFight.totalRewardList.OfType<RewardPlayerItem>().Where(r => r.name == "FastFightToken").Sum(r => r.amount);
+		Assert.Equal(tokens, WorldData.items["FastFightToken"]);
+		Assert.Equal(100 - fights * (int)ConfigMisc._.BattleCruiseFuelCost, WorldData.playerInfo.fuel);
+		Assert.Equal(battles - fights, fleet.battleCount);
+		Assert.Equal(points, fleet.winPoint);
+		JSONObject stored = StoredFleet();
+		Assert.Equal(battles - fights, (int)stored["b"].n);
+		Assert.Equal(points, (int)stored["p"].n);
+		Assert.Equal(fights, (int)stored["w"].n);
+		Assert.Equal(tokens, StoredItem("FastFightToken"));
+		Assert.Equal(WorldData.playerInfo.fuel, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+
+		Label("Close");
+		Meet(fleet, VSCruiseMode.Guerrilla);
+		Tap(View.buttonReturn);
+	}
+
+	[Fact]
+	public void CruisePvP_EnemyIsAnotherPlayersFleet_WinRanksAndRecords_DefenderGetsTheNotice()
+	{
+		// the defender signs up and puts its fleet to sea
+		string phone = "9" + DateTime.Now.Ticks % 100000000;
+		NewUser(() => UserAPI.NewRegister("Defender", phone, string.Empty, "pw"));
+		string defender = GameClient.dataUser.id;
+		DataCruiseFleet fleet = EditFleet();
+		Tap(View.buttonSail);
+		string[] defenderUnits = fleet.units.ToArray();
+
+		// the attacker meets that fleet and wins
+		NewUser(null);
+		fleet = EditFleet();
+		DataCruiseEnemy enemy = Sail(fleet, 16, VSCruiseMode.PVP);
+		Assert.Equal(defender, enemy.pvp["id"].str);
+		VSCruiseEnemyInfo info = enemy.CreateEnemyInfo();
+		Assert.Equal(PlayerType.RealPlayer, info.player.playerType);
+		Assert.Equal(defenderUnits, info.player.cruiseFleets.Get(info.fleetId).units);
+		Tap(View.buttonBattle);
+		VSBattleCruiseMain battle = Battle();
+		Assert.NotEmpty(VSSettingBattleCruise.pvpRecordId);
+		battle.GameWin(2f); // the battle's test-win button
+		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		Assert.Equal(ConfigCruise._.WinPointRewardList[(int)VSCruiseMode.PVP].value, (int)StoredFleet()["p"].n);
+		BackToCruisePage(battle.uiWin.OnClickReturn);
+
+		// the attacker's records: one won offence; "delete all" clears them
+		VSCruisePage.instance.OnClickCruisePVPRecord();
+		Assert.True(GameFixture.Until(() => VSCruisePVPRecordMainPanel.pvpRecordList.init && VSCruisePVPRecordMainPanel.pvpRecordList.Count == 1));
+		DataCruisePVPRecord record = VSCruisePVPRecordMainPanel.pvpRecordList[0];
+		Assert.True(record.isOffenceOrDefence);
+		Assert.True(record.isWin);
+		Assert.Equal(defender, record.userIdOpp_raw);
+		Tap(VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSCruisePVPRecordMainPanel>().buttonDeleteAll);
+		Assert.Equal(0, Server("cruisePVPRecords.get")["cruisePVPRecords"].Count);
+		Meet(fleet, VSCruiseMode.Guerrilla);
+		Tap(View.buttonReturn);
+
+		// the defender, back in: the heart counts the notice, the cruise page shows and acknowledges it (a lost defence: no reward)
+		NewUser(() => UserAPI.SignIn(phone, string.Empty, "pw"));
+		Assert.Equal(defender, GameClient.dataUser.id);
+		long money = WorldData.account.money;
+		CibaRequest heart = null;
+		Action<CibaRequest> onHeart = CibaNetworkTime.onHeart;
+		CibaNetworkTime.onHeart = r => { heart = r; onHeart(r); };
+		UnityPlayerLoop.SetPaused(true);
+		UnityPlayerLoop.SetPaused(false);
+		Assert.True(GameFixture.Until(() => heart != null));
+		CibaNetworkTime.onHeart = onHeart;
+		Assert.Equal(1, VSWorldData.heart.pvpDefenceNoticeCount);
+		ShowCruisePage();
+		Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown("MessageBoxCruisePVPDefenceNotice") && !GameClient.ANRequestManager.inBusy));
+		Assert.Equal(money, WorldData.account.money);
+		Assert.Equal(0, Server("cruisePVPRecords.getDefenceNotice")["cruisePVPRecords"].Count);
+		record = new DataCruisePVPRecord(Server("cruisePVPRecords.get")["cruisePVPRecords"][0]);
+		Assert.False(record.isOffenceOrDefence);
+		Assert.False(record.isWin);
+		Assert.Equal(1, record.myFleetId);
+		Tap(View.buttonReturn);
+		Assert.Equal(string.Empty, StoredFleet()["t"].str);
+	}
+
+	// ---- rules ----------------------------------------------------------------------------------
+
+	[Fact]
+	public void RandomMode_TakesEachModeByItsProbability_NoPvpVariantNever()
+	{
+		DataCruiseFleet fleet = new DataCruiseFleet(1);
+		const int draws = 4000;
+		VSCruiseMode[] modes = Enumerable.Range(0, draws).Select(i => fleet.RandomMode()).ToArray();
+		Func<VSCruiseMode, float, float, bool> near = (m, prob, margin) => Math.Abs(modes.Count(x => x == m) - draws * prob / 100) <= draws * margin / 100;
+		Assert.True(near(VSCruiseMode.PVP, fleet.battlePVPProb, 2));
+		Assert.True(near(VSCruiseMode.Boss, fleet.battleBossProb, 2));
+		Assert.True(near(VSCruiseMode.Normal, fleet.battleNormalProb, 3));
+		Assert.True(near(VSCruiseMode.Guerrilla, 100 - fleet.battlePVPProb - fleet.battleBossProb - fleet.battleNormalProb, 4));
+		Assert.DoesNotContain(Enumerable.Range(0, draws).Select(i => fleet.RandomMode_NoPVP()), m => m == VSCruiseMode.PVP);
+	}
+}

@@ -1,0 +1,565 @@
+// The fleet and its units in the booted game (GameFixture): generic units unlocked and levelled up
+// with blueprints and money, the fleet chosen and pushed lazily, drivers, the talent tech tree, the
+// unit editor's custom units, the unit view and the part warehouse, each through the game's own UI
+// classes and checked on the client and in a later pull from the server stand-in. What a player
+// would have earned first (money, blueprints, base exp, parts) comes in a mail the test puts into
+// the mailbox (a test-only message of the stand-in) and claims.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using WelveNo;
+using Xunit;
+
+[Collection(GameCollection.name)]
+public class FleetTests : IDisposable
+{
+	readonly GameFixture game;
+
+	public FleetTests(GameFixture game)
+	{
+		this.game = game;
+		NewGuest();
+	}
+
+	/// <summary>Closes the windows a test left open and loads the lobby anew, on its first page, for the next test.</summary>
+	public void Dispose()
+	{
+		CibaModalDialogManager.ExitAllWindow();
+		LobbyPageManager.ClearHistory();
+		game.Boot();
+	}
+
+	// ---- helpers --------------------------------------------------------------------------------
+
+	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
+
+	/// <summary>Logs a new guest in, as signing out and choosing "guest" does (the boot starts the lobby on its first page).</summary>
+	void NewGuest()
+	{
+		GameClient.SignOut();
+		VSWorldData.Init();
+		LobbyPageManager.ClearHistory();
+		game.Boot();
+	}
+
+	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
+	static JSONObject Server(string msg, string field = null, JSONObject value = null)
+	{
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
+		JSONObject req = GameClient.GenReqJson();
+		if (field != null)
+			req.AddField(field, value);
+		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
+		Assert.True(GameFixture.Until(() => r.isRsp));
+		Assert.True(r.rspState == RspState.RspSucc, msg + ": " + r.rspCode + " " + RspCode.GetMsg(r.rspCode));
+		return r.dataRsp;
+	}
+
+	/// <summary>Mails the attachments (JSON rewards) to the player, who claims them.</summary>
+	static void Grant(string attachments)
+	{
+		string id = Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Grant\",\"text\":\"\",\"attachments\":[" + attachments + "]}"))["mailId"].str;
+		CibaRequest get = VSWorldData.MailGet();
+		Assert.True(GameFixture.Until(() => get.isRsp));
+		dataAPI.GetMethod("Mail_Claim").Invoke(null, new object[] { VSWorldData.mails.list.First(m => m.id == id) });
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+	}
+
+	/// <summary>Runs the lobby for a second (VSLobbyMain's once-a-second VSWorldData.TimeRefresh).</summary>
+	static void Second()
+	{
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
+	}
+
+	/// <summary>Grants the attachments and the exp of base level 2, which the lobby's timer then levels the base up to.</summary>
+	static void GrantAtLevel2(string attachments)
+	{
+		Grant(attachments + ",{\"c\":\"PlayerBaseExp\",\"a\":100}");
+		Assert.True(GameFixture.Until(() => { Second(); return WorldData.playerBase.level == 2; }));
+	}
+
+	/// <summary>The lobby's page shown, as the game's buttons show it.</summary>
+	static void ShowPage(string name, object data = null)
+	{
+		VSLobbyMain.instance.ui.pageManager.Show(name, string.Empty, data);
+		Second();
+	}
+
+	static JSONObject ServerUnit(string name)
+	{
+		return Server("genericUnits.pull")["genericUnits"].list.First(u => u["n"].str == name);
+	}
+
+	/// <summary>An inactive object with the component, its serialized fields filled as a prefab would.</summary>
+	static T Create<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name, typeof(RectTransform));
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		UnityPlayerLoop.FillPlaceholders(c);
+		return c;
+	}
+
+	/// <summary>A button (a CibaButton on a UI Button), its serialized fields filled as a prefab would.</summary>
+	static T NewButton<T>(string name) where T : Component
+	{
+		T button = new GameObject(name, typeof(RectTransform), typeof(Button)).AddComponent<T>();
+		UnityPlayerLoop.FillPlaceholders(button);
+		return button;
+	}
+
+	/// <summary>The info popup of a generic unit with its operation buttons (VS2GenericInfoMainPanel.Show).</summary>
+	static VS2GenericOperButton[] Popup(VS2GenericSource source, params OperButtonInfo[] infos)
+	{
+		VS2GenericInfoMainPanel panel = new GameObject("PopupUnitInfoWindow", typeof(RectTransform)).AddComponent<VS2GenericInfoMainPanel>();
+		panel.buttonList = new GameObject("ButtonList", typeof(RectTransform)).AddComponent<VS2GenericOperButtonList>();
+		panel.buttonList.transform.SetParent(panel.transform, false);
+		panel.buttonList.prefabOperButton = NewButton<VS2GenericOperButton>("GenericOperButton").gameObject;
+		panel.Show(source, infos);
+		return panel.GetComponentsInChildren<VS2GenericOperButton>();
+	}
+
+	/// <summary>A click when no request is on its way (as net buttons wait), then the wait for the request it queued.</summary>
+	static void Click(Component button)
+	{
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady), GameClient.ANRequestManager.errorMsg);
+		button.GetComponent<Button>().onClick.Invoke();
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady), GameClient.ANRequestManager.errorMsg);
+	}
+
+	/// <summary>The turret unlocked from its info popup, with what that takes granted and money left; base level 2.</summary>
+	static VS2GenericSource UnlockTurret(int moneyLeft)
+	{
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + 1500) + "},{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
+		VS2GenericSource turret = WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
+		Assert.False(turret.isInFleet);
+		Click(Popup(turret, new VS2GenericOperButtonInfoUnlock(null))[0]);
+		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
+		Assert.Equal(moneyLeft, WorldData.account.money);
+		return turret;
+	}
+
+	/// <summary>A mailed part of that name (the whole part's data, as a reward carries it).</summary>
+	static string PartReward(string name, int quality = 0)
+	{
+		return "{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"" + name + "\",\"q\":" + quality + ",\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}";
+	}
+
+	/// <summary>A grid slot of the part warehouse, holding one part.</summary>
+	sealed class WarehouseSlot : IPartSlot
+	{
+		public DataPart part;
+		public DataPart Get() { return part; }
+		public void Take() { part = null; }
+		public void Put(DataPart partData) { part = partData; }
+	}
+
+	/// <summary>The operation buttons of the info panel of a part (the panel's attribute lists, which
+	/// PartInfoPanel.Show fills, are not laid out here: the panel is only given the part it shows).</summary>
+	static PartInfoOperButton[] PartInfo(Part part, params OperButtonInfo[] infos)
+	{
+		PartInfoPanel panel = Create<PartInfoPanel>("PartInfoPanel");
+		panel.buttonList.prefabPartOperButton = NewButton<PartInfoOperButton>("PartOperButton").gameObject;
+		panel.gameObject.SetActive(true);
+		typeof(PartInfoPanel).GetField("_part", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, part);
+		panel.buttonList.Show(panel, infos);
+		return panel.buttonList.GetComponentsInChildren<PartInfoOperButton>();
+	}
+
+	/// <summary>The unit editor's rename: a click on the name, the new name typed in.</summary>
+	static void Rename(string name)
+	{
+		VSUnitEditorUnitRenameButton rename = Create<VSUnitEditorUnitRenameButton>("Rename");
+		rename.gameObject.AddComponent<Button>();
+		rename.gameObject.SetActive(true);
+		rename.GetComponent<Button>().onClick.Invoke();
+		rename.inputField.onEndEdit.Invoke(name);
+	}
+
+	// ---- jobs -----------------------------------------------------------------------------------
+
+	[Fact]
+	public void Fleet_UnlockChooseAndLevelUpUnitsWithBlueprintsThenPushTheFleet()
+	{
+		// unlocked for its research cost and blueprints
+		VS2GenericSource turret = UnlockTurret(3500);
+		Assert.True(turret.isInFleet);
+		Assert.Equal(0, WorldData.units.Get("Human_TurretNormal").blueprint);
+
+		// level up, as far as the base level allows (the popup shows the unit's level first)
+		Assert.Equal(1, turret.level);
+		int cost = ConfigPrice.GetTurretLevelUpMoneyCost(1);
+		Click(Popup(turret, new VS2GenericOperButtonInfoLevelUp(10, null))[0]);
+		Assert.Equal(2, turret.level);
+		Assert.Equal(3500 - cost, WorldData.account.money);
+
+		// choose it (the drop on the fleet's turret slot), pushed when the fleet page hides
+		VS2FleetInUseSlot slot = Create<VS2FleetInUseSlot>("SlotTurret");
+		slot.type = GenericType.Turret;
+		slot.gameObject.SetActive(true);
+		slot.Put(turret);
+		Assert.True(WorldData.fleetInUse.dirty);
+		Create<VS2FleetPage>("Fleet").Hide();
+		Assert.False(WorldData.fleetInUse.dirty);
+
+		JSONObject server = ServerUnit("Human_TurretNormal");
+		Assert.Equal(2, (int)server["l"].n);
+		Assert.Equal(0, (int)server["b"].n);
+		Assert.Equal(3500 - cost, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+		Assert.Equal("Human_TurretNormal", Server("userData.allPull2")["fleetInUse"]["turret"].str);
+	}
+
+	[Fact]
+	public void Drivers_UnlockASlotThenCreateRecreateLevelUpAndRemoveADriver()
+	{
+		VS2GenericSource turret = UnlockTurret(20000);
+		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
+		VS2DriverSlot slot = Create<VS2DriverSlot>("DriverSlot");
+		slot.gameObject.SetActive(true);
+		slot.Show(turret, 0);
+
+		// the first slot unlocks for free; a click on the empty slot creates a driver of random quality
+		slot.OnPointerClick(null);
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+		Assert.True(unit.IsDriverSlotUnLock(0));
+		slot.OnPointerClick(null);
+		VS2DriverCreateWindow window = UnityEngine.Object.FindObjectOfType<VS2DriverCreateWindow>();
+		Assert.True(GameFixture.Until(() => window.panelDriverInfo.activeSelf));
+		DataDriver driver = unit.GetDriverSlotInstall(0);
+		Assert.Contains(driver.name, new[] { "DriverGunner", "DriverEngineer" });
+		Assert.Equal(15000, WorldData.account.money);
+
+		// created again (after the player confirms): the same driver, rolled anew, for the same price
+		Click(window.buttonCreateAgain);
+		window.panelDriverInfo.SetActive(false);
+		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Left);
+		Assert.True(GameFixture.Until(() => window.panelDriverInfo.activeSelf && GameClient.ANRequestManager.isReady));
+		Assert.Same(driver, unit.GetDriverSlotInstall(0));
+		Assert.Equal(10000, WorldData.account.money);
+		JSONObject server = ServerUnit("Human_TurretNormal");
+		Assert.Equal(1, (int)server["sl"][0].n);
+		Assert.Equal(driver.id, (int)server["i"][0].n);
+		Assert.Equal(driver.name, server["d"][0]["n"].str);
+		Assert.Equal(driver.quality, (int)server["d"][0]["q"].n);
+
+		// levelled up to the base level, then uninstalled and removed (after the player confirms)
+		GameObject popup = new GameObject("PopupDriverInfoWindow", typeof(RectTransform));
+		VS2DriverOperButton levelUp = NewButton<VS2DriverOperButton>("LevelUp");
+		levelUp.Show(popup, slot.itemButton.gameObject, new VS2DriverOperButtonInfoLevelUp(10, null), turret, driver, 0);
+		Click(levelUp);
+		Assert.Equal(2, driver.level);
+		Assert.Equal(2, (int)ServerUnit("Human_TurretNormal")["d"][0]["l"].n);
+		int money = WorldData.account.money;
+		Assert.True(money < 10000);
+
+		VS2DriverOperButton remove = NewButton<VS2DriverOperButton>("Uninstall");
+		remove.Show(popup, slot.itemButton.gameObject, new VS2DriverOperButtonInfoUninstallAndRemove(), turret, driver, 0);
+		Click(remove);
+		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Yes);
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+		Assert.True(unit.IsDriverSlotEmpty(0));
+		Assert.Equal(money - 500, WorldData.account.money);
+		server = ServerUnit("Human_TurretNormal");
+		Assert.Equal(0, (int)server["i"][0].n);
+		Assert.Empty(server["d"].list);
+		Assert.Equal(money - 500, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+	}
+
+	[Fact]
+	public void TalentTech_SpendThePointsThenResetForCrystal()
+	{
+		// the tree window: a tech button (icon and level text) and the tech's info popup
+		VSTalentTechPanel panel = Create<VSTalentTechPanel>("MessageBoxTalentTechTree");
+		GameObject tech = new GameObject("LightAttackAdd", typeof(RectTransform));
+		tech.SetActive(false);
+		tech.transform.SetParent(panel.techNode, false);
+		new GameObject("Icon", typeof(RectTransform), typeof(Image)).transform.SetParent(tech.transform, false);
+		new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(tech.transform, false);
+		VSTalentTechItemButton button = tech.AddComponent<VSTalentTechItemButton>();
+		GameObject infoPopup = new GameObject("PopupTechInfoWindow", typeof(RectTransform));
+		infoPopup.transform.SetParent(panel.transform, false);
+		UnityPlayerLoop.FillPlaceholders(infoPopup.AddComponent(typeof(GameClient).Assembly.GetType("VSPopupTechInfoWindow")));
+		tech.SetActive(true);
+		panel.gameObject.SetActive(true);
+		panel.Init();
+
+		// base level 1 gives one point: the first press shows the tech, the second adds a level, a third finds no point
+		Assert.Equal(1, (int)WorldData.talentTech.techPointLeft);
+		for (int i = 0; i < 3; i++)
+			button.OnPointerDown(null);
+		Assert.Equal(1, WorldData.talentTech.GetTech(VSTalentTechType.LightAttackAdd));
+		Assert.Equal(0, (int)WorldData.talentTech.techPointLeft);
+		Assert.True(WorldData.talentTech.dirty);
+		panel.onHide(panel); // closed: pushed
+		Assert.False(WorldData.talentTech.dirty);
+		Assert.Matches("^10+$", Server("userData.allPull5")["talentTech"].str);
+
+		// the reset costs crystal: refused without it, then (confirmed) it gives the points back
+		panel.buttonReset.UpdateState();
+		Assert.False(panel.buttonReset.interactable);
+		Grant("{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":100}");
+		panel.buttonReset.UpdateState();
+		Click(panel.buttonReset);
+		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.OK);
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+		Assert.Equal(0, WorldData.talentTech.GetTech(VSTalentTechType.LightAttackAdd));
+		Assert.Equal(1, (int)WorldData.talentTech.techPointLeft);
+		Assert.Equal(0, WorldData.account.crystal);
+		Assert.Matches("^0+$", Server("userData.allPull5")["talentTech"].str);
+		Assert.Equal("0", Server("account.pull")["account"]["crystalStr"].str);
+	}
+
+	[Fact]
+	public void UnitView_ShowsAUnitsPartsWithoutChangingIt()
+	{
+		// the unit every player starts with (DataCustomUnitList.Check at the first login)
+		Assert.Equal(1, WorldData.customUnits.count);
+		int id = WorldData.customUnits.unitIdList[0];
+		ShowPage("UnitView", new object[] { WorldData.player, id });
+
+		Assert.Equal(id, VSUnitViewUIEvent.curUnitId);
+		CustomUnit unit = VSUnitViewUIEvent.player.sourceList.GetCustomUnit(id);
+		Assert.Same(VSUnitViewPage.instance.nodeUnitModelShow, unit.transform.parent);
+		Assert.Equal(new[] { "Human_Hull1", "Human_Module1" }, unit.allParts.Select(p => p.name).OrderBy(n => n));
+		Assert.False(WorldData.customUnits.Get(id).dirty);
+	}
+
+	[Fact]
+	public void UnitEditor_PartInASlotHullLevelUpStatPointsAndNameArePushedOnLeaving()
+	{
+		// the unit every player starts with is on the server and in the fleet
+		int id = WorldData.customUnits.unitIdList[0];
+		Assert.Equal(id, WorldData.fleetInUse.customUnits[0]);
+		Assert.Equal(id, (int)Server("customUnits.pull")["customUnits"][0]["id"].n);
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Armor1"));
+		DataPart armor = WorldData.parts.GetSubData(PartSub.ArmorLeft, true).Single();
+
+		ShowPage("UnitEditor", id);
+		CustomUnit unit = WorldData.player.sourceList.GetCustomUnit(id);
+		DataCustomUnit data = WorldData.customUnits.Get(id);
+
+		// the armour dragged from the warehouse onto the hull's empty armour slot
+		WarehouseSlot from = new WarehouseSlot { part = armor };
+		PartGridDragButton drag = Create<PartGridDragButton>("PartGridDragButton");
+		drag.spriteState = new[] { Resources.Load<Sprite>("GUI/PartGridState") };
+		drag.gameObject.AddComponent<CanvasGroup>();
+		GameObject dragPrefab = UnityEngine.Object.Instantiate(drag.gameObject);
+		drag.gameObject.SetActive(true);
+		drag.Init(null, from);
+		drag.Show(armor);
+		UnityPlayerLoop.RunFrame();
+		VSUnitEditorUnitSlot slot = Create<VSUnitEditorUnitSlot>("UnitSlot");
+		slot.gameObject.AddComponent<CanvasGroup>();
+		slot.prefabPartGridDragButton = dragPrefab;
+		slot.gameObject.SetActive(true);
+		slot.Set(unit.rootPart.transform.Find("SlotArmorLeft").GetComponent<Slot>(), SlotShowPosition.Inside);
+		var drop = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { pointerDrag = drag.gameObject };
+		drag.OnBeginDrag(drop);
+		slot.OnDrop(drop);
+		Assert.Same(unit.armorLeft.GetComponent<Part>(), unit.allParts.Single(p => p.id == armor.id));
+		Assert.Equal(id, armor.installOn);
+		Assert.Contains(data.slots, s => s.name == "SlotArmorLeft" && s.id == armor.id);
+
+		// the hull levelled up in its slot gives free stat points: one added, then ten at once
+		DataPart hull = WorldData.parts.Get(data.rootId);
+		Click(PartInfo(unit.rootPart, new PartInfoOperButtonInfoLevel(10, null))[0]);
+		Assert.Equal(2, hull.level);
+		Assert.Equal(2, unit.rootPart.level);
+		Assert.Equal(12, unit.statPointGrowth.freeLeft);
+		GameObject stat = new GameObject("0", typeof(RectTransform));
+		stat.SetActive(false);
+		foreach (string text in new[] { "Name", "Value", "ValueAdd" })
+			new GameObject(text, typeof(RectTransform), typeof(Text)).transform.SetParent(stat.transform, false);
+		NewButton<CibaNetButton>("Button").transform.SetParent(stat.transform, false);
+		AssembleUnitInfo_StatPoint statPoint = stat.AddComponent<AssembleUnitInfo_StatPoint>();
+		stat.SetActive(true);
+		statPoint.MC_Show(unit);
+		VSUnitEditorSPAdd10 add10 = Create<VSUnitEditorSPAdd10>("SPAdd10");
+		add10.gameObject.AddComponent<Button>();
+		add10.gameObject.SetActive(true);
+		if (add10.imageLight.enabled)
+			Click(add10);
+		Click(stat.transform.Find("Button"));
+		Click(add10);
+		Assert.True(add10.imageLight.enabled);
+		Click(stat.transform.Find("Button"));
+		Assert.Equal(11, data.spAdds[0].value);
+		Assert.Equal(1, unit.statPointGrowth.freeLeft);
+
+		// renamed
+		Rename("Swift<1>");
+		Assert.Equal("Swift1", unit.nickName);
+
+		// leaving the page pushes what changed
+		ShowPage("UnitView", new object[] { WorldData.player, id });
+		Assert.False(data.dirty);
+		JSONObject server = Server("customUnits.pull")["customUnits"][0];
+		Assert.Equal("Swift1", server["nickName"].str);
+		Assert.Equal(11, (int)server["spAdds"][0].n);
+		Assert.Contains(server["slots"].list, s => s["n"].str == "SlotArmorLeft" && (int)s["id"].n == armor.id);
+		Assert.Equal(2, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == hull.id)["l"].n);
+	}
+
+	[Fact]
+	public void PartWarehouse_FilterLevelUpSellAndAutoSellByQuality()
+	{
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Module1") + "," + PartReward("Human_Module1") + "," + PartReward("Human_Armor1", 1));
+		ShowPage("PartShop");
+		PartShopMainPanel shop = VSLobbyMain.instance.ui.pageManager.FindPage("PartShop").GetComponent<VSPartShopPage>().mainPanel;
+
+		// the warehouse holds the parts not installed on a unit, up to its capacity; filtered by kind
+		Assert.Equal(3, WorldData.parts.count);
+		Assert.Equal(100, WorldData.parts.capacity);
+		DataPart armor = new PartViewFilter(PartRType.Armor).GetParts().Single();
+		Assert.Equal(2, new PartViewFilter(PartSub.ModuleNormal).GetParts().Count);
+
+		// levelled up, then sold for its price
+		int money = WorldData.account.money;
+		int cost = armor.GetLevelUpMoneyCost(1);
+		Part shown = Part.CreateSinglePartForShow(armor);
+		Click(PartInfo(shown, new PartInfoOperButtonInfoLevel(10, null))[0]);
+		Assert.Equal(2, armor.level);
+		Assert.Equal(money - cost, WorldData.account.money);
+		int price = ConfigPrice.GetPartSellMoney(armor);
+		int armorId = armor.id;
+		Click(PartInfo(shown, new PartInfoOperButtonInfoSell(null))[0]);
+		Assert.Equal(money - cost + price, WorldData.account.money);
+		Assert.Equal(2, WorldData.parts.count);
+
+		// auto-sell of the lowest quality needs a VIP level (its button stays off); the sale, as the button runs it,
+		// takes every such part of the warehouse
+		Assert.False(shop.buttonAutoSell0.interactable);
+		int modulesPrice = new PartViewFilter(PartSub.ModuleNormal).GetParts().Sum(p => ConfigPrice.GetPartSellMoney(p));
+		shop.OnClickAutoSell0(shop.buttonAutoSell0);
+		Assert.Equal(0, WorldData.parts.count);
+		Assert.Equal(money - cost + price + modulesPrice, WorldData.account.money);
+
+		JSONObject parts = Server("parts.pull")["parts"];
+		Assert.Equal(2, parts.Count); // the starting unit's hull and module
+		Assert.DoesNotContain(parts.list, p => (int)p["id"].n == armorId);
+		Assert.Equal(money - cost + price + modulesPrice, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+	}
+
+	// ---- rules ----------------------------------------------------------------------------------
+
+	[Fact]
+	public void Fleet_UnlockNeedsBlueprintsAndMoneyAndLevelUpTheBaseLevel()
+	{
+		VS2GenericSource turret = WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
+		VS2GenericOperButton unlock = Popup(turret, new VS2GenericOperButtonInfoUnlock(null))[0];
+		Assert.False(unlock.interactable);
+		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughBlueprint"), unlock.errorMsg);
+		Grant("{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
+		unlock.UpdateState();
+		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughMoney"), unlock.errorMsg);
+		Click(unlock);
+		Assert.False(WorldData.units.Get("Human_TurretNormal").isUnlock);
+
+		// unlocked, the unit cannot pass the base's level (1)
+		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}");
+		unlock.UpdateState();
+		Click(unlock);
+		Assert.Equal(1, turret.level);
+		VS2GenericOperButton levelUp = Popup(turret, new VS2GenericOperButtonInfoLevelUp(1, null))[0];
+		Assert.Equal(CibaLocalization.GetScene("Msg", "BaseLevelLimit"), levelUp.errorMsg);
+		Click(levelUp);
+		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
+		Assert.Equal(3500, WorldData.account.money);
+	}
+
+	[Fact]
+	public void Drivers_SlotsNeedTheUnitsLevelAndCreatingNeedsItsPrice()
+	{
+		VS2GenericSource turret = UnlockTurret(1000);
+		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
+		VS2DriverSlot second = Create<VS2DriverSlot>("DriverSlot1");
+		second.gameObject.SetActive(true);
+		second.Show(turret, 1);
+		second.OnPointerClick(null); // needs unit level 10
+		VS2DriverSlot first = Create<VS2DriverSlot>("DriverSlot0");
+		first.gameObject.SetActive(true);
+		first.Show(turret, 0);
+		first.OnPointerClick(null);
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+		first.OnPointerClick(null); // a driver costs 5000
+		Assert.False(unit.IsDriverSlotUnLock(1));
+		Assert.True(unit.IsDriverSlotUnLock(0));
+		Assert.True(unit.IsDriverSlotEmpty(0));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<VS2DriverCreateWindow>());
+		Assert.Equal(new[] { 1 }, ServerUnit("Human_TurretNormal")["sl"].list.Select(l => (int)l.n));
+	}
+
+	[Fact]
+	public void UnitEditor_BadWordsAreNoNameAndTheStatPointResetCostsCrystal()
+	{
+		int id = WorldData.customUnits.unitIdList[0];
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}");
+		ShowPage("UnitEditor", id);
+		CustomUnit unit = WorldData.player.sourceList.GetCustomUnit(id);
+		string name = unit.nickName;
+		Rename("GM Swift");
+		Assert.Equal(name, unit.nickName);
+
+		Click(PartInfo(unit.rootPart, new PartInfoOperButtonInfoLevel(1, null))[0]);
+		unit.AddStatPoint(2, 5);
+		unit.Recalc();
+		GameObject go = new GameObject("SPReset", typeof(RectTransform), typeof(Button));
+		new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(go.transform, false);
+		UnityPlayerLoop.FillPlaceholders(go.AddComponent<CibaNetButton>());
+		go.AddComponent<VSUnitEditorUnitMainSPResetButton>();
+		VSUnitEditorUIEvent.UnitRecalc();
+		Assert.False(go.GetComponent<CibaNetButton>().interactable);
+		Grant("{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":50}");
+		VSUnitEditorUIEvent.UnitRecalc();
+		Click(go.transform);
+		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Yes);
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+		Assert.Equal(0, unit.statPointGrowth.freeUsed);
+		Assert.Equal(0, WorldData.account.crystal);
+		JSONObject server = Server("customUnits.pull")["customUnits"][0];
+		Assert.All(server["spAdds"].list, sp => Assert.Equal(0, (int)sp.n));
+		Assert.Equal("0", Server("account.pull")["account"]["crystalStr"].str);
+	}
+
+	[Fact]
+	public void CustomUnits_AUnitWhoseHullIsGoneIsRemovedAndTheStarterGivenAgain()
+	{
+		int id = WorldData.customUnits.unitIdList[0];
+		DataPart hull = WorldData.parts.Get(WorldData.customUnits.Get(id).rootId);
+		// the hull gone (sold from another device), the next login's checks of the pulled lists
+		dataAPI.GetMethod("Parts_Sell", new[] { typeof(DataPart), typeof(AccountChange) }).Invoke(null, new object[] { hull, new AccountChange(AccountType.Money, 0) });
+		WorldData.parts.Check(WorldData.customUnits, true);
+		WorldData.customUnits.Check(true);
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+
+		// the unit went and a new starter came with a new hull and module
+		Assert.Equal(1, WorldData.customUnits.count);
+		DataCustomUnit starter = WorldData.customUnits.Get(WorldData.customUnits.unitIdList[0]);
+		Assert.Equal("Human_Hull1", WorldData.parts.Get(starter.rootId).name);
+		Assert.Equal("Human_Module1", WorldData.parts.Get(starter.slots.Single().id).name);
+		JSONObject server = Server("customUnits.pull")["customUnits"];
+		Assert.Equal(1, server.Count);
+		Assert.Equal(starter.rootId, (int)server[0]["rootId"].n);
+		Assert.Equal(3, Server("parts.pull")["parts"].Count);
+	}
+
+	[Fact]
+	public void PartWarehouse_LevelUpStopsAtTheBaseLevelAndInstalledPartsAreNotSold()
+	{
+		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Armor1"));
+		DataPart armor = new PartViewFilter(PartRType.Armor).GetParts().Single();
+		PartInfoOperButton levelUp = PartInfo(Part.CreateSinglePartForShow(armor), new PartInfoOperButtonInfoLevel(1, null))[0];
+		Assert.Equal(CibaLocalization.GetScene("Msg", "BaseLevelLimit"), levelUp.errorMsg);
+		Click(levelUp);
+		Assert.Equal(1, armor.level);
+
+		DataPart hull = WorldData.parts.Get(WorldData.customUnits.Get(WorldData.customUnits.unitIdList[0]).rootId);
+		Click(PartInfo(Part.CreateSinglePartForShow(hull), new PartInfoOperButtonInfoSell(null))[0]);
+		Assert.Same(hull, WorldData.parts.Get(hull.id));
+		Assert.Equal(5000, WorldData.account.money);
+		Assert.Equal(3, Server("parts.pull")["parts"].Count);
+	}
+}

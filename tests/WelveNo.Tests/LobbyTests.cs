@@ -1,0 +1,308 @@
+// Lobby: the first screen's login (guest, register, sign in; a user error from the server deletes
+// the local user), the account (register a guest, sign out), lobby navigation, the player base's
+// level and fuel, options, localization, sound and error reporting, on the booted game (GameFixture).
+using System;
+using System.Linq;
+using System.Reflection;
+using SocketIO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using WelveNo;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[Collection(GameCollection.name)]
+public class LobbyTests
+{
+	readonly GameFixture game;
+
+	public LobbyTests(GameFixture game)
+	{
+		this.game = game;
+	}
+
+	static void Press(Component c)
+	{
+		c.GetComponent<Button>().onClick.Invoke();
+	}
+
+	/// <summary>A call of the game's internal API class (DataAPI, ...) or the value of an internal class's static field.</summary>
+	static object Game(string type, string member, params object[] args)
+	{
+		Type t = typeof(GameClient).Assembly.GetType(type);
+		MethodInfo method = t.GetMethod(member);
+		return method != null ? method.Invoke(null, args) : t.GetField(member).GetValue(null);
+	}
+
+	/// <summary>A message to the server outside the game's API (a pull, or a test message of the server stand-in).</summary>
+	static JSONObject Server(string msg, string field = null, JSONObject value = null)
+	{
+		JSONObject q = GameClient.GenReqJson();
+		if (field != null)
+			q.AddField(field, value);
+		CibaRTRequest r = GameClient.RTRequestManager.Get(immediatelySend: true);
+		r.Start(msg, q);
+		Assert.True(GameFixture.Until(() => r.isRsp));
+		return r.dataRsp;
+	}
+
+	/// <summary>Runs the lobby for a second (VSLobbyMain's VSWorldData.TimeRefresh), then waits for the server's answers.</summary>
+	static void Second()
+	{
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+	}
+
+	/// <summary>Waits for the first screen's login panel.</summary>
+	static VSFirstLoading FirstScreenLoginPanel()
+	{
+		VSFirstLoading loading = null;
+		Assert.True(GameFixture.Until(() => (loading = Object.FindObjectOfType<VSFirstLoading>()) != null
+			&& loading.userLoginPanel.activeInHierarchy && loading.userLoginPanel.GetComponent<CanvasGroup>().interactable));
+		return loading;
+	}
+
+	static void UntilLobby()
+	{
+		Assert.True(GameFixture.Until(() => SceneManager.GetActiveScene().name == "VSLobby" && GameClient.isLoginOK
+			&& LobbyPageManager.instance != null && LobbyPageManager.instance.curPage != null), GameClient.errorMsg);
+	}
+
+	static void FillRegister(VSMsgBoxRegister box, string nickName, string phone, string email, string password)
+	{
+		box.inputNickName.text = nickName;
+		box.inputPhoneNumber.text = phone;
+		box.inputEmail.text = email;
+		box.inputPassword.text = box.inputPasswordConfirm.text = password;
+	}
+
+	[Fact]
+	public void FirstScreen_GuestEntersTheLobbyWithItsPulledData()
+	{
+		GameClient.SignOut(); // as the account window does
+		SceneManager.LoadScene("VSFirstLoading");
+		Press(FirstScreenLoginPanel().buttonGuestEnter);
+		UntilLobby();
+
+		Assert.Equal("World", LobbyPageManager.instance.curPageName);
+		Assert.Equal(GameClient.dataUser.id, DataUser.Load().id);
+		Assert.StartsWith(CibaLocalization.Get("GuestPrefix"), GameClient.dataUser.nickName);
+		Assert.Equal(GameClient.dataUser.nickName, VSWorldData.playerBase.nickName);
+		Assert.True(CibaNetworkTime.isStateOK);
+		Assert.True(VSWorldData.fleetInUse.init && VSWorldData.parts.init && VSWorldData.cruiseFleets.init);
+		Assert.Equal(InfoGenericUnitResearch.researchDict.Count, VSWorldData.units.allUnits.Count);
+		Assert.Equal(3, VSWorldData.randomQuests.list.Count);
+		Assert.Equal(1, VSWorldData.playerBase.level);
+	}
+
+	[Fact]
+	public void FirstScreen_UserErrorDeletesTheLocalUser_RegisterRefusesABadWordNickname()
+	{
+		GameClient.SignOut();
+		new DataUser { id = "1" }.Save(); // an account the server does not know
+		SceneManager.LoadScene("VSFirstLoading");
+		VSFirstLoading loading = FirstScreenLoginPanel();
+		Assert.Equal(string.Empty, DataUser.Load().id);
+
+		Press(loading.buttonNewRegister);
+		VSMsgBoxRegister box = Object.FindObjectOfType<VSMsgBoxRegister>();
+		FillRegister(box, "GM Ace", "12345678", "ace@example.com", "secret1");
+		Press(box.buttonRegister);
+		Assert.Equal(CibaLocalization.GetScene("UserErrorMsg", "NickNameContainsBadWord"), Object.FindObjectOfType<CibaPopupTextWindow>().textMsg.text);
+		Assert.Equal(string.Empty, box.inputNickName.text);
+
+		box.inputNickName.text = "Ace";
+		Press(box.buttonRegister);
+		UntilLobby();
+		Assert.True(GameClient.dataUser.isRegister);
+		Assert.Equal("Ace", VSWorldData.playerBase.nickName);
+	}
+
+	[Fact]
+	public void Account_GuestRegistersInTheLobby_SignsOutAndSignsInAgain()
+	{
+		GameClient.SignOut();
+		game.Boot();
+		string id = GameClient.dataUser.id;
+
+		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
+		VSMsgBoxRegister register = Object.FindObjectOfType<VSMsgBoxRegister>();
+		FillRegister(register, "Nova", "0912345678", "nova.pilot@example.com", "secret2");
+		Press(register.buttonRegister);
+		Assert.True(GameFixture.Until(() => GameClient.dataUser.isRegister));
+		Assert.Equal(id, GameClient.dataUser.id);
+
+		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
+		VSMsgBoxUserInfo info = Object.FindObjectOfType<VSMsgBoxUserInfo>();
+		Assert.Equal("Nova", info.textNickName.text);
+		Assert.Equal("09****5678", info.textPhoneNumber.text);
+		Assert.Equal("nov*****ot@example.com", info.textEmail.text);
+
+		info.OnClickSignOut();
+		VSFirstLoading loading = FirstScreenLoginPanel();
+		Assert.Equal(string.Empty, DataUser.Load().id);
+		Press(loading.buttonSignIn);
+		VSMsgBoxSignIn signIn = Object.FindObjectOfType<VSMsgBoxSignIn>();
+		signIn.inputPhoneNumberOrEMail.text = "nova.pilot@example.com";
+		signIn.inputPassword.text = "secret3";
+		Press(signIn.buttonSignIn);
+		Assert.True(GameFixture.Until(() => signIn.inputPassword.text == string.Empty));
+		Assert.Equal(RspCode.GetMsg(RspCode.UserPasswordError), Object.FindObjectOfType<CibaPopupTextWindow>().textMsg.text);
+
+		signIn.inputPassword.text = "secret2";
+		Press(signIn.buttonSignIn);
+		UntilLobby();
+		Assert.Equal(id, GameClient.dataUser.id);
+		Assert.Equal("Nova", VSWorldData.playerBase.nickName);
+	}
+
+	[Fact]
+	public void Navigation_PagesShowAndGoBackThroughTheirLabels_WithTheNewMailRedDot()
+	{
+		GameClient.SignOut();
+		game.Boot();
+		LobbyPageManager pages = LobbyPageManager.instance;
+		pages.Show("Book", "Plant1");
+		Assert.True(GameFixture.Until(() => pages.curPageName == "Book"));
+		Assert.Equal(1, pages.callHistoryCount);
+		LobbyPageLabelButton label = pages.subLabelBarList[0].GetComponentInChildren<LobbyPageLabelButton>();
+		Assert.True(GameFixture.Until(() => label.textTitle.text == CibaLocalization.GetUI("PageSubLabel", "GoBack")));
+
+		Press(label);
+		Assert.True(GameFixture.Until(() => pages.curPageName == "World"));
+		Assert.Equal(0, pages.callHistoryCount);
+		Assert.True(GameFixture.Until(() => label.textTitle.text == CibaLocalization.GetUI("PageSubLabel", "More")));
+		Assert.False(label.todoTipsPoint.goPoint.activeSelf);
+
+		// a mail arrives; back from the background, the game's heart brings the new-mail count
+		Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Hello\",\"text\":\"\"}"));
+		UnityPlayerLoop.SetPaused(true);
+		UnityPlayerLoop.SetPaused(false);
+		Assert.True(GameFixture.Until(() => label.todoTipsPoint.goPoint.activeSelf));
+	}
+
+	[Fact]
+	public void PlayerBase_ExpLevelsUp_FuelRefillsOverNetworkTime()
+	{
+		DataPlayerBase playerBase = VSWorldData.playerBase;
+		int level = playerBase.level;
+		Game("DataAPI", "PlayerBase_ExpAdd", playerBase.GetLevelUpExpRequire() + 7);
+		Second();
+		Assert.Equal(level + 1, playerBase.level);
+		Assert.Equal(7, playerBase.exp);
+
+		DataPlayerInfo info = VSWorldData.playerInfo;
+		Game("DataAPI", "PlayerInfo_FuelCost", 10);
+		int fuel = info.fuel;
+		float minutes = ConfigMisc._.FuelIncreaseMinutes;
+		info.fuelRefreshTime = info.fuelRefreshTime.AddMinutes(-2 * minutes); // two recovery periods pass
+		Second();
+		Assert.Equal(fuel + 2, info.fuel);
+		info.fuelRefreshTime = info.fuelRefreshTime.AddDays(-1);
+		Second();
+		Assert.Equal(info.maxFuel, info.fuel);
+
+		JSONObject pulled = Server("userData.allPull1");
+		Assert.Equal(level + 1, (int)pulled["playerBase"]["level"].n);
+		Assert.Equal(info.maxFuel, (int)pulled["playerInfo"]["fuel"].n);
+	}
+
+	[Fact]
+	public void Options_SetByTheirButtonsAreKeptInPlayerPrefs()
+	{
+		CibaPerfBool showHpBar = (CibaPerfBool)Game("VSOption", "battleShowHpBar");
+		GameObject go = new GameObject("ShowHpBar", typeof(RectTransform), typeof(Button));
+		go.SetActive(false);
+		Component button = go.AddComponent(typeof(GameClient).Assembly.GetType("VS2BattleShowHpBarButton"));
+		UnityPlayerLoop.FillPlaceholders(button);
+		go.SetActive(true);
+		UnityPlayerLoop.RunFrame();
+		bool shown = showHpBar;
+
+		Press(button);
+		Assert.Equal(!shown, (bool)showHpBar);
+		Assert.Equal(shown ? 0 : 1, PlayerPrefs.GetInt("VSOption_battleShowHpBar"));
+		UnityPlayerLoop.persistentDataPath = UnityPlayerLoop.persistentDataPath; // a restart reads the prefs file again
+		Common.InitOption();
+		Assert.Equal(!shown, (bool)showHpBar);
+
+		PlayerPrefs.DeleteKey("VSOption_battleShowHpBar");
+		Common.InitOption();
+		Assert.True(showHpBar); // the default
+		Object.Destroy(go);
+	}
+
+	[Fact]
+	public void Localization_BundleTextsFormatRichTextAndInlineIcons()
+	{
+		Assert.Equal("ChineseTraditional", CibaLocalization.langName);
+		VSFuelPanel fuel = Object.FindObjectOfType<VSFuelPanel>();
+		Press(fuel);
+		Assert.Equal("<b>燃料</b> [#Fuel]：出擊消耗，隨時間恢復", Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
+
+		Game("DataAPI", "PlayerInfo_FuelCost", 1);
+		UnityPlayerLoop.RunFrame();
+		Assert.Matches(@"^\d+:\d+ 後恢復$", fuel.textFuelRecover.text);
+	}
+
+	[Fact]
+	public void Sound_IsMutedAndUnmutedFromTheMoreWindow()
+	{
+		VSMsgBoxMore more = CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>();
+		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_MENU);
+		Assert.True(VSAudioPlayer.instance.bgmSource.isPlaying);
+
+		more.OnClickSound();
+		Assert.False(VSAudioPlayer.IsEnable());
+		Assert.Equal(0, PlayerPrefs.GetInt("VSOption_soundEnable"));
+		Assert.True(VSAudioPlayer.instance.bgmSource.mute && AlviTecSoundPlayer.instance.mute);
+		Assert.False(more.highlight.enabled);
+		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_MENU);
+		Assert.False(VSAudioPlayer.instance.bgmSource.isPlaying);
+
+		more.OnClickSound();
+		Assert.True(VSAudioPlayer.IsEnable() && !VSAudioPlayer.instance.bgmSource.mute && !AlviTecSoundPlayer.instance.mute);
+		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_BATTLE);
+		Assert.True(VSAudioPlayer.instance.bgmSource.isPlaying);
+		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_MENU);
+		CibaModalDialogManager.ExitWindow(more, ModalDialogExitCode.Close);
+	}
+
+	[Fact]
+	public void ErrorCatch_ShowsTheErrorAndReportsItToTheServer()
+	{
+		GameObject go = new GameObject("ErrorCatch", typeof(RectTransform));
+		go.SetActive(false);
+		CibaErrorCatch errorCatch = go.AddComponent<CibaErrorCatch>();
+		UnityPlayerLoop.FillPlaceholders(errorCatch);
+		go.SetActive(true);
+
+		Debug.LogError("lobby test error");
+		Assert.True(errorCatch.errorTips.activeSelf);
+		Assert.Equal(CibaLocalization.GetUI("Default", "BugError") + ":Error,lobby test error", errorCatch.textErrorMsg.text);
+		Assert.True(GameFixture.Until(() => game.server.output.Contains("helper.bug [" + GameClient.dataUser.id + "] Error: lobby test error")));
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(10.1f / UnityPlayerLoop.frameTime));
+		Assert.False(errorCatch.errorTips.activeSelf);
+		Object.Destroy(go);
+	}
+
+	[Fact]
+	public void Disconnect_ShowsTheErrorScreenUntilTheGameLogsInAgain()
+	{
+		FullScreenBlockController blocks = FullScreenBlockController.instance;
+		SocketIOComponent socket = GameClient.IOClient.GetComponent<SocketIOComponent>();
+		var io = (SocketIOClient.SocketIO)typeof(SocketIOComponent).GetField("_socket", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(socket);
+		io.DisconnectAsync(); // the connection drops
+
+		Assert.True(GameFixture.Until(() => GameClient.loginState == LoginState.Error));
+		UnityPlayerLoop.RunFrame();
+		Assert.True(blocks.error.shown);
+		Assert.Equal(GameClient.errorMsg, blocks.errorMsg.text);
+		Assert.False(blocks.buttonQuit.gameObject.activeSelf); // it logs in again by itself
+		bool connecting = false;
+		Assert.True(GameFixture.Until(() => (connecting |= blocks.connecting.shown) && GameClient.isLoginOK));
+		UnityPlayerLoop.RunFrame();
+		Assert.False(blocks.error.shown || blocks.connecting.shown || blocks.logining.shown);
+	}
+}

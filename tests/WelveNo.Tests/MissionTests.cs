@@ -1,0 +1,403 @@
+// Missions in the booted game (GameFixture): the mission info window and its fuel, the PvE battle
+// in the VSBattle scene as the start program creates it, the battle's result and rewards, fast
+// fights, pirate and endless missions and the story dialogs, each through the game's own classes and
+// checked on the client and in a later pull from the server stand-in. The player's fleet comes from
+// blueprints and money mailed to the player (a test-only message of the stand-in) and unlocked.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using WelveNo;
+using Xunit;
+
+[Collection(GameCollection.name)]
+public class MissionTests : IDisposable
+{
+	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
+	static readonly string[] fleet = { "Human_Bomber", "Human_Medic", "Human_BattleShip", "BaseLaser", "Human_TurretNormal" };
+
+	readonly GameFixture game;
+
+	public MissionTests(GameFixture game)
+	{
+		this.game = game;
+		GameClient.SignOut();
+		VSWorldData.Init();
+		game.Boot();
+	}
+
+	public void Dispose()
+	{
+		UnityPlayerLoop.frameTime = 1f / 30f;
+		if (SceneManager.GetActiveScene().name != "VSLobby")
+			game.Boot();
+		// the lobby runs on while the next test signs in: back on the world page, as the lobby starts
+		LobbyPageManager.instance.Show("World");
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSWorldPage && !GameClient.ANRequestManager.inBusy));
+	}
+
+	// ---- helpers --------------------------------------------------------------------------------
+
+	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
+	static JSONObject Server(string msg, string field = null, JSONObject value = null)
+	{
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
+		JSONObject req = GameClient.GenReqJson();
+		if (field != null)
+			req.AddField(field, value);
+		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
+		Assert.True(GameFixture.Until(() => r.isRsp));
+		Assert.True(RspState.RspSucc == r.rspState, msg + " " + r.rspCode);
+		return r.dataRsp;
+	}
+
+	/// <summary>Mails the attachments (JSON rewards) to the player, who claims them.</summary>
+	static void Grant(string attachments)
+	{
+		string id = Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Grant\",\"text\":\"\",\"attachments\":[" + attachments + "]}"))["mailId"].str;
+		CibaRequest get = VSWorldData.MailGet();
+		Assert.True(GameFixture.Until(() => get.isRsp));
+		dataAPI.GetMethod("Mail_Claim").Invoke(null, new object[] { VSWorldData.mails.list.First(m => m.id == id) });
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+	}
+
+	/// <summary>The player's fleet: blueprints and money granted, the units unlocked and chosen.</summary>
+	static void Fleet()
+	{
+		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":7000}" + string.Concat(fleet.Select(n => ",{\"c\":\"Blueprint\",\"n\":\"" + n + "\",\"a\":20}")));
+		foreach (string name in fleet)
+		{
+			InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
+			Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+			dataAPI.GetMethod("GenericUnits_Unlock").Invoke(null, new object[] { name, research.unlockCount, new AccountChange(AccountType.Money, research.cost) });
+		}
+		for (int i = 0; i < 3; i++)
+			WorldData.fleetInUse.SetUnitInUse(fleet[i], i);
+		WorldData.fleetInUse.SetSkillInUse("BaseLaser");
+		WorldData.fleetInUse.SetTurretInUse("Human_TurretNormal");
+		WorldData.fleetInUse.LazyPush();
+		Server("userData.allPull2");
+	}
+
+	static void Tap(Component c)
+	{
+		c.GetComponent<Button>().onClick.Invoke();
+	}
+
+	/// <summary>The battle scene, its data checked with the server; the player closes the quest window.</summary>
+	static VS2BattleMain Battle()
+	{
+		Assert.True(GameFixture.Until(() => SceneManager.GetActiveScene().name == "VSBattle" && VS2BattleMain.instance != null
+			&& VS2BattleMain.instance.initBattleOK), GameClient.errorMsg);
+		Assert.True(Common.pause);
+		Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxQuest>().buttonOK);
+		Assert.False(Common.pause);
+		return VS2BattleMain.instance;
+	}
+
+	/// <summary>An object of the world map or a chapter's scene, as the scene holds it (scenes are not written).</summary>
+	static T MapObject<T>(Transform parent, string name) where T : Component
+	{
+		GameObject go = UnityPlayerLoop.CreatePlaceholder(name);
+		go.transform.SetParent(parent, false);
+		T c = go.AddComponent<T>();
+		UnityPlayerLoop.FillPlaceholders(c);
+		return c;
+	}
+
+	/// <summary>A tap: pressed and released on the spot.</summary>
+	static void Touch(object target)
+	{
+		PointerEventData data = new PointerEventData(EventSystem.current);
+		((IPointerDownHandler)target).OnPointerDown(data);
+		((IPointerUpHandler)target).OnPointerUp(data);
+	}
+
+	/// <summary>The battle's return button, back to the lobby's page of the battle.</summary>
+	static LobbyPagePanel Return(VS2BattleMain battle)
+	{
+		battle.uiWin.OnClickReturn();
+		Assert.True(GameFixture.Until(() => SceneManager.GetActiveScene().name == "VSLobby" && LobbyPageManager.CurPage != null
+			&& !GameClient.ANRequestManager.inBusy));
+		return LobbyPageManager.CurPage;
+	}
+
+	/// <summary>Enters the mission's battle and wins it at once (the enemy base destroyed, as the battle's win button does).</summary>
+	static VS2BattleMain Win(BattleEnterInfo info)
+	{
+		VSLobbyMain.instance.EnterBattle(info);
+		VS2BattleMain battle = Battle();
+		UnityPlayerLoop.RunFrames(30);
+		battle.BaseDestroy(1);
+		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		return battle;
+	}
+
+	// ---- jobs -----------------------------------------------------------------------------------
+
+	[Fact]
+	public void WorldMap_ChapterShowsItsMissionGroupsOpenOrLockedAndATapOpensTheMissionInfo()
+	{
+		LobbyPageManager.instance.Show("World");
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSWorldPage));
+		Transform world = LobbyPageManager.CurPage.transform;
+		VSWorldMapChapter chapter2 = MapObject<VSWorldMapChapter>(world, "Chapter2");
+		chapter2.chapterNum = 2;
+		VSWorldMapChapter chapter1 = MapObject<VSWorldMapChapter>(world, "Chapter1");
+		chapter1.chapterNum = 1;
+		UnityPlayerLoop.RunFrames(2);
+		Touch(chapter2); // locked until mission 60 is passed
+		UnityPlayerLoop.RunFrames(2);
+		Assert.Equal("World", LobbyPageManager.instance.curPageName);
+		Touch(chapter1);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSChapterPage && ((VSChapterPage)LobbyPageManager.CurPage).worldCamera != null));
+		VSChapterPage page = (VSChapterPage)LobbyPageManager.CurPage;
+		Assert.Equal(1, page.chapterId);
+
+		// a group of three shows its first mission not passed: mission 1 is open, the group of 4-6 locked
+		Transform map = page.goWorldObject.transform;
+		VSMissionIcon group1 = MapObject<VSMissionIcon>(MapObject<Transform>(map, "3"), "Icon");
+		VSMissionIcon group2 = MapObject<VSMissionIcon>(MapObject<Transform>(map, "6"), "Icon");
+		UnityPlayerLoop.RunFrames(2);
+		Assert.True(VSWorldData.missionPass.IsOpen(1) && !VSWorldData.missionPass.IsOpen(4));
+		Assert.All(new[] { 0, 1, 2 }, i => Assert.Same(group1.starOff, group1.transform.Find("MissionInfo/Star" + i).GetComponent<SpriteRenderer>().sprite));
+		Assert.False(group2.transform.Find("MissionInfo/Star0").gameObject.activeSelf);
+
+		Touch(group2);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<VSMsgBoxBattleInfo>());
+		Touch(group1);
+		VSMsgBoxBattleInfo box = UnityEngine.Object.FindObjectOfType<VSMsgBoxBattleInfo>();
+		Assert.NotNull(box);
+		Assert.Equal(VSMsgBoxBattleInfo.subWindowName, page.subWindow);
+		Assert.Equal(1, ((BattleEnterInfo)((object[])page.data)[0]).id);
+	}
+
+	[Fact]
+	public void MissionInfo_FuelPaysForEnteringTheBattle()
+	{
+		Fleet();
+		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
+		Assert.All(box.imageStars, s => Assert.Same(box.starOff, s.sprite));
+		Assert.EndsWith("100", box.textRecommend.text);
+
+		Tap(box.buttonBattle);
+		VS2BattleMain battle = Battle();
+
+		Assert.Equal(1, VSBattle.missionId);
+		Assert.Equal(VSGameMode.Mission, VSBattle.gameMode);
+		Assert.Equal(94, WorldData.playerInfo.fuel);
+		Assert.Equal(94, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+	}
+
+	[Fact]
+	public void PveBattle_BasesStandTheEnemyAiBuildsAndTheTimeRunningOutLoses()
+	{
+		Fleet();
+		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
+		VS2BattleMain battle = Battle();
+
+		Assert.Equal(3000, battle.baseHulls[1].hp);
+		Assert.All(new[] { 0, 1, 2 }, c => Assert.True(battle.baseHulls[0].GetBase(c).turret.isAlive));
+		UnityPlayerLoop.frameTime = 0.25f;
+		Assert.True(GameFixture.Until(() => VSBattle.winner >= 0, 60));
+		Assert.Equal(1, VSBattle.winner);
+		Assert.True(VSBattle.gameTimer > 480);
+		Assert.True(VSBattle.statistics.enemy1Created > 0);
+		// the loss is reported (mission.fail) and shown: no star
+		Assert.True(GameFixture.Until(() => battle.uiLose.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		Assert.Equal(0, VSWorldData.missionPass.GetStarCount(1, 0));
+	}
+
+	[Fact]
+	public void BattleResult_WinPaysTheRewardsOpensTheNextMissionAndDoublesAfterTheVideo()
+	{
+		Fleet();
+		int money = WorldData.account.money;
+		VS2BattleMain battle = Win(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
+		VS2BattleRewardUI reward = battle.uiWin.panelReward;
+		Assert.Equal(0, VSBattle.winner);
+		// a prelude mission (not the last of its group of three) gives its first star only
+		Assert.Equal(1, VSWorldData.missionPass.GetStarCount(1, 0));
+		Assert.True(VSWorldData.missionPass.IsOpen(2, 0));
+		int rewardBase = ConfigBattleDrop.GetMoneyRewardBase(VSGameMode.Mission, 0, 1);
+		Assert.Equal(money + rewardBase + VSBattle.loot.moneyBattleGet, WorldData.account.money);
+		Assert.Equal("#10#", Server("userData.allPull4")["missionPass"]["normal1"].str.Substring(0, 4));
+		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+
+		// the video's reward: the money once more and a chest's spin
+		money = WorldData.account.money;
+		Tap(reward.buttonRewardVideo);
+		VSChestPanel chest = UnityEngine.Object.FindObjectOfType<VSChestPanel>();
+		Assert.True(GameFixture.Until(() => chest.blockExit.enabled));
+		Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxChest", ModalDialogExitCode.Close));
+		Assert.False(reward.buttonRewardVideo.interactable);
+		Assert.True(WorldData.account.money >= money + rewardBase);
+		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+	}
+
+	[Fact]
+	public void FastFight_ThreeFightsOfAThreeStarMissionCostFuelAndTokens()
+	{
+		Fleet();
+		VS2BattleMain battle = Win(new BattleEnterInfo { id = 3, mode = VSGameMode.Mission });
+		Assert.Equal(3, VSWorldData.missionPass.GetStarCount(3, 0));
+		Return(battle);
+		Grant("{\"c\":\"PlayerItem\",\"n\":\"FastFightToken\",\"a\":3}");
+		int money = WorldData.account.money;
+
+		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 3, mode = VSGameMode.Mission });
+		Tap(box.buttonFastBattle3);
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		Assert.Equal(100 - 3 * 6, WorldData.playerInfo.fuel);
+		// the three tokens are spent; a fight's random reward may give tokens back
+		var shown = (List<List<IReward>>)typeof(VSFastFightMainPanel).GetField("recordRewardShow", BindingFlags.NonPublic | BindingFlags.Instance)
+			.GetValue(UnityEngine.Object.FindObjectOfType<VSFastFightMainPanel>());
+		int tokens = shown.SelectMany(l => l).OfType<RewardPlayerItem>().Where(r => r.name == "FastFightToken").Sum(r => r.amount);
+		Assert.Equal(tokens, WorldData.items["FastFightToken"]);
+		Assert.True(WorldData.account.money > money);
+		Assert.Equal(82, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+		Assert.Equal(tokens, (int)Server("userData.allPull4")["playerItems"].list.First(i => i["n"].str == "FastFightToken")["a"].n);
+		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+	}
+
+	[Fact]
+	public void PirateMission_FuelEntersAGeneratedBattleWhoseWinPaysMoreLootAndMakesANewOne()
+	{
+		Fleet();
+		VSMsgBoxBattlePirateInfo.pirateMode = VSPirateMode.None;
+		VSMsgBoxBattlePirateInfo box = VSMsgBoxBattlePirateInfo.ShowSubWindow();
+		VSMissionData.Mission pirate = VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0);
+		Assert.Equal(new[] { "Human_Bomber", "Human_Medic", "Human_BattleShip", "Human_Boss1" }, pirate.units.Take(4).Select(u => u.name));
+		Assert.Equal(3, pirate.level);
+		Assert.StartsWith("MEPirate;", pirate.eventList);
+
+		Tap(box.buttonBattle);
+		VS2BattleMain battle = Battle();
+		Assert.Equal(VSGameMode.Pirate, VSBattle.gameMode);
+		Assert.Equal(100 - 8, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+		int money = WorldData.account.money;
+		UnityPlayerLoop.RunFrames(30);
+		battle.BaseDestroy(1);
+		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		int rewardBase = ConfigBattleDrop.GetMoneyRewardBase(VSGameMode.Pirate, 0, 1);
+		Assert.Equal(money + rewardBase * 2 + VSBattle.loot.moneyBattleGet, WorldData.account.money);
+		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+		Assert.Equal("Pirate", VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0).missionSpecialName);
+	}
+
+	[Fact]
+	public void Endless_StartTakesATryAndFuelAndAWinGeneratesTheNextLevel()
+	{
+		Fleet();
+		LobbyPageManager.instance.Show("Endless");
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
+		VSEndlessPage page = (VSEndlessPage)LobbyPageManager.CurPage;
+		VSEndlessData endless = VSWorldData.endless;
+		Assert.True(endless.IsNew());
+		Assert.Equal(1, endless.levelId);
+
+		Tap(page.buttonStart);
+		VS2BattleMain battle = Battle();
+		Assert.Equal(2, endless.battleCounter);
+		Assert.Equal(100 - 10, WorldData.playerInfo.fuel);
+		battle.BaseDestroy(1);
+		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		Assert.Equal(2, endless.levelId);
+		Assert.Equal(1, endless.bestLevel);
+		Assert.Equal(3, endless.battleCounter);
+		Assert.Equal("Endless2", endless.mission.missionSpecialName);
+		JSONObject state = Server("userData.allPull4")["playerStates"].list.First(x => x["n"].str == "EndlessBestLevel");
+		Assert.Equal("2", state["s"].str);
+		Assert.Equal(1, (int)state["i"].n);
+
+		// back on the page: no jump before level 20 is reached; giving up starts over at level 1
+		page = (VSEndlessPage)Return(battle);
+		Assert.False(page.buttonJump.gameObject.activeSelf);
+		Tap(page.buttonGiveUp);
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy && endless.levelId == 1));
+		Assert.True(endless.IsNew());
+		Assert.Equal(1, endless.bestLevel);
+		Assert.Equal("1", Server("userData.allPull4")["playerStates"].list.First(x => x["n"].str == "EndlessBestLevel")["s"].str);
+	}
+
+	[Fact]
+	public void StoryDialog_PlaysBeforeTheMissionsFirstBattleOnly()
+	{
+		Fleet();
+		VSDialogStage stage = VSDialog.Find(VSDialogCondition.Battle, 2);
+		Assert.Equal("M2Battle", stage.name);
+
+		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 2, mode = VSGameMode.Mission });
+		VSMsgBoxDialog dialog = null;
+		Assert.True(GameFixture.Until(() => (dialog = UnityEngine.Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
+		IPointerDownHandler tap = dialog;
+		tap.OnPointerDown(null); // the whole first line
+		Assert.Equal(stage.dialogItems[0].content, dialog.textContent_Left.text);
+		tap.OnPointerDown(null);
+		tap.OnPointerDown(null);
+		Assert.Equal(stage.dialogItems[1].content, dialog.textContent_Right.text);
+		tap.OnPointerDown(null); // closed after the last: the quests come next
+		Battle();
+		Assert.True(VSWorldData.dialogPlay.IsPlayed(stage));
+		Assert.Null(VSDialog.Find(VSDialogCondition.Battle, 2));
+		Assert.Contains("M2Battle-Battle", CibaXmlSavingFile.LoadData<VSDialogPlayData>(VSDialogPlayData.filename).play);
+	}
+
+	// ---- rules ----------------------------------------------------------------------------------
+
+	[Fact]
+	public void BattleCheck_UnitsThatDifferFromTheServerWithholdTheResult()
+	{
+		Fleet();
+		WorldData.units.Get("Human_Bomber").level = 5; // changed in memory, not on the server
+		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
+		VS2BattleMain battle = Battle();
+		Assert.Equal(-10, GameClient.errorRspCode);
+
+		battle.BaseDestroy(1);
+		Assert.True(GameFixture.Until(() => battle.netProblemGameStop.errorShown));
+		UnityPlayerLoop.RunFrames(60);
+		Assert.False(battle.uiWin.gameObject.activeSelf);
+		Assert.Equal(0, VSWorldData.missionPass.GetStarCount(1, 0));
+	}
+
+	[Fact]
+	public void MissionInfo_RefusesAFastFightBelowThreeStarsOrWithoutTokensAndABattleWithoutFuel()
+	{
+		Fleet();
+		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
+		Tap(box.buttonFastBattle3);
+		Assert.Equal(CibaLocalization.GetScene("Msg", "FastBattle3StarNeed"), box.buttonFastBattle3.errorMsg);
+
+		Return(Win(new BattleEnterInfo { id = 3, mode = VSGameMode.Mission }));
+		box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 3, mode = VSGameMode.Mission });
+		Tap(box.buttonFastBattle3);
+		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "AmountNoEnough", CibaLocalization.Get("PlayerItem", "FastFightToken")), box.buttonFastBattle3.errorMsg);
+
+		WorldData.playerInfo.fuel = (int)ConfigMisc._.BattleFuelCost - 1; // as if spent
+		Tap(box.buttonBattle);
+		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughFuel"), box.buttonBattle.errorMsg);
+		UnityPlayerLoop.RunFrames(10);
+		Assert.Equal("VSLobby", SceneManager.GetActiveScene().name);
+		Assert.Equal(100, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+	}
+
+	[Fact]
+	public void Endless_BattleCheckRefusesAMissionThatDoesNotFitItsLevel()
+	{
+		Fleet();
+		LobbyPageManager.instance.Show("Endless");
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
+		VSWorldData.endless.mission.level += 5; // changed in memory
+		Tap(((VSEndlessPage)LobbyPageManager.CurPage).buttonStart);
+		Assert.True(GameFixture.Until(() => VSBattleDataChecker.isError));
+		UnityPlayerLoop.RunFrames(10);
+		Assert.Equal(-10, GameClient.errorRspCode);
+		Assert.False(VS2BattleMain.instance.initBattleOK);
+	}
+}

@@ -1,0 +1,472 @@
+// Quests, mail, settlement and the planet book in the booted game (GameFixture): daily, major and
+// random quests moved on by the game's own hooks (VSWorldData.On*, DataAPI requests) and claimed,
+// mails the server stand-in holds (put there by a test-only message), the settlement's money over
+// time and the book's localised text; each checked on the client and in a later pull from the server.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using WelveNo;
+using Xunit;
+
+[Collection(GameCollection.name)]
+public class QuestTests : IDisposable
+{
+	readonly GameFixture game;
+
+	public QuestTests(GameFixture game)
+	{
+		this.game = game;
+	}
+
+	public void Dispose()
+	{
+		// the tests after these find a new guest on the lobby's first page
+		NewGuest();
+	}
+
+	// ---- helpers --------------------------------------------------------------------------------
+
+	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
+
+	static CibaRequest Api(string name, params object[] args)
+	{
+		MethodInfo method = dataAPI.GetMethods().First(m => m.Name == name && m.GetParameters().Length == args.Length
+			&& m.GetParameters().Zip(args, (p, a) => a == null || p.ParameterType.IsInstanceOfType(a)).All(ok => ok));
+		return (CibaRequest)method.Invoke(null, args);
+	}
+
+	/// <summary>A mission passed with that many stars (the request a won battle sends).</summary>
+	static void Pass(int missionId, int star, int diffcult = 0)
+	{
+		Api("Mission_Complete", VSGameMode.Mission, missionId, diffcult, star, missionId.ToString(), null);
+	}
+
+	/// <summary>Runs the lobby for a second (VSLobbyMain's once-a-second VSWorldData.TimeRefresh).</summary>
+	static void Second()
+	{
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
+	}
+
+	/// <summary>Logs a new guest in, as signing out and choosing "guest" does (VSFirstLoading's resets first).</summary>
+	void NewGuest()
+	{
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		GameClient.SignOut();
+		VSWorldData.Init();
+		LobbyPageManager.ClearHistory();
+		game.Boot();
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+	}
+
+	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
+	static JSONObject Server(string msg, string field = null, JSONObject value = null)
+	{
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
+		JSONObject req = GameClient.GenReqJson();
+		if (field != null)
+			req.AddField(field, value);
+		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
+		Assert.True(GameFixture.Until(() => r.isRsp));
+		Assert.Equal(RspState.RspSucc, r.rspState);
+		return r.dataRsp;
+	}
+
+	/// <summary>Puts a mail into the user's mailbox on the server (a test-only message of the stand-in).</summary>
+	static string PutMail(string title, string attachments)
+	{
+		JSONObject mail = new JSONObject("{\"title\":\"" + title + "\",\"text\":\"\",\"sender\":\"HQ\",\"attachments\":" + attachments + "}");
+		return Server("test.mailAdd", "mail", mail)["mailId"].str;
+	}
+
+	/// <summary>A heart beat: the game sends one when it comes back to the foreground.</summary>
+	static void Heart()
+	{
+		CibaRequest heart = null;
+		Action<CibaRequest> onHeart = CibaNetworkTime.onHeart;
+		CibaNetworkTime.onHeart = r => { heart = r; onHeart(r); };
+		UnityPlayerLoop.SetPaused(true);
+		UnityPlayerLoop.SetPaused(false);
+		Assert.True(GameFixture.Until(() => heart != null));
+		CibaNetworkTime.onHeart = onHeart;
+	}
+
+	/// <summary>Shows a lobby page (or, with show false, waits for it) and returns it once shown.</summary>
+	static T ShowPage<T>(string name, bool show = true) where T : LobbyPagePanel
+	{
+		if (show)
+			LobbyPageManager.instance.Show(name);
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == name, 5));
+		return LobbyPageManager.instance.FindPage(name).GetComponent<T>();
+	}
+
+	static MailListPanel ShowMailPage(int count)
+	{
+		LobbyPageManager.instance.Show("Mail");
+		MailListPanel list = LobbyPageManager.instance.FindPage("Mail").GetComponent<VSMailPage>().mainPanel.commonList;
+		Assert.True(GameFixture.Until(() => LobbyPageManager.instance.curPage.name == "Mail"
+			&& list.nodeList.childCount == count && list.buttonClaimAll.gameObject.activeSelf));
+		return list;
+	}
+
+	static MailGridPanel Grid(MailListPanel list, string title)
+	{
+		return list.nodeList.GetComponentsInChildren<MailGridPanel>().First(g => g.dataMail.title == title);
+	}
+
+	static JSONObject ById(JSONObject list, string key, string value)
+	{
+		return list.list.First(e => e[key].ToString().Trim('"') == value);
+	}
+
+	// ---- jobs -----------------------------------------------------------------------------------
+
+	[Fact]
+	public void DailyQuests_ProgressFromHooks_Claim_ProgressRewardChest()
+	{
+		NewGuest();
+		DataDailyQuestList daily = VSWorldData.dailyQuests;
+		Assert.Equal(3, daily.totalCount);
+		Assert.False(VSWorldData.HasQuestComplete());
+
+		// 30 fuel spent (FuelUse, count 30) and three mission wins (AnyMissionBattleWin, count 3)
+		Api("PlayerInfo_FuelCost", 30);
+		VSWorldData.OnGameWin(VSGameMode.Mission, 0, 1, 3, 3, new List<IReward>());
+		Assert.True(VSWorldData.HasQuestComplete());
+		List<DataQuestBase> done = daily.GetQuestList().Where(q => q.isComplete).ToList();
+		Assert.Equal(2, done.Count);
+
+		List<IReward> rewards;
+		foreach (DataQuestBase q in done)
+			Assert.True(q.dtrl.Claim(out rewards));
+		Assert.Equal(2, daily.completeCount);
+		Assert.Single(daily.GetQuestList());
+
+		// the chest for two quests done opens once; the one for three stays shut
+		Assert.True(daily.ProgressRewardClaim(0, out rewards));
+		Assert.Equal(10, rewards[0].amount);
+		Assert.False(daily.ProgressRewardClaim(0, out rewards));
+		Assert.False(daily.ProgressRewardClaim(1, out rewards));
+		Assert.Equal(2000, VSWorldData.account.money);
+		Assert.Equal(10, VSWorldData.account.crystal);
+
+		JSONObject pull = Server("userData.allPull4");
+		Assert.True(ById(pull["dailyQuests"], "id", "0")["c"].b);
+		Assert.True(ById(pull["dailyQuests"], "id", "1")["c"].b);
+		Assert.False(ById(pull["dailyQuests"], "id", "2")["c"].b);
+		Assert.Equal("1,0", ById(pull["playerStates"], "n", DataDailyQuestList.stateDailyQuestProgressRewardClaim)["s"].str);
+		Assert.Equal(2, (int)ById(pull["playerItems"], "n", "FastFightToken")["a"].n);
+		JSONObject account = Server("account.pull")["account"];
+		Assert.Equal("2000", account["moneyStr"].str);
+		Assert.Equal("10", account["crystalStr"].str);
+	}
+
+	[Fact]
+	public void MajorQuests_MissionChainAndBaseLevelChain_ClaimMajor()
+	{
+		NewGuest();
+		DataMajorQuestMission mission = VSWorldData.normalQuests.majorMission;
+		DataMajorQuestBaseLevel baseLevel = VSWorldData.normalQuests.majorBaseLevel;
+		Assert.Equal(1, mission.info.missionId);
+		Assert.Equal(2, baseLevel.info.paramInt);
+
+		// mission 1 won: the mission chain's quest is done; claimed, the chain moves on to mission 2
+		Pass(1, 3);
+		VSWorldData.OnGameWin(VSGameMode.Mission, 0, 1, 3, 1, new List<IReward>());
+		Assert.True(mission.isComplete);
+		List<IReward> rewards;
+		Assert.True(mission.dtrl.Claim(out rewards));
+		Assert.Equal(1000, rewards[0].amount);
+		Assert.Equal(2, mission.info.missionId);
+		Assert.False(mission.isComplete);
+
+		// base level 2 reached: the base-level chain's quest is done; claimed, it moves on to level 3
+		Api("PlayerBase_ExpAdd", ConfigCommon._.PlayerBaseLevelExpRequire.GetInt(1));
+		Assert.True(UnityPlayerLoop.RunUntil(() => baseLevel.isComplete, 3));
+		Assert.Equal(2, VSWorldData.playerBase.level);
+		Assert.True(baseLevel.dtrl.Claim(out rewards));
+		Assert.Equal(3, baseLevel.info.paramInt);
+		Assert.False(baseLevel.isComplete);
+		Assert.Equal(3000, VSWorldData.account.money);
+
+		JSONObject states = Server("userData.allPull4")["playerStates"];
+		Assert.Equal("0,2,0,0", ById(states, "n", DataMajorQuestMission.stateMajorQuest)["s"].str);
+		Assert.Equal("3,0,0", ById(states, "n", DataMajorQuestBaseLevel.stateMajorQuest)["s"].str);
+		Assert.Equal("3000", Server("account.pull")["account"]["moneyStr"].str);
+	}
+
+	[Fact]
+	public void RandomQuests_MadeFromTemplatesOnceMissionsArePassed_ClaimFillsTheSlotAgain()
+	{
+		NewGuest();
+		DataRandomQuestList random = VSWorldData.randomQuests;
+		Second();
+		Assert.Equal(0, random.validCount);
+
+		// the first missions passed, mission 3 with two stars: a quest to get its third star comes
+		// first, two more of other kinds by weight
+		Pass(1, 3);
+		Pass(2, 3);
+		Pass(3, 2);
+		Pass(4, 3);
+		Second();
+		Assert.Equal(3, random.validCount);
+		Assert.Equal(3, random.list.Select(q => q.info.quest).Distinct().Count());
+		DataRandomQuest star = random.list.Single(q => q.info.quest == QuestType.Mission3Star);
+		Assert.Equal(3, star.info.missionId);
+		InfoReward money = star.info.rewards[1], blueprints = star.info.rewards[2];
+		Assert.True(money.amount > 0);
+		Assert.True(blueprints.amount > 0 && blueprints.name != string.Empty);
+		int slot = star.id, moneyAmount = money.amount, blueprintAmount = blueprints.amount;
+		string blueprintName = blueprints.name;
+
+		Pass(3, 3);
+		VSWorldData.OnGameWin(VSGameMode.Mission, 0, 3, 3, 1, new List<IReward>());
+		List<IReward> rewards;
+		Assert.True(star.dtrl.Claim(out rewards));
+		Assert.Equal(3, rewards.Count);
+		Assert.Equal(moneyAmount, VSWorldData.account.money);
+		Assert.Equal(3, random.validCount);
+		Assert.NotEqual(QuestType.Mission3Star, star.info.quest);
+
+		JSONObject quest = ById(Server("userData.allPull4")["randomQuests"], "id", slot.ToString());
+		Assert.True(quest["v"].b);
+		Assert.Equal(star.templateParam.templateId, (int)quest["tid"].n);
+		Assert.Equal(moneyAmount.ToString(), Server("account.pull")["account"]["moneyStr"].str);
+		Assert.Equal(blueprintAmount, (int)ById(Server("userData.allPull2")["genericUnits"], "n", blueprintName)["b"].n);
+	}
+
+	[Fact]
+	public void Settlement_MoneyPerHourUpToItsCap_CollectAndCollectTwiceAfterVideo()
+	{
+		NewGuest();
+		VSSettlementData settlement = VSWorldData.settlement;
+		Pass(1, 3);
+		Pass(2, 3);
+		Second();
+		Assert.True(settlement.settlements[0].isOn && settlement.settlements[1].isOn && !settlement.settlements[2].isOn);
+		Assert.False(settlement.HasMoneyAmount());
+
+		// two hours later: 100 and 120 an hour; collected on the settlement page
+		settlement.lastMoneyAdd = settlement.lastMoneyAdd.AddHours(-2);
+		Second();
+		Assert.Equal(200, settlement.settlements[0].money);
+		Assert.Equal(240, settlement.settlements[1].money);
+		VSSettlementPanel panel = ShowPage<VSSettlementPage>("Settlement").mainPanel;
+		panel.buttonCollect.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(440, VSWorldData.account.money);
+		Assert.Equal(0, settlement.settlements[0].money);
+
+		// a day later: the money stops at 8 hours' worth; after a video it is collected twice over
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		settlement.lastMoneyAdd = settlement.lastMoneyAdd.AddHours(-24);
+		Second();
+		Assert.Equal(800, settlement.settlements[0].money);
+		Assert.Equal(960, settlement.settlements[1].money);
+		Assert.True(UnityPlayerLoop.RunUntil(() => panel.buttonCollect2.interactable, 1));
+		panel.buttonCollect2.GetComponent<Button>().onClick.Invoke();
+		Assert.True(GameFixture.Until(() => VSWorldData.account.money == 440 + 2 * 1760));
+
+		Assert.Equal("3960", Server("account.pull")["account"]["moneyStr"].str);
+		VSSettlementData saved = CibaXmlSavingFile.LoadData<VSSettlementData>(VSSettlementData.filename);
+		Assert.Equal(0, saved.settlements[0].money);
+		Assert.Equal(settlement.lastMoneyAdd, saved.lastMoneyAdd);
+	}
+
+	[Fact]
+	public void Book_TappedPlanetShowsItsLocalisedText()
+	{
+		PlantManager planet = new GameObject("Planet").AddComponent<PlantManager>();
+		planet.plantName = "Plant1";
+		PointerEventData tap = new PointerEventData(EventSystem.current) { position = new Vector2(5, 5), pressPosition = new Vector2(0, 0) };
+		planet.OnPointerDown(tap);
+		UnityPlayerLoop.RunFrames(3);
+		planet.OnPointerUp(tap);
+
+		BookMainPanel panel = ShowPage<VSBookPage>("Book", false).mainPanel;
+		Assert.Equal("母星：艦隊出發的港口。", panel.text.text);
+		UnityEngine.Object.Destroy(planet.gameObject);
+	}
+
+	[Fact]
+	public void Mail_OpenClaimDelete_ClaimAllDeleteAll_NewMailCountFromHeart()
+	{
+		NewGuest();
+		PutMail("Supplies", "[{\"c\":\"Account\",\"n\":\"Money\",\"a\":500},{\"c\":\"PlayerItem\",\"n\":\"FuelBox\",\"a\":1}]");
+		PutMail("Bonus", "[{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":7}]");
+		PutMail("News", "[]");
+		Heart();
+		Assert.Equal(3, VSWorldData.heart.newMailCount);
+		Assert.True(VSWorldData.HasNewMail());
+
+		// the mail page lists them; a tap on the plain one opens it, its window deletes it
+		MailListPanel list = ShowMailPage(3);
+		MailGridPanel news = Grid(list, "News");
+		news.GetComponent<Button>().onClick.Invoke();
+		Assert.True(news.dataMail.open);
+		VSMsgBoxMailInfo box = VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSMsgBoxMailInfo>();
+		Assert.Equal("News", box.textTitle.text);
+		Assert.True(box.buttonDelete.gameObject.activeSelf);
+		box.buttonDelete.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(2, VSWorldData.mails.list.Count);
+
+		// one mail claimed in its window, then "claim all" takes the other, "delete all" clears both
+		MailGridPanel supplies = Grid(list, "Supplies");
+		supplies.GetComponent<Button>().onClick.Invoke();
+		box = VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSMsgBoxMailInfo>();
+		box.buttonClaim.GetComponent<Button>().onClick.Invoke();
+		Assert.True(supplies.dataMail.claim);
+		Assert.Equal(500, VSWorldData.account.money);
+		Assert.Equal(1, VSWorldData.items.Get("FuelBox").amount);
+		Assert.Equal(1, VSWorldData.heart.newMailCount);
+		list.buttonClaimAll.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(7, VSWorldData.account.crystal);
+		Assert.Equal(0, VSWorldData.heart.newMailCount);
+		list.buttonDeleteAll.GetComponent<Button>().onClick.Invoke();
+		Assert.Empty(VSWorldData.mails.list);
+
+		Assert.Equal(0, Server("mails.get")["mails"].Count);
+		JSONObject account = Server("account.pull")["account"];
+		Assert.Equal("500", account["moneyStr"].str);
+		Assert.Equal("7", account["crystalStr"].str);
+		Assert.Equal(1, (int)ById(Server("userData.allPull4")["playerItems"], "n", "FuelBox")["a"].n);
+		Heart();
+		Assert.Equal(0, VSWorldData.heart.newMailCount);
+	}
+
+	// ---- rules ----------------------------------------------------------------------------------
+
+	[Fact]
+	public void DailyQuests_ProgressStopsAtTheCount_OnlyTheTargetCounts_ClaimWaits_NewDayResetsAll()
+	{
+		NewGuest();
+		DataDailyQuestList daily = VSWorldData.dailyQuests;
+		DataQuestBase fuel = daily.GetQuestList().First(q => q.info.quest == QuestType.FuelUse);
+		DataQuestBase shop = daily.GetQuestList().First(q => q.info.quest == QuestType.ShopPurchase);
+		List<IReward> rewards;
+		Api("PlayerInfo_FuelCost", 20);
+		Assert.Equal(20, fuel.progress);
+		Assert.False(fuel.dtrl.Claim(out rewards));
+		Api("PlayerInfo_FuelCost", 20);
+		Assert.Equal(30, fuel.progress);
+		VSWorldData.OnShopPurchase("Crystal");
+		Assert.Equal(0, shop.progress);
+		VSWorldData.OnShopPurchase("Money");
+		Assert.True(fuel.dtrl.Claim(out rewards) && shop.dtrl.Claim(out rewards));
+		Assert.True(daily.ProgressRewardClaim(0, out rewards));
+
+		// the next day: progress, claims and the chest start over, on the server too
+		VSWorldData.playerInfo.dailyQuestTime = VSWorldData.playerInfo.dailyQuestTime.AddDays(-1);
+		Second();
+		Assert.Equal(0, daily.completeCount);
+		Assert.Equal(0, fuel.progress);
+		Assert.False(daily.IsProgressRewardClaimed(0));
+		Assert.Equal(CibaNetworkTime.time.Date, VSWorldData.playerInfo.dailyQuestTime);
+		JSONObject pull = Server("userData.allPull4");
+		Assert.All(pull["dailyQuests"].list, q => Assert.True(q["p"].n == 0 && !q["c"].b));
+		Assert.Equal("0,0", ById(pull["playerStates"], "n", DataDailyQuestList.stateDailyQuestProgressRewardClaim)["s"].str);
+		Assert.Equal(CibaDateTime.DateTimeToTimestamp(VSWorldData.playerInfo.dailyQuestTime),
+			Server("userData.allPull1")["playerInfo"]["dailyQuestTS"].str);
+	}
+
+	[Fact]
+	public void MajorQuests_ClaimWaitsForTheQuest_MissionChainEndsAfterTheLastMission()
+	{
+		NewGuest();
+		DataMajorQuestMission mission = VSWorldData.normalQuests.majorMission;
+		List<IReward> rewards;
+		Assert.False(mission.dtrl.Claim(out rewards));
+		VSWorldData.OnGameWin(VSGameMode.Pirate, 0, 0, 3, 1, new List<IReward>());
+		Assert.False(mission.isComplete);
+
+		// each mission passed completes its quest on the next lobby refresh; after mission 4 the chain ends
+		for (int id = 1; id <= 4; id++)
+		{
+			Pass(id, 3);
+			Second();
+			Assert.True(mission.dtrl.Claim(out rewards), "mission " + id);
+		}
+		Second();
+		Assert.True(mission.claimed);
+		Assert.DoesNotContain(mission, VSWorldData.normalQuests.GetQuestList());
+		Assert.Equal("0,4,1,1", ById(Server("userData.allPull4")["playerStates"], "n", DataMajorQuestMission.stateMajorQuest)["s"].str);
+		Assert.Equal("20", Server("account.pull")["account"]["crystalStr"].str);
+	}
+
+	[Fact]
+	public void RandomQuests_ReadBackFromTheServerAsMade_ClaimWaitsForTheQuest()
+	{
+		NewGuest();
+		Pass(1, 3);
+		Pass(2, 3);
+		Pass(3, 2);
+		Pass(4, 3);
+		Second();
+		JSONObject pulled = Server("userData.allPull4")["randomQuests"];
+		foreach (DataRandomQuest made in VSWorldData.randomQuests.list)
+		{
+			DataRandomQuest back = new DataRandomQuest(ById(pulled, "id", made.id.ToString()));
+			Assert.True(back.isValid);
+			Assert.Equal(made.info.quest, back.info.quest);
+			Assert.Equal(made.info.missionId, back.info.missionId);
+			Assert.Equal(made.info.rewards.Select(r => r.name + r.amount), back.info.rewards.Select(r => r.name + r.amount));
+			List<IReward> rewards;
+			Assert.False(made.dtrl.Claim(out rewards));
+		}
+	}
+
+	[Fact]
+	public void Mail_DeleteAllKeepsUnclaimedAttachments_ButtonsRefuseWithNothingLeftToDo()
+	{
+		NewGuest();
+		PutMail("Gift", "[{\"c\":\"Account\",\"n\":\"Money\",\"a\":100}]");
+		PutMail("Note", "[]");
+		MailListPanel list = ShowMailPage(2);
+		list.buttonDeleteAll.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal("Gift", VSWorldData.mails.list.Single().title);
+		Assert.False(list.buttonDeleteAll.interactable);
+		list.buttonDeleteAll.GetComponent<Button>().onClick.Invoke();
+		Assert.Single(VSWorldData.mails.list);
+
+		list.buttonClaimAll.GetComponent<Button>().onClick.Invoke();
+		Assert.False(list.buttonClaimAll.interactable);
+		list.buttonClaimAll.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(100, VSWorldData.account.money);
+		JSONObject mail = Server("mails.get")["mails"].list.Single();
+		Assert.True(mail["claim"].b && mail["open"].b);
+		Assert.Equal("100", Server("account.pull")["account"]["moneyStr"].str);
+	}
+
+	[Fact]
+	public void Settlement_CollectRefusedUnderAnHoursMoney_NothingAccruesWhileACollectAwaitsItsReply()
+	{
+		NewGuest();
+		VSSettlementData settlement = VSWorldData.settlement;
+		Pass(1, 3);
+		Second();
+		VSSettlementPanel panel = ShowPage<VSSettlementPage>("Settlement").mainPanel;
+		settlement.lastMoneyAdd = settlement.lastMoneyAdd.AddMinutes(-30);
+		Second();
+		Assert.Equal(50, settlement.settlements[0].money);
+		panel.buttonCollect.UpdateState();
+		Assert.False(panel.buttonCollect.interactable);
+		panel.buttonCollect.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(50, settlement.settlements[0].money);
+
+		settlement.lastMoneyAdd = settlement.lastMoneyAdd.AddMinutes(-30);
+		Second();
+		panel.buttonCollect.UpdateState();
+		panel.buttonCollect.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(100, VSWorldData.account.money);
+		settlement.lastMoneyAdd = settlement.lastMoneyAdd.AddHours(-2);
+		settlement.Refresh();
+		Assert.Equal(0, settlement.settlements[0].money);
+		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
+		Second();
+		Assert.Equal(200, settlement.settlements[0].money);
+	}
+}
