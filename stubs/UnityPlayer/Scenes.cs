@@ -91,7 +91,7 @@ namespace UnityPlayer
 			{ "VSFirstLoading", new[] { "CibaPopupTextWindow", "CibaModalDialogManager" } },
 			{ "VSLobbyMain", new[] { "LobbyPageLabelBarAnim", "VSAccountStatePanel", "CibaPopupTextWindow", "CibaPopupFixWidthWindow",
 				"CibaPopupFixWindow", "CibaPopupHyperFixWidthWindow", "ScreenLoading" } },
-			{ "VS2BattleMain", new[] { "CibaModalDialogManager", "ScreenLoading", "Pathfinding.RVO.RVOSimulator" } },
+			{ "VS2BattleMain", new[] { "CibaModalDialogManager", "ScreenLoading", "Pathfinding.RVO.RVOSimulator", "CibaMsgScrollManager" } },
 			{ "VSBattleCruiseMain", new[] { "CibaModalDialogManager", "ScreenLoading", "Pathfinding.RVO.RVOSimulator" } },
 		};
 
