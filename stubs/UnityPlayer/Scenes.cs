@@ -76,6 +76,9 @@ namespace UnityPlayer
 					new KeyValuePair<string, string>("panelMainView.panelFleet1.slotsNode", "Slot" + i + ":RectTransform"),
 					new KeyValuePair<string, string>("panelMainView.panelFleet2.slotsNode", "Slot" + i + ":RectTransform"),
 					new KeyValuePair<string, string>("panelFleetEdit", "UnitSlot" + i + ":VSCruiseFleetInUseSlot type=Unit slotId=" + i) })).ToArray() },
+			// the battle scene's values of the turret shields' locks: open once the battle's first 20 seconds are over, as
+			// the quests that ask for the enemy's base destroyed or the player's turrets undamaged need; events lock them
+			{ "VS2BattleMain", new[] { new KeyValuePair<string, string>(string.Empty, " eventTurretShieldLock=False eventPlayerTurretShieldLock=False") } },
 			// the battle's result windows: the three quests with their stars, shown in a panel that fades in
 			{ "VS2BattleWinUI", new[] {
 				new KeyValuePair<string, string>(string.Empty, " textQuest=Quest0,Quest1,Quest2 imageQuest=Star0,Star1,Star2"),

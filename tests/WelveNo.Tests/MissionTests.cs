@@ -195,7 +195,7 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void PveBattle_BasesStandTheEnemyAiBuildsAndTheTimeRunningOutLoses()
+	public void PveBattle_TheEnemyAiBuildsItsUnitsAndTheTurretsFightUntilTheBaseFalls()
 	{
 		Fleet();
 		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
@@ -203,11 +203,15 @@ public class MissionTests : IDisposable
 
 		Assert.Equal(3000, battle.baseHulls[1].hp);
 		Assert.All(new[] { 0, 1, 2 }, c => Assert.True(battle.baseHulls[0].GetBase(c).turret.isAlive));
-		UnityPlayerLoop.frameTime = 0.25f;
-		Assert.True(GameFixture.Until(() => VSBattle.winner >= 0, 60));
+		UnityPlayerLoop.frameTime = 0.1f;
+		Assert.True(GameFixture.Until(() => VSBattle.winner >= 0, 120));
+		// the player builds nothing: the enemy's units destroy the turrets, then the base, before the time runs out
 		Assert.Equal(1, VSBattle.winner);
-		Assert.True(VSBattle.gameTimer > 480);
+		Assert.True(VSBattle.gameTimer < VSBattle.gameTime);
+		Assert.Equal(0, battle.baseHulls[0].curHp);
 		Assert.True(VSBattle.statistics.enemy1Created > 0);
+		Assert.True(VSBattle.statistics.enemy1Dead > 0); // shot down by the turrets
+		Assert.Equal(battle.baseHulls[1].hp, battle.baseHulls[1].curHp);
 		// the loss is reported (mission.fail) and shown: no star
 		Assert.True(GameFixture.Until(() => battle.uiLose.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
 		Assert.Equal(0, VSWorldData.missionPass.GetStarCount(1, 0));

@@ -61,6 +61,7 @@ namespace UnityEngine
 			dst.hideFlags = src.hideFlags;
 			dst.m_activeSelf = src.m_activeSelf;
 			dst.m_isPlaceholder = src.m_isPlaceholder;
+			dst.m_componentsDeclared = src.m_componentsDeclared;
 			map[src] = dst;
 			map[src.m_transform] = dst.m_transform;
 

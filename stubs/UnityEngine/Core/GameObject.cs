@@ -21,6 +21,8 @@ namespace UnityEngine
 		internal SceneData m_scene;
 		/// <summary>Made by the stand-in for missing art or scene objects (see UnityPlayerLoop.CreatePlaceholder).</summary>
 		internal bool m_isPlaceholder;
+		/// <summary>A prefab text's root: its components are the ones the text names, none is added on a GetComponent.</summary>
+		internal bool m_componentsDeclared;
 		/// <summary>A loaded prefab: outside every scene, never active in the hierarchy.</summary>
 		internal bool m_isAsset;
 		string m_tag = "Untagged";
@@ -183,7 +185,7 @@ namespace UnityEngine
 		internal Component FindOrPlaceholder(Type type)
 		{
 			Component found = FindComponent(type);
-			if (found == null && m_isPlaceholder && !m_destroyed && IsAddable(type))
+			if (found == null && m_isPlaceholder && !m_componentsDeclared && !m_destroyed && IsAddable(type))
 			{
 				found = AddComponent(type, UnityPlayerLoop.FillPlaceholders);
 			}
