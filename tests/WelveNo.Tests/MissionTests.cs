@@ -330,6 +330,26 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void Endless_EveryThirdOfSixLevelsIsABossLevelWhoseBossIsBuilt()
+	{
+		Fleet();
+		CibaRequest set = (CibaRequest)dataAPI.GetMethod("PlayerStates_SetStrOne").Invoke(null, new object[] { "EndlessBestLevel", "3" });
+		Assert.True(GameFixture.Until(() => set.isRsp));
+		VSWorldData.endless.GenNextLevel();
+		Assert.Contains("MEBoss,Alien_", VSWorldData.endless.mission.eventList);
+		Assert.Equal(2, VSWorldData.endless.mission.faction);
+
+		LobbyPageManager.instance.Show("Endless");
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
+		Tap(((VSEndlessPage)LobbyPageManager.CurPage).buttonStart);
+		VS2BattleMain battle = Battle();
+		UnityPlayerLoop.frameTime = 0.1f;
+		Assert.True(GameFixture.Until(() => VSBattle.statistics.enemy1BossCreated > 0, 30));
+		UnityPlayerLoop.RunFrame();
+		Assert.True(battle.eventTurretShieldLock); // the enemy's turrets are shielded while its boss lives
+	}
+
+	[Fact]
 	public void StoryDialog_PlaysBeforeTheMissionsFirstBattleOnly()
 	{
 		Fleet();
