@@ -11,6 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using WelveNo;
 using Xunit;
+using static GameFixture;
 
 [Collection(GameCollection.name)]
 public class FleetTests : IDisposable
@@ -42,36 +43,6 @@ public class FleetTests : IDisposable
 		VSWorldData.Init();
 		LobbyPageManager.ClearHistory();
 		game.Boot();
-	}
-
-	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
-	static JSONObject Server(string msg, string field = null, JSONObject value = null)
-	{
-		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
-		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
-		JSONObject req = GameClient.GenReqJson();
-		if (field != null)
-			req.AddField(field, value);
-		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
-		Assert.True(GameFixture.Until(() => r.isRsp));
-		Assert.True(r.rspState == RspState.RspSucc, msg + ": " + r.rspCode + " " + RspCode.GetMsg(r.rspCode));
-		return r.dataRsp;
-	}
-
-	/// <summary>Mails the attachments (JSON rewards) to the player, who claims them.</summary>
-	static void Grant(string attachments)
-	{
-		string id = Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Grant\",\"text\":\"\",\"attachments\":[" + attachments + "]}"))["mailId"].str;
-		CibaRequest get = VSWorldData.MailGet();
-		Assert.True(GameFixture.Until(() => get.isRsp));
-		dataAPI.GetMethod("Mail_Claim").Invoke(null, new object[] { VSWorldData.mails.list.First(m => m.id == id) });
-		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
-	}
-
-	/// <summary>Runs the lobby for a second (VSLobbyMain's once-a-second VSWorldData.TimeRefresh).</summary>
-	static void Second()
-	{
-		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
 	}
 
 	/// <summary>Grants the attachments and the exp of base level 2, which the lobby's timer then levels the base up to.</summary>

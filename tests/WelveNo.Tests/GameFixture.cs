@@ -18,6 +18,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using CibaLua;
 using UnityEngine;
@@ -107,6 +108,36 @@ public sealed class GameFixture : IDisposable
 			Thread.Sleep(1);
 		}
 		return done();
+	}
+
+	/// <summary>Waits for the queued requests, then asks the server (a later pull); the reply must succeed.</summary>
+	public static JSONObject Server(string msg, string field = null, JSONObject value = null)
+	{
+		Assert.True(Until(() => !GameClient.ANRequestManager.inBusy));
+		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
+		JSONObject req = GameClient.GenReqJson();
+		if (field != null)
+			req.AddField(field, value);
+		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
+		Assert.True(Until(() => r.isRsp));
+		Assert.True(r.rspState == RspState.RspSucc, msg + ": " + r.rspCode + " " + RspCode.GetMsg(r.rspCode));
+		return r.dataRsp;
+	}
+
+	/// <summary>Mails the attachments (JSON rewards) to the player (a test-only message of the server stand-in), who claims them.</summary>
+	public static void Grant(string attachments)
+	{
+		string id = Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Grant\",\"text\":\"\",\"attachments\":[" + attachments + "]}"))["mailId"].str;
+		CibaRequest get = VSWorldData.MailGet();
+		Assert.True(Until(() => get.isRsp));
+		typeof(GameClient).Assembly.GetType("DataAPI").GetMethod("Mail_Claim").Invoke(null, new object[] { VSWorldData.mails.list.First(m => m.id == id) });
+		Assert.True(Until(() => !GameClient.ANRequestManager.inBusy));
+	}
+
+	/// <summary>A second and a bit of game time.</summary>
+	public static void Second()
+	{
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
 	}
 
 	public void Dispose()

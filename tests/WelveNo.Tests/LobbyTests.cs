@@ -50,7 +50,7 @@ public class LobbyTests
 	/// <summary>Runs the lobby for a second (VSLobbyMain's VSWorldData.TimeRefresh), then waits for the server's answers.</summary>
 	static void Second()
 	{
-		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
+		GameFixture.Second();
 		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
 	}
 

@@ -13,6 +13,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using WelveNo;
 using Xunit;
+using static GameFixture;
 
 [Collection(GameCollection.name)]
 public class MissionTests : IDisposable
@@ -41,30 +42,6 @@ public class MissionTests : IDisposable
 	}
 
 	// ---- helpers --------------------------------------------------------------------------------
-
-	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
-	static JSONObject Server(string msg, string field = null, JSONObject value = null)
-	{
-		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
-		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
-		JSONObject req = GameClient.GenReqJson();
-		if (field != null)
-			req.AddField(field, value);
-		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
-		Assert.True(GameFixture.Until(() => r.isRsp));
-		Assert.True(RspState.RspSucc == r.rspState, msg + " " + r.rspCode);
-		return r.dataRsp;
-	}
-
-	/// <summary>Mails the attachments (JSON rewards) to the player, who claims them.</summary>
-	static void Grant(string attachments)
-	{
-		string id = Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Grant\",\"text\":\"\",\"attachments\":[" + attachments + "]}"))["mailId"].str;
-		CibaRequest get = VSWorldData.MailGet();
-		Assert.True(GameFixture.Until(() => get.isRsp));
-		dataAPI.GetMethod("Mail_Claim").Invoke(null, new object[] { VSWorldData.mails.list.First(m => m.id == id) });
-		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
-	}
 
 	/// <summary>The player's fleet: blueprints and money granted, the units unlocked and chosen.</summary>
 	static void Fleet()

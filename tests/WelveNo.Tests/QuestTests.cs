@@ -11,6 +11,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using WelveNo;
 using Xunit;
+using static GameFixture;
 
 [Collection(GameCollection.name)]
 public class QuestTests : IDisposable
@@ -45,12 +46,6 @@ public class QuestTests : IDisposable
 		Api("Mission_Complete", VSGameMode.Mission, missionId, diffcult, star, missionId.ToString(), null);
 	}
 
-	/// <summary>Runs the lobby for a second (VSLobbyMain's once-a-second VSWorldData.TimeRefresh).</summary>
-	static void Second()
-	{
-		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
-	}
-
 	/// <summary>Logs a new guest in, as signing out and choosing "guest" does (VSFirstLoading's resets first).</summary>
 	void NewGuest()
 	{
@@ -60,20 +55,6 @@ public class QuestTests : IDisposable
 		LobbyPageManager.ClearHistory();
 		game.Boot();
 		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
-	}
-
-	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
-	static JSONObject Server(string msg, string field = null, JSONObject value = null)
-	{
-		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
-		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
-		JSONObject req = GameClient.GenReqJson();
-		if (field != null)
-			req.AddField(field, value);
-		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
-		Assert.True(GameFixture.Until(() => r.isRsp));
-		Assert.Equal(RspState.RspSucc, r.rspState);
-		return r.dataRsp;
 	}
 
 	/// <summary>Puts a mail into the user's mailbox on the server (a test-only message of the stand-in).</summary>

@@ -14,6 +14,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using WelveNo;
 using Xunit;
+using static GameFixture;
 
 [Collection(GameCollection.name)]
 public class ShopTests : IDisposable
@@ -46,20 +47,6 @@ public class ShopTests : IDisposable
 		GameClient.SignOut();
 		VSWorldData.Init();
 		game.Boot();
-	}
-
-	/// <summary>Waits for the queued requests, then asks the server (a later pull).</summary>
-	static JSONObject Server(string msg, string field = null, JSONObject value = null)
-	{
-		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
-		Assert.True(GameClient.ANRequestManager.isReady, GameClient.ANRequestManager.errorMsg);
-		JSONObject req = GameClient.GenReqJson();
-		if (field != null)
-			req.AddField(field, value);
-		CibaRequest r = GameClient.RTRequestManager.Get(true).Start(msg, req);
-		Assert.True(GameFixture.Until(() => r.isRsp));
-		Assert.Equal(RspState.RspSucc, r.rspState);
-		return r.dataRsp;
 	}
 
 	static string ServerAccount(string type)
