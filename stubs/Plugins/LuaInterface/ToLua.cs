@@ -329,51 +329,6 @@ namespace LuaInterface
 			PushAny(L, obj);
 		}
 
-		public static void Push(IntPtr L, UnityEngine.Object obj)
-		{
-			PushAny(L, obj);
-		}
-
-		public static void Push(IntPtr L, Enum e)
-		{
-			PushAny(L, e);
-		}
-
-		public static void Push(IntPtr L, Vector3 v3)
-		{
-			PushAny(L, v3);
-		}
-
-		public static void Push(IntPtr L, Vector2 v2)
-		{
-			PushAny(L, v2);
-		}
-
-		public static void Push(IntPtr L, Color clr)
-		{
-			PushAny(L, clr);
-		}
-
-		public static void Push(IntPtr L, Bounds bound)
-		{
-			PushAny(L, bound);
-		}
-
-		public static void Push(IntPtr L, Array array)
-		{
-			PushAny(L, array);
-		}
-
-		public static void Push(IntPtr L, IEnumerator iter)
-		{
-			PushAny(L, iter);
-		}
-
-		public static void Push(IntPtr L, Delegate ev)
-		{
-			PushAny(L, ev);
-		}
-
 		public static void PushObject(IntPtr L, object o)
 		{
 			PushAny(L, o);
