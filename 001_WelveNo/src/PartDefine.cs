@@ -256,26 +256,9 @@ public class PartDefine
     // 模型引用及其缩放、颜色; 未指定颜色时alpha为0
     public static void GetModelRef(string partName, out string modelRef, out float modelScale, out Color modelColor)
     {
-        modelRef = string.Empty;
-        modelScale = 0;
-        modelColor = new Color(0, 0, 0, 0);
-        string xpath = "/Part/ModelRef";
         XmlDocument doc;
-        if (m_Dict.TryGetValue(partName, out doc))
-        {
-            XmlElement node = (XmlElement)doc.SelectSingleNode(xpath);
-            if (node == null)
-            {
-                return;
-            }
-            modelRef = node.ReadAttrStr("name", string.Empty);
-            modelScale = node.ReadAttrFloat("scale", 0);
-            string color = node.ReadAttrStr("color", string.Empty);
-            if (color != string.Empty)
-            {
-                modelColor = CibaColor.HexStrToColor(color);
-            }
-        }
+        m_Dict.TryGetValue(partName, out doc);
+        SimpleUnitDefine.ReadModelRef(doc == null ? null : (XmlElement)doc.SelectSingleNode("/Part/ModelRef"), out modelRef, out modelScale, out modelColor);
     }
 
     public static string GetIcon(string partName)

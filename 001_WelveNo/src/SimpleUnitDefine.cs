@@ -51,15 +51,15 @@ public class SimpleUnitDefine
     // 模型引用及其缩放、颜色; 未指定颜色时alpha为0, 没有引用时为空串(使用同名模型)
     public static void GetModelRef(XmlDocument doc, out string modelRef, out float modelScale, out Color modelColor)
     {
+        ReadModelRef(doc == null ? null : (XmlElement)doc.SelectSingleNode("/SimpleUnit/ModelRef"), out modelRef, out modelScale, out modelColor);
+    }
+
+    // ModelRef节点的名字、缩放、颜色; 没有节点时为空串、0、alpha为0的颜色
+    public static void ReadModelRef(XmlElement node, out string modelRef, out float modelScale, out Color modelColor)
+    {
         modelRef = string.Empty;
         modelScale = 0;
         modelColor = new Color(0, 0, 0, 0);
-        if (doc == null)
-        {
-            return;
-        }
-        string xpath = "/SimpleUnit/ModelRef";
-        XmlElement node = (XmlElement)doc.SelectSingleNode(xpath);
         if (node == null)
         {
             return;
