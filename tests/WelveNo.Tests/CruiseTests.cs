@@ -376,13 +376,7 @@ public class CruiseTests : IDisposable
 		NewUser(() => UserAPI.SignIn(phone, string.Empty, "pw"));
 		Assert.Equal(defender, GameClient.dataUser.id);
 		long money = WorldData.account.money;
-		CibaRequest heart = null;
-		Action<CibaRequest> onHeart = CibaNetworkTime.onHeart;
-		CibaNetworkTime.onHeart = r => { heart = r; onHeart(r); };
-		UnityPlayerLoop.SetPaused(true);
-		UnityPlayerLoop.SetPaused(false);
-		Assert.True(GameFixture.Until(() => heart != null));
-		CibaNetworkTime.onHeart = onHeart;
+		GameFixture.Heart();
 		Assert.Equal(1, VSWorldData.heart.pvpDefenceNoticeCount);
 		ShowCruisePage();
 		Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown("MessageBoxCruisePVPDefenceNotice") && !GameClient.ANRequestManager.inBusy));

@@ -134,6 +134,18 @@ public sealed class GameFixture : IDisposable
 		Assert.True(Until(() => !GameClient.ANRequestManager.inBusy));
 	}
 
+	/// <summary>A heart beat: the game sends one when it comes back to the foreground.</summary>
+	public static void Heart()
+	{
+		CibaRequest heart = null;
+		Action<CibaRequest> onHeart = CibaNetworkTime.onHeart;
+		CibaNetworkTime.onHeart = r => { heart = r; onHeart(r); };
+		UnityPlayerLoop.SetPaused(true);
+		UnityPlayerLoop.SetPaused(false);
+		Assert.True(Until(() => heart != null));
+		CibaNetworkTime.onHeart = onHeart;
+	}
+
 	/// <summary>A second and a bit of game time.</summary>
 	public static void Second()
 	{

@@ -64,18 +64,6 @@ public class QuestTests : IDisposable
 		return Server("test.mailAdd", "mail", mail)["mailId"].str;
 	}
 
-	/// <summary>A heart beat: the game sends one when it comes back to the foreground.</summary>
-	static void Heart()
-	{
-		CibaRequest heart = null;
-		Action<CibaRequest> onHeart = CibaNetworkTime.onHeart;
-		CibaNetworkTime.onHeart = r => { heart = r; onHeart(r); };
-		UnityPlayerLoop.SetPaused(true);
-		UnityPlayerLoop.SetPaused(false);
-		Assert.True(GameFixture.Until(() => heart != null));
-		CibaNetworkTime.onHeart = onHeart;
-	}
-
 	/// <summary>Shows a lobby page (or, with show false, waits for it) and returns it once shown.</summary>
 	static T ShowPage<T>(string name, bool show = true) where T : LobbyPagePanel
 	{
