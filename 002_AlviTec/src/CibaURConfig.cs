@@ -31,7 +31,7 @@ public class CibaURConfig {
     public static string assetBundleAssetsListFilePostfix = ".assets";
     public static string assetBundleMD5FilePostfix = ".md5";
     public static string gzFilePostfix = ".za";
-    public static string localFileMd5Key = "REPLACE_WITH_LOCAL_FILE_MD5_KEY_HEX";
+    public static string localFileMd5Key = "86D3FA36075E383F16C397B09794F1FD";
 
     public static string streamingAssetSourceDirName = "StreamingAssets";
     public static string bundleSourcePath = "Assets/Bundle";

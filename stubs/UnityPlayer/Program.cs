@@ -150,7 +150,7 @@ namespace UnityPlayer
 		}
 
 		/// <summary>Taps the button on the active object named name if it can be tapped now.</summary>
-		static bool Press(string name)
+		public static bool Press(string name)
 		{
 			foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
 				foreach (Button button in root.GetComponentsInChildren<Button>())

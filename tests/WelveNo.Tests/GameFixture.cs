@@ -6,21 +6,15 @@
 // A test that needs a new user or leaves the lobby calls GameClient.SignOut() and/or game.Boot()
 // (a new guest, if signed out, logs in and the lobby loads again); leave the game in the lobby.
 //
-// The boot begins behind the resource-integrity check, which stops the real boot (the key,
-// CibaURConfig.localFileMd5Key, is the placeholder): the fixture leaves the persistent URData as
-// the extraction leaves it (index copied, bundles unpacked, no .md5 records), then runs the rest of
-// VSFirstLoading.Start's steps in its order through the game's own code. The tamper-proofing file
-// verify loop (CibaTPProtector.StartVerifyLoop) is not started: the boot starts it only after the
-// updater, and it checks the files against the .md5 records that the missing key would sign.
+// The boot is the start program's: the scene VSFirstLoading (UnityPlayer.Scenes) runs its steps,
+// extraction of the updatable resources included, and the Guest button is tapped as the player's
+// --press does.
 // Needs `npm ci` in stubs/GameServer.
 using System;
-using System.Collections;
 using System.Diagnostics;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Threading;
-using CibaLua;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using WelveNo;
@@ -35,8 +29,6 @@ public class GameCollection : ICollectionFixture<GameFixture>
 public sealed class GameFixture : IDisposable
 {
 	public readonly GameServerFixture server = new GameServerFixture();
-	/// <summary>The game's (internal) HelperAPI.</summary>
-	static readonly Type helperAPI = typeof(GameClient).Assembly.GetType("HelperAPI");
 
 	public GameFixture()
 	{
@@ -46,55 +38,23 @@ public sealed class GameFixture : IDisposable
 		UnityPlayerLoop.persistentDataPath = server.persistentDataPath;
 		UnityPlayerLoop.sceneLoader = UnityPlayer.Scenes.Load;
 		CibaServerINI.instance.LoadResource("Data/Net/Server"); // read once per process: this server's port
-
-		// what the extraction leaves in the persistent URData (CibaURFileUpdater.ExtractResource)
-		string from = CibaURConfig.urStreamingAssetRuntimePath, to = CibaURConfig.updatableResourcePath;
-		Directory.CreateDirectory(to);
-		File.Copy(from + "/index.list", CibaURConfig.updatableResourceIndexPath);
-		foreach (string line in File.ReadAllLines(CibaURConfig.updatableResourceIndexPath))
-		{
-			if (line.StartsWith("!!") || line.Trim() == string.Empty)
-				continue;
-			string name = line.Split('|')[0];
-			Directory.CreateDirectory(Path.GetDirectoryName(to + "/" + name));
-			if (CibaAssetBundleExt.IsAssetBundleExtension(Path.GetExtension(name)))
-				GZipTool.Decompress(from + "/" + name + CibaURConfig.gzFilePostfix, to + "/" + name, 4096, 6);
-			else
-				File.Copy(from + "/" + name, to + "/" + name);
-		}
-
-		GameObject host = new GameObject("Boot");
-		UnityEngine.Object.DontDestroyOnLoad(host);
-		BootHost boot = host.AddComponent<BootHost>();
-		UnityPlayerLoop.realTime = true; // the connection is made in wall-clock time
-		Assert.True(UnityPlayerLoop.RunUntil(() => boot.done || boot.error != null, 20), "boot timed out at " + boot.step);
-		Assert.True(boot.error == null, boot.error);
-		UnityPlayerLoop.realTime = false;
+		UnityPlayerLoop.realTime = true; // the first connection is made in wall-clock time
 		Boot();
+		UnityPlayerLoop.realTime = false;
 	}
 
-	/// <summary>Logs a new guest in (as VSFirstLoading does after the user chose "guest") and loads the lobby.</summary>
+	/// <summary>Loads the lobby anew: after a sign-out by the start, the scene VSFirstLoading, where a new guest taps the Guest
+	/// button and a saved user logs in; else as a battle's end loads it.</summary>
 	public void Boot()
 	{
-		GameClient.autoReloginAllowRspCode = new int[0];
-		GameClient.autoReloginTime = 5;
-		GameClient.LoadLocalUserId();
-		if (GameClient.dataUser.id == string.Empty)
-		{
-			CibaRequest guest = UserAPI.NewGuest();
-			Assert.True(Until(() => guest.isRsp));
-			Assert.Equal(RspState.RspSucc, guest.rspState);
-		}
-		GameClient.Login();
-		Assert.True(Until(() => GameClient.isLoginOK || GameClient.isLoginError));
-		Assert.True(GameClient.isLoginOK, GameClient.errorMsg);
-		VSFirstLoading.gameInitAndLoginOK = true;
-
-		// the scene the boot loads (activated once the login is done)
 		object lobby = VSLobbyMain.instance;
-		SceneManager.LoadScene("VSLobby");
-		Assert.True(Until(() => VSLobbyMain.instance != null && (object)VSLobbyMain.instance != lobby && LobbyPageManager.instance.curPage != null
-			|| GameClient.isLoginError));
+		SceneManager.LoadScene(GameClient.isLoginOK ? "VSLobby" : UnityPlayer.Scenes.first);
+		bool pressed = false;
+		Assert.True(Until(() =>
+		{
+			pressed = pressed || UnityPlayer.Program.Press("buttonGuestEnter");
+			return VSLobbyMain.instance != null && (object)VSLobbyMain.instance != lobby && LobbyPageManager.instance.curPage != null;
+		}, 30), GameClient.errorMsg);
 		Assert.True(GameClient.isLoginOK, GameClient.errorMsg);
 	}
 
@@ -157,114 +117,5 @@ public sealed class GameFixture : IDisposable
 		UnityPlayerLoop.Reset();
 		UnityPlayerLoop.realTime = true;
 		server.Dispose();
-	}
-
-	/// <summary>VSFirstLoading's Awake and Start steps but the updater, in their order, up to the user's choice.</summary>
-	sealed class BootHost : MonoBehaviour
-	{
-		public bool done;
-		public string error;
-		public string step = "start";
-
-		IEnumerator Start()
-		{
-			// VSFirstLoading.Awake
-			CibaFile.encryption = true;
-			CibaSavingFile.saveEncryption = true;
-			CibaLog.level = CibaLogLevel.Warning;
-
-			GameClient.Init(VSWorldData.OnDataPulling, Common.OnDataLoaded, null, VSWorldData.OnHeart);
-			CibaErrorCatch.logSendAPI = helperAPI.GetMethod("Bug").CreateDelegate<Action<string, string, string>>();
-			CibaTPProtector.Init<GameTPProtector>();
-			VSWorldData.Init();
-			LobbyPageManager.ClearHistory();
-
-			step = "first init";
-			Common.InitOption();
-			AlviTecSoundPlayer.Init(typeof(VSAudio), VSAudio.None, "GlobalObject/AlviTecSoundPlayer")
-				.SetUISound((int)AlviTecSoundPlayer.UISoundType.ButtonClick, VSAudio.UIButtonClick)
-				.SetUISound((int)AlviTecSoundPlayer.UISoundType.ButtonClick2, VSAudio.UIButtonClick)
-				.SetUISound((int)AlviTecSoundPlayer.UISoundType.ButtonClick3, VSAudio.UIButtonClick)
-				.SetUISound((int)AlviTecSoundPlayer.UISoundType.ButtonClickBack, VSAudio.UIButtonClick)
-				.SetUISound((int)AlviTecSoundPlayer.UISoundType.Error, VSAudio.UIError);
-			VSAudioPlayer.Init();
-			VSAudioPlayer.PlayBGM(5, true);
-			AppFacade.Init();
-			CibaLocalization.InitEnv(new string[] { "Story", "Shop" }, "BadWord", "Data/Lang", SystemLanguage.ChineseSimplified);
-			CibaLocalization.LoadFromResources();
-			yield return null;
-			CibaAppTool.InitChlCfg();
-			yield return StartCoroutine(CibaAppTool.cfg.LoadAppConfigFromNet(CibaServerINI.instance.Get("ChlAppCfg.URL", string.Empty)));
-			CibaAppTool.AnalyticsInit();
-			CibaAppTool.InitSystemUtils();
-			VSFirstLoading.firstInit = true;
-
-			step = "connect";
-			while (!GameClient.isConnectionOK)
-				yield return null;
-			step = "version";
-			CibaRequest version = (CibaRequest)helperAPI.GetMethod("Verison").Invoke(null, null);
-			while (!version.isRsp)
-				yield return null;
-			if (version.isRspFailOrError)
-			{
-				error = "version: " + RspCode.GetMsg(version.rspCode);
-				yield break;
-			}
-
-			// behind the updater
-			GameClient.urListMD5 = CibaSecurity.MD5File(CibaURConfig.updatableResourceIndexPath, false);
-			GameClient.urdataTime = AppFacade.instance.AddManager<CibaURFileUpdater>("URFileUpdater").urdataTime;
-
-			step = "asset bundles";
-			CibaAsyncResourceWait abWait = AppFacade.instance.AddManager<CibaAssetBundleManager>("AssetBundleManager").InitAsync();
-			while (!abWait.isDone && !abWait.isError)
-				yield return null;
-			if (abWait.isError)
-			{
-				error = "asset bundles: " + abWait.messsage;
-				yield break;
-			}
-
-			step = "resources";
-			var resMgr = AppFacade.instance.AddManager<CibaResourceManager_Updatable>("ResourceManager");
-			ConfigInlineIcon.Init();
-			CibaLocalization.SetInlineIconConfig(ConfigInlineIcon._);
-			var langAB = CibaLocalization.LoadFromURAssetBundle();
-			if (langAB == null || !VSDialog.Load(langAB))
-			{
-				error = "language bundle";
-				yield break;
-			}
-			resMgr.UnloadAssetBundleManual(langAB);
-			yield return null;
-
-			step = "configs";
-			yield return Common.InitBasicConfig(this);
-			if (!Common.configLoaded)
-			{
-				error = "configs";
-				yield break;
-			}
-
-			step = "lua";
-			EmojiText.Taurus.InlineManager.Init();
-			AppFacade.instance.AddManager<CibaFramework.CibaLuaUIViewManager>("UIViewManager");
-			var luaMgr = AppFacade.instance.AddManager<CibaLuaManager>("LuaManager");
-			luaMgr.InitStart();
-			luaMgr.DoFile("Main/Main");
-			luaMgr.Call("Main");
-			VSFirstLoading.gameDataInit = true;
-
-			step = "shop";
-			if (!ShopMain.InitIAPAndAds())
-			{
-				error = "ShopMain.InitIAPAndAds";
-				yield break;
-			}
-			yield return null;
-			Common.InitScene(GameState.Loading);
-			done = true;
-		}
 	}
 }

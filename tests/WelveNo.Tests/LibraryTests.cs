@@ -407,25 +407,6 @@ public class LibraryTests : IDisposable
     }
 
     [Fact]
-    public void ResourceUpdate_PlaceholderMd5KeyStopsTheExtract()
-    {
-        Write("StreamingAssets/URData/index.list", "!!20200101000000\nData/a.txt|abc|3\n");
-        Write("StreamingAssets/URData/Data/a.txt", "abc");
-        CibaURConfig.updateMode = false;
-        try
-        {
-            var wait = CibaURFileUpdater.Create().InitAsync();
-            UnityPlayerLoop.RunUntil(() => wait.isDone || wait.isError, 2f);
-        }
-        finally
-        {
-            CibaURConfig.updateMode = true;
-        }
-        Assert.True(File.Exists(Path.Combine(UnityPlayerLoop.persistentDataPath, "URData", "Data", "a.txt")));
-        Assert.False(File.Exists(Path.Combine(UnityPlayerLoop.persistentDataPath, "URData", "Data", "a.txt.md5")));
-    }
-
-    [Fact]
     public void XmlUtils_ReadAttributesAsExtensions()
     {
         var doc = new XmlDocument();

@@ -1,12 +1,13 @@
 // Start: the start program (stubs/UnityPlayer) run as the README runs it, in its own process (the
 // boot sets many statics), against the game server stand-in: VSFirstLoading connects, passes the
-// version check and extracts the updatable resources, and the boot goes no further, because the
-// resource integrity key (CibaURConfig.localFileMd5Key) is still the placeholder: no MD5 record of
-// a resource is written, no resource is loaded, nobody logs in and the lobby is not reached. Needs
-// `npm ci` in stubs/GameServer.
+// version check, extracts the updatable resources with their MD5 records, loads the configs, Lua,
+// billing and ads, a new guest taps the Guest button and the lobby is reached; and the running
+// game's resource verify loop reports a resource file changed after the extraction. Needs `npm ci`
+// in stubs/GameServer.
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class StartTests : IClassFixture<GameServerFixture>
@@ -18,29 +19,63 @@ public class StartTests : IClassFixture<GameServerFixture>
 		this.server = server;
 	}
 
-	[Fact]
-	public void BootStopsAtTheUpdatableResourcesWhileTheIntegrityKeyIsThePlaceholder()
+	/// <summary>Runs the start program on a persistent folder of its own; onLine sees each line it prints.</summary>
+	string Run(string persistent, Action<string> onLine, params string[] args)
 	{
-		string player = Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll");
-		Process run = Process.Start(new ProcessStartInfo("dotnet")
+		ProcessStartInfo start = new ProcessStartInfo("dotnet")
 		{
-			ArgumentList = { player, "--data", server.dataPath, "--persistent", server.persistentDataPath,
-				"--press", "buttonGuestEnter", "--scene", "VSLobby", "--seconds", "10" },
+			ArgumentList = { Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"), "--data", server.dataPath, "--persistent", persistent },
 			RedirectStandardOutput = true,
 			UseShellExecute = false,
-		});
-		string output = run.StandardOutput.ReadToEnd();
+		};
+		foreach (string arg in args)
+			start.ArgumentList.Add(arg);
+		Process run = Process.Start(start);
+		System.Text.StringBuilder output = new System.Text.StringBuilder();
+		for (string line; (line = run.StandardOutput.ReadLine()) != null;)
+		{
+			output.AppendLine(line);
+			onLine(line);
+		}
 		run.WaitForExit();
+		Assert.True(run.ExitCode == 0, output.ToString());
+		return output.ToString();
+	}
 
-		Assert.Equal(1, run.ExitCode);
-		Assert.Contains("[Player] limit reached in scene VSFirstLoading", output);
-		Assert.Contains("at CibaSecurity.HexStringToBytes", output);
-		Assert.Contains("at CibaURFileUpdater.ProcessFile", output);
-		// extracted from StreamingAssets and unpacked, with no record of its MD5
-		string config = Path.Combine(server.persistentDataPath, "URData/data/config.abb");
-		Assert.True(File.Exists(config));
+	[Fact]
+	public void StartReachesTheLobbyAsANewGuest_ThenAsTheSavedUser()
+	{
+		string persistent = Path.Combine(server.persistentDataPath, "Start");
+		string first = Run(persistent, line => { }, "--press", "buttonGuestEnter", "--scene", "VSLobby", "--scene-seconds", "1", "--seconds", "60");
+
+		Assert.Contains("[Player] press buttonGuestEnter", first);
+		Assert.Contains("[Player] reached scene VSLobby", first);
+		Assert.DoesNotContain("SetClientCheatError", first);
+		string config = Path.Combine(persistent, "URData/data/config.abb");
 		Assert.False(File.Exists(config + ".za"));
-		Assert.False(File.Exists(config + ".md5"));
-		Assert.False(File.Exists(Path.Combine(server.persistentDataPath, "User.xml")));
+		Assert.StartsWith(File.ReadAllLines(Path.Combine(persistent, "URData/index.list")).First(l => l.StartsWith("data/config.abb|")).Split('|')[1] + "|",
+			File.ReadAllText(config + ".md5"));
+		Assert.True(File.Exists(Path.Combine(persistent, "User.xml")));
+
+		string second = Run(persistent, line => { }, "--scene", "VSLobby", "--scene-seconds", "1", "--seconds", "60");
+		Assert.DoesNotContain("[Player] press", second);
+		Assert.Contains("[Player] reached scene VSLobby", second);
+	}
+
+	[Fact]
+	public void ResourceFileChangedAfterTheExtractionIsReportedByTheVerifyLoop()
+	{
+		string persistent = Path.Combine(server.persistentDataPath, "Tamper");
+		string changed = Path.Combine(persistent, "URData/data/define/part.abb");
+		string output = Run(persistent, line =>
+		{
+			if (line == "[Player] reached scene VSLobby")
+				File.AppendAllText(changed, "x");
+		}, "--press", "buttonGuestEnter", "--scene", "VSLobby", "--scene-seconds", "5", "--seconds", "60");
+
+		string lobby = output.Substring(0, output.IndexOf("[Player] reached scene VSLobby"));
+		Assert.DoesNotContain("SetClientCheatError", lobby); // the loop ran over the unchanged files since the configs were loaded
+		Assert.Contains("GameClient.SetClientCheatError [" + changed + "]: URFileVerify - enc md5 unmatch", output);
+		Assert.True(System.Threading.SpinWait.SpinUntil(() => server.output.Any(l => l.Contains("helper.tamper") && l.Contains(changed)), 5000));
 	}
 }
