@@ -556,13 +556,27 @@ namespace UnityEngine
 				return null;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
-				GameObject go = CreatePlaceholder(name);
-				go.m_transform.SetParent(owner.transform, false);
+				// a field that holds a prefab (prefabX, xProto, xType) gets an asset, as a prefab is: a list
+				// that instantiates it may clear its own children
+				GameObject go;
+				if (IsPrefabField(name))
+					go = CreatePlaceholderAsset(name);
+				else
+				{
+					go = CreatePlaceholder(name);
+					go.m_transform.SetParent(owner.transform, false);
+				}
 				if (t == typeof(GameObject))
 					return go;
 				return go.GetComponent(t);
 			}
 			return CreateBlank(t, name);
+		}
+
+		static bool IsPrefabField(string name)
+		{
+			string lower = name.ToLowerInvariant();
+			return lower.Contains("prefab") || lower.Contains("proto") || name.EndsWith("Type");
 		}
 
 		/// <summary>A blank asset of type t (Sprite, Texture, AudioClip, Material, Font, ...).</summary>
