@@ -276,8 +276,8 @@ public class VSLobbyMain : MonoBehaviour
 		else if (mode == VSGameMode.Cruise)
 		{
 			page = "Cruise";
-			subLabel = string.Empty;
-			data = null;
+			subLabel = "CruiseFleetView";
+			data = VSSettingBattleCruise.player0FleetId;
 			isScenePage = false;
 		}
 		else

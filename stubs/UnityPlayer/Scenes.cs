@@ -8,7 +8,8 @@
 // a scene's references point anywhere, not to children of the referring object. The objects the
 // code finds by place (the login buttons in the login panel, the lobby's first page under the page
 // manager) are put there, and those it reaches only through their class's static instance (popup
-// windows, the lobby's label bar and account panel) are added. The additive Chapter scenes hold the
+// windows, the lobby's label bar and account panel) are added; the nodes the code moves objects between
+// get their positions. The additive Chapter scenes hold the
 // bridge that hands the world map to the lobby's chapter page. A scene the code names that has no
 // root class here loads blank.
 using System;
@@ -88,6 +89,19 @@ namespace UnityPlayer
 			{ "VSBattleCruiseLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 		};
 
+		/// <summary>Local positions of scene objects (x, y): class -> (field path from it, a GameObject's component by class name).</summary>
+		static readonly Dictionary<string, KeyValuePair<string, Vector2>[]> s_positions = new Dictionary<string, KeyValuePair<string, Vector2>[]>
+		{
+			// the cruise page's unit show: the fleet's units enter from below (middle, left and right), the middle ones stop
+			// halfway and leave at the top
+			{ "VSCruisePage", new[] {
+				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStartMiddle", new Vector2(0, -1100)),
+				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStartLeft", new Vector2(-400, -1100)),
+				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStartRight", new Vector2(400, -1100)),
+				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStopMiddle", new Vector2(0, -300)),
+				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeEnd", new Vector2(0, 1400)) } },
+		};
+
 		/// <summary>Objects of the scene that the code reaches through their class's static instance: root class -> classes.</summary>
 		static readonly Dictionary<string, string[]> s_singletons = new Dictionary<string, string[]>
 		{
@@ -150,6 +164,10 @@ namespace UnityPlayer
 			foreach (MonoBehaviour page in root.GetComponentsInChildren<MonoBehaviour>(true))
 				if (page != component)
 					Place(page, holder);
+			foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
+				if (s_positions.TryGetValue(c.GetType().Name, out KeyValuePair<string, Vector2>[] positions))
+					foreach (KeyValuePair<string, Vector2> position in positions)
+						Field(c, position.Key).transform.localPosition = position.Value;
 			// a modal dialog manager's panelPrefab holds the dialogs placed in the scene: none are, so each loads from its prefab
 			foreach (CibaModalDialogManager manager in root.GetComponentsInChildren<CibaModalDialogManager>(true))
 			{
@@ -235,12 +253,13 @@ namespace UnityPlayer
 				?? typeof(Component).Assembly.GetType("UnityEngine." + name, true);
 		}
 
-		/// <summary>The object that a path of fields ("ui.pageManager") from c leads to.</summary>
+		/// <summary>The object that a path of fields ("ui.pageManager", a GameObject's component by its class name) from c leads to.</summary>
 		static Component Field(Component c, string path)
 		{
 			object value = c;
 			foreach (string name in path.Split('.'))
-				value = value.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(value);
+				value = value is GameObject go ? go.GetComponent(FindType(name))
+					: value.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(value);
 			return value as Component ?? ((GameObject)value).transform;
 		}
 	}

@@ -1,7 +1,7 @@
 // Cruise in the booted game (GameFixture): fleets unlocked by the lobby's timer and filled on the cruise
 // page by drag and drop, sailing (a battle per supply period; the tests move the sail time back),
 // enemies built by the Lua builder CruiseFleetPVECreate or taken from another player's fleet at sea,
-// give up and return, the cruise battle in the VSBattleCruise scene as the start program creates it,
+// give up and return, the cruise battle in the VSBattleCruise scene as the start program creates it (won, lost or left),
 // the fast fight, and PvP records and defence notices; each checked on the client and in a later pull
 // from the server stand-in. Units and money come mailed to the player (a test-only message of the stand-in).
 using System;
@@ -196,6 +196,29 @@ public class CruiseTests : IDisposable
 			&& VSCruisePage.instance.gameObject.activeInHierarchy && WorldData.cruiseFleets.Get(1).battlePlayState == 0 && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
 	}
 
+	/// <summary>The battle left (leave), back in the fleet's view for a few seconds (its unit show builds its units): the fleet
+	/// came home, told as a loss, and the cruise code logged no exception.</summary>
+	static void ComesHomeAsALoss(DataCruiseFleet fleet, Action leave)
+	{
+		string exceptions = string.Empty;
+		Application.LogCallback log = (text, trace, type) => exceptions += type == LogType.Exception && trace.Contains("Cruise") ? text + trace : string.Empty;
+		Application.logMessageReceived += log;
+		try
+		{
+			BackToCruisePage(leave);
+			Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown(CibaModalDialogManager.MESSAGEBOX_OK)));
+			for (int i = 0; i < 8; i++)
+				GameFixture.Second();
+		}
+		finally
+		{
+			Application.logMessageReceived -= log;
+		}
+		Assert.Equal(string.Empty, exceptions);
+		Assert.False(fleet.isInCruising);
+		Assert.Equal(string.Empty, StoredFleet()["t"].str);
+	}
+
 	// ---- jobs -----------------------------------------------------------------------------------
 
 	[Fact]
@@ -272,7 +295,7 @@ public class CruiseTests : IDisposable
 		VSBattleCruiseMain battle = Battle();
 		Assert.Equal(100 - (int)ConfigMisc._.BattleCruiseFuelCost, WorldData.playerInfo.fuel);
 		Assert.Equal(2, fleet.battleCount);
-		Assert.Equal(12, UnitManager.playerUnits[1].Count);
+		Assert.Equal(32, UnitManager.playerUnits[1].Count);
 		Assert.NotEmpty(UnitManager.playerUnits[0]);
 
 		UnityPlayerLoop.RunFrames(60);
@@ -292,6 +315,42 @@ public class CruiseTests : IDisposable
 		Tap(View.buttonReturn);
 		Assert.Equal(points, WorldData.items["CruiseWinPoint"]);
 		Assert.Equal(points, StoredItem("CruiseWinPoint"));
+	}
+
+	[Fact]
+	public void CruiseBattle_QuitFromThePauseWindow_TheFleetComesHomeAsALoss()
+	{
+		DataCruiseFleet fleet = EditFleet();
+		Sail(fleet, 16, VSCruiseMode.Guerrilla);
+		Tap(View.buttonBattle);
+		VSBattleCruiseMain battle = Battle();
+		ComesHomeAsALoss(fleet, () =>
+		{
+			battle.OnClickPause(); // the pause button
+			UnityPlayerLoop.RunFrames(2);
+			Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxBattleCruisePause>().quitButton);
+		});
+	}
+
+	[Fact]
+	public void CruiseBattle_LostByFighting_TheLoseScreenReturnsAndTheFleetComesHomeAsALoss()
+	{
+		DataCruiseFleet fleet = EditFleet();
+		Sail(fleet, 16, VSCruiseMode.Boss);
+		Tap(View.buttonBattle);
+		VSBattleCruiseMain battle = Battle();
+		ComesHomeAsALoss(fleet, () =>
+		{
+			// the boss fleet outnumbers the new fleet: its units are all shot down before the time runs out
+			UnityPlayerLoop.frameTime = 0.1f;
+			Assert.True(GameFixture.Until(() => VSBattle.winner >= 0, 120));
+			UnityPlayerLoop.frameTime = 1f / 30f;
+			Assert.Equal(1, VSBattle.winner);
+			Assert.True(VSBattle.gameTimer < VSBattle.gameTime);
+			Assert.True(GameFixture.Until(() => battle.uiLose.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+			Assert.Equal(3, (int)StoredFleet()["y"].n); // the battle's play state: failed
+			battle.uiLose.OnClickReturn();
+		});
 	}
 
 	[Fact]

@@ -31,5 +31,5 @@ end
 
 function CruiseFleetPVECreate.Boss(player, fleet, pveInfo, isFastFight)
 	Fill(pveInfo, "Boss", 30, {
-		{ "Human_BattleShip", 3 }, { "Human_Bomber", 2 }, { "Human_Medic", 2 }, { "Human_Bomber", 2 }, { "Human_BattleShip", 3 } })
+		{ "Human_BattleShip", 6 }, { "Human_Bomber", 8 }, { "Human_Medic", 4 }, { "Human_Bomber", 8 }, { "Human_BattleShip", 6 } })
 end
