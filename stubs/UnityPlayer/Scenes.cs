@@ -89,7 +89,8 @@ namespace UnityPlayer
 			{ "VSBattleCruiseLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 		};
 
-		/// <summary>Local positions of scene objects (x, y): class -> (field path from it, a GameObject's component by class name).</summary>
+		/// <summary>Local positions (x, y) of the scene's nodes: class -> (path of fields from it, a GameObject's component named by
+		/// its class) and the position.</summary>
 		static readonly Dictionary<string, KeyValuePair<string, Vector2>[]> s_positions = new Dictionary<string, KeyValuePair<string, Vector2>[]>
 		{
 			// the cruise page's unit show: the fleet's units enter from below (middle, left and right), the middle ones stop

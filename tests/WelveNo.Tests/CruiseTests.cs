@@ -207,7 +207,7 @@ public class CruiseTests : IDisposable
 		{
 			BackToCruisePage(leave);
 			Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown(CibaModalDialogManager.MESSAGEBOX_OK)));
-			for (int i = 0; i < 8; i++)
+			for (int i = 0; i < 20; i++)
 				GameFixture.Second();
 		}
 		finally

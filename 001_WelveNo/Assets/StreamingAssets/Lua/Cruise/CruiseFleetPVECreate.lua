@@ -1,7 +1,7 @@
 -- Cruise/CruiseFleetPVECreate.lua: the computer fleets a cruising fleet meets. DataCruiseEnemy calls
 -- CruiseFleetPVECreate.<Normal|Guerrilla|Boss>(player, fleet, pveInfo, false) and sends the filled
 -- pveInfo to the server (cruiseEnemies.preparePVE); PlayerData.LoadCruiseFleetPVE turns it into the
--- enemy's fleet: five slots, each one unit type and its count.
+-- enemy's fleet: five slots, each one unit type and its count. The boss fleet outnumbers a new fleet (27 units).
 
 CruiseFleetPVECreate = {}
 
