@@ -62,6 +62,7 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("ui.pageManager", "UnitView:VSUnitViewPage"),
 				new KeyValuePair<string, string>("ui.pageManager", "PartShop:VSPartShopPage"),
 				new KeyValuePair<string, string>("ui.pageManager", "Endless:VSEndlessPage"),
+				new KeyValuePair<string, string>("ui.pageManager", "Quest:VSQuestPage"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter1:VSChapterPage isSceneLoad=True chapterId=1"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter2:VSChapterPage isSceneLoad=True chapterId=2"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter3:VSChapterPage isSceneLoad=True chapterId=3"),
