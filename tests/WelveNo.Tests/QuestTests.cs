@@ -95,120 +95,96 @@ public class QuestTests : IDisposable
 	// ---- jobs -----------------------------------------------------------------------------------
 
 	[Fact]
-	public void DailyQuests_ProgressFromHooks_Claim_ProgressRewardChest()
+	public void QuestPage_ShowsDailyMajorAndRandomQuests_ClaimButtonsPay_DailyChest()
 	{
 		NewGuest();
-		DataDailyQuestList daily = VSWorldData.dailyQuests;
-		Assert.Equal(3, daily.totalCount);
-		Assert.False(VSWorldData.HasQuestComplete());
-
-		// 30 fuel spent (FuelUse, count 30) and three mission wins (AnyMissionBattleWin, count 3)
+		// missions 1 to 4 passed (mission 3 with two stars), 30 fuel spent, three mission wins, base level 2:
+		// random quests are made (one for mission 3's third star first), the major quests and two daily ones done
+		Pass(1, 3);
+		Pass(2, 3);
+		Pass(3, 2);
+		Pass(4, 3);
 		Api("PlayerInfo_FuelCost", 30);
 		VSWorldData.OnGameWin(VSGameMode.Mission, 0, 1, 3, 3, new List<IReward>());
-		Assert.True(VSWorldData.HasQuestComplete());
-		List<DataQuestBase> done = daily.GetQuestList().Where(q => q.isComplete).ToList();
-		Assert.Equal(2, done.Count);
+		Api("PlayerBase_ExpAdd", ConfigCommon._.PlayerBaseLevelExpRequire.GetInt(1));
+		Second();
+		DataRandomQuest star = VSWorldData.randomQuests.list.Single(q => q.isValid && q.info.quest == QuestType.Mission3Star);
+		Pass(3, 3);
+		VSWorldData.OnGameWin(VSGameMode.Mission, 0, 3, 3, 1, new List<IReward>());
+		Assert.True(star.isComplete);
+		InfoReward blueprints = star.info.rewards[2];
+		int slot = star.id, starMoney = star.info.rewards[1].amount, blueprintAmount = blueprints.amount;
+		string blueprintName = blueprints.name;
 
-		List<IReward> rewards;
-		foreach (DataQuestBase q in done)
-			Assert.True(q.dtrl.Claim(out rewards));
-		Assert.Equal(2, daily.completeCount);
-		Assert.Single(daily.GetQuestList());
+		// the page, as the menu's quest button and the side button open it
+		VSQuestPage page = ShowPage<VSQuestPage>("Quest");
+		Func<VSQuestListPanel, VSQuestItemPanel[]> items = list => list.nodeList.GetComponentsInChildren<VSQuestItemPanel>();
+		Func<VSQuestListPanel, QuestType, VSQuestItemPanel> item = (list, type) => items(list).Single(i => i.dataQuest.info.quest == type);
+		Assert.Equal(QuestCategory.Normal, page.normalList.category);
+		Assert.Equal(QuestCategory.Daily, page.dailyList.category);
+		Assert.Equal(5, items(page.normalList).Length);
+		Assert.Equal(3, items(page.dailyList).Length);
+		VSQuestItemPanel mission = item(page.normalList, QuestType.Mission);
+		Assert.Equal("通關 1-1 第一關", mission.textDesc.text);
+		Assert.Equal("1/1", mission.textProgress.text);
+		Assert.Equal(1000, mission.rewardList.grids.Single().reward.amount);
+		Assert.Equal("達到基地等級 2", item(page.normalList, QuestType.PlayerBaseLevel).textDesc.text);
+		VSQuestItemPanel fuel = item(page.dailyList, QuestType.FuelUse);
+		Assert.Equal("消耗 30 燃料", fuel.textDesc.text);
+		Assert.Equal("30/30", fuel.textProgress.text);
+		Assert.Equal("FastFightToken", fuel.rewardList.grids.Single().reward.name);
+		Assert.Equal(3, items(page.normalList).Count(i => i.dataQuest is DataRandomQuest));
+		Assert.DoesNotContain(items(page.normalList).Concat(items(page.dailyList)), i => i.textDesc.text.Contains("%"));
 
-		// the chest for two quests done opens once; the one for three stays shut
-		Assert.True(daily.ProgressRewardClaim(0, out rewards));
-		Assert.Equal(10, rewards[0].amount);
-		Assert.False(daily.ProgressRewardClaim(0, out rewards));
-		Assert.False(daily.ProgressRewardClaim(1, out rewards));
-		Assert.Equal(2000, VSWorldData.account.money);
+		// a quest not done yet: its claim button is refused
+		VSQuestItemPanel shop = item(page.dailyList, QuestType.ShopPurchase);
+		Assert.Equal("0/1", shop.textProgress.text);
+		Assert.False(shop.buttonClaim.interactable);
+		shop.buttonClaim.onClick.Invoke();
+		Assert.False(shop.dataQuest.claimed);
+		Assert.Equal(3, items(page.dailyList).Length);
+
+		// the major quests claimed move on along their chains; the random one claimed leaves its slot filled anew
+		mission.buttonClaim.onClick.Invoke();
+		Assert.Equal("1/1", item(page.normalList, QuestType.Mission).textProgress.text);
+		Assert.Equal(2, item(page.normalList, QuestType.Mission).dataQuest.info.missionId);
+		item(page.normalList, QuestType.PlayerBaseLevel).buttonClaim.onClick.Invoke();
+		Assert.Equal("0/1", item(page.normalList, QuestType.PlayerBaseLevel).textProgress.text);
+		items(page.normalList).Single(i => i.dataQuest == star).buttonClaim.onClick.Invoke();
+		Assert.Equal(5, items(page.normalList).Length);
+		Assert.DoesNotContain(items(page.normalList), i => i.dataQuest.info.quest == QuestType.Mission3Star);
+		Assert.Equal(3, VSWorldData.randomQuests.validCount);
+		Assert.Equal(1000 + 2000 + starMoney, VSWorldData.account.money);
+
+		// two daily quests claimed: the chest for two opens once; the one for three waits
+		item(page.dailyList, QuestType.AnyMissionBattleWin).buttonClaim.onClick.Invoke();
+		item(page.dailyList, QuestType.FuelUse).buttonClaim.onClick.Invoke();
+		Assert.Single(items(page.dailyList));
+		Assert.Equal("已完成 2/2", page.dailyList.textChestProgress.text);
+		Assert.True(page.dailyList.buttonChest.interactable);
+		page.dailyList.buttonChest.onClick.Invoke();
 		Assert.Equal(10, VSWorldData.account.crystal);
+		Assert.Equal("已完成 2/3", page.dailyList.textChestProgress.text);
+		Assert.False(page.dailyList.buttonChest.interactable);
+		page.dailyList.buttonChest.onClick.Invoke();
+		Assert.False(VSWorldData.dailyQuests.IsProgressRewardClaimed(1));
 
 		JSONObject pull = Server("userData.allPull4");
 		Assert.True(ById(pull["dailyQuests"], "id", "0")["c"].b);
 		Assert.True(ById(pull["dailyQuests"], "id", "1")["c"].b);
 		Assert.False(ById(pull["dailyQuests"], "id", "2")["c"].b);
 		Assert.Equal("1,0", ById(pull["playerStates"], "n", DataDailyQuestList.stateDailyQuestProgressRewardClaim)["s"].str);
-		Assert.Equal(2, (int)ById(pull["playerItems"], "n", "FastFightToken")["a"].n);
-		JSONObject account = Server("account.pull")["account"];
-		Assert.Equal("2000", account["moneyStr"].str);
-		Assert.Equal("10", account["crystalStr"].str);
-	}
-
-	[Fact]
-	public void MajorQuests_MissionChainAndBaseLevelChain_ClaimMajor()
-	{
-		NewGuest();
-		DataMajorQuestMission mission = VSWorldData.normalQuests.majorMission;
-		DataMajorQuestBaseLevel baseLevel = VSWorldData.normalQuests.majorBaseLevel;
-		Assert.Equal(1, mission.info.missionId);
-		Assert.Equal(2, baseLevel.info.paramInt);
-
-		// mission 1 won: the mission chain's quest is done; claimed, the chain moves on to mission 2
-		Pass(1, 3);
-		VSWorldData.OnGameWin(VSGameMode.Mission, 0, 1, 3, 1, new List<IReward>());
-		Assert.True(mission.isComplete);
-		List<IReward> rewards;
-		Assert.True(mission.dtrl.Claim(out rewards));
-		Assert.Equal(1000, rewards[0].amount);
-		Assert.Equal(2, mission.info.missionId);
-		Assert.False(mission.isComplete);
-
-		// base level 2 reached: the base-level chain's quest is done; claimed, it moves on to level 3
-		Api("PlayerBase_ExpAdd", ConfigCommon._.PlayerBaseLevelExpRequire.GetInt(1));
-		Assert.True(UnityPlayerLoop.RunUntil(() => baseLevel.isComplete, 3));
-		Assert.Equal(2, VSWorldData.playerBase.level);
-		Assert.True(baseLevel.dtrl.Claim(out rewards));
-		Assert.Equal(3, baseLevel.info.paramInt);
-		Assert.False(baseLevel.isComplete);
-		Assert.Equal(3000, VSWorldData.account.money);
-
-		JSONObject states = Server("userData.allPull4")["playerStates"];
-		Assert.Equal("0,2,0,0", ById(states, "n", DataMajorQuestMission.stateMajorQuest)["s"].str);
-		Assert.Equal("3,0,0", ById(states, "n", DataMajorQuestBaseLevel.stateMajorQuest)["s"].str);
-		Assert.Equal("3000", Server("account.pull")["account"]["moneyStr"].str);
-	}
-
-	[Fact]
-	public void RandomQuests_MadeFromTemplatesOnceMissionsArePassed_ClaimFillsTheSlotAgain()
-	{
-		NewGuest();
-		DataRandomQuestList random = VSWorldData.randomQuests;
-		Second();
-		Assert.Equal(0, random.validCount);
-
-		// the first missions passed, mission 3 with two stars: a quest to get its third star comes
-		// first, two more of other kinds by weight
-		Pass(1, 3);
-		Pass(2, 3);
-		Pass(3, 2);
-		Pass(4, 3);
-		Second();
-		Assert.Equal(3, random.validCount);
-		Assert.Equal(3, random.list.Select(q => q.info.quest).Distinct().Count());
-		DataRandomQuest star = random.list.Single(q => q.info.quest == QuestType.Mission3Star);
-		Assert.Equal(3, star.info.missionId);
-		InfoReward money = star.info.rewards[1], blueprints = star.info.rewards[2];
-		Assert.True(money.amount > 0);
-		Assert.True(blueprints.amount > 0 && blueprints.name != string.Empty);
-		int slot = star.id, moneyAmount = money.amount, blueprintAmount = blueprints.amount;
-		string blueprintName = blueprints.name;
-
-		Pass(3, 3);
-		VSWorldData.OnGameWin(VSGameMode.Mission, 0, 3, 3, 1, new List<IReward>());
-		List<IReward> rewards;
-		Assert.True(star.dtrl.Claim(out rewards));
-		Assert.Equal(3, rewards.Count);
-		Assert.Equal(moneyAmount, VSWorldData.account.money);
-		Assert.Equal(3, random.validCount);
-		Assert.NotEqual(QuestType.Mission3Star, star.info.quest);
-
-		JSONObject quest = ById(Server("userData.allPull4")["randomQuests"], "id", slot.ToString());
+		Assert.Equal("0,2,1,0", ById(pull["playerStates"], "n", DataMajorQuestMission.stateMajorQuest)["s"].str);
+		Assert.Equal("3,0,0", ById(pull["playerStates"], "n", DataMajorQuestBaseLevel.stateMajorQuest)["s"].str);
+		JSONObject quest = ById(pull["randomQuests"], "id", slot.ToString());
 		Assert.True(quest["v"].b);
 		Assert.Equal(star.templateParam.templateId, (int)quest["tid"].n);
-		Assert.Equal(moneyAmount.ToString(), Server("account.pull")["account"]["moneyStr"].str);
+		Assert.Equal(2, (int)ById(pull["playerItems"], "n", "FastFightToken")["a"].n);
 		Assert.Equal(blueprintAmount, (int)ById(Server("userData.allPull2")["genericUnits"], "n", blueprintName)["b"].n);
+		JSONObject account = Server("account.pull")["account"];
+		Assert.Equal((1000 + 2000 + starMoney + 2000).ToString(), account["moneyStr"].str);
+		Assert.Equal("10", account["crystalStr"].str);
 	}
-
 	[Fact]
 	public void Settlement_MoneyPerHourUpToItsCap_CollectAndCollectTwiceAfterVideo()
 	{
