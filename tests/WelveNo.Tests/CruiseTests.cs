@@ -148,7 +148,7 @@ public class CruiseTests : IDisposable
 		return FillFleet();
 	}
 
-	/// <summary>The units dragged from the edit panel's list into the fleet's slots; "Close" pushes the fleet.</summary>
+	/// <summary>The units dragged from the edit panel's list into the fleet's slots; "Close" pushes the fleet and slides the panel away.</summary>
 	static DataCruiseFleet FillFleet()
 	{
 		DataCruiseFleet fleet = WorldData.cruiseFleets.Get(1);
@@ -160,6 +160,7 @@ public class CruiseTests : IDisposable
 		for (int i = 0; i < slots.Length; i++)
 			Drag(list.GetComponentsInChildren<VSCruiseFleetItemDragButton>().First(b => b.source.name == fleetUnits[i]), slots[i]);
 		Label("Close");
+		Assert.True(GameFixture.Until(() => !VSCruisePage.instance.panelFleetEdit.gameObject.activeSelf)); // slid away, as a user sees it before the next tap
 		return fleet;
 	}
 
