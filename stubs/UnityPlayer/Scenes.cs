@@ -42,7 +42,8 @@ namespace UnityPlayer
 
 		/// <summary>Objects found by place: root or page class -> (parent field path, "" for the object itself; child field
 		/// or new child "name:Class", optionally followed by " field=value" settings, which stand alone for the object's own
-		/// fields; a value "a,b" of an array field names placeholder children).</summary>
+		/// fields; a value names an object below the placing component or a new placeholder child, or a prefab by its path
+		/// under Resources; "a,b" for an array).</summary>
 		static readonly Dictionary<string, KeyValuePair<string, string>[]> s_places = new Dictionary<string, KeyValuePair<string, string>[]>
 		{
 			{ "VSFirstLoading", new[] {
@@ -62,6 +63,7 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("ui.pageManager", "UnitView:VSUnitViewPage"),
 				new KeyValuePair<string, string>("ui.pageManager", "PartShop:VSPartShopPage"),
 				new KeyValuePair<string, string>("ui.pageManager", "Endless:VSEndlessPage"),
+				new KeyValuePair<string, string>("ui.pageManager", "Fleet:VS2FleetPage"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter1:VSChapterPage isSceneLoad=True chapterId=1"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter2:VSChapterPage isSceneLoad=True chapterId=2"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter3:VSChapterPage isSceneLoad=True chapterId=3"),
@@ -76,6 +78,29 @@ namespace UnityPlayer
 					new KeyValuePair<string, string>("panelMainView.panelFleet1.slotsNode", "Slot" + i + ":RectTransform"),
 					new KeyValuePair<string, string>("panelMainView.panelFleet2.slotsNode", "Slot" + i + ":RectTransform"),
 					new KeyValuePair<string, string>("panelFleetEdit", "UnitSlot" + i + ":VSCruiseFleetInUseSlot type=Unit slotId=" + i) })).ToArray() },
+			// the fleet page: the slots of the fleet in use (base skill, turret, four units, three custom units) and the list of the units to pick
+			{ "VS2FleetPage", new[] {
+				new KeyValuePair<string, string>("panelMain", "ItemList:VS2FleetItemListView viewContent=Page0,Page1 itemCountPerPage=10"),
+				new KeyValuePair<string, string>("panelMain", "SlotBaseSkill:VS2FleetInUseSlot type=BaseSkill"),
+				new KeyValuePair<string, string>("panelMain", "SlotTurret:VS2FleetInUseSlot type=Turret") }
+				.Concat(Enumerable.Range(0, 4).Select(i => new KeyValuePair<string, string>("panelMain", "SlotUnit" + i + ":VS2FleetInUseSlot type=Unit slotId=" + i)))
+				.Concat(Enumerable.Range(0, 3).Select(i => new KeyValuePair<string, string>("panelMain", "SlotCustomUnit" + i + ":VS2FleetInUseSlot type=CustomUnit slotId=" + i))).ToArray() },
+			// the shop pages: a column page per product column (showColumn), each with the scroll content that its items fill
+			{ "VSShopMainPanel", ShopColumns("Crystal", "Resource", "Item", "Chest") },
+			{ "VSShopCruiseMainPanel", ShopColumns("Resource") },
+			// the unit editor: the slots of the layer shown, the part warehouse, the layer buttons, the unit's stat points with
+			// their buttons (add ten at once, reset) and its name
+			{ "VSUnitEditorPage", new[] {
+				new KeyValuePair<string, string>(string.Empty, "PartSlotList:VSUnitEditorUnitPartList showPosition=Inside prefabPartSlotFrame=Prefab/UI/UnitEditor/UnitSlot"),
+				new KeyValuePair<string, string>("panelPartWarehouse", "PartWarehouse:VSUnitEditorPartWarehouseView viewContent=Page0,Page1 itemCountPerPage=10 itemButtonType=Prefab/UI/UnitEditor/WarehouseSlot"),
+				new KeyValuePair<string, string>("panelUnitInfo", "UnitInfo:VSUnitEditorUnitInfoPanel"),
+				new KeyValuePair<string, string>("panelUnitInfo", "SPAdd10:VSUnitEditorSPAdd10"),
+				new KeyValuePair<string, string>("panelUnitInfo", "SPReset:VSUnitEditorUnitMainSPResetButton"),
+				new KeyValuePair<string, string>("panelUnitName", "Rename:VSUnitEditorUnitRenameButton"),
+				new KeyValuePair<string, string>(string.Empty, "UnitSelect:VSUnitEditorUnitSelect") }
+				.Concat(Enumerable.Range(0, StatPoint.statCount).Select(i => new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", i + ":AssembleUnitInfo_StatPoint")))
+				.Concat(new[] { SlotLayer.None, SlotLayer.Weapon, SlotLayer.Module, SlotLayer.ModuleSkill, SlotLayer.Defence }.Select(l =>
+					new KeyValuePair<string, string>(string.Empty, "Layer" + l + ":VSUnitEditorSlotLayerButton slotLayer=" + l))).ToArray() },
 			// the battle scene's values of the turret shields' locks: open once the battle's first 20 seconds are over, as
 			// the quests that ask for the enemy's base destroyed or the player's turrets undamaged need; events lock them
 			{ "VS2BattleMain", new[] { new KeyValuePair<string, string>(string.Empty, " eventTurretShieldLock=False eventPlayerTurretShieldLock=False") } },
@@ -184,27 +209,50 @@ namespace UnityPlayer
 				{
 					string[] setting = settings[i].Split('=');
 					FieldInfo field = added.GetType().GetField(setting[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					field.SetValue(added, Value(field.FieldType, setting[1], added.transform));
+					field.SetValue(added, Value(field.FieldType, setting[1], added.transform, c.transform));
 				}
 			}
 		}
 
-		/// <summary>A field's value from its text: placeholder children named by "a,b" for an array of components, else an enum or number.</summary>
-		static object Value(Type type, string text, Transform owner)
+		/// <summary>A field's value from its text: for an object, the prefab of that path under Resources (a name with a '/'), else
+		/// the object of that name below the placing component (or a new placeholder child of owner); "a,b" for an array; else an
+		/// enum or number.</summary>
+		static object Value(Type type, string text, Transform owner, Transform below)
 		{
 			if (type.IsArray)
 			{
 				string[] names = text.Split(',');
 				Array array = Array.CreateInstance(type.GetElementType(), names.Length);
 				for (int i = 0; i < names.Length; i++)
-				{
-					GameObject go = UnityPlayerLoop.CreatePlaceholder(names[i]);
-					go.transform.SetParent(owner, false);
-					array.SetValue(go.GetComponent(type.GetElementType()), i);
-				}
+					array.SetValue(Value(type.GetElementType(), names[i], owner, below), i);
 				return array;
 			}
+			if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+			{
+				if (text.Contains('/'))
+					return Resources.Load(text, type);
+				Transform t = below.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == text);
+				if (t == null)
+				{
+					t = UnityPlayerLoop.CreatePlaceholder(text).transform;
+					t.SetParent(owner, false);
+				}
+				return type == typeof(GameObject) ? (object)t.gameObject : t.GetComponent(type);
+			}
 			return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>The places of a shop page's main panel: a column page per column with its scroll content, a toggle per column
+		/// and the item prefab of each column; the first column shown.</summary>
+		static KeyValuePair<string, string>[] ShopColumns(params string[] columns)
+		{
+			return new[] { new KeyValuePair<string, string>(string.Empty, " toggleGroup=Tabs") }.Concat(columns.SelectMany(c => new[] {
+				new KeyValuePair<string, string>(string.Empty, c + ":CibaMultiPageSub"),
+				new KeyValuePair<string, string>(c, "Content:UI.VerticalLayoutGroup"),
+				new KeyValuePair<string, string>(string.Empty, "Toggle" + c + ":UI.Toggle m_Group=Tabs") }))
+				.Append(new KeyValuePair<string, string>(string.Empty, " autoInitPageOnEnable=True panelSub=" + string.Join(",", columns)
+					+ " toggle=" + string.Join(",", columns.Select(c => "Toggle" + c)) + " prefabShopItem=" + string.Join(",", columns.Select(c => "Prefab/UI/Shop/ShopItem"))))
+				.ToArray();
 		}
 
 		/// <summary>Fills c's unset fields, then moves the placeholders this made below c (but c's own, with keepOwn) to the holder.</summary>
@@ -235,12 +283,15 @@ namespace UnityPlayer
 				?? typeof(Component).Assembly.GetType("UnityEngine." + name, true);
 		}
 
-		/// <summary>The object that a path of fields ("ui.pageManager") from c leads to.</summary>
+		/// <summary>The object that a path of fields ("ui.pageManager") from c leads to (a name that is no field: the child of that name).</summary>
 		static Component Field(Component c, string path)
 		{
 			object value = c;
 			foreach (string name in path.Split('.'))
-				value = value.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(value);
+			{
+				FieldInfo field = value.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				value = field != null ? field.GetValue(value) : ((value as Component)?.transform ?? ((GameObject)value).transform).Find(name);
+			}
 			return value as Component ?? ((GameObject)value).transform;
 		}
 	}
