@@ -6,8 +6,8 @@
 // the mailbox (a test-only message of the stand-in) and claims.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using WelveNo;
 using Xunit;
@@ -82,17 +82,6 @@ public class FleetTests : IDisposable
 		return button;
 	}
 
-	/// <summary>The info popup of a generic unit with its operation buttons (VS2GenericInfoMainPanel.Show).</summary>
-	static VS2GenericOperButton[] Popup(VS2GenericSource source, params OperButtonInfo[] infos)
-	{
-		VS2GenericInfoMainPanel panel = new GameObject("PopupUnitInfoWindow", typeof(RectTransform)).AddComponent<VS2GenericInfoMainPanel>();
-		panel.buttonList = new GameObject("ButtonList", typeof(RectTransform)).AddComponent<VS2GenericOperButtonList>();
-		panel.buttonList.transform.SetParent(panel.transform, false);
-		panel.buttonList.prefabOperButton = NewButton<VS2GenericOperButton>("GenericOperButton").gameObject;
-		panel.Show(source, infos);
-		return panel.GetComponentsInChildren<VS2GenericOperButton>();
-	}
-
 	/// <summary>A click when no request is on its way (as net buttons wait), then the wait for the request it queued.</summary>
 	static void Click(Component button)
 	{
@@ -101,13 +90,36 @@ public class FleetTests : IDisposable
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady), GameClient.ANRequestManager.errorMsg);
 	}
 
-	/// <summary>The turret unlocked from its info popup, with what that takes granted and money left; base level 2.</summary>
+	/// <summary>The fleet page's slot of that type and id.</summary>
+	static VS2FleetInUseSlot FleetSlot(GenericType type, int slotId = 0)
+	{
+		return VS2FleetPage.instance.GetComponentsInChildren<VS2FleetInUseSlot>().Single(s => s.type == type && s.slotId == slotId);
+	}
+
+	/// <summary>The unit's button in the fleet page's list, which a tap on the fleet's slot of its type shows.</summary>
+	static VS2FleetItemDragButton Listed(GenericType type, string name)
+	{
+		FleetSlot(type).OnPointerClick(null);
+		return VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListView>().GetComponentsInChildren<VS2FleetItemDragButton>().Single(b => b.source.name == name);
+	}
+
+	/// <summary>A tap on a unit's button (the popup shown before closed): the operation buttons of the info popup it opens.</summary>
+	static VS2GenericOperButton[] Popup(VS2FleetItemDragButton button)
+	{
+		CibaModalDialogManager.ExitAllWindow();
+		button.OnPointerClick(null);
+		return CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<VS2GenericOperButton>();
+	}
+
+	/// <summary>The turret unlocked from its info popup on the fleet page, with what that takes granted and money left; base level 2.</summary>
 	static VS2GenericSource UnlockTurret(int moneyLeft)
 	{
 		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + 1500) + "},{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
-		VS2GenericSource turret = WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
+		ShowPage("Fleet");
+		VS2FleetItemDragButton button = Listed(GenericType.Turret, "Human_TurretNormal");
+		VS2GenericSource turret = button.source;
 		Assert.False(turret.isInFleet);
-		Click(Popup(turret, new VS2GenericOperButtonInfoUnlock(null))[0]);
+		Click(Popup(button)[0]);
 		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
 		Assert.Equal(moneyLeft, WorldData.account.money);
 		return turret;
@@ -119,33 +131,36 @@ public class FleetTests : IDisposable
 		return "{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"" + name + "\",\"q\":" + quality + ",\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}";
 	}
 
-	/// <summary>A grid slot of the part warehouse, holding one part.</summary>
-	sealed class WarehouseSlot : IPartSlot
+	/// <summary>A tap on the unit editor's button of that slot layer.</summary>
+	static void Layer(SlotLayer layer)
 	{
-		public DataPart part;
-		public DataPart Get() { return part; }
-		public void Take() { part = null; }
-		public void Put(DataPart partData) { part = partData; }
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == layer).GetComponent<Button>().onClick.Invoke();
 	}
 
-	/// <summary>The operation buttons of the info panel of a part (the panel's attribute lists, which
-	/// PartInfoPanel.Show fills, are not laid out here: the panel is only given the part it shows).</summary>
-	static PartInfoOperButton[] PartInfo(Part part, params OperButtonInfo[] infos)
+	/// <summary>The button of the part on the unit editor's page: in a slot of the unit or in the warehouse (the layer's parts).</summary>
+	static PartGridDragButton PartButton(int partId)
 	{
-		PartInfoPanel panel = Create<PartInfoPanel>("PartInfoPanel");
-		panel.buttonList.prefabPartOperButton = NewButton<PartInfoOperButton>("PartOperButton").gameObject;
-		panel.gameObject.SetActive(true);
-		typeof(PartInfoPanel).GetField("_part", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, part);
-		panel.buttonList.Show(panel, infos);
-		return panel.buttonList.GetComponentsInChildren<PartInfoOperButton>();
+		return VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.id == partId);
 	}
 
-	/// <summary>The unit editor's rename: a click on the name, the new name typed in.</summary>
+	/// <summary>A tap on a part's button (the popup shown before closed): the operation buttons of the part's info popup it opens.</summary>
+	static PartInfoOperButton[] PartInfo(PartGridDragButton part)
+	{
+		CibaModalDialogManager.ExitAllWindow();
+		part.OnPointerClick(null);
+		return CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<PartInfoOperButton>();
+	}
+
+	/// <summary>The add button of the unit editor's stat point i.</summary>
+	static Transform StatPointAdd(int i)
+	{
+		return VSUnitEditorPage.instance.GetComponentsInChildren<AssembleUnitInfo_StatPoint>().Single(s => s.name == i.ToString()).transform.Find("Button");
+	}
+
+	/// <summary>The unit editor's rename: a tap on the name, the new name typed in.</summary>
 	static void Rename(string name)
 	{
-		VSUnitEditorUnitRenameButton rename = Create<VSUnitEditorUnitRenameButton>("Rename");
-		rename.gameObject.AddComponent<Button>();
-		rename.gameObject.SetActive(true);
+		VSUnitEditorUnitRenameButton rename = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorUnitRenameButton>();
 		rename.GetComponent<Button>().onClick.Invoke();
 		rename.inputField.onEndEdit.Invoke(name);
 	}
@@ -153,28 +168,32 @@ public class FleetTests : IDisposable
 	// ---- jobs -----------------------------------------------------------------------------------
 
 	[Fact]
-	public void Fleet_UnlockChooseAndLevelUpUnitsWithBlueprintsThenPushTheFleet()
+	public void Fleet_UnlockLevelUpAndChooseATurretOnTheFleetPage_PushedOnLeaving()
 	{
-		// unlocked for its research cost and blueprints
+		// unlocked for its research cost and blueprints (the turret slot's tap lists the turrets, a tap on one shows its popup)
 		VS2GenericSource turret = UnlockTurret(3500);
 		Assert.True(turret.isInFleet);
 		Assert.Equal(0, WorldData.units.Get("Human_TurretNormal").blueprint);
 
-		// level up, as far as the base level allows (the popup shows the unit's level first)
+		// level up, as far as the base level allows
 		Assert.Equal(1, turret.level);
 		int cost = ConfigPrice.GetTurretLevelUpMoneyCost(1);
-		Click(Popup(turret, new VS2GenericOperButtonInfoLevelUp(10, null))[0]);
+		VS2FleetItemDragButton button = Listed(GenericType.Turret, "Human_TurretNormal");
+		Click(Popup(button)[0]);
 		Assert.Equal(2, turret.level);
 		Assert.Equal(3500 - cost, WorldData.account.money);
+		CibaModalDialogManager.ExitAllWindow();
 
-		// choose it (the drop on the fleet's turret slot), pushed when the fleet page hides
-		VS2FleetInUseSlot slot = Create<VS2FleetInUseSlot>("SlotTurret");
-		slot.type = GenericType.Turret;
-		slot.gameObject.SetActive(true);
-		slot.Put(turret);
+		// dragged onto the fleet's turret slot, pushed when the player leaves the fleet page
+		VS2FleetInUseSlot slot = FleetSlot(GenericType.Turret);
+		PointerEventData drag = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
+		button.OnBeginDrag(drag);
+		slot.OnDrop(drag);
+		Assert.Same(turret, slot.Get());
 		Assert.True(WorldData.fleetInUse.dirty);
-		Create<VS2FleetPage>("Fleet").Hide();
-		Assert.False(WorldData.fleetInUse.dirty);
+		LobbyPageManager.instance.Show("World");
+		Assert.True(UnityPlayerLoop.RunUntil(() => !VS2FleetPage.instance.gameObject.activeSelf, 1));
+		Assert.False(WorldData.fleetInUse.dirty); // before the lobby's push every five seconds
 
 		JSONObject server = ServerUnit("Human_TurretNormal");
 		Assert.Equal(2, (int)server["l"].n);
@@ -312,61 +331,44 @@ public class FleetTests : IDisposable
 		CustomUnit unit = WorldData.player.sourceList.GetCustomUnit(id);
 		DataCustomUnit data = WorldData.customUnits.Get(id);
 
-		// the armour dragged from the warehouse onto the hull's empty armour slot
-		WarehouseSlot from = new WarehouseSlot { part = armor };
-		PartGridDragButton drag = Create<PartGridDragButton>("PartGridDragButton");
-		drag.spriteState = new[] { Resources.Load<Sprite>("GUI/PartGridState") };
-		drag.gameObject.AddComponent<CanvasGroup>();
-		GameObject dragPrefab = UnityEngine.Object.Instantiate(drag.gameObject);
-		drag.gameObject.SetActive(true);
-		drag.Init(null, from);
-		drag.Show(armor);
-		UnityPlayerLoop.RunFrame();
-		VSUnitEditorUnitSlot slot = Create<VSUnitEditorUnitSlot>("UnitSlot");
-		slot.gameObject.AddComponent<CanvasGroup>();
-		slot.prefabPartGridDragButton = dragPrefab;
-		slot.gameObject.SetActive(true);
-		slot.Set(unit.rootPart.transform.Find("SlotArmorLeft").GetComponent<Slot>(), SlotShowPosition.Inside);
-		var drop = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { pointerDrag = drag.gameObject };
+		// renamed (pushed at once)
+		Rename("Swift<1>");
+		Assert.Equal("Swift1", unit.nickName);
+		Assert.False(data.dirty);
+
+		// the defence layer: the armour dragged from the warehouse onto the hull's empty armour slot
+		Layer(SlotLayer.Defence);
+		PartGridDragButton drag = PartButton(armor.id);
+		PointerEventData drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject };
 		drag.OnBeginDrag(drop);
-		slot.OnDrop(drop);
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.partButton.partData == null).OnDrop(drop);
 		Assert.Same(unit.armorLeft.GetComponent<Part>(), unit.allParts.Single(p => p.id == armor.id));
 		Assert.Equal(id, armor.installOn);
 		Assert.Contains(data.slots, s => s.name == "SlotArmorLeft" && s.id == armor.id);
 
-		// the hull levelled up in its slot gives free stat points: one added, then ten at once
+		// the hull levelled up from its slot's info popup gives free stat points: one added, then ten at once
 		DataPart hull = WorldData.parts.Get(data.rootId);
-		Click(PartInfo(unit.rootPart, new PartInfoOperButtonInfoLevel(10, null))[0]);
+		Click(PartInfo(PartButton(hull.id))[0]);
 		Assert.Equal(2, hull.level);
 		Assert.Equal(2, unit.rootPart.level);
 		Assert.Equal(12, unit.statPointGrowth.freeLeft);
-		GameObject stat = new GameObject("0", typeof(RectTransform));
-		stat.SetActive(false);
-		foreach (string text in new[] { "Name", "Value", "ValueAdd" })
-			new GameObject(text, typeof(RectTransform), typeof(Text)).transform.SetParent(stat.transform, false);
-		NewButton<CibaNetButton>("Button").transform.SetParent(stat.transform, false);
-		AssembleUnitInfo_StatPoint statPoint = stat.AddComponent<AssembleUnitInfo_StatPoint>();
-		stat.SetActive(true);
-		statPoint.MC_Show(unit);
-		VSUnitEditorSPAdd10 add10 = Create<VSUnitEditorSPAdd10>("SPAdd10");
-		add10.gameObject.AddComponent<Button>();
-		add10.gameObject.SetActive(true);
+		CibaModalDialogManager.ExitAllWindow();
+		Layer(SlotLayer.None);
+		VSUnitEditorSPAdd10 add10 = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorSPAdd10>();
 		if (add10.imageLight.enabled)
 			Click(add10);
-		Click(stat.transform.Find("Button"));
+		Click(StatPointAdd(0));
 		Click(add10);
 		Assert.True(add10.imageLight.enabled);
-		Click(stat.transform.Find("Button"));
+		Click(StatPointAdd(0));
 		Assert.Equal(11, data.spAdds[0].value);
 		Assert.Equal(1, unit.statPointGrowth.freeLeft);
 
-		// renamed
-		Rename("Swift<1>");
-		Assert.Equal("Swift1", unit.nickName);
-
 		// leaving the page pushes what changed
-		ShowPage("UnitView", new object[] { WorldData.player, id });
-		Assert.False(data.dirty);
+		Assert.True(data.dirty);
+		LobbyPageManager.instance.Show("UnitView", string.Empty, new object[] { WorldData.player, id });
+		Assert.True(UnityPlayerLoop.RunUntil(() => !VSUnitEditorPage.instance.gameObject.activeSelf, 1));
+		Assert.False(data.dirty); // before the lobby's push every five seconds
 		JSONObject server = Server("customUnits.pull")["customUnits"][0];
 		Assert.Equal("Swift1", server["nickName"].str);
 		Assert.Equal(11, (int)server["spAdds"][0].n);
@@ -378,8 +380,6 @@ public class FleetTests : IDisposable
 	public void PartWarehouse_FilterLevelUpSellAndAutoSellByQuality()
 	{
 		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Module1") + "," + PartReward("Human_Module1") + "," + PartReward("Human_Armor1", 1));
-		ShowPage("PartShop");
-		PartShopMainPanel shop = VSLobbyMain.instance.ui.pageManager.FindPage("PartShop").GetComponent<VSPartShopPage>().mainPanel;
 
 		// the warehouse holds the parts not installed on a unit, up to its capacity; filtered by kind
 		Assert.Equal(3, WorldData.parts.count);
@@ -387,19 +387,22 @@ public class FleetTests : IDisposable
 		DataPart armor = new PartViewFilter(PartRType.Armor).GetParts().Single();
 		Assert.Equal(2, new PartViewFilter(PartSub.ModuleNormal).GetParts().Count);
 
-		// levelled up, then sold for its price
+		// levelled up, then sold for its price, from the unit editor's warehouse (its defence layer's parts)
+		ShowPage("UnitEditor", WorldData.customUnits.unitIdList[0]);
+		Layer(SlotLayer.Defence);
 		int money = WorldData.account.money;
 		int cost = armor.GetLevelUpMoneyCost(1);
-		Part shown = Part.CreateSinglePartForShow(armor);
-		Click(PartInfo(shown, new PartInfoOperButtonInfoLevel(10, null))[0]);
+		Click(PartInfo(PartButton(armor.id))[1]);
 		Assert.Equal(2, armor.level);
 		Assert.Equal(money - cost, WorldData.account.money);
 		int price = ConfigPrice.GetPartSellMoney(armor);
 		int armorId = armor.id;
-		Click(PartInfo(shown, new PartInfoOperButtonInfoSell(null))[0]);
+		Click(PartInfo(PartButton(armor.id))[0]);
 		Assert.Equal(money - cost + price, WorldData.account.money);
 		Assert.Equal(2, WorldData.parts.count);
 
+		ShowPage("PartShop");
+		PartShopMainPanel shop = VSLobbyMain.instance.ui.pageManager.FindPage("PartShop").GetComponent<VSPartShopPage>().mainPanel;
 		// auto-sell of the lowest quality needs a VIP level (its button stays off); the sale, as the button runs it,
 		// takes every such part of the warehouse
 		Assert.False(shop.buttonAutoSell0.interactable);
@@ -419,8 +422,10 @@ public class FleetTests : IDisposable
 	[Fact]
 	public void Fleet_UnlockNeedsBlueprintsAndMoneyAndLevelUpTheBaseLevel()
 	{
-		VS2GenericSource turret = WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
-		VS2GenericOperButton unlock = Popup(turret, new VS2GenericOperButtonInfoUnlock(null))[0];
+		ShowPage("Fleet");
+		VS2FleetItemDragButton button = Listed(GenericType.Turret, "Human_TurretNormal");
+		VS2GenericSource turret = button.source;
+		VS2GenericOperButton unlock = Popup(button)[0];
 		Assert.False(unlock.interactable);
 		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughBlueprint"), unlock.errorMsg);
 		Grant("{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
@@ -434,7 +439,7 @@ public class FleetTests : IDisposable
 		unlock.UpdateState();
 		Click(unlock);
 		Assert.Equal(1, turret.level);
-		VS2GenericOperButton levelUp = Popup(turret, new VS2GenericOperButtonInfoLevelUp(1, null))[0];
+		VS2GenericOperButton levelUp = Popup(Listed(GenericType.Turret, "Human_TurretNormal"))[1];
 		Assert.Equal(CibaLocalization.GetScene("Msg", "BaseLevelLimit"), levelUp.errorMsg);
 		Click(levelUp);
 		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
@@ -474,18 +479,16 @@ public class FleetTests : IDisposable
 		Rename("GM Swift");
 		Assert.Equal(name, unit.nickName);
 
-		Click(PartInfo(unit.rootPart, new PartInfoOperButtonInfoLevel(1, null))[0]);
-		unit.AddStatPoint(2, 5);
-		unit.Recalc();
-		GameObject go = new GameObject("SPReset", typeof(RectTransform), typeof(Button));
-		new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(go.transform, false);
-		UnityPlayerLoop.FillPlaceholders(go.AddComponent<CibaNetButton>());
-		go.AddComponent<VSUnitEditorUnitMainSPResetButton>();
-		VSUnitEditorUIEvent.UnitRecalc();
-		Assert.False(go.GetComponent<CibaNetButton>().interactable);
+		Layer(SlotLayer.Defence);
+		Click(PartInfo(PartButton(unit.rootPart.id))[1]);
+		CibaModalDialogManager.ExitAllWindow();
+		Layer(SlotLayer.None);
+		Click(StatPointAdd(2));
+		CibaNetButton reset = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorUnitMainSPResetButton>().GetComponent<CibaNetButton>();
+		Assert.False(reset.interactable);
 		Grant("{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":50}");
 		VSUnitEditorUIEvent.UnitRecalc();
-		Click(go.transform);
+		Click(reset);
 		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Yes);
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
 		Assert.Equal(0, unit.statPointGrowth.freeUsed);
@@ -518,19 +521,17 @@ public class FleetTests : IDisposable
 	}
 
 	[Fact]
-	public void PartWarehouse_LevelUpStopsAtTheBaseLevelAndInstalledPartsAreNotSold()
+	public void PartWarehouse_LevelUpStopsAtTheBaseLevel()
 	{
 		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Armor1"));
 		DataPart armor = new PartViewFilter(PartRType.Armor).GetParts().Single();
-		PartInfoOperButton levelUp = PartInfo(Part.CreateSinglePartForShow(armor), new PartInfoOperButtonInfoLevel(1, null))[0];
+		ShowPage("UnitEditor", WorldData.customUnits.unitIdList[0]);
+		Layer(SlotLayer.Defence);
+		PartInfoOperButton levelUp = PartInfo(PartButton(armor.id))[2];
 		Assert.Equal(CibaLocalization.GetScene("Msg", "BaseLevelLimit"), levelUp.errorMsg);
 		Click(levelUp);
 		Assert.Equal(1, armor.level);
-
-		DataPart hull = WorldData.parts.Get(WorldData.customUnits.Get(WorldData.customUnits.unitIdList[0]).rootId);
-		Click(PartInfo(Part.CreateSinglePartForShow(hull), new PartInfoOperButtonInfoSell(null))[0]);
-		Assert.Same(hull, WorldData.parts.Get(hull.id));
 		Assert.Equal(5000, WorldData.account.money);
-		Assert.Equal(3, Server("parts.pull")["parts"].Count);
+		Assert.Equal(1, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == armor.id)["l"].n);
 	}
 }

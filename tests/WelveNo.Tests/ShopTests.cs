@@ -82,15 +82,28 @@ public class ShopTests : IDisposable
 		return VSWorldData.shopRecords.Get(Product(name).infoShopProduct.shopMainTypeName + "." + name, false, -1);
 	}
 
-	/// <summary>Taps the buy button of the product's panel, as the shop page makes it, and confirms the purchase.</summary>
+	/// <summary>Opens the shop page that sells the product and taps the toggle of its column (showColumn): the product's item.</summary>
+	static VSShopItemPanel ShopItem(string name)
+	{
+		Shop shop = Product(name);
+		string page = ShopMain.shopCruiseList.Contains(shop) ? "ShopCruise" : "Shop";
+		LobbyPageManager.instance.Show(page);
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == page, 5));
+		CibaMultiPageFrame main = LobbyPageManager.instance.curPage.GetComponentInChildren<CibaMultiPageFrame>();
+		VSShopItemPanel item = null;
+		Assert.True(UnityPlayerLoop.RunUntil(() => (item = main.GetComponentsInChildren<VSShopItemPanel>(true).SingleOrDefault(p => p.shop == shop)) != null, 1));
+		main.toggle[Array.FindIndex(main.panelSub, c => c.name == shop.infoShopProduct.showColumn)].isOn = true;
+		Assert.True(UnityPlayerLoop.RunUntil(() => item.gameObject.activeInHierarchy, 1));
+		return item;
+	}
+
+	/// <summary>Taps the buy button of the product's item on its shop page and confirms the purchase.</summary>
 	static void Buy(string name)
 	{
-		VSShopItemPanel panel = UnityPlayerLoop.CreatePlaceholder(name).GetComponent<VSShopItemPanel>();
-		panel.Init(Product(name));
-		Click(panel.buttonBuy);
-		if (panel.shop.infoShopProduct.showConfirmBox)
+		VSShopItemPanel item = ShopItem(name);
+		Click(item.buttonBuy);
+		if (item.shop.infoShopProduct.showConfirmBox)
 			Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxYesNo", ModalDialogExitCode.Yes));
-		UnityEngine.Object.Destroy(panel.gameObject);
 	}
 
 	static void Click(Component button)
@@ -314,6 +327,11 @@ public class ShopTests : IDisposable
 		DataTopUp topUp = VSWorldData.topUp;
 		int capacity = VSWorldData.totalPartCapacity;
 		string err;
+
+		// the shop shows the contract with its state and top-up progress, as the server's topUp has them: not signed
+		VSShopItemContract contract = ShopItem("Contract1").GetComponent<VSShopItemContract>();
+		Assert.True(GameFixture.Until(() => contract.textState.text == CibaLocalization.Get(LocalizationType.Config, "Contract", "State_NoSign")));
+		Assert.Contains("0/" + ConfigTopUp._.Contract1PointRequire.value, contract.textTopPointProgress.text);
 
 		// as the server's topUp reads once a contract is signed (it ends in two seconds)
 		topUp.contract1 = true;
