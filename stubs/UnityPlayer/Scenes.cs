@@ -40,9 +40,11 @@ namespace UnityPlayer
 			{ "Chapter4", new[] { "VSChapterSceneBridge" } },
 		};
 
-		/// <summary>Objects found by place: root or page class -> (parent field path, "" for the object itself; child field
-		/// or new child "name:Class", optionally followed by " field=value" settings, which stand alone for the object's own
-		/// fields; a value "a,b" of an array field names placeholder children).</summary>
+		/// <summary>Objects found by place: root or page class, scene name for one scene of a shared root class, or "ErrorCatch"
+		/// for the scenes of s_errorCatchScenes -> (parent field path, "" for the object itself, a child's name where no field is;
+		/// child field or new child "name:Class", "name:Class+Class" for more components, optionally followed by " field=value"
+		/// settings, which stand alone for the object's own fields; a value "a,b" of an array field names placeholder children,
+		/// "null" leaves a field unset).</summary>
 		static readonly Dictionary<string, KeyValuePair<string, string>[]> s_places = new Dictionary<string, KeyValuePair<string, string>[]>
 		{
 			{ "VSFirstLoading", new[] {
@@ -66,7 +68,42 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter2:VSChapterPage isSceneLoad=True chapterId=2"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter3:VSChapterPage isSceneLoad=True chapterId=3"),
 				new KeyValuePair<string, string>("ui.pageManager", "Chapter4:VSChapterPage isSceneLoad=True chapterId=4"),
-				new KeyValuePair<string, string>("ui.pageManager.sideButtonPanel", "Grid:RectTransform") } },
+				new KeyValuePair<string, string>("ui.pageManager.sideButtonPanel", "Grid:RectTransform"),
+				new KeyValuePair<string, string>("ui.pageManager", "Base:VSBasePage"),
+				new KeyValuePair<string, string>("ui.rootUI", "Menu:VSLobbyMenu+MenuResizer"),
+				new KeyValuePair<string, string>("ui.pageManager.sideButtonPanel.Grid", "Buttons:LobbySideButtonGroupPanel") } },
+			// the error catch (its popup, the reports to the server) and the debug log that writes error.log for the ErrorLog scene
+			{ "ErrorCatch", new[] {
+				new KeyValuePair<string, string>(string.Empty, "ErrorCatch:CibaErrorCatch"),
+				new KeyValuePair<string, string>(string.Empty, "DebugMsg:CibaDebugMsg+UI.Text logFile=True") } },
+			// the lobby menu's quest button shows the quests' red dot
+			{ "VSLobbyMenu", new[] { new KeyValuePair<string, string>("buttonQuest", "TipsPoint:ToDoTipsPoint") } },
+			// the side buttons: new mail (shown while there is some), quests with their red dot
+			{ "LobbySideButtonGroupPanel", new[] {
+				new KeyValuePair<string, string>(string.Empty, "Mail:LobbySideButtonMail panelButtonGroup=null"),
+				new KeyValuePair<string, string>(string.Empty, "Quest:LobbySideButtonQuest") } },
+			{ "LobbySideButtonQuest", new[] { new KeyValuePair<string, string>(string.Empty, "TipsPoint:ToDoTipsPoint") } },
+			// the cruise base: the three cruise fleets' icons and the cruise shop's
+			{ "VSBasePage", new[] {
+				new KeyValuePair<string, string>("goWorldObject", "Fleet1:VSBaseCruiseFleetIcon fleetId=1"),
+				new KeyValuePair<string, string>("goWorldObject", "Fleet2:VSBaseCruiseFleetIcon fleetId=2"),
+				new KeyValuePair<string, string>("goWorldObject", "Fleet3:VSBaseCruiseFleetIcon fleetId=3"),
+				new KeyValuePair<string, string>("goWorldObject", "CruiseShop:VSBaseCruiseShopIcon") } },
+			// the world page: the world map's controller with its UI, and the chapters on the map
+			{ "VSWorldPage", new[] {
+				new KeyValuePair<string, string>(string.Empty, "WorldMap:VSWorldMapMain"),
+				new KeyValuePair<string, string>("goWorldObject", "Chapter1:VSWorldMapChapter chapterNum=1"),
+				new KeyValuePair<string, string>("goWorldObject", "Chapter2:VSWorldMapChapter chapterNum=2"),
+				new KeyValuePair<string, string>("goWorldObject", "Chapter3:VSWorldMapChapter chapterNum=3"),
+				new KeyValuePair<string, string>("goWorldObject", "Chapter4:VSWorldMapChapter chapterNum=4") } },
+			// chapter 1's map: a mission icon per group of three missions (named by its last mission) and the hard mode's flag
+			{ "Chapter1", new[] {
+				new KeyValuePair<string, string>("goWorldObject", "3:Transform"),
+				new KeyValuePair<string, string>("goWorldObject.3", "Icon:VSMissionIcon"),
+				new KeyValuePair<string, string>("goWorldObject", "6:Transform"),
+				new KeyValuePair<string, string>("goWorldObject.6", "Icon:VSMissionIcon"),
+				new KeyValuePair<string, string>("goWorldObject", "HardModeFlag:Transform"),
+				new KeyValuePair<string, string>("goWorldObject.HardModeFlag", "Icon:VSMissionIcon") } },
 			// the top bar's fuel: amount, recovery time and the description on a tap
 			{ "VSAccountStatePanel", new[] { new KeyValuePair<string, string>("panelFuel", "Fuel:VSFuelPanel") } },
 			// the cruise page: the fleet panels' five unit slots, the edit panel's five unit slots and its list of units
@@ -87,6 +124,9 @@ namespace UnityPlayer
 			{ "VSBattleCruiseWinUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			{ "VSBattleCruiseLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 		};
+
+		/// <summary>Root classes of the scenes that hold the error catch (they set CibaErrorCatch.logSendAPI).</summary>
+		static readonly string[] s_errorCatchScenes = { "VSFirstLoading", "VSLobbyMain", "VS2BattleMain", "VSBattleCruiseMain" };
 
 		/// <summary>Objects of the scene that the code reaches through their class's static instance: root class -> classes.</summary>
 		static readonly Dictionary<string, string[]> s_singletons = new Dictionary<string, string[]>
@@ -128,6 +168,10 @@ namespace UnityPlayer
 				Fill(root.AddComponent(FindType(name)), holder, true);
 			Component component = root.GetComponent(FindType(className));
 			Place(component, holder);
+			if (sceneName != className)
+				Place(component, holder, sceneName);
+			if (Array.IndexOf(s_errorCatchScenes, className) >= 0)
+				Place(component, holder, "ErrorCatch");
 			if (s_singletons.TryGetValue(className, out string[] singletons))
 				foreach (string singleton in singletons)
 					Add(singleton, singleton, holder, holder, false);
@@ -147,23 +191,31 @@ namespace UnityPlayer
 			for (int round = 0; round < deeperRounds; round++)
 				foreach (MonoBehaviour placeholder in holder.GetComponentsInChildren<MonoBehaviour>(true))
 					Fill(placeholder, holder, false);
-			foreach (MonoBehaviour page in root.GetComponentsInChildren<MonoBehaviour>(true))
-				if (page != component)
-					Place(page, holder);
-			// a modal dialog manager's panelPrefab holds the dialogs placed in the scene: none are, so each loads from its prefab
+			// the objects placed bring their own places in turn
+			HashSet<Component> placed = new HashSet<Component> { component };
+			for (int count = 0; count != placed.Count; )
+			{
+				count = placed.Count;
+				foreach (MonoBehaviour page in root.GetComponentsInChildren<MonoBehaviour>(true))
+					if (placed.Add(page))
+						Place(page, holder);
+			}
+			// a modal dialog manager's panelPrefab holds the dialogs placed in the scene: none are, so each loads from its prefab;
+			// a UI object, as the dialogs it takes back are (a popup's fade places it within its parent's rect)
 			foreach (CibaModalDialogManager manager in root.GetComponentsInChildren<CibaModalDialogManager>(true))
 			{
-				manager.panelPrefab = new GameObject("panelPrefab");
+				manager.panelPrefab = new GameObject("panelPrefab", typeof(RectTransform));
 				manager.panelPrefab.transform.SetParent(manager.transform, false);
 			}
 			root.SetActive(true);
 			return root;
 		}
 
-		/// <summary>Puts the objects that c's class finds by place (s_places) there (below the root: placeholders, standing for scene objects).</summary>
-		static void Place(Component c, Transform holder)
+		/// <summary>Puts the objects that c's class (or the entry named key) finds by place (s_places) there (below the root, and
+		/// those of a named entry: placeholders, standing for scene objects).</summary>
+		static void Place(Component c, Transform holder, string key = null)
 		{
-			if (!s_places.TryGetValue(c.GetType().Name, out KeyValuePair<string, string>[] places))
+			if (!s_places.TryGetValue(key ?? c.GetType().Name, out KeyValuePair<string, string>[] places))
 				return;
 			foreach (KeyValuePair<string, string> place in places)
 			{
@@ -178,20 +230,25 @@ namespace UnityPlayer
 						Field(c, child[0]).transform.SetParent(parent, false);
 						continue;
 					}
-					added = Add(child[0], child[1], parent, holder, true, c.transform.parent != null);
+					added = Add(child[0], child[1], parent, holder, true, key != null || c.transform.parent != null);
 				}
 				for (int i = 1; i < settings.Length; i++)
 				{
 					string[] setting = settings[i].Split('=');
 					FieldInfo field = added.GetType().GetField(setting[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					if (setting[1] == "null") // the placeholder that the fill set goes
+						UnityEngine.Object.DestroyImmediate(((Component)field.GetValue(added)).gameObject);
 					field.SetValue(added, Value(field.FieldType, setting[1], added.transform));
 				}
 			}
 		}
 
-		/// <summary>A field's value from its text: placeholder children named by "a,b" for an array of components, else an enum or number.</summary>
+		/// <summary>A field's value from its text: placeholder children named by "a,b" for an array of components, null for "null",
+		/// else an enum or number.</summary>
 		static object Value(Type type, string text, Transform owner)
 		{
+			if (text == "null")
+				return null;
 			if (type.IsArray)
 			{
 				string[] names = text.Split(',');
@@ -217,15 +274,20 @@ namespace UnityPlayer
 					t.SetParent(holder, false);
 		}
 
-		/// <summary>Adds an object named name with a component of class className under parent, its fields filled
-		/// (with keepOwn, its own placeholders stay its children: a lobby page's panels hide with the page).</summary>
+		/// <summary>Adds an object named name with a component of class className ("A+B": of each) under parent, its fields filled
+		/// (with keepOwn, its own placeholders stay its children: a lobby page's panels hide with the page); returns the first.</summary>
 		static Component Add(string name, string className, Transform parent, Transform holder, bool keepOwn, bool placeholder = false)
 		{
 			GameObject go = placeholder ? UnityPlayerLoop.CreatePlaceholder(name) : new GameObject(name, typeof(RectTransform));
 			go.transform.SetParent(parent, false);
-			Component c = go.AddComponent(FindType(className));
-			Fill(c, holder, keepOwn);
-			return c;
+			Component first = null;
+			foreach (string type in className.Split('+'))
+			{
+				Component c = go.AddComponent(FindType(type));
+				Fill(c, holder, keepOwn);
+				first = first ?? c;
+			}
+			return first;
 		}
 
 		/// <summary>A component class of the game, of a plug-in (by full name), or of the engine.</summary>
@@ -235,12 +297,15 @@ namespace UnityPlayer
 				?? typeof(Component).Assembly.GetType("UnityEngine." + name, true);
 		}
 
-		/// <summary>The object that a path of fields ("ui.pageManager") from c leads to.</summary>
+		/// <summary>The object that a path of fields ("ui.pageManager") or, where no field is, of child names from c leads to.</summary>
 		static Component Field(Component c, string path)
 		{
 			object value = c;
 			foreach (string name in path.Split('.'))
-				value = value.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(value);
+			{
+				FieldInfo field = value.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				value = field != null ? field.GetValue(value) : (value as Component ?? ((GameObject)value).transform).transform.Find(name);
+			}
 			return value as Component ?? ((GameObject)value).transform;
 		}
 	}

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using SocketIO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using WelveNo;
@@ -183,6 +184,81 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void Menu_ItsButtonsOpenTheirPagesAndTheMoreWindow()
+	{
+		VSLobbyMenu menu = Object.FindObjectOfType<VSLobbyMenu>();
+		foreach ((Button button, string page) in new[] { (menu.buttonShop, "Shop"), (menu.buttonItem, "Item"), (menu.buttonSettlement, "Settlement"),
+			(menu.buttonUnitEditor, "UnitEditor"), (menu.buttonArmory, "PartShop"), (menu.buttonFleet, "Fleet"), (menu.buttonQuest, "Quest"), (menu.buttonWorld, "World") })
+		{
+			Press(button);
+			Assert.True(GameFixture.Until(() => LobbyPageManager.instance.curPageName == page), page);
+		}
+		Press(menu.buttonMore);
+		Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxMore", ModalDialogExitCode.Close));
+	}
+
+	[Fact]
+	public void BasePage_OpensAtItsLevel_ItsIconsOpenTheCruiseFleetAndShop_ItsRecordsButtonThePvpRecords()
+	{
+		GameClient.SignOut();
+		game.Boot();
+		VSLobbyMenu menu = Object.FindObjectOfType<VSLobbyMenu>();
+		int level = ConfigMisc._.BaseModeOpenLevelCondition;
+		Press(menu.buttonBase);
+		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "OpenLevelConditionRequire", level), Object.FindObjectOfType<CibaPopupTextWindow>().textMsg.text);
+		while (VSWorldData.playerBase.level < level)
+		{
+			Game("DataAPI", "PlayerBase_ExpAdd", VSWorldData.playerBase.GetLevelUpExpRequire());
+			Second();
+		}
+		Press(menu.buttonBase);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSBasePage));
+		VSBasePage page = (VSBasePage)LobbyPageManager.CurPage;
+		VSBaseCruiseFleetIcon[] fleets = page.goWorldObject.GetComponentsInChildren<VSBaseCruiseFleetIcon>().OrderBy(f => f.fleetId).ToArray();
+		Assert.Equal(new[] { 1, 2, 3 }, fleets.Select(f => f.fleetId));
+		Assert.Equal(CibaLocalization.GetUI("Cruise", "StateNoCruise"), fleets[0].textState.text);
+		Assert.Equal(CibaLocalization.GetUI("Cruise", "FleetLocked"), fleets[1].textState.text);
+
+		fleets[1].OnPointerClick(new PointerEventData(EventSystem.current));
+		Assert.Equal("Base", LobbyPageManager.instance.curPageName);
+		fleets[0].OnPointerClick(new PointerEventData(EventSystem.current));
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSCruisePage && 1.Equals(LobbyPageManager.CurPage.data)));
+		Press(menu.buttonBase);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage == page));
+		page.goWorldObject.GetComponentInChildren<VSBaseCruiseShopIcon>().OnPointerClick(null);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.instance.curPageName == "ShopCruise"));
+		Press(menu.buttonBase);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage == page));
+		page.OnClickCruisePVPRecord();
+		Assert.True(GameFixture.Until(() => VSCruisePVPRecordMainPanel.pvpRecordList.init));
+		Assert.NotNull(VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSCruisePVPRecordMainPanel>());
+	}
+
+	[Fact]
+	public void SideButtons_MailShowsWithNewMail_QuestsShowTheRedDotOfADoneQuest_EachOpensItsPage()
+	{
+		GameClient.SignOut();
+		game.Boot();
+		LobbySideButtonMail mail = LobbyPageManager.SideButtonPanel.GetComponentInChildren<LobbySideButtonMail>(true);
+		LobbySideButtonQuest quest = LobbyPageManager.SideButtonPanel.GetComponentInChildren<LobbySideButtonQuest>();
+		ToDoTipsPoint questDot = quest.GetComponentInChildren<ToDoTipsPoint>();
+		ToDoTipsPoint menuQuestDot = Object.FindObjectOfType<VSLobbyMenu>().buttonQuest.GetComponentInChildren<ToDoTipsPoint>();
+		UnityPlayerLoop.RunFrames(2);
+		Assert.False(mail.gameObject.activeSelf || questDot.goPoint.activeSelf || menuQuestDot.goPoint.activeSelf);
+
+		Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Hello\",\"text\":\"\"}"));
+		GameFixture.Heart();
+		Assert.True(GameFixture.Until(() => mail.gameObject.activeSelf));
+		Game("DataAPI", "PlayerInfo_FuelCost", 30); // a daily quest done
+		Assert.True(GameFixture.Until(() => questDot.goPoint.activeSelf && menuQuestDot.goPoint.activeSelf));
+
+		Press(quest);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.instance.curPageName == "Quest"));
+		Press(mail);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.instance.curPageName == "Mail"));
+	}
+
+	[Fact]
 	public void PlayerBase_ExpLevelsUp_FuelRefillsOverNetworkTime()
 	{
 		DataPlayerBase playerBase = VSWorldData.playerBase;
@@ -272,19 +348,23 @@ public class LobbyTests
 	[Fact]
 	public void ErrorCatch_ShowsTheErrorAndReportsItToTheServer()
 	{
-		GameObject go = new GameObject("ErrorCatch", typeof(RectTransform));
-		go.SetActive(false);
-		CibaErrorCatch errorCatch = go.AddComponent<CibaErrorCatch>();
-		UnityPlayerLoop.FillPlaceholders(errorCatch);
-		go.SetActive(true);
-
+		CibaErrorCatch errorCatch = Object.FindObjectOfType<CibaErrorCatch>();
 		Debug.LogError("lobby test error");
 		Assert.True(errorCatch.errorTips.activeSelf);
 		Assert.Equal(CibaLocalization.GetUI("Default", "BugError") + ":Error,lobby test error", errorCatch.textErrorMsg.text);
 		Assert.True(GameFixture.Until(() => game.server.output.Contains("helper.bug [" + GameClient.dataUser.id + "] Error: lobby test error")));
 		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(10.1f / UnityPlayerLoop.frameTime));
 		Assert.False(errorCatch.errorTips.activeSelf);
-		Object.Destroy(go);
+	}
+
+	[Fact]
+	public void ErrorLog_ShowsTheNewestErrors()
+	{
+		Debug.LogError("error for the log");
+		SceneManager.LoadScene("ErrorLog"); // as a long press on the error log button does
+		UnityPlayerLoop.RunFrame();
+		Assert.Contains("Error :\nerror for the log", GameObject.Find("CibaErrorLogShow").GetComponent<Text>().text.Replace("\r", string.Empty));
+		game.Boot();
 	}
 
 	[Fact]

@@ -77,14 +77,19 @@ public class MissionTests : IDisposable
 		return VS2BattleMain.instance;
 	}
 
-	/// <summary>An object of the world map or a chapter's scene, as the scene holds it (scenes are not written).</summary>
-	static T MapObject<T>(Transform parent, string name) where T : Component
+	/// <summary>The map's object of that class under the object of that name (a chapter, a group of missions).</summary>
+	static T OnMap<T>(GameObject map, string name) where T : Component
 	{
-		GameObject go = UnityPlayerLoop.CreatePlaceholder(name);
-		go.transform.SetParent(parent, false);
-		T c = go.AddComponent<T>();
-		UnityPlayerLoop.FillPlaceholders(c);
-		return c;
+		return map.GetComponentsInChildren<T>(true).Single(c => c.name == name || c.transform.parent.name == name);
+	}
+
+	/// <summary>Chapter 1's page, as a tap on the world map's chapter opens it.</summary>
+	static VSChapterPage Chapter1()
+	{
+		Touch(OnMap<VSWorldMapChapter>(VSWorldPage.instance.goWorldObject, "Chapter1"));
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSChapterPage && ((VSChapterPage)LobbyPageManager.CurPage).worldCamera != null));
+		UnityPlayerLoop.RunFrames(2);
+		return (VSChapterPage)LobbyPageManager.CurPage;
 	}
 
 	/// <summary>A tap: pressed and released on the spot.</summary>
@@ -120,27 +125,17 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void WorldMap_ChapterShowsItsMissionGroupsOpenOrLockedAndATapOpensTheMissionInfo()
 	{
-		LobbyPageManager.instance.Show("World");
 		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSWorldPage));
-		Transform world = LobbyPageManager.CurPage.transform;
-		VSWorldMapChapter chapter2 = MapObject<VSWorldMapChapter>(world, "Chapter2");
-		chapter2.chapterNum = 2;
-		VSWorldMapChapter chapter1 = MapObject<VSWorldMapChapter>(world, "Chapter1");
-		chapter1.chapterNum = 1;
 		UnityPlayerLoop.RunFrames(2);
-		Touch(chapter2); // locked until mission 60 is passed
+		Touch(OnMap<VSWorldMapChapter>(VSWorldPage.instance.goWorldObject, "Chapter2")); // locked until mission 60 is passed
 		UnityPlayerLoop.RunFrames(2);
 		Assert.Equal("World", LobbyPageManager.instance.curPageName);
-		Touch(chapter1);
-		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSChapterPage && ((VSChapterPage)LobbyPageManager.CurPage).worldCamera != null));
-		VSChapterPage page = (VSChapterPage)LobbyPageManager.CurPage;
+		VSChapterPage page = Chapter1();
 		Assert.Equal(1, page.chapterId);
 
 		// a group of three shows its first mission not passed: mission 1 is open, the group of 4-6 locked
-		Transform map = page.goWorldObject.transform;
-		VSMissionIcon group1 = MapObject<VSMissionIcon>(MapObject<Transform>(map, "3"), "Icon");
-		VSMissionIcon group2 = MapObject<VSMissionIcon>(MapObject<Transform>(map, "6"), "Icon");
-		UnityPlayerLoop.RunFrames(2);
+		VSMissionIcon group1 = OnMap<VSMissionIcon>(page.goWorldObject, "3");
+		VSMissionIcon group2 = OnMap<VSMissionIcon>(page.goWorldObject, "6");
 		Assert.True(VSWorldData.missionPass.IsOpen(1) && !VSWorldData.missionPass.IsOpen(4));
 		Assert.All(new[] { 0, 1, 2 }, i => Assert.Same(group1.starOff, group1.transform.Find("MissionInfo/Star" + i).GetComponent<SpriteRenderer>().sprite));
 		Assert.False(group2.transform.Find("MissionInfo/Star0").gameObject.activeSelf);
@@ -152,6 +147,60 @@ public class MissionTests : IDisposable
 		Assert.NotNull(box);
 		Assert.Equal(VSMsgBoxBattleInfo.subWindowName, page.subWindow);
 		Assert.Equal(1, ((BattleEnterInfo)((object[])page.data)[0]).id);
+	}
+
+	[Fact]
+	public void HardMode_TheMenuSwitchesItAndTellsItsStoryOnce_TheMapsFlagOpensItAfterMission40()
+	{
+		VSLobbyMenu menu = UnityEngine.Object.FindObjectOfType<VSLobbyMenu>();
+		GameObject panel = UnityEngine.Object.FindObjectOfType<VSWorldMapUI>().panelSwitchHardMode;
+		Assert.False(panel.activeSelf);
+		menu.OnClickSwitchHardMode();
+		Assert.Equal(1, PlayerPrefs.GetInt("VSSetting_isHard"));
+		Assert.True(panel.activeSelf);
+		Assert.True(CibaModalDialogManager.IsWindowInShown("MessageBoxStory"));
+		Assert.True(VSWorldData.dialogPlay.IsStoryPlayed("HardModeEnter"));
+		CibaModalDialogManager.ExitWindow("MessageBoxStory", ModalDialogExitCode.Yes);
+		menu.OnClickSwitchHardMode();
+		Assert.Equal(0, PlayerPrefs.GetInt("VSSetting_isHard"));
+
+		// the flag on chapter 1's map refuses until mission 40 is passed, then switches to hard mode
+		VSMissionIcon flag = OnMap<VSMissionIcon>(Chapter1().goWorldObject, "HardModeFlag");
+		Touch(flag);
+		Assert.Equal(CibaLocalization.GetScene("HardModeFlagOnClick"), UnityEngine.Object.FindObjectOfType<CibaPopupFixWindow>().textMsg.text);
+		dataAPI.GetMethod("Mission_Complete", new[] { typeof(VSGameMode), typeof(int), typeof(int), typeof(int), typeof(string), typeof(List<IReward>) })
+			.Invoke(null, new object[] { VSGameMode.Mission, 40, 0, 1, "40", null });
+		Touch(flag);
+		Assert.Equal(1, PlayerPrefs.GetInt("VSSetting_isHard"));
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxStory")); // told once
+		menu.OnClickSwitchHardMode();
+		Assert.Equal(0, PlayerPrefs.GetInt("VSSetting_isHard"));
+	}
+
+	[Fact]
+	public void MissionInfo_AnEnemyUnitsTapShowsItsInfoPopup_WhichClosesWithoutAnError()
+	{
+		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
+		List<string> exceptions = new List<string>();
+		Application.LogCallback onLog = (msg, trace, type) =>
+		{
+			if (type == LogType.Exception)
+				exceptions.Add(msg + trace);
+		};
+		Application.logMessageReceived += onLog;
+		try
+		{
+			Tap(box.commonUnitIcon[0]);
+			Assert.True(CibaModalDialogManager.IsWindowInShown("PopupComputerUnitInfoWindow"));
+			UnityPlayerLoop.RunFrames(2);
+			Assert.True(CibaModalDialogManager.ExitWindow(box.commonUnitIcon[0], ModalDialogExitCode.Close)); // a tap beside it, as it fades in
+			UnityPlayerLoop.RunFrames(30);
+		}
+		finally
+		{
+			Application.logMessageReceived -= onLog;
+		}
+		Assert.Empty(exceptions);
 	}
 
 	[Fact]
@@ -335,7 +384,7 @@ public class MissionTests : IDisposable
 
 		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 2, mode = VSGameMode.Mission });
 		VSMsgBoxDialog dialog = null;
-		Assert.True(GameFixture.Until(() => (dialog = UnityEngine.Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
+		Assert.True(GameFixture.Until(() => SceneManager.GetActiveScene().name == "VSBattle" && (dialog = UnityEngine.Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
 		IPointerDownHandler tap = dialog;
 		tap.OnPointerDown(null); // the whole first line
 		Assert.Equal(stage.dialogItems[0].content, dialog.textContent_Left.text);
