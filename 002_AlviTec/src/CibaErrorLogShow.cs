@@ -19,11 +19,10 @@ class CibaErrorLogShow : MonoBehaviour
         {
             StreamReader sr = new StreamReader(path, System.Text.Encoding.Default);
             string str = sr.ReadToEnd();
-            // Substring(20000) drops the first 20000 characters and keeps the rest, so a
-            // 25000-character file shows its last 5000.
+            // Keeps the last 20000 characters: the newest entries.
             if (str.Length > 20000)
             {
-                str =str.Substring(20000);
+                str =str.Substring(str.Length - 20000);
             }
             GetComponent<Text>().text = str;
             sr.Close();
