@@ -215,7 +215,7 @@ public class CruiseTests : IDisposable
 		{
 			Application.logMessageReceived -= log;
 		}
-		Assert.Equal(string.Empty, exceptions);
+		Assert.True(exceptions == string.Empty, exceptions);
 		Assert.False(fleet.isInCruising);
 		Assert.Equal(string.Empty, StoredFleet()["t"].str);
 	}
