@@ -9,8 +9,8 @@
 //
 // Usage: node server.js <port> [assets]    (listens on 127.0.0.1; port 0 picks a free one)
 //   assets: the game's data folder (default: env WELVENO_ASSETS, else 001_WelveNo/Assets of the
-//   checkout); new users get one generic unit per Research of its GenericUnitResearch.xml, and
-//   orders name the store product id of IAPProduct.xml.
+//   checkout); new users get one generic unit per Research of its GenericUnitResearch.xml (the
+//   starting fleet's unlocked), and orders name the store product id of IAPProduct.xml.
 // Prints "listening <port>" once it accepts connections.
 // Times are Unix milliseconds as strings (CibaDateTime).
 // Reply of every request: { code, data } (code 0 = success; the others are RspCode's table).
@@ -55,13 +55,17 @@ function storeProductId(productName) {
 	return '';
 }
 
-// A new user's generic units: one per Research, not unlocked (level 0), no blueprints or drivers.
+// A new user's fleet: the units of the first mission, the turret and the base skill.
+const START_FLEET = { units: ['Human_Bomber', 'Human_Medic', 'Human_BattleShip'], customUnits: [], turret: 'Human_TurretNormal', skill: 'BaseLaser' };
+
+// A new user's generic units: one per Research, no blueprints or drivers; those of the starting fleet unlocked (level 1).
 function newGenericUnits() {
 	const xml = fs.readFileSync(path.join(ASSETS, 'Bundle/data/define.abb/GenericUnitResearch.xml'), 'utf8');
-	return Array.from(xml.matchAll(/<Research\b[^>]*>/g), m => ({
-		id: Number(/\bid="(\d+)"/.exec(m[0])[1]), n: /\bname="([^"]*)"/.exec(m[0])[1],
-		l: 0, s: 0, b: 0, i: [], sl: [], d: [],
-	}));
+	const start = [...START_FLEET.units, START_FLEET.turret, START_FLEET.skill];
+	return Array.from(xml.matchAll(/<Research\b[^>]*>/g), m => {
+		const n = /\bname="([^"]*)"/.exec(m[0])[1];
+		return { id: Number(/\bid="(\d+)"/.exec(m[0])[1]), n, l: start.includes(n) ? 1 : 0, s: 0, b: 0, i: [], sl: [], d: [] };
+	});
 }
 
 // A new user's daily quests: one per DailyQuest of its DailyQuest.xml, no progress.
@@ -111,7 +115,7 @@ function newUser(fields) {
 				contract1EndTS: '', contract2EndTS: '',
 			},
 			genericUnits: newGenericUnits(),
-			fleetInUse: { units: [], customUnits: [], turret: '', skill: '' },
+			fleetInUse: JSON.parse(JSON.stringify(START_FLEET)),
 			customUnits: [],
 			parts: [],
 			missionPass: { normal1: '', normal2: '', normal3: '', hard1: '', hard2: '', hard3: '', crazy1: '', crazy2: '', crazy3: '' },

@@ -121,11 +121,11 @@ public class CruiseTests : IDisposable
 		slot.OnDrop(pointer);
 	}
 
-	/// <summary>The five units unlocked from mailed blueprints (as their unlock button does), then the cruise page of fleet 1.</summary>
+	/// <summary>The five units, those a new user lacks unlocked from mailed blueprints (as their unlock button does), then the cruise page of fleet 1.</summary>
 	static DataCruiseFleet OpenCruisePage()
 	{
 		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":6000}" + string.Concat(fleetUnits.Select(n => ",{\"c\":\"Blueprint\",\"n\":\"" + n + "\",\"a\":20}")));
-		foreach (string name in fleetUnits)
+		foreach (string name in fleetUnits.Where(n => !WorldData.units.Has(n)))
 		{
 			InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
 			dataAPI.GetMethod("GenericUnits_Unlock").Invoke(null, new object[] { name, research.unlockCount, new AccountChange(AccountType.Money, research.cost) });

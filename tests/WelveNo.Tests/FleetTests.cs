@@ -101,16 +101,24 @@ public class FleetTests : IDisposable
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady), GameClient.ANRequestManager.errorMsg);
 	}
 
-	/// <summary>The turret unlocked from its info popup, with what that takes granted and money left; base level 2.</summary>
-	static VS2GenericSource UnlockTurret(int moneyLeft)
+	/// <summary>A unit that a new user lacks, unlocked from its info popup, with what that takes granted and money left; base level 2.</summary>
+	static VS2GenericSource Unlock(string name, int moneyLeft)
 	{
-		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + 1500) + "},{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
-		VS2GenericSource turret = WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
-		Assert.False(turret.isInFleet);
-		Click(Popup(turret, new VS2GenericOperButtonInfoUnlock(null))[0]);
-		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
+		InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + research.cost) + "},{\"c\":\"Blueprint\",\"n\":\"" + name + "\",\"a\":" + research.unlockCount + "}");
+		VS2GenericSource unit = WorldData.player.sourceMainPlayerList.GetUnitSource(name);
+		Assert.False(unit.isInFleet);
+		Click(Popup(unit, new VS2GenericOperButtonInfoUnlock(null))[0]);
+		Assert.Equal(1, WorldData.units.Get(name).level);
 		Assert.Equal(moneyLeft, WorldData.account.money);
-		return turret;
+		return unit;
+	}
+
+	/// <summary>The turret of a new user's fleet, with money granted; base level 2.</summary>
+	static VS2GenericSource Turret(int money)
+	{
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + money + "}");
+		return WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
 	}
 
 	/// <summary>A mailed part of that name (the whole part's data, as a reward carries it).</summary>
@@ -156,37 +164,37 @@ public class FleetTests : IDisposable
 	public void Fleet_UnlockChooseAndLevelUpUnitsWithBlueprintsThenPushTheFleet()
 	{
 		// unlocked for its research cost and blueprints
-		VS2GenericSource turret = UnlockTurret(3500);
-		Assert.True(turret.isInFleet);
-		Assert.Equal(0, WorldData.units.Get("Human_TurretNormal").blueprint);
+		VS2GenericSource fighter = Unlock("Human_Fighter", 3500);
+		Assert.Equal(0, WorldData.units.Get("Human_Fighter").blueprint);
 
 		// level up, as far as the base level allows (the popup shows the unit's level first)
-		Assert.Equal(1, turret.level);
-		int cost = ConfigPrice.GetTurretLevelUpMoneyCost(1);
-		Click(Popup(turret, new VS2GenericOperButtonInfoLevelUp(10, null))[0]);
-		Assert.Equal(2, turret.level);
+		Assert.Equal(1, fighter.level);
+		int cost = ConfigPrice.GetUnitLevelUpMoneyCost(1, InfoGenericUnitResearch.researchDict["Human_Fighter"].levelCostFactor);
+		Click(Popup(fighter, new VS2GenericOperButtonInfoLevelUp(10, null))[0]);
+		Assert.Equal(2, fighter.level);
 		Assert.Equal(3500 - cost, WorldData.account.money);
 
-		// choose it (the drop on the fleet's turret slot), pushed when the fleet page hides
-		VS2FleetInUseSlot slot = Create<VS2FleetInUseSlot>("SlotTurret");
-		slot.type = GenericType.Turret;
+		// choose it (the drop on the fleet's free fourth unit slot), pushed when the fleet page hides
+		VS2FleetInUseSlot slot = Create<VS2FleetInUseSlot>("SlotUnit3");
+		slot.type = GenericType.Unit;
+		slot.slotId = 3;
 		slot.gameObject.SetActive(true);
-		slot.Put(turret);
+		slot.Put(fighter);
 		Assert.True(WorldData.fleetInUse.dirty);
 		Create<VS2FleetPage>("Fleet").Hide();
 		Assert.False(WorldData.fleetInUse.dirty);
 
-		JSONObject server = ServerUnit("Human_TurretNormal");
+		JSONObject server = ServerUnit("Human_Fighter");
 		Assert.Equal(2, (int)server["l"].n);
 		Assert.Equal(0, (int)server["b"].n);
 		Assert.Equal(3500 - cost, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
-		Assert.Equal("Human_TurretNormal", Server("userData.allPull2")["fleetInUse"]["turret"].str);
+		Assert.Equal("Human_Fighter", Server("userData.allPull2")["fleetInUse"]["units"][3].str);
 	}
 
 	[Fact]
 	public void Drivers_UnlockASlotThenCreateRecreateLevelUpAndRemoveADriver()
 	{
-		VS2GenericSource turret = UnlockTurret(20000);
+		VS2GenericSource turret = Turret(20000);
 		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
 		VS2DriverSlot slot = Create<VS2DriverSlot>("DriverSlot");
 		slot.gameObject.SetActive(true);
@@ -419,32 +427,32 @@ public class FleetTests : IDisposable
 	[Fact]
 	public void Fleet_UnlockNeedsBlueprintsAndMoneyAndLevelUpTheBaseLevel()
 	{
-		VS2GenericSource turret = WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
-		VS2GenericOperButton unlock = Popup(turret, new VS2GenericOperButtonInfoUnlock(null))[0];
+		VS2GenericSource fighter = WorldData.player.sourceMainPlayerList.GetUnitSource("Human_Fighter");
+		VS2GenericOperButton unlock = Popup(fighter, new VS2GenericOperButtonInfoUnlock(null))[0];
 		Assert.False(unlock.interactable);
 		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughBlueprint"), unlock.errorMsg);
-		Grant("{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
+		Grant("{\"c\":\"Blueprint\",\"n\":\"Human_Fighter\",\"a\":10}");
 		unlock.UpdateState();
 		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughMoney"), unlock.errorMsg);
 		Click(unlock);
-		Assert.False(WorldData.units.Get("Human_TurretNormal").isUnlock);
+		Assert.False(WorldData.units.Get("Human_Fighter").isUnlock);
 
 		// unlocked, the unit cannot pass the base's level (1)
 		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}");
 		unlock.UpdateState();
 		Click(unlock);
-		Assert.Equal(1, turret.level);
-		VS2GenericOperButton levelUp = Popup(turret, new VS2GenericOperButtonInfoLevelUp(1, null))[0];
+		Assert.Equal(1, fighter.level);
+		VS2GenericOperButton levelUp = Popup(fighter, new VS2GenericOperButtonInfoLevelUp(1, null))[0];
 		Assert.Equal(CibaLocalization.GetScene("Msg", "BaseLevelLimit"), levelUp.errorMsg);
 		Click(levelUp);
-		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
-		Assert.Equal(3500, WorldData.account.money);
+		Assert.Equal(1, WorldData.units.Get("Human_Fighter").level);
+		Assert.Equal(4000, WorldData.account.money);
 	}
 
 	[Fact]
 	public void Drivers_SlotsNeedTheUnitsLevelAndCreatingNeedsItsPrice()
 	{
-		VS2GenericSource turret = UnlockTurret(1000);
+		VS2GenericSource turret = Turret(1000);
 		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
 		VS2DriverSlot second = Create<VS2DriverSlot>("DriverSlot1");
 		second.gameObject.SetActive(true);

@@ -1,8 +1,8 @@
 // Missions in the booted game (GameFixture): the mission info window and its fuel, the PvE battle
 // in the VSBattle scene as the start program creates it, the battle's result and rewards, fast
 // fights, pirate and endless missions and the story dialogs, each through the game's own classes and
-// checked on the client and in a later pull from the server stand-in. The player's fleet comes from
-// blueprints and money mailed to the player (a test-only message of the stand-in) and unlocked.
+// checked on the client and in a later pull from the server stand-in. The player's fleet is a new user's
+// starting fleet.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +19,6 @@ using static GameFixture;
 public class MissionTests : IDisposable
 {
 	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
-	static readonly string[] fleet = { "Human_Bomber", "Human_Medic", "Human_BattleShip", "BaseLaser", "Human_TurretNormal" };
 
 	readonly GameFixture game;
 
@@ -42,24 +41,6 @@ public class MissionTests : IDisposable
 	}
 
 	// ---- helpers --------------------------------------------------------------------------------
-
-	/// <summary>The player's fleet: blueprints and money granted, the units unlocked and chosen.</summary>
-	static void Fleet()
-	{
-		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":7000}" + string.Concat(fleet.Select(n => ",{\"c\":\"Blueprint\",\"n\":\"" + n + "\",\"a\":20}")));
-		foreach (string name in fleet)
-		{
-			InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
-			Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
-			dataAPI.GetMethod("GenericUnits_Unlock").Invoke(null, new object[] { name, research.unlockCount, new AccountChange(AccountType.Money, research.cost) });
-		}
-		for (int i = 0; i < 3; i++)
-			WorldData.fleetInUse.SetUnitInUse(fleet[i], i);
-		WorldData.fleetInUse.SetSkillInUse("BaseLaser");
-		WorldData.fleetInUse.SetTurretInUse("Human_TurretNormal");
-		WorldData.fleetInUse.LazyPush();
-		Server("userData.allPull2");
-	}
 
 	static void Tap(Component c)
 	{
@@ -157,7 +138,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void MissionInfo_FuelPaysForEnteringTheBattle()
 	{
-		Fleet();
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		Assert.All(box.imageStars, s => Assert.Same(box.starOff, s.sprite));
 		Assert.EndsWith("100", box.textRecommend.text);
@@ -174,7 +154,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void PveBattle_TheEnemyAiBuildsItsUnitsAndTheTurretsFightUntilTheBaseFalls()
 	{
-		Fleet();
 		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleMain battle = Battle();
 
@@ -197,7 +176,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void BattleResult_WinPaysTheRewardsOpensTheNextMissionAndDoublesAfterTheVideo()
 	{
-		Fleet();
 		int money = WorldData.account.money;
 		VS2BattleMain battle = Win(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleRewardUI reward = battle.uiWin.panelReward;
@@ -224,7 +202,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void FastFight_ThreeFightsOfAThreeStarMissionCostFuelAndTokens()
 	{
-		Fleet();
 		VS2BattleMain battle = Win(new BattleEnterInfo { id = 3, mode = VSGameMode.Mission });
 		Assert.Equal(3, VSWorldData.missionPass.GetStarCount(3, 0));
 		Return(battle);
@@ -249,7 +226,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void PirateMission_FuelEntersAGeneratedBattleWhoseWinPaysMoreLootAndMakesANewOne()
 	{
-		Fleet();
 		VSMsgBoxBattlePirateInfo.pirateMode = VSPirateMode.None;
 		VSMsgBoxBattlePirateInfo box = VSMsgBoxBattlePirateInfo.ShowSubWindow();
 		VSMissionData.Mission pirate = VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0);
@@ -274,7 +250,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_StartTakesATryAndFuelAndAWinGeneratesTheNextLevel()
 	{
-		Fleet();
 		LobbyPageManager.instance.Show("Endless");
 		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
 		VSEndlessPage page = (VSEndlessPage)LobbyPageManager.CurPage;
@@ -309,7 +284,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_EveryThirdOfSixLevelsIsABossLevelWhoseBossIsBuilt()
 	{
-		Fleet();
 		CibaRequest set = (CibaRequest)dataAPI.GetMethod("PlayerStates_SetStrOne").Invoke(null, new object[] { "EndlessBestLevel", "3" });
 		Assert.True(GameFixture.Until(() => set.isRsp));
 		VSWorldData.endless.GenNextLevel();
@@ -329,7 +303,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void StoryDialog_PlaysBeforeTheMissionsFirstBattleOnly()
 	{
-		Fleet();
 		VSDialogStage stage = VSDialog.Find(VSDialogCondition.Battle, 2);
 		Assert.Equal("M2Battle", stage.name);
 
@@ -354,7 +327,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void BattleCheck_UnitsThatDifferFromTheServerWithholdTheResult()
 	{
-		Fleet();
 		WorldData.units.Get("Human_Bomber").level = 5; // changed in memory, not on the server
 		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleMain battle = Battle();
@@ -370,7 +342,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void MissionInfo_RefusesAFastFightBelowThreeStarsOrWithoutTokensAndABattleWithoutFuel()
 	{
-		Fleet();
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		Tap(box.buttonFastBattle3);
 		Assert.Equal(CibaLocalization.GetScene("Msg", "FastBattle3StarNeed"), box.buttonFastBattle3.errorMsg);
@@ -391,7 +362,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_BattleCheckRefusesAMissionThatDoesNotFitItsLevel()
 	{
-		Fleet();
 		LobbyPageManager.instance.Show("Endless");
 		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
 		VSWorldData.endless.mission.level += 5; // changed in memory
