@@ -11,6 +11,8 @@
 // windows, the lobby's label bar and account panel) are added. The additive Chapter scenes hold the
 // bridge that hands the world map to the lobby's chapter page. A scene the code names that has no
 // root class here loads blank.
+// The battle's camera is sized to the screen by its own components; its play UI lies under the
+// panel that hides it until the battle's init.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,7 +44,8 @@ namespace UnityPlayer
 
 		/// <summary>Objects found by place: root or page class -> (parent field path, "" for the object itself; child field
 		/// or new child "name:Class", optionally followed by " field=value" settings, which stand alone for the object's own
-		/// fields; a value "a,b" of an array field names placeholder children).</summary>
+		/// fields; a value "a,b" of an array field names children of the new child or else of the parent, placeholders
+		/// unless there; a setting that names no field sets a property of the component, its object or its transform).</summary>
 		static readonly Dictionary<string, KeyValuePair<string, string>[]> s_places = new Dictionary<string, KeyValuePair<string, string>[]>
 		{
 			{ "VSFirstLoading", new[] {
@@ -78,7 +81,17 @@ namespace UnityPlayer
 					new KeyValuePair<string, string>("panelFleetEdit", "UnitSlot" + i + ":VSCruiseFleetInUseSlot type=Unit slotId=" + i) })).ToArray() },
 			// the battle scene's values of the turret shields' locks: open once the battle's first 20 seconds are over, as
 			// the quests that ask for the enemy's base destroyed or the player's turrets undamaged need; events lock them
-			{ "VS2BattleMain", new[] { new KeyValuePair<string, string>(string.Empty, " eventTurretShieldLock=False eventPlayerTurretShieldLock=False") } },
+			{ "VS2BattleMain", new[] { new KeyValuePair<string, string>(string.Empty, " eventTurretShieldLock=False eventPlayerTurretShieldLock=False"),
+				// the lanes' captures and the base skills' lane indicators, with the play UI (hidden until the battle's init)
+				new KeyValuePair<string, string>("uiPlay", " channelCaptures=Capture0,Capture1,Capture2 channelIndictor=Indictor0,Indictor1,Indictor2") } },
+			// the battle's play UI: its skill and custom-unit buttons, the four unit buttons and the three lane areas that a
+			// drag drops on (layer 28, the lanes' width, at the lanes' x: VSConst.battleVSmoveChannelPosX)
+			{ "VS2BattlePlayUI", new[] {
+				new KeyValuePair<string, string>(string.Empty, "buttonSkill"),
+				new KeyValuePair<string, string>(string.Empty, "buttonCustomUnit") }
+				.Concat(Enumerable.Range(0, 3).Select(i => new KeyValuePair<string, string>(string.Empty,
+					"Lane" + i + ":BoxCollider2D size=600,4400 layer=28 localPosition=" + (i - 1) * 800 + ",0")))
+				.Append(new KeyValuePair<string, string>(string.Empty, " buttonUnits=Unit0,Unit1,Unit2,Unit3 channelAreas=Lane0,Lane1,Lane2")).ToArray() },
 			// the battle's result windows: the three quests with their stars, shown in a panel that fades in
 			{ "VS2BattleWinUI", new[] {
 				new KeyValuePair<string, string>(string.Empty, " textQuest=Quest0,Quest1,Quest2 imageQuest=Star0,Star1,Star2"),
@@ -94,8 +107,16 @@ namespace UnityPlayer
 			{ "VSFirstLoading", new[] { "CibaPopupTextWindow", "CibaModalDialogManager" } },
 			{ "VSLobbyMain", new[] { "LobbyPageLabelBarAnim", "VSAccountStatePanel", "CibaPopupTextWindow", "CibaPopupFixWidthWindow",
 				"CibaPopupFixWindow", "CibaPopupHyperFixWidthWindow", "ScreenLoading" } },
-			{ "VS2BattleMain", new[] { "CibaModalDialogManager", "ScreenLoading", "Pathfinding.RVO.RVOSimulator", "CibaMsgScrollManager" } },
+			{ "VS2BattleMain", new[] { "CibaModalDialogManager", "ScreenLoading", "Pathfinding.RVO.RVOSimulator", "CibaMsgScrollManager",
+				"CibaPopupFixWidthWindow" } },
 			{ "VSBattleCruiseMain", new[] { "CibaModalDialogManager", "ScreenLoading", "Pathfinding.RVO.RVOSimulator" } },
+		};
+
+		/// <summary>Components of the scene's main camera besides the Camera: root class -> classes.</summary>
+		static readonly Dictionary<string, string[]> s_cameras = new Dictionary<string, string[]>
+		{
+			// the battle's camera, sized and placed to the screen over the lanes and shaken by explosions
+			{ "VS2BattleMain", new[] { "BattleCamera", "VSBattleCameraAdjust" } },
 		};
 
 		/// <summary>Label bars of the lobby's page manager.</summary>
@@ -118,6 +139,9 @@ namespace UnityPlayer
 			GameObject camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>().orthographic = true;
+			if (s_cameras.TryGetValue(className, out string[] cameraClasses))
+				foreach (string name in cameraClasses)
+					camera.AddComponent(FindType(name));
 			new GameObject("EventSystem").AddComponent<EventSystem>();
 
 			GameObject root = new GameObject(className);
@@ -170,9 +194,9 @@ namespace UnityPlayer
 				string[] settings = place.Value.Split(' ');
 				string[] child = settings[0].Split(':');
 				Component added = c;
+				Transform parent = place.Key == string.Empty ? c.transform : Field(c, place.Key).transform;
 				if (settings[0] != string.Empty)
 				{
-					Transform parent = place.Key == string.Empty ? c.transform : Field(c, place.Key).transform;
 					if (child.Length == 1)
 					{
 						Field(c, child[0]).transform.SetParent(parent, false);
@@ -183,13 +207,22 @@ namespace UnityPlayer
 				for (int i = 1; i < settings.Length; i++)
 				{
 					string[] setting = settings[i].Split('=');
+					Transform owner = added == c ? parent : added.transform;
 					FieldInfo field = added.GetType().GetField(setting[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					field.SetValue(added, Value(field.FieldType, setting[1], added.transform));
+					if (field != null)
+					{
+						field.SetValue(added, Value(field.FieldType, setting[1], owner));
+						continue;
+					}
+					object target = new object[] { added, added.gameObject, added.transform }.First(o => o.GetType().GetProperty(setting[0]) != null);
+					PropertyInfo property = target.GetType().GetProperty(setting[0]);
+					property.SetValue(target, Value(property.PropertyType, setting[1], owner));
 				}
 			}
 		}
 
-		/// <summary>A field's value from its text: placeholder children named by "a,b" for an array of components, else an enum or number.</summary>
+		/// <summary>A value from its text: children named by "a,b" for an array of components (placeholders unless there),
+		/// a vector "x,y[,z]", else an enum or number.</summary>
 		static object Value(Type type, string text, Transform owner)
 		{
 			if (type.IsArray)
@@ -198,11 +231,16 @@ namespace UnityPlayer
 				Array array = Array.CreateInstance(type.GetElementType(), names.Length);
 				for (int i = 0; i < names.Length; i++)
 				{
-					GameObject go = UnityPlayerLoop.CreatePlaceholder(names[i]);
+					GameObject go = owner.Find(names[i])?.gameObject ?? UnityPlayerLoop.CreatePlaceholder(names[i]);
 					go.transform.SetParent(owner, false);
 					array.SetValue(go.GetComponent(type.GetElementType()), i);
 				}
 				return array;
+			}
+			if (type == typeof(Vector2) || type == typeof(Vector3))
+			{
+				float[] v = text.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).Append(0f).ToArray();
+				return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
 			}
 			return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 		}

@@ -76,6 +76,16 @@ public class MissionTests : IDisposable
 		((IPointerUpHandler)target).OnPointerUp(data);
 	}
 
+	/// <summary>A drag from a button of the battle's play UI onto a lane: the finger 400 below the point it drops on.</summary>
+	static void Drag(object button, VS2ChannelArea lane)
+	{
+		Vector3 finger = Camera.main.WorldToScreenPoint(lane.transform.position - new Vector3(0, 400, 0));
+		PointerEventData pointer = new PointerEventData(EventSystem.current) { position = finger };
+		((IBeginDragHandler)button).OnBeginDrag(pointer);
+		((IDragHandler)button).OnDrag(pointer);
+		((IEndDragHandler)button).OnEndDrag(pointer);
+	}
+
 	/// <summary>The battle's return button, back to the lobby's page of the battle.</summary>
 	static LobbyPagePanel Return(VS2BattleMain battle)
 	{
@@ -171,6 +181,63 @@ public class MissionTests : IDisposable
 		// the loss is reported (mission.fail) and shown: no star
 		Assert.True(GameFixture.Until(() => battle.uiLose.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
 		Assert.Equal(0, VSWorldData.missionPass.GetStarCount(1, 0));
+	}
+
+	[Fact]
+	public void PveBattle_ANewPlayerBuildsUnitsIntoALaneCastsTheBaseSkillAndWinsByDestroyingTheEnemyBase()
+	{
+		List<string> exceptions = new List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
+		Application.logMessageReceived += log;
+		try
+		{
+			Tap(VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission }).buttonBattle);
+			VS2BattleMain battle = Battle();
+			VS2BattlePlayUI ui = battle.uiPlay;
+
+			// the pause window's help, then back to the battle
+			battle.BattleQuit();
+			UnityPlayerLoop.RunFrame();
+			Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>().helpButton);
+			Assert.Equal(CibaLocalization.GetUI("Prompt", "Mission"), UnityEngine.Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
+			Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxQuitBattle", ModalDialogExitCode.Close));
+
+			// the starting fleet's battleships, two at a time (two taps on their button), dragged into the right lane;
+			// the base laser on the lane where most enemies are, whenever it is ready
+			VS2BattleUnitButton battleShips = ui.buttonUnits[2];
+			int casts = 0;
+			UnityPlayerLoop.frameTime = 0.05f;
+			while (VSBattle.winner < 0 && VSBattle.gameTimer < VSBattle.gameTime)
+			{
+				if (battleShips.CanBuild(2))
+				{
+					battleShips.OnPointerDown(new PointerEventData(EventSystem.current));
+					battleShips.OnPointerDown(new PointerEventData(EventSystem.current));
+					battleShips.OnPointerUp(new PointerEventData(EventSystem.current));
+					Drag(battleShips, ui.channelAreas[2]);
+				}
+				if (battle.player0Skill.GetSkillState() == SkillState.Ready)
+				{
+					Drag(ui.buttonSkill, ui.channelAreas.OrderByDescending(lane => VSBattle.chlUnits[1][lane.channelIdx].Count).First());
+					Assert.Equal(SkillState.Casting, battle.player0Skill.GetSkillState());
+					casts++;
+				}
+				GameFixture.Second();
+			}
+
+			Assert.Equal(0, VSBattle.winner);
+			Assert.Equal(0, battle.baseHulls[1].curHp);
+			Assert.False(battle.baseHulls[1].GetBase(2).turret.isAlive);
+			Assert.True(VSBattle.statistics.player0Created > 0);
+			Assert.All(new[] { 0, 1 }, lane => Assert.Empty(VSBattle.chlUnits[0][lane]));
+			Assert.True(casts > 0);
+			Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+			Assert.Empty(exceptions.Where(e => e.Contains(" VS2Battle") || e.Contains(" CibaPopupFixWidthWindow")));
+		}
+		finally
+		{
+			Application.logMessageReceived -= log;
+		}
 	}
 
 	[Fact]
