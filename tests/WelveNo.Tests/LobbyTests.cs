@@ -212,11 +212,9 @@ public class LobbyTests
 	public void Options_SetByTheirButtonsAreKeptInPlayerPrefs()
 	{
 		CibaPerfBool showHpBar = (CibaPerfBool)Game("VSOption", "battleShowHpBar");
-		GameObject go = new GameObject("ShowHpBar", typeof(RectTransform), typeof(Button));
-		go.SetActive(false);
-		Component button = go.AddComponent(typeof(GameClient).Assembly.GetType("VS2BattleShowHpBarButton"));
-		UnityPlayerLoop.FillPlaceholders(button);
-		go.SetActive(true);
+		// the battle's option, in its pause window
+		CibaModalDialog pause = CibaModalDialogManager.ShowWindow("MessageBoxQuitBattle");
+		Component button = pause.GetComponentsInChildren<MonoBehaviour>().First(c => c.GetType().Name == "VS2BattleShowHpBarButton");
 		UnityPlayerLoop.RunFrame();
 		bool shown = showHpBar;
 
@@ -230,7 +228,7 @@ public class LobbyTests
 		PlayerPrefs.DeleteKey("VSOption_battleShowHpBar");
 		Common.InitOption();
 		Assert.True(showHpBar); // the default
-		Object.Destroy(go);
+		Assert.True(CibaModalDialogManager.ExitWindow(pause, ModalDialogExitCode.Close));
 	}
 
 	[Fact]
