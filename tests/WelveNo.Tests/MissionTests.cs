@@ -212,6 +212,7 @@ public class MissionTests : IDisposable
 				if (battleShips.CanBuild(2))
 				{
 					battleShips.OnPointerDown(new PointerEventData(EventSystem.current));
+					UnityPlayerLoop.RunFrame();
 					battleShips.OnPointerDown(new PointerEventData(EventSystem.current));
 					battleShips.OnPointerUp(new PointerEventData(EventSystem.current));
 					Drag(battleShips, ui.channelAreas[2]);
