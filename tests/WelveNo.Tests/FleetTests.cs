@@ -111,18 +111,27 @@ public class FleetTests : IDisposable
 		return CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<VS2GenericOperButton>();
 	}
 
-	/// <summary>The turret unlocked from its info popup on the fleet page, with what that takes granted and money left; base level 2.</summary>
-	static VS2GenericSource UnlockTurret(int moneyLeft)
+	/// <summary>A unit that a new user lacks, unlocked from its info popup on the fleet page, with what that takes granted and money
+	/// left; base level 2.</summary>
+	static VS2GenericSource Unlock(string name, int moneyLeft)
 	{
-		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + 1500) + "},{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
+		InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + research.cost) + "},{\"c\":\"Blueprint\",\"n\":\"" + name + "\",\"a\":" + research.unlockCount + "}");
 		ShowPage("Fleet");
-		VS2FleetItemDragButton button = Listed(GenericType.Turret, "Human_TurretNormal");
-		VS2GenericSource turret = button.source;
-		Assert.False(turret.isInFleet);
+		VS2FleetItemDragButton button = Listed(GenericType.Unit, name);
+		VS2GenericSource unit = button.source;
+		Assert.False(unit.isInFleet);
 		Click(Popup(button)[0]);
-		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
+		Assert.Equal(1, WorldData.units.Get(name).level);
 		Assert.Equal(moneyLeft, WorldData.account.money);
-		return turret;
+		return unit;
+	}
+
+	/// <summary>The turret of a new user's fleet, with money granted; base level 2.</summary>
+	static VS2GenericSource Turret(int money)
+	{
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + money + "}");
+		return WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
 	}
 
 	/// <summary>A mailed part of that name (the whole part's data, as a reward carries it).</summary>
@@ -168,44 +177,43 @@ public class FleetTests : IDisposable
 	// ---- jobs -----------------------------------------------------------------------------------
 
 	[Fact]
-	public void Fleet_UnlockLevelUpAndChooseATurretOnTheFleetPage_PushedOnLeaving()
+	public void Fleet_UnlockLevelUpAndChooseAUnitOnTheFleetPage_PushedOnLeaving()
 	{
-		// unlocked for its research cost and blueprints (the turret slot's tap lists the turrets, a tap on one shows its popup)
-		VS2GenericSource turret = UnlockTurret(3500);
-		Assert.True(turret.isInFleet);
-		Assert.Equal(0, WorldData.units.Get("Human_TurretNormal").blueprint);
+		// unlocked for its research cost and blueprints (the unit slot's tap lists the units, a tap on one shows its popup)
+		VS2GenericSource fighter = Unlock("Human_Fighter", 3500);
+		Assert.Equal(0, WorldData.units.Get("Human_Fighter").blueprint);
 
 		// level up, as far as the base level allows
-		Assert.Equal(1, turret.level);
-		int cost = ConfigPrice.GetTurretLevelUpMoneyCost(1);
-		VS2FleetItemDragButton button = Listed(GenericType.Turret, "Human_TurretNormal");
+		Assert.Equal(1, fighter.level);
+		int cost = ConfigPrice.GetUnitLevelUpMoneyCost(1, InfoGenericUnitResearch.researchDict["Human_Fighter"].levelCostFactor);
+		VS2FleetItemDragButton button = Listed(GenericType.Unit, "Human_Fighter");
 		Click(Popup(button)[0]);
-		Assert.Equal(2, turret.level);
+		Assert.Equal(2, fighter.level);
 		Assert.Equal(3500 - cost, WorldData.account.money);
 		CibaModalDialogManager.ExitAllWindow();
 
-		// dragged onto the fleet's turret slot, pushed when the player leaves the fleet page
-		VS2FleetInUseSlot slot = FleetSlot(GenericType.Turret);
+		// dragged onto the fleet's free fourth unit slot, pushed when the player leaves the fleet page
+		VS2FleetInUseSlot slot = FleetSlot(GenericType.Unit, 3);
 		PointerEventData drag = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
 		button.OnBeginDrag(drag);
 		slot.OnDrop(drag);
-		Assert.Same(turret, slot.Get());
+		Assert.Same(fighter, slot.Get());
 		Assert.True(WorldData.fleetInUse.dirty);
 		LobbyPageManager.instance.Show("World");
 		Assert.True(UnityPlayerLoop.RunUntil(() => !VS2FleetPage.instance.gameObject.activeSelf, 1));
 		Assert.False(WorldData.fleetInUse.dirty); // before the lobby's push every five seconds
 
-		JSONObject server = ServerUnit("Human_TurretNormal");
+		JSONObject server = ServerUnit("Human_Fighter");
 		Assert.Equal(2, (int)server["l"].n);
 		Assert.Equal(0, (int)server["b"].n);
 		Assert.Equal(3500 - cost, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
-		Assert.Equal("Human_TurretNormal", Server("userData.allPull2")["fleetInUse"]["turret"].str);
+		Assert.Equal("Human_Fighter", Server("userData.allPull2")["fleetInUse"]["units"][3].str);
 	}
 
 	[Fact]
 	public void Drivers_UnlockASlotThenCreateRecreateLevelUpAndRemoveADriver()
 	{
-		VS2GenericSource turret = UnlockTurret(20000);
+		VS2GenericSource turret = Turret(20000);
 		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
 		VS2DriverSlot slot = Create<VS2DriverSlot>("DriverSlot");
 		slot.gameObject.SetActive(true);
@@ -423,33 +431,33 @@ public class FleetTests : IDisposable
 	public void Fleet_UnlockNeedsBlueprintsAndMoneyAndLevelUpTheBaseLevel()
 	{
 		ShowPage("Fleet");
-		VS2FleetItemDragButton button = Listed(GenericType.Turret, "Human_TurretNormal");
-		VS2GenericSource turret = button.source;
+		VS2FleetItemDragButton button = Listed(GenericType.Unit, "Human_Fighter");
+		VS2GenericSource fighter = button.source;
 		VS2GenericOperButton unlock = Popup(button)[0];
 		Assert.False(unlock.interactable);
 		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughBlueprint"), unlock.errorMsg);
-		Grant("{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
+		Grant("{\"c\":\"Blueprint\",\"n\":\"Human_Fighter\",\"a\":10}");
 		unlock.UpdateState();
 		Assert.Equal(CibaLocalization.GetScene("Msg", "NoEnoughMoney"), unlock.errorMsg);
 		Click(unlock);
-		Assert.False(WorldData.units.Get("Human_TurretNormal").isUnlock);
+		Assert.False(WorldData.units.Get("Human_Fighter").isUnlock);
 
 		// unlocked, the unit cannot pass the base's level (1)
 		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}");
 		unlock.UpdateState();
 		Click(unlock);
-		Assert.Equal(1, turret.level);
-		VS2GenericOperButton levelUp = Popup(Listed(GenericType.Turret, "Human_TurretNormal"))[1];
+		Assert.Equal(1, fighter.level);
+		VS2GenericOperButton levelUp = Popup(Listed(GenericType.Unit, "Human_Fighter"))[1];
 		Assert.Equal(CibaLocalization.GetScene("Msg", "BaseLevelLimit"), levelUp.errorMsg);
 		Click(levelUp);
-		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
-		Assert.Equal(3500, WorldData.account.money);
+		Assert.Equal(1, WorldData.units.Get("Human_Fighter").level);
+		Assert.Equal(4000, WorldData.account.money);
 	}
 
 	[Fact]
 	public void Drivers_SlotsNeedTheUnitsLevelAndCreatingNeedsItsPrice()
 	{
-		VS2GenericSource turret = UnlockTurret(1000);
+		VS2GenericSource turret = Turret(1000);
 		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
 		VS2DriverSlot second = Create<VS2DriverSlot>("DriverSlot1");
 		second.gameObject.SetActive(true);

@@ -1,8 +1,8 @@
 // Missions in the booted game (GameFixture): the mission info window and its fuel, the PvE battle
 // in the VSBattle scene as the start program creates it, the battle's result and rewards, fast
 // fights, pirate and endless missions and the story dialogs, each through the game's own classes and
-// checked on the client and in a later pull from the server stand-in. The player's fleet comes from
-// blueprints and money mailed to the player (a test-only message of the stand-in) and unlocked.
+// checked on the client and in a later pull from the server stand-in. The player's fleet is a new user's
+// starting fleet.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +19,6 @@ using static GameFixture;
 public class MissionTests : IDisposable
 {
 	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
-	static readonly string[] fleet = { "Human_Bomber", "Human_Medic", "Human_BattleShip", "BaseLaser", "Human_TurretNormal" };
 
 	readonly GameFixture game;
 
@@ -42,24 +41,6 @@ public class MissionTests : IDisposable
 	}
 
 	// ---- helpers --------------------------------------------------------------------------------
-
-	/// <summary>The player's fleet: blueprints and money granted, the units unlocked and chosen.</summary>
-	static void Fleet()
-	{
-		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":7000}" + string.Concat(fleet.Select(n => ",{\"c\":\"Blueprint\",\"n\":\"" + n + "\",\"a\":20}")));
-		foreach (string name in fleet)
-		{
-			InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
-			Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
-			dataAPI.GetMethod("GenericUnits_Unlock").Invoke(null, new object[] { name, research.unlockCount, new AccountChange(AccountType.Money, research.cost) });
-		}
-		for (int i = 0; i < 3; i++)
-			WorldData.fleetInUse.SetUnitInUse(fleet[i], i);
-		WorldData.fleetInUse.SetSkillInUse("BaseLaser");
-		WorldData.fleetInUse.SetTurretInUse("Human_TurretNormal");
-		WorldData.fleetInUse.LazyPush();
-		Server("userData.allPull2");
-	}
 
 	static void Tap(Component c)
 	{
@@ -98,6 +79,16 @@ public class MissionTests : IDisposable
 		PointerEventData data = new PointerEventData(EventSystem.current);
 		((IPointerDownHandler)target).OnPointerDown(data);
 		((IPointerUpHandler)target).OnPointerUp(data);
+	}
+
+	/// <summary>A drag from a button of the battle's play UI onto a lane: the finger 400 below the point it drops on.</summary>
+	static void Drag(object button, VS2ChannelArea lane)
+	{
+		Vector3 finger = Camera.main.WorldToScreenPoint(lane.transform.position - new Vector3(0, 400, 0));
+		PointerEventData pointer = new PointerEventData(EventSystem.current) { position = finger };
+		((IBeginDragHandler)button).OnBeginDrag(pointer);
+		((IDragHandler)button).OnDrag(pointer);
+		((IEndDragHandler)button).OnEndDrag(pointer);
 	}
 
 	/// <summary>The battle's return button, back to the lobby's page of the battle.</summary>
@@ -206,7 +197,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void MissionInfo_FuelPaysForEnteringTheBattle()
 	{
-		Fleet();
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		Assert.All(box.imageStars, s => Assert.Same(box.starOff, s.sprite));
 		Assert.EndsWith("100", box.textRecommend.text);
@@ -223,7 +213,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void PveBattle_TheEnemyAiBuildsItsUnitsAndTheTurretsFightUntilTheBaseFalls()
 	{
-		Fleet();
 		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleMain battle = Battle();
 
@@ -244,9 +233,66 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void PveBattle_ANewPlayerBuildsUnitsIntoALaneCastsTheBaseSkillAndWinsByDestroyingTheEnemyBase()
+	{
+		List<string> exceptions = new List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
+		Application.logMessageReceived += log;
+		try
+		{
+			Tap(VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission }).buttonBattle);
+			VS2BattleMain battle = Battle();
+			VS2BattlePlayUI ui = battle.uiPlay;
+
+			// the pause window's help, then back to the battle
+			battle.BattleQuit();
+			UnityPlayerLoop.RunFrame();
+			Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>().helpButton);
+			Assert.Equal(CibaLocalization.GetUI("Prompt", "Mission"), UnityEngine.Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
+			Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxQuitBattle", ModalDialogExitCode.Close));
+
+			// the starting fleet's battleships, two at a time (two taps on their button), dragged into the right lane;
+			// the base laser on the lane where most enemies are, whenever it is ready
+			VS2BattleUnitButton battleShips = ui.buttonUnits[2];
+			int casts = 0;
+			UnityPlayerLoop.frameTime = 0.05f;
+			while (VSBattle.winner < 0 && VSBattle.gameTimer < VSBattle.gameTime)
+			{
+				if (battleShips.CanBuild(2))
+				{
+					battleShips.OnPointerDown(new PointerEventData(EventSystem.current));
+					UnityPlayerLoop.RunFrame();
+					battleShips.OnPointerDown(new PointerEventData(EventSystem.current));
+					battleShips.OnPointerUp(new PointerEventData(EventSystem.current));
+					Drag(battleShips, ui.channelAreas[2]);
+				}
+				if (battle.player0Skill.GetSkillState() == SkillState.Ready)
+				{
+					Drag(ui.buttonSkill, ui.channelAreas.OrderByDescending(lane => VSBattle.chlUnits[1][lane.channelIdx].Count).First());
+					Assert.Equal(SkillState.Casting, battle.player0Skill.GetSkillState());
+					casts++;
+				}
+				GameFixture.Second();
+			}
+
+			Assert.Equal(0, VSBattle.winner);
+			Assert.Equal(0, battle.baseHulls[1].curHp);
+			Assert.False(battle.baseHulls[1].GetBase(2).turret.isAlive);
+			Assert.True(VSBattle.statistics.player0Created > 0);
+			Assert.All(new[] { 0, 1 }, lane => Assert.Empty(VSBattle.chlUnits[0][lane]));
+			Assert.True(casts > 0);
+			Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+			Assert.Empty(exceptions.Where(e => e.Contains(" VS2Battle") || e.Contains(" CibaPopupFixWidthWindow")));
+		}
+		finally
+		{
+			Application.logMessageReceived -= log;
+		}
+	}
+
+	[Fact]
 	public void BattleResult_WinPaysTheRewardsOpensTheNextMissionAndDoublesAfterTheVideo()
 	{
-		Fleet();
 		int money = WorldData.account.money;
 		VS2BattleMain battle = Win(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleRewardUI reward = battle.uiWin.panelReward;
@@ -273,7 +319,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void FastFight_ThreeFightsOfAThreeStarMissionCostFuelAndTokens()
 	{
-		Fleet();
 		VS2BattleMain battle = Win(new BattleEnterInfo { id = 3, mode = VSGameMode.Mission });
 		Assert.Equal(3, VSWorldData.missionPass.GetStarCount(3, 0));
 		Return(battle);
@@ -298,7 +343,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void PirateMission_FuelEntersAGeneratedBattleWhoseWinPaysMoreLootAndMakesANewOne()
 	{
-		Fleet();
 		VSMsgBoxBattlePirateInfo.pirateMode = VSPirateMode.None;
 		VSMsgBoxBattlePirateInfo box = VSMsgBoxBattlePirateInfo.ShowSubWindow();
 		VSMissionData.Mission pirate = VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0);
@@ -323,7 +367,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_StartTakesATryAndFuelAndAWinGeneratesTheNextLevel()
 	{
-		Fleet();
 		LobbyPageManager.instance.Show("Endless");
 		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
 		VSEndlessPage page = (VSEndlessPage)LobbyPageManager.CurPage;
@@ -358,7 +401,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_EveryThirdOfSixLevelsIsABossLevelWhoseBossIsBuilt()
 	{
-		Fleet();
 		CibaRequest set = (CibaRequest)dataAPI.GetMethod("PlayerStates_SetStrOne").Invoke(null, new object[] { "EndlessBestLevel", "3" });
 		Assert.True(GameFixture.Until(() => set.isRsp));
 		VSWorldData.endless.GenNextLevel();
@@ -378,7 +420,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void StoryDialog_PlaysBeforeTheMissionsFirstBattleOnly()
 	{
-		Fleet();
 		VSDialogStage stage = VSDialog.Find(VSDialogCondition.Battle, 2);
 		Assert.Equal("M2Battle", stage.name);
 
@@ -403,7 +444,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void BattleCheck_UnitsThatDifferFromTheServerWithholdTheResult()
 	{
-		Fleet();
 		WorldData.units.Get("Human_Bomber").level = 5; // changed in memory, not on the server
 		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleMain battle = Battle();
@@ -419,7 +459,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void MissionInfo_RefusesAFastFightBelowThreeStarsOrWithoutTokensAndABattleWithoutFuel()
 	{
-		Fleet();
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		Tap(box.buttonFastBattle3);
 		Assert.Equal(CibaLocalization.GetScene("Msg", "FastBattle3StarNeed"), box.buttonFastBattle3.errorMsg);
@@ -440,7 +479,6 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_BattleCheckRefusesAMissionThatDoesNotFitItsLevel()
 	{
-		Fleet();
 		LobbyPageManager.instance.Show("Endless");
 		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
 		VSWorldData.endless.mission.level += 5; // changed in memory
