@@ -117,7 +117,8 @@ public class QuestTests : IDisposable
 		string blueprintName = blueprints.name;
 
 		// the page, as the menu's quest button and the side button open it
-		VSQuestPage page = ShowPage<VSQuestPage>("Quest");
+		UnityEngine.Object.FindObjectOfType<VSLobbyMenu>().buttonQuest.onClick.Invoke(); // the menu's quest button
+		VSQuestPage page = ShowPage<VSQuestPage>("Quest", false);
 		Func<VSQuestListPanel, VSQuestItemPanel[]> items = list => list.nodeList.GetComponentsInChildren<VSQuestItemPanel>();
 		Func<VSQuestListPanel, QuestType, VSQuestItemPanel> item = (list, type) => items(list).Single(i => i.dataQuest.info.quest == type);
 		Assert.Equal(QuestCategory.Normal, page.normalList.category);

@@ -218,11 +218,11 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void CruiseShop_OpenedFromTheBase_BuysWithProductPoints()
+	public void CruiseShop_BuysWithProductPoints()
 	{
 		NewGuest();
 		Receive("Account ProductPoint 150");
-		UnityPlayerLoop.CreatePlaceholder("CruiseShopIcon").GetComponent<VSBaseCruiseShopIcon>().OnPointerClick(null);
+		LobbyPageManager.instance.Show("ShopCruise"); // as the Base page's shop icon does (LobbyTests)
 		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "ShopCruise", 5));
 		Assert.Contains(ShopMain.shopCruiseList, s => s.infoShopProduct.name == "CruiseMoney1");
 
