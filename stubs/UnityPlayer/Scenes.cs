@@ -153,7 +153,7 @@ namespace UnityPlayer
 			// a modal dialog manager's panelPrefab holds the dialogs placed in the scene: none are, so each loads from its prefab
 			foreach (CibaModalDialogManager manager in root.GetComponentsInChildren<CibaModalDialogManager>(true))
 			{
-				manager.panelPrefab = new GameObject("panelPrefab");
+				manager.panelPrefab = new GameObject("panelPrefab", typeof(RectTransform));
 				manager.panelPrefab.transform.SetParent(manager.transform, false);
 			}
 			root.SetActive(true);

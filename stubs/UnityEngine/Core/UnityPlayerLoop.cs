@@ -573,7 +573,7 @@ namespace UnityEngine
 			return CreateBlank(t, name);
 		}
 
-		static bool IsPrefabField(string name)
+		internal static bool IsPrefabField(string name)
 		{
 			string lower = name.ToLowerInvariant();
 			return lower.Contains("prefab") || lower.Contains("proto") || name.EndsWith("Type");
