@@ -131,7 +131,7 @@ public class VS2DriverCreateWindow : MonoBehaviour
         {
             VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
             CibaModalDialogManager.ShowWindow_MessageBoxYesNo().ShowMsg("DriverRecreateMsg_First").ShowYes("DriverRecreate").ShowNo("Cancel")
-                    .SetExitAudio(ModalDialogExitCode.Left, null).SetExitCallback(ModalDialogExitCode.Left, (CibaModalDialog md) =>
+                    .SetExitAudio(ModalDialogExitCode.Yes, null).SetExitCallback(ModalDialogExitCode.Yes, (CibaModalDialog md) =>
                     {
                         _OnClickRecreate();
                     });
@@ -142,7 +142,7 @@ public class VS2DriverCreateWindow : MonoBehaviour
         {
             VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
             CibaModalDialogManager.ShowWindow_MessageBoxYesNo().ShowMsg("DriverRecreateMsg_HQ").ShowYes("DriverRecreate").ShowNo("Cancel")
-                    .SetExitAudio(ModalDialogExitCode.Left, null).SetExitCallback(ModalDialogExitCode.Left, (CibaModalDialog md) =>
+                    .SetExitAudio(ModalDialogExitCode.Yes, null).SetExitCallback(ModalDialogExitCode.Yes, (CibaModalDialog md) =>
                     {
                         _OnClickRecreate();
                     });

@@ -130,7 +130,7 @@ public class VSTalentTechPanel : CibaModalDialog
 		{
 			CibaModalDialogManager.ShowWindow_MessageBoxYesNo().ShowMsg("TalentTechResetMsg").ShowYes("TalentTechReset")
 				.ShowNo("Cancel")
-				.SetExitCallback(ModalDialogExitCode.OK, delegate
+				.SetExitCallback(ModalDialogExitCode.Yes, delegate
 				{
 					_TechReset();
 				});
