@@ -175,6 +175,9 @@ public class MissionTests : IDisposable
 	public void PveBattle_TheEnemyAiBuildsItsUnitsAndTheTurretsFightUntilTheBaseFalls()
 	{
 		Fleet();
+		int styleErrors = 0; // the effects of hits, explosions and the rest each have their style
+		Application.LogCallback onLog = (text, stack, type) => styleErrors += text.Contains("style no found") ? 1 : 0;
+		Application.logMessageReceived += onLog;
 		VSLobbyMain.instance.EnterBattle(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleMain battle = Battle();
 
@@ -192,6 +195,8 @@ public class MissionTests : IDisposable
 		// the loss is reported (mission.fail) and shown: no star
 		Assert.True(GameFixture.Until(() => battle.uiLose.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
 		Assert.Equal(0, VSWorldData.missionPass.GetStarCount(1, 0));
+		Application.logMessageReceived -= onLog;
+		Assert.Equal(0, styleErrors);
 	}
 
 	[Fact]
