@@ -269,12 +269,12 @@ public class ShopTests : IDisposable
 	public void Items_UsedFromTheItemPage()
 	{
 		NewGuest();
-		Receive("PlayerItem FuelBox 20", "PlayerItem MoneyToken 2", "PlayerItem BlueprintChest 1");
+		Receive("PlayerItem FuelBox 20", "PlayerItem MoneyToken 2", "PlayerItem BlueprintChest 1", "PlayerItem PartChest 1");
 		Api("PlayerInfo_FuelCost", 12);
 		LobbyPageManager.instance.Show("Item");
 		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Item", 5));
-		ItemInfoPanel[] items = LobbyPageManager.instance.FindPage("Item").GetComponent<VSItemPage>().mainPanel.commonList.nodeList.GetComponentsInChildren<ItemInfoPanel>();
-		Func<string, ItemInfoPanel> item = name => items.First(p => p.textName.text == CibaLocalization.Get("PlayerItem", name));
+		Func<string, ItemInfoPanel> item = name => LobbyPageManager.instance.FindPage("Item").GetComponent<VSItemPage>().mainPanel.commonList.nodeList
+			.GetComponentsInChildren<ItemInfoPanel>().First(p => p.textName.text == CibaLocalization.Get("PlayerItem", name));
 
 		Click(item("FuelBox").buttonUse);
 		Click(item("MoneyToken").buttonUse);
@@ -287,9 +287,38 @@ public class ShopTests : IDisposable
 		Assert.Equal(100, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
 		Assert.Equal(VSWorldData.account.money.ToString(), ServerAccount("money"));
 
-		// the chest counter is used by Lua: it opens the shop at its chest
+		// the chest counters are used by Lua: each opens the shop at its chest
 		Click(item("BlueprintChest").buttonUse);
 		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Shop", 5));
+		LobbyPageManager.instance.Show("Item");
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Item", 5));
+		Click(item("PartChest").buttonUse);
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Shop", 5));
+	}
+
+	[Fact]
+	public void EpicPartChest_TheKeyUsedFromTheItemPageOpensItForAnEpicPartWithItsAffixes()
+	{
+		NewGuest();
+		Receive("PlayerItem EpicPartChestKey 1");
+		LobbyPageManager.instance.Show("Item");
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Item", 5));
+		ItemInfoPanel key = LobbyPageManager.instance.FindPage("Item").GetComponent<VSItemPage>().mainPanel.commonList.nodeList
+			.GetComponentsInChildren<ItemInfoPanel>().First(p => p.textName.text == CibaLocalization.Get("PlayerItem", "EpicPartChestKey"));
+		Click(key.buttonUse);
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Shop", 5));
+
+		Buy("Chest_EpicPart");
+		IReward part = Spun();
+		Assert.Equal(RewardClazz.Part, part.clazz);
+		Assert.True(UnityPlayerLoop.RunUntil(() => !GameClient.ANRequestManager.inBusy, 10));
+		DataPart won = VSWorldData.parts.GetAllPartData(true).Single();
+		Assert.Equal(4, won.quality);
+		Assert.Equal(ConfigPartQuality.Get_AffixCountPre(won.sub, 4) + ConfigPartQuality.Get_AffixCountPost(won.sub, 4)
+			+ ConfigPartQuality.Get_AffixCountRandom(won.sub, 4), won.affixIds.Count);
+		Assert.Equal(0, VSWorldData.items["EpicPartChestKey"]);
+		Assert.Equal(0, ServerItem("EpicPartChestKey"));
+		Assert.Contains(Server("parts.pull")["parts"].list, p => (int)p["id"].n == won.id);
 	}
 
 	[Fact]
@@ -446,6 +475,12 @@ public class ShopTests : IDisposable
 		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "TurnMoneyTokenLimit"), button.errorMsg);
 		// as the lobby does when it starts: the money over the limit becomes tokens (rounded up)
 		PlayerItemUse_MoneyToken.CheckMoneyLimit();
+		Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown("MessageBoxOKBig")));
+		CibaMessageBox told = CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<CibaMessageBox>();
+		Assert.Equal(CibaLocalization.GetUI("MoneyLimitMsg"), told.textMessage.text);
+		UnityPlayerLoop.RunFrame();
+		Click(told.GetComponentInChildren<CibaModalDialogButton>()); // its OK
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxOKBig"));
 		Assert.Equal(limit - 500, VSWorldData.account.money);
 		Assert.Equal(2, VSWorldData.items["MoneyToken"]);
 		Assert.True(new PlayerItemUse_MoneyToken().UseCheck(button));

@@ -11,3 +11,12 @@ end
 function PlayerItemUse.BlueprintChest_Use(button)
 	LobbyPageManager.instance:Show("Shop", "Chest", "Chest_Blueprint")
 end
+
+-- PartChest: the part chests bought so far; using it opens the shop at the part chest.
+function PlayerItemUse.PartChest_UseCheck(button)
+	return true
+end
+
+function PlayerItemUse.PartChest_Use(button)
+	LobbyPageManager.instance:Show("Shop", "Chest", "Chest_Part")
+end
