@@ -82,15 +82,24 @@ public class FleetTests : IDisposable
 		return button;
 	}
 
-	/// <summary>The info popup of a generic unit with its operation buttons (VS2GenericInfoMainPanel.Show).</summary>
+	/// <summary>The info popup of a generic unit with these operation buttons, as a tap on the unit shows it (GenericUnitGridButton),
+	/// once the popup shown before is closed: the popup's earlier buttons are gone.</summary>
 	static VS2GenericOperButton[] Popup(VS2GenericSource source, params OperButtonInfo[] infos)
 	{
-		VS2GenericInfoMainPanel panel = new GameObject("PopupUnitInfoWindow", typeof(RectTransform)).AddComponent<VS2GenericInfoMainPanel>();
-		panel.buttonList = new GameObject("ButtonList", typeof(RectTransform)).AddComponent<VS2GenericOperButtonList>();
-		panel.buttonList.transform.SetParent(panel.transform, false);
-		panel.buttonList.prefabOperButton = NewButton<VS2GenericOperButton>("GenericOperButton").gameObject;
+		CibaModalDialogManager.ExitWindow("PopupUnitInfoWindow", ModalDialogExitCode.Close);
+		VS2GenericInfoMainPanel panel = CibaModalDialogManager.ShowWindow("PopupUnitInfoWindow").Get<CibaModalDialogPopup>()
+			.Show(Vector2.zero).GetComponent<VS2GenericInfoMainPanel>();
 		panel.Show(source, infos);
-		return panel.GetComponentsInChildren<VS2GenericOperButton>();
+		VS2GenericOperButton[] buttons = panel.GetComponentsInChildren<VS2GenericOperButton>();
+		Assert.Equal(infos.Length, buttons.Length);
+		return buttons;
+	}
+
+	/// <summary>The player's "Yes" in the message box shown.</summary>
+	static void Yes()
+	{
+		UnityPlayerLoop.RunFrame();
+		Click(CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<CibaModalDialogButton>().Single(b => b.mb == ModalDialogExitCode.Yes));
 	}
 
 	/// <summary>A click when no request is on its way (as net buttons wait), then the wait for the request it queued.</summary>
@@ -101,16 +110,18 @@ public class FleetTests : IDisposable
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady), GameClient.ANRequestManager.errorMsg);
 	}
 
-	/// <summary>The turret unlocked from its info popup, with what that takes granted and money left; base level 2.</summary>
-	static VS2GenericSource UnlockTurret(int moneyLeft)
+	/// <summary>The generic unit unlocked from its info popup, with what that takes granted and money left; base level 2.</summary>
+	static VS2GenericSource Unlock(string name, int moneyLeft)
 	{
-		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + 1500) + "},{\"c\":\"Blueprint\",\"n\":\"Human_TurretNormal\",\"a\":10}");
-		VS2GenericSource turret = WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
-		Assert.False(turret.isInFleet);
-		Click(Popup(turret, new VS2GenericOperButtonInfoUnlock(null))[0]);
-		Assert.Equal(1, WorldData.units.Get("Human_TurretNormal").level);
+		InfoGenericUnitResearch research = InfoGenericUnitResearch.researchDict[name];
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":" + (moneyLeft + research.cost) + "},{\"c\":\"Blueprint\",\"n\":\"" + name + "\",\"a\":" + research.unlockCount + "}");
+		VS2GenericSourceMainPlayerList sources = WorldData.player.sourceMainPlayerList;
+		VS2GenericSource source = sources.lightUnits.Concat(sources.middleUnits).Concat(sources.heavyUnits).Concat(sources.turrets).First(s => s.name == name);
+		Assert.False(source.isInFleet);
+		Click(Popup(source, new VS2GenericOperButtonInfoUnlock(null))[0]);
+		Assert.Equal(1, WorldData.units.Get(name).level);
 		Assert.Equal(moneyLeft, WorldData.account.money);
-		return turret;
+		return source;
 	}
 
 	/// <summary>A mailed part of that name (the whole part's data, as a reward carries it).</summary>
@@ -156,7 +167,7 @@ public class FleetTests : IDisposable
 	public void Fleet_UnlockChooseAndLevelUpUnitsWithBlueprintsThenPushTheFleet()
 	{
 		// unlocked for its research cost and blueprints
-		VS2GenericSource turret = UnlockTurret(3500);
+		VS2GenericSource turret = Unlock("Human_TurretNormal", 3500);
 		Assert.True(turret.isInFleet);
 		Assert.Equal(0, WorldData.units.Get("Human_TurretNormal").blueprint);
 
@@ -186,13 +197,13 @@ public class FleetTests : IDisposable
 	[Fact]
 	public void Drivers_UnlockASlotThenCreateRecreateLevelUpAndRemoveADriver()
 	{
-		VS2GenericSource turret = UnlockTurret(20000);
-		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
-		VS2DriverSlot slot = Create<VS2DriverSlot>("DriverSlot");
-		slot.gameObject.SetActive(true);
-		slot.Show(turret, 0);
+		VS2GenericSource fighter = Unlock("Human_Fighter", 20000);
+		DataGenericUnitEx unit = WorldData.units.Get("Human_Fighter");
 
-		// the first slot unlocks for free; a click on the empty slot creates a driver of random quality
+		// the unit's driver list (its popup's driver button): the first slot unlocks for free; a tap on the empty slot
+		// creates one of the drivers the unit allows, of random quality
+		VS2DriverListPanel list = VS2DriverListPanel.ShowSubWindow(fighter);
+		VS2DriverSlot slot = list.panelDrivers.GetChild(0).GetComponent<VS2DriverSlot>();
 		slot.OnPointerClick(null);
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
 		Assert.True(unit.IsDriverSlotUnLock(0));
@@ -203,37 +214,37 @@ public class FleetTests : IDisposable
 		Assert.Contains(driver.name, new[] { "DriverGunner", "DriverEngineer" });
 		Assert.Equal(15000, WorldData.account.money);
 
-		// created again (after the player confirms): the same driver, rolled anew, for the same price
+		// created again (the player says yes): the same driver, rolled anew, for the same price
 		Click(window.buttonCreateAgain);
 		window.panelDriverInfo.SetActive(false);
-		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Left);
+		Yes();
 		Assert.True(GameFixture.Until(() => window.panelDriverInfo.activeSelf && GameClient.ANRequestManager.isReady));
 		Assert.Same(driver, unit.GetDriverSlotInstall(0));
 		Assert.Equal(10000, WorldData.account.money);
-		JSONObject server = ServerUnit("Human_TurretNormal");
+		JSONObject server = ServerUnit("Human_Fighter");
 		Assert.Equal(1, (int)server["sl"][0].n);
 		Assert.Equal(driver.id, (int)server["i"][0].n);
 		Assert.Equal(driver.name, server["d"][0]["n"].str);
 		Assert.Equal(driver.quality, (int)server["d"][0]["q"].n);
+		CibaModalDialogManager.ExitWindow("MessageBoxDriverCreate", ModalDialogExitCode.OK);
 
-		// levelled up to the base level, then uninstalled and removed (after the player confirms)
-		GameObject popup = new GameObject("PopupDriverInfoWindow", typeof(RectTransform));
-		VS2DriverOperButton levelUp = NewButton<VS2DriverOperButton>("LevelUp");
-		levelUp.Show(popup, slot.itemButton.gameObject, new VS2DriverOperButtonInfoLevelUp(10, null), turret, driver, 0);
-		Click(levelUp);
+		// a tap on the driver shows its info popup: levelled up to the base level, then uninstalled and removed (the player says yes)
+		UnityPlayerLoop.RunFrame();
+		slot.itemButton.OnPointerClick(null);
+		VS2DriverOperButton[] buttons = UnityEngine.Object.FindObjectOfType<VS2DriverInfoWindow>().buttonList.GetComponentsInChildren<VS2DriverOperButton>();
+		Assert.Equal(3, buttons.Length);
+		Click(buttons[0]);
 		Assert.Equal(2, driver.level);
-		Assert.Equal(2, (int)ServerUnit("Human_TurretNormal")["d"][0]["l"].n);
+		Assert.Equal(2, (int)ServerUnit("Human_Fighter")["d"][0]["l"].n);
 		int money = WorldData.account.money;
 		Assert.True(money < 10000);
 
-		VS2DriverOperButton remove = NewButton<VS2DriverOperButton>("Uninstall");
-		remove.Show(popup, slot.itemButton.gameObject, new VS2DriverOperButtonInfoUninstallAndRemove(), turret, driver, 0);
-		Click(remove);
-		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Yes);
+		Click(buttons[2]);
+		Yes();
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
 		Assert.True(unit.IsDriverSlotEmpty(0));
 		Assert.Equal(money - 500, WorldData.account.money);
-		server = ServerUnit("Human_TurretNormal");
+		server = ServerUnit("Human_Fighter");
 		Assert.Equal(0, (int)server["i"][0].n);
 		Assert.Empty(server["d"].list);
 		Assert.Equal(money - 500, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
@@ -242,20 +253,10 @@ public class FleetTests : IDisposable
 	[Fact]
 	public void TalentTech_SpendThePointsThenResetForCrystal()
 	{
-		// the tree window: a tech button (icon and level text) and the tech's info popup
-		VSTalentTechPanel panel = Create<VSTalentTechPanel>("MessageBoxTalentTechTree");
-		GameObject tech = new GameObject("LightAttackAdd", typeof(RectTransform));
-		tech.SetActive(false);
-		tech.transform.SetParent(panel.techNode, false);
-		new GameObject("Icon", typeof(RectTransform), typeof(Image)).transform.SetParent(tech.transform, false);
-		new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(tech.transform, false);
-		VSTalentTechItemButton button = tech.AddComponent<VSTalentTechItemButton>();
-		GameObject infoPopup = new GameObject("PopupTechInfoWindow", typeof(RectTransform));
-		infoPopup.transform.SetParent(panel.transform, false);
-		UnityPlayerLoop.FillPlaceholders(infoPopup.AddComponent(typeof(GameClient).Assembly.GetType("VSPopupTechInfoWindow")));
-		tech.SetActive(true);
-		panel.gameObject.SetActive(true);
-		panel.Init();
+		// the tree window, as the fleet page's talent button shows it, with a button per tech
+		VSTalentTechPanel panel = VSTalentTechPanel.ShowSubWindow();
+		UnityPlayerLoop.RunFrame();
+		VSTalentTechItemButton button = panel.techNode.Find("LightAttackAdd").GetComponent<VSTalentTechItemButton>();
 
 		// base level 1 gives one point: the first press shows the tech, the second adds a level, a third finds no point
 		Assert.Equal(1, (int)WorldData.talentTech.techPointLeft);
@@ -264,17 +265,18 @@ public class FleetTests : IDisposable
 		Assert.Equal(1, WorldData.talentTech.GetTech(VSTalentTechType.LightAttackAdd));
 		Assert.Equal(0, (int)WorldData.talentTech.techPointLeft);
 		Assert.True(WorldData.talentTech.dirty);
-		panel.onHide(panel); // closed: pushed
+		VSLobbyMain.pageMDManager.Exit(ModalDialogExitCode.Abort); // the page label's "close": pushed as it hides
 		Assert.False(WorldData.talentTech.dirty);
 		Assert.Matches("^10+$", Server("userData.allPull5")["talentTech"].str);
 
-		// the reset costs crystal: refused without it, then (confirmed) it gives the points back
+		// the reset costs crystal: refused without it, then (the player says yes) it gives the points back
+		panel = VSTalentTechPanel.ShowSubWindow();
 		panel.buttonReset.UpdateState();
 		Assert.False(panel.buttonReset.interactable);
 		Grant("{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":100}");
 		panel.buttonReset.UpdateState();
 		Click(panel.buttonReset);
-		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.OK);
+		Yes();
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
 		Assert.Equal(0, WorldData.talentTech.GetTech(VSTalentTechType.LightAttackAdd));
 		Assert.Equal(1, (int)WorldData.talentTech.techPointLeft);
@@ -414,6 +416,28 @@ public class FleetTests : IDisposable
 		Assert.Equal(money - cost + price + modulesPrice, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
 	}
 
+	[Fact]
+	public void PartWarehouse_BatchSellSellsThePartsPickedInItsSelectWindow()
+	{
+		GrantAtLevel2(PartReward("Human_Module1") + "," + PartReward("Human_Armor1", 1));
+		ShowPage("PartShop");
+		int money = WorldData.account.money;
+		Click(VSLobbyMain.instance.ui.pageManager.FindPage("PartShop").GetComponent<VSPartShopPage>().mainPanel.buttonBatchSell);
+		UnityPlayerLoop.RunFrame();
+
+		// the select window lists the warehouse's parts; one is picked, then sold with the window's "yes"
+		PartWarehouseSelectMsgBox box = UnityEngine.Object.FindObjectOfType<PartWarehouseSelectMsgBox>();
+		PartGridButton[] grids = box.partView.GetComponentsInChildren<PartGridButton>().Where(g => g.partData != null).ToArray();
+		Assert.Equal(2, grids.Length);
+		DataPart sold = grids[0].partData;
+		Click(grids[0]);
+		Click(box.partView.buttonYes);
+		Assert.Equal(1, WorldData.parts.count);
+		Assert.Equal(money + ConfigPrice.GetPartSellMoney(sold), WorldData.account.money);
+		Assert.DoesNotContain(Server("parts.pull")["parts"].list, p => (int)p["id"].n == sold.id);
+		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+	}
+
 	// ---- rules ----------------------------------------------------------------------------------
 
 	[Fact]
@@ -444,15 +468,12 @@ public class FleetTests : IDisposable
 	[Fact]
 	public void Drivers_SlotsNeedTheUnitsLevelAndCreatingNeedsItsPrice()
 	{
-		VS2GenericSource turret = UnlockTurret(1000);
+		VS2GenericSource turret = Unlock("Human_TurretNormal", 1000);
 		DataGenericUnitEx unit = WorldData.units.Get("Human_TurretNormal");
-		VS2DriverSlot second = Create<VS2DriverSlot>("DriverSlot1");
-		second.gameObject.SetActive(true);
-		second.Show(turret, 1);
+		Transform slots = VS2DriverListPanel.ShowSubWindow(turret).panelDrivers;
+		VS2DriverSlot second = slots.GetChild(1).GetComponent<VS2DriverSlot>();
 		second.OnPointerClick(null); // needs unit level 10
-		VS2DriverSlot first = Create<VS2DriverSlot>("DriverSlot0");
-		first.gameObject.SetActive(true);
-		first.Show(turret, 0);
+		VS2DriverSlot first = slots.GetChild(0).GetComponent<VS2DriverSlot>();
 		first.OnPointerClick(null);
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
 		first.OnPointerClick(null); // a driver costs 5000
