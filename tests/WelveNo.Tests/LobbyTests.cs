@@ -237,6 +237,9 @@ public class LobbyTests
 	public void Localization_BundleTextsFormatRichTextAndInlineIcons()
 	{
 		Assert.Equal("ChineseTraditional", CibaLocalization.langName);
+		// the lobby's localized texts take the font of the language's style (GlobalObject/CibaFontLocalizeStyle)
+		CibaTextLocalize localized = Object.FindObjectOfType<CibaTextLocalize>();
+		Assert.Same(CibaFontLocalizeMgr.fonts[localized.fontIndex], localized.GetComponent<Text>().font);
 		VSFuelPanel fuel = Object.FindObjectOfType<VSFuelPanel>();
 		Press(fuel);
 		Assert.Equal("<b>燃料</b> [#Fuel]：出擊消耗，隨時間恢復", Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
@@ -244,6 +247,14 @@ public class LobbyTests
 		Game("DataAPI", "PlayerInfo_FuelCost", 1);
 		UnityPlayerLoop.RunFrame();
 		Assert.Matches(@"^\d+:\d+ 後恢復$", fuel.textFuelRecover.text);
+
+		// the item page shows each item's name, text and count
+		LobbyPageManager.instance.Show("Item");
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Item", 5));
+		ItemInfoPanel fuelBox = LobbyPageManager.instance.FindPage("Item").GetComponent<VSItemPage>().mainPanel.commonList.nodeList
+			.GetComponentsInChildren<ItemInfoPanel>().First(p => p.textName.text == "燃料箱");
+		Assert.Equal("使用後補充燃料", fuelBox.textDesc.text);
+		Assert.Equal("數量：" + VSWorldData.items["FuelBox"], fuelBox.textCount.text);
 	}
 
 	[Fact]
