@@ -57,7 +57,7 @@ public class VSSettlementPanel : CibaMultiPageFrame
 				else
 				{
 					child.Find("Image").gameObject.SetActive(value: true);
-					child.Find("Name").GetComponent<Text>().text = CibaLocalization.GetScene("M" + Mathf.CeilToInt(settle.missionId / 3));
+					child.Find("Name").GetComponent<Text>().text = CibaLocalization.GetScene("M" + Mathf.CeilToInt(settle.missionId / 3f));
 					child.Find("Production").GetComponent<Text>().text = settle.moneyAdd + string.Empty;
 					child.Find("Amount").GetComponent<Text>().text = settle.money + ((!settle.IsMax()) ? string.Empty : CibaLocalization.GetUI("Settlement_AmountMax"));
 				}
