@@ -86,6 +86,10 @@ namespace UnityPlayer
 			{ "VS2BattleLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			{ "VSBattleCruiseWinUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			{ "VSBattleCruiseLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
+			// the settlement page's table: a Record row per settlement (image, name, production and amount, found by name)
+			{ "VSSettlementPanel", Enumerable.Range(1, 4).Select(i => new KeyValuePair<string, string>("nodeTable", "Record" + i + ":RectTransform")).ToArray() },
+			// the world map's planets, each opening its text in the book on a tap
+			{ "VSWorldPage", new[] { new KeyValuePair<string, string>("goWorldObject", "Plant1:PlantManager plantName=Plant1") } },
 		};
 
 		/// <summary>Objects of the scene that the code reaches through their class's static instance: root class -> classes.</summary>
