@@ -87,6 +87,16 @@ public class QuestTests : IDisposable
 		return list.nodeList.GetComponentsInChildren<MailGridPanel>().First(g => g.dataMail.title == title);
 	}
 
+	/// <summary>Taps the mail's row; returns the mail window it opens, once shown.</summary>
+	static VSMsgBoxMailInfo Open(MailListPanel list, string title)
+	{
+		MailGridPanel grid = Grid(list, title);
+		grid.GetComponent<Button>().onClick.Invoke();
+		Second();
+		Assert.True(grid.dataMail.open);
+		return VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSMsgBoxMailInfo>();
+	}
+
 	static JSONObject ById(JSONObject list, string key, string value)
 	{
 		return list.list.First(e => e[key].ToString().Trim('"') == value);
@@ -210,7 +220,7 @@ public class QuestTests : IDisposable
 	}
 
 	[Fact]
-	public void Settlement_MoneyPerHourUpToItsCap_CollectAndCollectTwiceAfterVideo()
+	public void Settlement_MoneyPerHourUpToItsCap_ShownPerMission_CollectAndCollectTwiceAfterVideo()
 	{
 		NewGuest();
 		VSSettlementData settlement = VSWorldData.settlement;
@@ -220,15 +230,17 @@ public class QuestTests : IDisposable
 		Assert.True(settlement.settlements[0].isOn && settlement.settlements[1].isOn && !settlement.settlements[2].isOn);
 		Assert.False(settlement.HasMoneyAmount());
 
-		// two hours later: 100 and 120 an hour; collected on the settlement page
+		// two hours later: 100 and 120 an hour, each shown in its mission's row; collected on the settlement page
 		settlement.lastMoneyAdd = settlement.lastMoneyAdd.AddHours(-2);
 		Second();
-		Assert.Equal(200, settlement.settlements[0].money);
-		Assert.Equal(240, settlement.settlements[1].money);
 		VSSettlementPanel panel = ShowPage<VSSettlementPage>("Settlement").mainPanel;
+		Func<int, string> amount = row => panel.nodeTable.Find("Record" + row + "/Amount").GetComponent<Text>().text;
+		Assert.Equal(new[] { "200", "240", "" }, new[] { amount(1), amount(2), amount(3) });
+		Assert.Equal(CibaLocalization.GetScene("VSLobby", "M1"), panel.nodeTable.Find("Record1/Name").GetComponent<Text>().text);
+		Second();
 		panel.buttonCollect.GetComponent<Button>().onClick.Invoke();
 		Assert.Equal(440, VSWorldData.account.money);
-		Assert.Equal(0, settlement.settlements[0].money);
+		Assert.Equal("0", amount(1));
 
 		// a day later: the money stops at 8 hours' worth; after a video it is collected twice over
 		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
@@ -247,10 +259,10 @@ public class QuestTests : IDisposable
 	}
 
 	[Fact]
-	public void Book_TappedPlanetShowsItsLocalisedText()
+	public void Book_TappedPlanetOfTheWorldMapShowsItsLocalisedText()
 	{
-		PlantManager planet = new GameObject("Planet").AddComponent<PlantManager>();
-		planet.plantName = "Plant1";
+		ShowPage<VSWorldPage>("World");
+		PlantManager planet = UnityEngine.Object.FindObjectOfType<PlantManager>();
 		PointerEventData tap = new PointerEventData(EventSystem.current) { position = new Vector2(5, 5), pressPosition = new Vector2(0, 0) };
 		planet.OnPointerDown(tap);
 		UnityPlayerLoop.RunFrames(3);
@@ -258,11 +270,10 @@ public class QuestTests : IDisposable
 
 		BookMainPanel panel = ShowPage<VSBookPage>("Book", false).mainPanel;
 		Assert.Equal("母星：艦隊出發的港口。", panel.text.text);
-		UnityEngine.Object.Destroy(planet.gameObject);
 	}
 
 	[Fact]
-	public void Mail_OpenClaimDelete_ClaimAllDeleteAll_NewMailCountFromHeart()
+	public void Mail_OpenDelete_TwoMailsClaimedEachInItsWindow_NewMailCountFromHeart()
 	{
 		NewGuest();
 		PutMail("Supplies", "[{\"c\":\"Account\",\"n\":\"Money\",\"a\":500},{\"c\":\"PlayerItem\",\"n\":\"FuelBox\",\"a\":1}]");
@@ -274,31 +285,33 @@ public class QuestTests : IDisposable
 
 		// the mail page lists them; a tap on the plain one opens it, its window deletes it
 		MailListPanel list = ShowMailPage(3);
-		MailGridPanel news = Grid(list, "News");
-		news.GetComponent<Button>().onClick.Invoke();
-		Assert.True(news.dataMail.open);
-		VSMsgBoxMailInfo box = VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSMsgBoxMailInfo>();
-		Assert.Equal("News", box.textTitle.text);
+		VSMsgBoxMailInfo box = Open(list, "News");
 		Assert.True(box.buttonDelete.gameObject.activeSelf);
 		box.buttonDelete.GetComponent<Button>().onClick.Invoke();
 		Assert.Equal(2, VSWorldData.mails.list.Count);
+		Second();
 
-		// one mail claimed in its window, then "claim all" takes the other, "delete all" clears both
-		MailGridPanel supplies = Grid(list, "Supplies");
-		supplies.GetComponent<Button>().onClick.Invoke();
-		box = VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSMsgBoxMailInfo>();
-		box.buttonClaim.GetComponent<Button>().onClick.Invoke();
-		Assert.True(supplies.dataMail.claim);
+		// each mail with attachments opened in turn and claimed in its window, which then offers to delete it
+		foreach (string title in new[] { "Supplies", "Bonus" })
+		{
+			box = Open(list, title);
+			Assert.Equal(title, box.textTitle.text);
+			Assert.True(box.buttonClaim.gameObject.activeSelf && !box.buttonDelete.gameObject.activeSelf);
+			box.buttonClaim.GetComponent<Button>().onClick.Invoke();
+			Second();
+			Assert.True(Grid(list, title).dataMail.claim);
+			Assert.True(box.buttonDelete.gameObject.activeSelf && !box.buttonClaim.gameObject.activeSelf);
+			box.Exit(ModalDialogExitCode.Close);
+			Second();
+		}
 		Assert.Equal(500, VSWorldData.account.money);
-		Assert.Equal(1, VSWorldData.items.Get("FuelBox").amount);
-		Assert.Equal(1, VSWorldData.heart.newMailCount);
-		list.buttonClaimAll.GetComponent<Button>().onClick.Invoke();
 		Assert.Equal(7, VSWorldData.account.crystal);
+		Assert.Equal(1, VSWorldData.items.Get("FuelBox").amount);
 		Assert.Equal(0, VSWorldData.heart.newMailCount);
-		list.buttonDeleteAll.GetComponent<Button>().onClick.Invoke();
-		Assert.Empty(VSWorldData.mails.list);
 
-		Assert.Equal(0, Server("mails.get")["mails"].Count);
+		JSONObject mails = Server("mails.get")["mails"];
+		Assert.Equal(2, mails.Count);
+		Assert.True(mails.list.All(m => m["open"].b && m["claim"].b));
 		JSONObject account = Server("account.pull")["account"];
 		Assert.Equal("500", account["moneyStr"].str);
 		Assert.Equal("7", account["crystalStr"].str);
