@@ -96,9 +96,11 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("goWorldObject", "Fleet2:VSBaseCruiseFleetIcon fleetId=2"),
 				new KeyValuePair<string, string>("goWorldObject", "Fleet3:VSBaseCruiseFleetIcon fleetId=3"),
 				new KeyValuePair<string, string>("goWorldObject", "CruiseShop:VSBaseCruiseShopIcon") } },
-			// the world page: the world map's controller with its UI, and the chapters on the map
+			// the world page: the world map's controller with its UI, the chapters on the map, and the planets, each opening its
+			// text in the book on a tap
 			{ "VSWorldPage", new[] {
 				new KeyValuePair<string, string>(string.Empty, "WorldMap:VSWorldMapMain"),
+				new KeyValuePair<string, string>("goWorldObject", "Plant1:PlantManager plantName=Plant1"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter1:VSWorldMapChapter chapterNum=1"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter2:VSWorldMapChapter chapterNum=2"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter3:VSWorldMapChapter chapterNum=3"),
@@ -163,6 +165,8 @@ namespace UnityPlayer
 			{ "VS2BattleLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			{ "VSBattleCruiseWinUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			{ "VSBattleCruiseLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
+			// the settlement page's table: a Record row per settlement (image, name, production and amount, found by name)
+			{ "VSSettlementPanel", Enumerable.Range(1, 4).Select(i => new KeyValuePair<string, string>("nodeTable", "Record" + i + ":RectTransform")).ToArray() },
 		};
 
 		/// <summary>Local positions (x, y) of the scene's nodes: class -> (path of fields from it, a GameObject's component named by
