@@ -92,7 +92,7 @@ public class VSWorldMapMain : MonoBehaviour
                 flag = true;
                 VSWorldData.dialogPlay.AddStoryPlay("S" + i);
                 Dictionary<ModalDialogExitCode, ModalDialogExitCallback> dictionary = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-                dictionary.Add(ModalDialogExitCode.Exit, delegate
+                dictionary.Add(ModalDialogExitCode.Accept, delegate
                 {
                     _ShowDialog();
                 });

@@ -16,7 +16,7 @@ public class VSWorldMapUI : MonoBehaviour {
 	public void ShowSwitchHardMode() {
 		if(VSSetting.isHard && !VSWorldData.dialogPlay.IsStoryPlayed("HardModeEnter")) {
 			Dictionary<ModalDialogExitCode, ModalDialogExitCallback> callback = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-			callback.Add(ModalDialogExitCode.Yes, (m) => {
+			callback.Add(ModalDialogExitCode.Accept, (m) => {
 				VSAudioPlayer.UnpauseBGM();
 			});
 			

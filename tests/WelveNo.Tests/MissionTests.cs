@@ -151,7 +151,14 @@ public class MissionTests : IDisposable
 		Assert.True(panel.activeSelf);
 		Assert.True(CibaModalDialogManager.IsWindowInShown("MessageBoxStory"));
 		Assert.True(VSWorldData.dialogPlay.IsStoryPlayed("HardModeEnter"));
-		CibaModalDialogManager.ExitWindow("MessageBoxStory", ModalDialogExitCode.Yes);
+		// the story types out: a tap shows it all, the next closes it, and the music plays on
+		VSMsgBoxStory story = UnityEngine.Object.FindObjectOfType<VSMsgBoxStory>();
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1f / UnityPlayerLoop.frameTime));
+		Assert.False(VSAudioPlayer.instance.bgmSource.isPlaying);
+		((IPointerDownHandler)story).OnPointerDown(new PointerEventData(EventSystem.current));
+		((IPointerDownHandler)story).OnPointerDown(new PointerEventData(EventSystem.current));
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxStory"));
+		Assert.True(VSAudioPlayer.instance.bgmSource.isPlaying);
 		menu.OnClickSwitchHardMode();
 		Assert.Equal(0, PlayerPrefs.GetInt("VSSetting_isHard"));
 
