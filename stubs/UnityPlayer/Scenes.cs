@@ -399,14 +399,14 @@ namespace UnityPlayer
 		}
 
 		/// <summary>A component class of the game, of a plug-in (by full name), or of the engine.</summary>
-		static Type FindType(string name)
+		static Type FindType(string name, bool throwOnError = true)
 		{
 			return Assembly.Load("WelveNo").GetType(name) ?? typeof(Pathfinding.RVO.RVOSimulator).Assembly.GetType(name)
-				?? typeof(Component).Assembly.GetType("UnityEngine." + name, true);
+				?? typeof(Component).Assembly.GetType("UnityEngine." + name, throwOnError);
 		}
 
 		/// <summary>The object that a path of fields ("ui.pageManager") from c leads to (a name that is no field: the child of
-		/// that name, else the component of that class).</summary>
+		/// that name, else the component of that class, else a new child).</summary>
 		static Component Field(Component c, string path)
 		{
 			object value = c;
@@ -414,7 +414,8 @@ namespace UnityPlayer
 			{
 				FieldInfo field = value.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				Transform t = (value as Component)?.transform ?? ((GameObject)value).transform;
-				value = field != null ? field.GetValue(value) : (object)t.Find(name) ?? t.GetComponent(FindType(name));
+				Type type = field == null && t.Cast<Transform>().All(child => child.name != name) ? FindType(name, false) : null;
+				value = field != null ? field.GetValue(value) : type != null ? t.GetComponent(type) : t.Find(name);
 			}
 			return value as Component ?? ((GameObject)value).transform;
 		}
