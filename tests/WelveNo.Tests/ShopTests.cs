@@ -483,13 +483,17 @@ public class ShopTests : IDisposable
 	public void Items_UseChecks_AndMoneyOverTheLimitTurnsIntoTokens()
 	{
 		NewGuest();
-		CibaNetButton button = UnityPlayerLoop.CreatePlaceholder("Use").GetComponent<CibaNetButton>();
-		Assert.False(new PlayerItemUse_FuelBox().UseCheck(button));
-		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "MaxLimitFuel"), button.errorMsg);
-
 		int limit = ConfigMisc._.MoneyTokenTurnLimit.value;
-		Receive("Account Money " + (limit + 1500));
-		Assert.False(new PlayerItemUse_MoneyToken().UseCheck(button));
+		Receive("PlayerItem FuelBox 1", "PlayerItem MoneyToken 1", "Account Money " + (limit + 1500));
+		LobbyPageManager.instance.Show("Item");
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Item", 5));
+		Func<string, CibaNetButton> use = name => LobbyPageManager.instance.FindPage("Item").GetComponent<VSItemPage>().mainPanel.commonList.nodeList
+			.GetComponentsInChildren<ItemInfoPanel>().First(p => p.textName.text == CibaLocalization.Get("PlayerItem", name)).buttonUse;
+		CibaNetButton button = use("FuelBox"); // the fuel is full
+		Assert.False(button.interactable);
+		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "MaxLimitFuel"), button.errorMsg);
+		button = use("MoneyToken");
+		Assert.False(button.interactable);
 		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "TurnMoneyTokenLimit"), button.errorMsg);
 		// as the lobby does when it starts: the money over the limit becomes tokens (rounded up)
 		PlayerItemUse_MoneyToken.CheckMoneyLimit();
@@ -500,10 +504,10 @@ public class ShopTests : IDisposable
 		Click(told.GetComponentInChildren<CibaModalDialogButton>()); // its OK
 		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxOKBig"));
 		Assert.Equal(limit - 500, VSWorldData.account.money);
-		Assert.Equal(2, VSWorldData.items["MoneyToken"]);
-		Assert.True(new PlayerItemUse_MoneyToken().UseCheck(button));
+		Assert.Equal(3, VSWorldData.items["MoneyToken"]);
+		button.UpdateState();
+		Assert.True(button.interactable);
 		Assert.Equal((limit - 500).ToString(), ServerAccount("money"));
-		Assert.Equal(2, ServerItem("MoneyToken"));
-		UnityEngine.Object.Destroy(button.gameObject);
+		Assert.Equal(3, ServerItem("MoneyToken"));
 	}
 }
