@@ -45,7 +45,7 @@ namespace UnityPlayer
 
 		/// <summary>Objects found by place: root or page class, scene name for one scene of a shared root class, or "ErrorCatch"
 		/// for the scenes of s_errorCatchScenes -> (parent field path, "" for the object itself, a child's name where no field is;
-		/// child field or new child "name:Class", "name:Class+Class" for more components, optionally followed by " field=value"
+		/// child field (path) or new child "name:Class", "name:Class+Class" for more components, optionally followed by " field=value"
 		/// settings, which stand alone for the object's own fields; a value names an object below the placing component or a new
 		/// placeholder child (of the new child, else of the parent), or a prefab by its path under Resources; "a,b" for an array;
 		/// "null" leaves a field unset; a setting that names no field sets a property of the component, its object or its
@@ -121,7 +121,11 @@ namespace UnityPlayer
 				.Concat(Enumerable.Range(0, 5).SelectMany(i => new[] {
 					new KeyValuePair<string, string>("panelMainView.panelFleet1.slotsNode", "Slot" + i + ":RectTransform"),
 					new KeyValuePair<string, string>("panelMainView.panelFleet2.slotsNode", "Slot" + i + ":RectTransform"),
-					new KeyValuePair<string, string>("panelFleetEdit", "UnitSlot" + i + ":VSCruiseFleetInUseSlot type=Unit slotId=" + i) })).ToArray() },
+					new KeyValuePair<string, string>("panelFleetEdit", "UnitSlot" + i + ":VSCruiseFleetInUseSlot type=Unit slotId=" + i) }))
+				// the unit show: the fleet's units enter from below (middle, left and right), the middle ones stop halfway and
+				// leave at the top
+				.Concat(new[] { "nodeStartMiddle 0,-1100", "nodeStartLeft -400,-1100", "nodeStartRight 400,-1100", "nodeStopMiddle 0,-300", "nodeEnd 0,1400" }
+					.Select(n => new KeyValuePair<string, string>("goWorldObject", "goWorldObject.VSCruiseUnitShow." + n.Replace(" ", " localPosition=")))).ToArray() },
 			// the fleet page: the slots of the fleet in use (base skill, turret, four units, three custom units) and the list of the units to pick
 			{ "VS2FleetPage", new[] {
 				new KeyValuePair<string, string>("panelMain", "ItemList:VS2FleetItemListView viewContent=Page0,Page1 itemCountPerPage=10"),
@@ -167,20 +171,6 @@ namespace UnityPlayer
 			{ "VSBattleCruiseLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			// the settlement page's table: a Record row per settlement (image, name, production and amount, found by name)
 			{ "VSSettlementPanel", Enumerable.Range(1, 4).Select(i => new KeyValuePair<string, string>("nodeTable", "Record" + i + ":RectTransform")).ToArray() },
-		};
-
-		/// <summary>Local positions (x, y) of the scene's nodes: class -> (path of fields from it, a GameObject's component named by
-		/// its class) and the position.</summary>
-		static readonly Dictionary<string, KeyValuePair<string, Vector2>[]> s_positions = new Dictionary<string, KeyValuePair<string, Vector2>[]>
-		{
-			// the cruise page's unit show: the fleet's units enter from below (middle, left and right), the middle ones stop
-			// halfway and leave at the top
-			{ "VSCruisePage", new[] {
-				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStartMiddle", new Vector2(0, -1100)),
-				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStartLeft", new Vector2(-400, -1100)),
-				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStartRight", new Vector2(400, -1100)),
-				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeStopMiddle", new Vector2(0, -300)),
-				new KeyValuePair<string, Vector2>("goWorldObject.VSCruiseUnitShow.nodeEnd", new Vector2(0, 1400)) } },
 		};
 
 		/// <summary>Root classes of the scenes that hold the error catch (they set CibaErrorCatch.logSendAPI).</summary>
@@ -269,10 +259,6 @@ namespace UnityPlayer
 					if (placed.Add(page))
 						Place(page, holder);
 			}
-			foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
-				if (s_positions.TryGetValue(c.GetType().Name, out KeyValuePair<string, Vector2>[] positions))
-					foreach (KeyValuePair<string, Vector2> position in positions)
-						Field(c, position.Key).transform.localPosition = position.Value;
 			// a modal dialog manager's panelPrefab holds the dialogs placed in the scene: none are, so each loads from its prefab;
 			// a UI object, as the dialogs it takes back are (a popup's fade places it within its parent's rect)
 			foreach (CibaModalDialogManager manager in root.GetComponentsInChildren<CibaModalDialogManager>(true))
@@ -300,10 +286,11 @@ namespace UnityPlayer
 				{
 					if (child.Length == 1)
 					{
-						Field(c, child[0]).transform.SetParent(parent, false);
-						continue;
+						added = Field(c, child[0]);
+						added.transform.SetParent(parent, false);
 					}
-					added = Add(child[0], child[1], parent, holder, true, key != null || c.transform.parent != null);
+					else
+						added = Add(child[0], child[1], parent, holder, true, key != null || c.transform.parent != null);
 				}
 				for (int i = 1; i < settings.Length; i++)
 				{
