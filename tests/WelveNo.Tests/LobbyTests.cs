@@ -219,7 +219,9 @@ public class LobbyTests
 		Assert.Equal(CibaLocalization.GetUI("Cruise", "StateNoCruise"), fleets[0].textState.text);
 		Assert.Equal(CibaLocalization.GetUI("Cruise", "FleetLocked"), fleets[1].textState.text);
 
-		fleets[1].OnPointerClick(new PointerEventData(EventSystem.current));
+		fleets[2].OnPointerClick(new PointerEventData(EventSystem.current)); // fleet 3 refuses below its VIP level
+		Assert.Equal(CibaLocalization.FormatSceneType("Msg", "VipLevelRuquire", ConfigMisc._.CruiseFleetUnlockVipLevelRequire[3].value),
+			Object.FindObjectOfType<CibaPopupTextWindow>().textMsg.text);
 		Assert.Equal("Base", LobbyPageManager.instance.curPageName);
 		fleets[0].OnPointerClick(new PointerEventData(EventSystem.current));
 		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSCruisePage && 1.Equals(LobbyPageManager.CurPage.data)));
