@@ -218,6 +218,27 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
+	public void Shop_AnUnpaidConsumableIsToldAndFreesTheShop()
+	{
+		NewGuest();
+		CibaRequest register = UserAPI.Register("Buyer", string.Empty, "buyer" + GameClient.dataUser.id + "@example.com", "secret");
+		Assert.True(GameFixture.Until(() => register.isRsp) && GameClient.dataUser.isRegister);
+
+		// the crystals are a consumable: the store's "not paid" comes as a failed consume, which is told
+		Buy("Crystal1");
+		Assert.True(Shop.inIAP);
+		Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown("MessageBoxOK")));
+		CibaMessageBox told = CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<CibaMessageBox>();
+		Assert.Equal(ShopText("IAPPurchasePayFail"), told.textMessage.text);
+		UnityPlayerLoop.RunFrame();
+		Click(told.GetComponentInChildren<CibaModalDialogButton>()); // its OK
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxOK"));
+		string err;
+		Assert.False(Shop.inIAP);
+		Assert.True(Product("Gift1").PurchaseCheck(out err), err);
+	}
+
+	[Fact]
 	public void CruiseShop_BuysWithProductPoints()
 	{
 		NewGuest();

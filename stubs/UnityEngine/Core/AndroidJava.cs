@@ -2,7 +2,8 @@
 // calls do nothing and return default values, but for the activity's billing plug-in (the methods
 // IAP_Init, IAP_Purchase, IAP_Consume that the game's IAPAndroidDefault calls), which stands in for
 // the app store: it answers as the plug-in does, by a message to the game's receiver object
-// "IAPMsgReceiver" on the next frame, and it takes no payment: every purchase answers unpaid.
+// "IAPMsgReceiver" on the next frame, and it takes no payment: every purchase answers unpaid (that
+// of a consumable as a failed consume: the game takes a consumable's result as a consume result).
 using System;
 
 namespace UnityEngine
@@ -11,6 +12,9 @@ namespace UnityEngine
 	{
 		/// <summary>Whether the store was paid for a product: never, as a store with no payment behind it.</summary>
 		public static Func<string, bool> storePaid = id => false;
+
+		/// <summary>The store's consumable products (those of IAPProductId.xml marked cosume).</summary>
+		static readonly string[] storeConsumables = { "welveno.crystal1" };
 
 		readonly string m_name;
 
@@ -27,7 +31,7 @@ namespace UnityEngine
 			switch (methodName)
 			{
 				case "IAP_Init": Answer("InitFinished", null); break;
-				case "IAP_Purchase": Answer(storePaid(id) ? "PurchaseSucc" : "PurchaseFail", id); break;
+				case "IAP_Purchase": Answer(storePaid(id) ? "PurchaseSucc" : Array.IndexOf(storeConsumables, id) >= 0 ? "ConsumeFail" : "PurchaseFail", id); break;
 				case "IAP_Consume": Answer(storePaid(id) ? "ConsumeSucc" : "ConsumeFail", id); break;
 			}
 		}
