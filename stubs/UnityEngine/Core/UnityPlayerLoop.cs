@@ -521,23 +521,29 @@ namespace UnityEngine
 		/// </summary>
 		public static void FillPlaceholders(Component c)
 		{
+			FillPlaceholders(c, null);
+		}
+
+		/// <summary>As FillPlaceholders(c), leaving the fields in unset (a prefab's "field = null") null.</summary>
+		internal static void FillPlaceholders(Component c, ICollection<FieldInfo> unset)
+		{
 			// components that name each other would fill without end: placeholders of placeholders
 			// are filled a few levels deep only
 			if (s_fillDepth >= 3)
 				return;
 			s_fillDepth++;
-			try { FillFields(c); }
+			try { FillFields(c, unset); }
 			finally { s_fillDepth--; }
 		}
 
 		static int s_fillDepth;
 
-		static void FillFields(Component c)
+		static void FillFields(Component c, ICollection<FieldInfo> unset)
 		{
 			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
 			{
 				Type t = f.FieldType;
-				if (f.GetValue(c) != null)
+				if (f.GetValue(c) != null || (unset != null && unset.Contains(f)))
 					continue;
 				if (t == typeof(string))
 					f.SetValue(c, string.Empty);
