@@ -234,7 +234,8 @@ public class FleetTests : IDisposable
 		Assert.Equal(driver.id, (int)server["i"][0].n);
 		Assert.Equal(driver.name, server["d"][0]["n"].str);
 		Assert.Equal(driver.quality, (int)server["d"][0]["q"].n);
-		CibaModalDialogManager.ExitWindow("MessageBoxDriverCreate", ModalDialogExitCode.OK);
+		Click(window.panelDriverInfo.GetComponentInChildren<CibaModalDialogButton>()); // its OK
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxDriverCreate"));
 
 		// a tap on the driver shows its info popup: levelled up to the base level, then uninstalled and removed (the player says yes)
 		UnityPlayerLoop.RunFrame();
@@ -430,6 +431,37 @@ public class FleetTests : IDisposable
 		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
 	}
 
+	[Fact]
+	public void PartWarehouse_TheArmorysLabelOpensItsWindow_WhichListsFiltersAndSells()
+	{
+		GrantAtLevel2(PartReward("Human_Module1") + "," + PartReward("Human_Armor1", 1));
+		ShowPage("PartShop");
+		string text = CibaLocalization.GetUI("PageSubLabel", "PartWarehouse");
+		LobbyPageLabelButton label = null;
+		Assert.True(GameFixture.Until(() => (label = LobbyPageManager.instance.subLabelBarList.SelectMany(b => b.GetComponentsInChildren<LobbyPageLabelButton>())
+			.FirstOrDefault(b => b.textTitle.text == text)) != null));
+		Click(label);
+		PartWarehouseMsgBox box = UnityEngine.Object.FindObjectOfType<PartWarehouseMsgBox>();
+		Func<PartGridButton[]> listed = () => box.partView.GetComponentsInChildren<PartGridButton>().Where(g => g.partData != null).ToArray();
+
+		// it lists the heavy weapons (none), a filter button's tap that kind of parts, a second tap all of them
+		Assert.Empty(listed());
+		Button armor = box.partView.panelTypeFilter.GetComponentsInChildren<PartWarehousePartTypeFilterButton>().Single(f => f.type == PartRType.Armor).GetComponent<Button>();
+		armor.onClick.Invoke();
+		DataPart sold = Assert.Single(listed()).partData;
+		Assert.Equal("Human_Armor1", sold.name);
+		armor.onClick.Invoke();
+		Assert.Equal(2, listed().Length);
+
+		// a tap on the armour shows its info popup, whose Sell button sells it
+		int money = WorldData.account.money;
+		Click(listed().Single(g => g.partData == sold));
+		Click(CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<PartInfoOperButton>()[0]);
+		Assert.Equal(money + ConfigPrice.GetPartSellMoney(sold), WorldData.account.money);
+		Assert.Equal("Human_Module1", Assert.Single(listed()).partData.name);
+		Assert.DoesNotContain(Server("parts.pull")["parts"].list, p => (int)p["id"].n == sold.id);
+	}
+
 	// ---- rules ----------------------------------------------------------------------------------
 
 	[Fact]
@@ -499,7 +531,7 @@ public class FleetTests : IDisposable
 		Grant("{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":50}");
 		VSUnitEditorUIEvent.UnitRecalc();
 		Click(reset);
-		CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Yes);
+		Yes();
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
 		Assert.Equal(0, unit.statPointGrowth.freeUsed);
 		Assert.Equal(0, WorldData.account.crystal);

@@ -107,7 +107,11 @@ public class LibraryTests : IDisposable
         var manager = root.AddComponent<CibaModalDialogManager>();
         manager.panelMDShown = new GameObject("Shown");
         manager.panelPrefab = new GameObject("Prefabs");
-        new GameObject("MessageBoxOK").transform.SetParent(manager.panelPrefab.transform);
+        var box = new GameObject("MessageBoxOK");
+        box.transform.SetParent(manager.panelPrefab.transform);
+        var yes = new GameObject("Yes").AddComponent<CibaModalDialogButton>();
+        yes.mb = ModalDialogExitCode.Yes;
+        yes.transform.SetParent(box.transform);
         root.SetActive(true);
 
         var got = new List<ModalDialogExitCode>();
@@ -118,7 +122,8 @@ public class LibraryTests : IDisposable
         Assert.True(md.gameObject.activeSelf);
         Assert.Equal(0f, Time.timeScale);
 
-        CibaModalDialogManager.ExitWindow(ModalDialogExitCode.Yes);
+        UnityPlayerLoop.RunFrame();
+        yes.GetComponent<UnityEngine.UI.Button>().onClick.Invoke(); // the dialog's Yes button
 
         Assert.Equal(new[] { ModalDialogExitCode.Yes, ModalDialogExitCode.NoAction }, got);
         Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxOK"));

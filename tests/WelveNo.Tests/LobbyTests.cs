@@ -194,7 +194,9 @@ public class LobbyTests
 			Assert.True(GameFixture.Until(() => LobbyPageManager.instance.curPageName == page), page);
 		}
 		Press(menu.buttonMore);
-		Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxMore", ModalDialogExitCode.Close));
+		UnityPlayerLoop.RunFrame();
+		Press(Object.FindObjectOfType<VSMsgBoxMore>().GetComponentInChildren<CibaModalDialogButton>()); // its Close
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxMore"));
 	}
 
 	[Fact]
@@ -304,7 +306,8 @@ public class LobbyTests
 		PlayerPrefs.DeleteKey("VSOption_battleShowHpBar");
 		Common.InitOption();
 		Assert.True(showHpBar); // the default
-		Assert.True(CibaModalDialogManager.ExitWindow(pause, ModalDialogExitCode.Close));
+		Press(pause.GetComponentInChildren<CibaModalDialogButton>()); // its Resume
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxQuitBattle"));
 	}
 
 	[Fact]
@@ -351,7 +354,8 @@ public class LobbyTests
 		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_BATTLE);
 		Assert.True(VSAudioPlayer.instance.bgmSource.isPlaying);
 		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_MENU);
-		CibaModalDialogManager.ExitWindow(more, ModalDialogExitCode.Close);
+		UnityPlayerLoop.RunFrame();
+		Press(more.GetComponentInChildren<CibaModalDialogButton>()); // its Close
 	}
 
 	[Fact]

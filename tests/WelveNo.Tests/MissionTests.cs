@@ -190,8 +190,12 @@ public class MissionTests : IDisposable
 		{
 			Tap(box.commonUnitIcon[0]);
 			Assert.True(CibaModalDialogManager.IsWindowInShown("PopupComputerUnitInfoWindow"));
-			UnityPlayerLoop.RunFrames(2);
-			Assert.True(CibaModalDialogManager.ExitWindow(box.commonUnitIcon[0], ModalDialogExitCode.Close)); // a tap beside it, as it fades in
+			// a tap beside it, as it fades in (for 0.25 s; a tap closes it from 0.2 s on)
+			UnityPlayerLoop.frameTime = 0.01f;
+			UnityPlayerLoop.RunFrames(21);
+			UnityPlayerLoop.Touch(new Vector2(-1000, -1000));
+			UnityPlayerLoop.RunFrame();
+			Assert.False(CibaModalDialogManager.IsWindowInShown("PopupComputerUnitInfoWindow"));
 			UnityPlayerLoop.RunFrames(30);
 		}
 		finally
@@ -259,9 +263,11 @@ public class MissionTests : IDisposable
 			// the pause window's help, then back to the battle
 			battle.BattleQuit();
 			UnityPlayerLoop.RunFrame();
-			Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>().helpButton);
+			VSMsgBoxPause pause = UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>();
+			Tap(pause.helpButton);
 			Assert.Equal(CibaLocalization.GetUI("Prompt", "Mission"), UnityEngine.Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
-			Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxQuitBattle", ModalDialogExitCode.Close));
+			Tap(pause.GetComponentInChildren<CibaModalDialogButton>()); // its Resume button
+			Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxQuitBattle"));
 
 			// the starting fleet's battleships, two at a time (two taps on their button), dragged into the right lane;
 			// the base laser on the lane where most enemies are, whenever it is ready
@@ -322,7 +328,9 @@ public class MissionTests : IDisposable
 		Tap(reward.buttonRewardVideo);
 		VSChestPanel chest = UnityEngine.Object.FindObjectOfType<VSChestPanel>();
 		Assert.True(GameFixture.Until(() => chest.blockExit.enabled));
-		Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxChest", ModalDialogExitCode.Close));
+		UnityPlayerLoop.RunFrame();
+		chest.blockExit.OnPointerDown(new PointerEventData(EventSystem.current) { pointerCurrentRaycast = new RaycastResult { gameObject = chest.blockExit.gameObject } }); // a tap on it
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxChest"));
 		Assert.False(reward.buttonRewardVideo.interactable);
 		Assert.True(WorldData.account.money >= money + rewardBase);
 		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));

@@ -103,7 +103,10 @@ public class ShopTests : IDisposable
 		VSShopItemPanel item = ShopItem(name);
 		Click(item.buttonBuy);
 		if (item.shop.infoShopProduct.showConfirmBox)
-			Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxYesNo", ModalDialogExitCode.Yes));
+		{
+			UnityPlayerLoop.RunFrame();
+			Click(CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<CibaModalDialogButton>().Single(b => b.mb == ModalDialogExitCode.Yes));
+		}
 	}
 
 	static void Click(Component button)
@@ -144,7 +147,10 @@ public class ShopTests : IDisposable
 	{
 		VSChestPanel chest = VSLobbyMain.pageMDManager.panelMDShown.GetComponentInChildren<VSChestPanel>();
 		Assert.True(GameFixture.Until(() => chest.blockExit.enabled));
-		Assert.True(CibaModalDialogManager.ExitWindow("MessageBoxChest", ModalDialogExitCode.Close));
+		UnityPlayerLoop.RunFrame();
+		chest.blockExit.OnPointerDown(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current)
+			{ pointerCurrentRaycast = new UnityEngine.EventSystems.RaycastResult { gameObject = chest.blockExit.gameObject } }); // a tap on it
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxChest"));
 		return chest;
 	}
 

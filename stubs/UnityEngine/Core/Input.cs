@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Input (and Touch, TouchPhase, KeyCode): the player has no input
-// device, so there are no touches and no key or mouse button is pressed.
+// device, so no key or mouse button is pressed; the only touches are the player's taps
+// (UnityPlayerLoop.Touch), each begun for one frame.
 using System;
 
 namespace UnityEngine
@@ -33,19 +34,23 @@ namespace UnityEngine
 
 	public static class Input
 	{
+		internal static Touch[] s_touches = new Touch[0];
+
 		public static int touchCount
 		{
-			get { return 0; }
+			get { return s_touches.Length; }
 		}
 
 		public static Touch[] touches
 		{
-			get { return new Touch[0]; }
+			get { return (Touch[])s_touches.Clone(); }
 		}
 
 		public static Touch GetTouch(int index)
 		{
-			throw new ArgumentException("Index out of bounds.");
+			if (index < 0 || index >= s_touches.Length)
+				throw new ArgumentException("Index out of bounds.");
+			return s_touches[index];
 		}
 
 		public static Vector3 mousePosition

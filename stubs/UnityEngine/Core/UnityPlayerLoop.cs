@@ -373,8 +373,15 @@ namespace UnityEngine
 				DestroyNow(e.Key);
 
 			Time.Advance(frameTime);
+			Input.s_touches = new Touch[0];
 			s_inFrame = false;
 			Pace();
+		}
+
+		/// <summary>The player's tap at a screen position: Input has the touch, begun, during the next frame.</summary>
+		public static void Touch(Vector2 position)
+		{
+			Input.s_touches = new[] { new Touch { position = position, phase = TouchPhase.Began } };
 		}
 
 		static void RunInvokes()
