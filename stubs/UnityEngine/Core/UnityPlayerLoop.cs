@@ -373,8 +373,15 @@ namespace UnityEngine
 				DestroyNow(e.Key);
 
 			Time.Advance(frameTime);
+			Input.s_touches = new Touch[0];
 			s_inFrame = false;
 			Pace();
+		}
+
+		/// <summary>The player's tap at a screen position: Input has the touch, begun, during the next frame.</summary>
+		public static void Touch(Vector2 position)
+		{
+			Input.s_touches = new[] { new Touch { position = position, phase = TouchPhase.Began } };
 		}
 
 		static void RunInvokes()
@@ -521,23 +528,29 @@ namespace UnityEngine
 		/// </summary>
 		public static void FillPlaceholders(Component c)
 		{
+			FillPlaceholders(c, null);
+		}
+
+		/// <summary>As FillPlaceholders(c), leaving the fields in unset (a prefab's "field = null") null.</summary>
+		internal static void FillPlaceholders(Component c, ICollection<FieldInfo> unset)
+		{
 			// components that name each other would fill without end: placeholders of placeholders
 			// are filled a few levels deep only
 			if (s_fillDepth >= 3)
 				return;
 			s_fillDepth++;
-			try { FillFields(c); }
+			try { FillFields(c, unset); }
 			finally { s_fillDepth--; }
 		}
 
 		static int s_fillDepth;
 
-		static void FillFields(Component c)
+		static void FillFields(Component c, ICollection<FieldInfo> unset)
 		{
 			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
 			{
 				Type t = f.FieldType;
-				if (f.GetValue(c) != null)
+				if (f.GetValue(c) != null || (unset != null && unset.Contains(f)))
 					continue;
 				if (t == typeof(string))
 					f.SetValue(c, string.Empty);
