@@ -55,8 +55,8 @@ function storeProductId(productName) {
 	return '';
 }
 
-// A new user's fleet: the units of the first mission, the turret and the base skill.
-const START_FLEET = { units: ['Human_Bomber', 'Human_Medic', 'Human_BattleShip'], customUnits: [], turret: 'Human_TurretNormal', skill: 'BaseLaser' };
+// A new user's fleet: the units of the first mission and a frigate in the four unit slots the battle reads, the turret and the base skill.
+const START_FLEET = { units: ['Human_Bomber', 'Human_Medic', 'Human_BattleShip', 'Human_Frigate'], customUnits: [], turret: 'Human_TurretNormal', skill: 'BaseLaser' };
 
 // A new user's generic units: one per Research, no blueprints or drivers; those of the starting fleet unlocked (level 1).
 function newGenericUnits() {

@@ -184,7 +184,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(3500 - cost, WorldData.account.money);
 		CibaModalDialogManager.ExitAllWindow();
 
-		// dragged onto the fleet's free fourth unit slot, pushed when the player leaves the fleet page
+		// dragged onto the fleet's fourth unit slot (in place of the frigate), pushed when the player leaves the fleet page
 		VS2FleetInUseSlot slot = FleetSlot(GenericType.Unit, 3);
 		PointerEventData drag = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
 		button.OnBeginDrag(drag);

@@ -141,6 +141,27 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void WorldMap_TheGroupOf4To6OpensMission5OnceMission4IsPassed()
+	{
+		List<string> exceptions = new List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
+		Application.logMessageReceived += log;
+		try
+		{
+			VSChapterPage page = (VSChapterPage)Return(Win(new BattleEnterInfo { id = 4, mode = VSGameMode.Mission })); // the map anew
+			UnityPlayerLoop.RunFrames(2);
+			Touch(OnMap<VSMissionIcon>(page.goWorldObject, "6"));
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<VSMsgBoxBattleInfo>());
+			Assert.Equal(5, ((BattleEnterInfo)((object[])page.data)[0]).id);
+		}
+		finally
+		{
+			Application.logMessageReceived -= log;
+		}
+		Assert.Empty(exceptions);
+	}
+
+	[Fact]
 	public void HardMode_TheMenuSwitchesItAndTellsItsStoryOnce_TheMapsFlagOpensItAfterMission40()
 	{
 		VSLobbyMenu menu = UnityEngine.Object.FindObjectOfType<VSLobbyMenu>();
@@ -248,7 +269,7 @@ public class MissionTests : IDisposable
 	public void PveBattle_ANewPlayerBuildsUnitsIntoALaneCastsTheBaseSkillAndWinsByDestroyingTheEnemyBase()
 	{
 		List<string> exceptions = new List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception || text.Contains("unit is not found")) exceptions.Add(text + stack); };
 		Application.logMessageReceived += log;
 		try
 		{
@@ -294,7 +315,7 @@ public class MissionTests : IDisposable
 			Assert.All(new[] { 0, 1 }, lane => Assert.Empty(VSBattle.chlUnits[0][lane]));
 			Assert.True(casts > 0);
 			Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
-			Assert.Empty(exceptions.Where(e => e.Contains(" VS2Battle") || e.Contains(" CibaPopupFixWidthWindow")));
+			Assert.Empty(exceptions.Where(e => e.Contains(" VS2Battle") || e.Contains(" CibaPopupFixWidthWindow") || e.Contains("unit is not found")));
 		}
 		finally
 		{
