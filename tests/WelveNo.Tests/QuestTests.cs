@@ -109,7 +109,7 @@ public class QuestTests : IDisposable
 	{
 		NewGuest();
 		// missions 1 to 4 passed (mission 3 with two stars), 30 fuel spent, three mission wins, base level 2:
-		// random quests are made (one for mission 3's third star first), the major quests and two daily ones done
+		// a random quest is made (for mission 3's third star; up to mission 9 a player has one), the major quests and two daily ones done
 		Pass(1, 3);
 		Pass(2, 3);
 		Pass(3, 2);
@@ -133,7 +133,7 @@ public class QuestTests : IDisposable
 		Func<VSQuestListPanel, QuestType, VSQuestItemPanel> item = (list, type) => items(list).Single(i => i.dataQuest.info.quest == type);
 		Assert.Equal(QuestCategory.Normal, page.normalList.category);
 		Assert.Equal(QuestCategory.Daily, page.dailyList.category);
-		Assert.Equal(5, items(page.normalList).Length);
+		Assert.Equal(3, items(page.normalList).Length);
 		Assert.Equal(3, items(page.dailyList).Length);
 		VSQuestItemPanel mission = item(page.normalList, QuestType.Mission);
 		Assert.Equal("通關 1-1 第一關", mission.textDesc.text);
@@ -144,7 +144,7 @@ public class QuestTests : IDisposable
 		Assert.Equal("消耗 30 燃料", fuel.textDesc.text);
 		Assert.Equal("30/30", fuel.textProgress.text);
 		Assert.Equal("FastFightToken", fuel.rewardList.grids.Single().reward.name);
-		Assert.Equal(3, items(page.normalList).Count(i => i.dataQuest is DataRandomQuest));
+		Assert.Equal(1, items(page.normalList).Count(i => i.dataQuest is DataRandomQuest));
 		Assert.DoesNotContain(items(page.normalList).Concat(items(page.dailyList)), i => i.textDesc.text.Contains("%"));
 
 		// a quest not done yet: its claim button is refused
@@ -162,9 +162,9 @@ public class QuestTests : IDisposable
 		item(page.normalList, QuestType.PlayerBaseLevel).buttonClaim.onClick.Invoke();
 		Assert.Equal("0/1", item(page.normalList, QuestType.PlayerBaseLevel).textProgress.text);
 		items(page.normalList).Single(i => i.dataQuest == star).buttonClaim.onClick.Invoke();
-		Assert.Equal(5, items(page.normalList).Length);
+		Assert.Equal(3, items(page.normalList).Length);
 		Assert.DoesNotContain(items(page.normalList), i => i.dataQuest.info.quest == QuestType.Mission3Star);
-		Assert.Equal(3, VSWorldData.randomQuests.validCount);
+		Assert.Equal(1, VSWorldData.randomQuests.validCount);
 		Assert.Equal(1000 + 2000 + starMoney, VSWorldData.account.money);
 
 		// two daily quests claimed: the chest for two opens once; the one for three waits
@@ -366,7 +366,8 @@ public class QuestTests : IDisposable
 		Pass(4, 3);
 		Second();
 		JSONObject pulled = Server("userData.allPull4")["randomQuests"];
-		foreach (DataRandomQuest made in VSWorldData.randomQuests.list)
+		Assert.Equal(1, VSWorldData.randomQuests.validCount); // up to mission 9 a player has one
+		foreach (DataRandomQuest made in VSWorldData.randomQuests.list.Where(q => q.isValid))
 		{
 			DataRandomQuest back = new DataRandomQuest(ById(pulled, "id", made.id.ToString()));
 			Assert.True(back.isValid);
