@@ -24,10 +24,9 @@ public class FleetTests : IDisposable
 		NewGuest();
 	}
 
-	/// <summary>Closes the windows a test left open and loads the lobby anew, on its first page, for the next test.</summary>
+	/// <summary>Loads the lobby anew, on its first page, for the next test.</summary>
 	public void Dispose()
 	{
-		CibaModalDialogManager.ExitAllWindow();
 		LobbyPageManager.ClearHistory();
 		game.Boot();
 	}
@@ -36,13 +35,19 @@ public class FleetTests : IDisposable
 
 	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
 
-	/// <summary>Logs a new guest in, as signing out and choosing "guest" does (the boot starts the lobby on its first page).</summary>
+	/// <summary>Logs a new guest in, as signing out and choosing "guest" does (the boot starts the lobby on its first page, the
+	/// world map, whose first story the guest taps through: a tap shows its line, the next closes it).</summary>
 	void NewGuest()
 	{
 		GameClient.SignOut();
 		VSWorldData.Init();
 		LobbyPageManager.ClearHistory();
 		game.Boot();
+		IPointerDownHandler story = null;
+		Assert.True(GameFixture.Until(() => (story = UnityEngine.Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
+		story.OnPointerDown(null);
+		story.OnPointerDown(null);
+		Assert.False(CibaModalDialogManager.inModel);
 	}
 
 	/// <summary>Grants the attachments and the exp of base level 2, which the lobby's timer then levels the base up to.</summary>
@@ -92,11 +97,29 @@ public class FleetTests : IDisposable
 		return VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListView>().GetComponentsInChildren<VS2FleetItemDragButton>().Single(b => b.source.name == name);
 	}
 
-	/// <summary>A tap on a unit's button (the popup shown before closed): the operation buttons of the info popup it opens (the
-	/// popup's earlier buttons are gone: a locked unit has one, an unlocked one three).</summary>
+	/// <summary>A tap beside the info popup shown, which closes it (from 0.2 s after it shows).</summary>
+	static void TapBeside()
+	{
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(0.25f / UnityPlayerLoop.frameTime));
+		UnityPlayerLoop.Touch(new Vector2(-1000, -1000));
+		UnityPlayerLoop.RunFrame();
+		Assert.False(CibaModalDialogManager.inModel);
+	}
+
+	/// <summary>Taps the page's label button of that name ("Close").</summary>
+	static void Label(string name)
+	{
+		string text = CibaLocalization.GetUI("PageSubLabel", name);
+		LobbyPageLabelButton label = null;
+		Assert.True(GameFixture.Until(() => (label = LobbyPageManager.instance.subLabelBarList.SelectMany(b => b.GetComponentsInChildren<LobbyPageLabelButton>())
+			.FirstOrDefault(b => b.textTitle.text == text)) != null));
+		Click(label);
+	}
+
+	/// <summary>A tap on a unit's button: the operation buttons of the info popup it opens (the popup's earlier buttons are
+	/// gone: a locked unit has one, an unlocked one three).</summary>
 	static VS2GenericOperButton[] Popup(VS2FleetItemDragButton button)
 	{
-		CibaModalDialogManager.ExitAllWindow();
 		button.OnPointerClick(null);
 		VS2GenericOperButton[] buttons = CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<VS2GenericOperButton>();
 		Assert.Contains(buttons.Length, new[] { 1, 3 });
@@ -144,10 +167,9 @@ public class FleetTests : IDisposable
 		return VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.id == partId);
 	}
 
-	/// <summary>A tap on a part's button (the popup shown before closed): the operation buttons of the part's info popup it opens.</summary>
+	/// <summary>A tap on a part's button: the operation buttons of the part's info popup it opens.</summary>
 	static PartInfoOperButton[] PartInfo(PartGridDragButton part)
 	{
-		CibaModalDialogManager.ExitAllWindow();
 		part.OnPointerClick(null);
 		return CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<PartInfoOperButton>();
 	}
@@ -182,7 +204,7 @@ public class FleetTests : IDisposable
 		Click(Popup(button)[0]);
 		Assert.Equal(2, fighter.level);
 		Assert.Equal(3500 - cost, WorldData.account.money);
-		CibaModalDialogManager.ExitAllWindow();
+		TapBeside();
 
 		// dragged onto the fleet's free fourth unit slot, pushed when the player leaves the fleet page
 		VS2FleetInUseSlot slot = FleetSlot(GenericType.Unit, 3);
@@ -257,6 +279,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(0, (int)server["i"][0].n);
 		Assert.Empty(server["d"].list);
 		Assert.Equal(money - 500, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+		Label("Close");
 	}
 
 	[Fact]
@@ -274,11 +297,13 @@ public class FleetTests : IDisposable
 		Assert.Equal(1, WorldData.talentTech.GetTech(VSTalentTechType.LightAttackAdd));
 		Assert.Equal(0, (int)WorldData.talentTech.techPointLeft);
 		Assert.True(WorldData.talentTech.dirty);
-		VSLobbyMain.pageMDManager.Exit(ModalDialogExitCode.Abort); // the page label's "close": pushed as it hides
+		Label("Close"); // pushed as it hides
 		Assert.False(WorldData.talentTech.dirty);
 		Assert.Matches("^10+$", Server("userData.allPull5")["talentTech"].str);
 
-		// the reset costs crystal: refused without it, then (the player says yes) it gives the points back
+		// the reset costs crystal: refused without it, then (the player says yes) it gives the points back (the tree shown again
+		// once the page's labels are back)
+		Second();
 		panel = VSTalentTechPanel.ShowSubWindow();
 		panel.buttonReset.UpdateState();
 		Assert.False(panel.buttonReset.interactable);
@@ -292,6 +317,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(0, WorldData.account.crystal);
 		Assert.Matches("^0+$", Server("userData.allPull5")["talentTech"].str);
 		Assert.Equal("0", Server("account.pull")["account"]["crystalStr"].str);
+		Label("Close");
 	}
 
 	[Fact]
@@ -344,7 +370,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(2, hull.level);
 		Assert.Equal(2, unit.rootPart.level);
 		Assert.Equal(12, unit.statPointGrowth.freeLeft);
-		CibaModalDialogManager.ExitAllWindow();
+		TapBeside();
 		Layer(SlotLayer.None);
 		VSUnitEditorSPAdd10 add10 = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorSPAdd10>();
 		if (add10.imageLight.enabled)
@@ -387,6 +413,7 @@ public class FleetTests : IDisposable
 		Click(PartInfo(PartButton(armor.id))[1]);
 		Assert.Equal(2, armor.level);
 		Assert.Equal(money - cost, WorldData.account.money);
+		TapBeside();
 		int price = ConfigPrice.GetPartSellMoney(armor);
 		int armorId = armor.id;
 		Click(PartInfo(PartButton(armor.id))[0]);
@@ -436,11 +463,7 @@ public class FleetTests : IDisposable
 	{
 		GrantAtLevel2(PartReward("Human_Module1") + "," + PartReward("Human_Armor1", 1));
 		ShowPage("PartShop");
-		string text = CibaLocalization.GetUI("PageSubLabel", "PartWarehouse");
-		LobbyPageLabelButton label = null;
-		Assert.True(GameFixture.Until(() => (label = LobbyPageManager.instance.subLabelBarList.SelectMany(b => b.GetComponentsInChildren<LobbyPageLabelButton>())
-			.FirstOrDefault(b => b.textTitle.text == text)) != null));
-		Click(label);
+		Label("PartWarehouse");
 		PartWarehouseMsgBox box = UnityEngine.Object.FindObjectOfType<PartWarehouseMsgBox>();
 		Func<PartGridButton[]> listed = () => box.partView.GetComponentsInChildren<PartGridButton>().Where(g => g.partData != null).ToArray();
 
@@ -460,6 +483,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(money + ConfigPrice.GetPartSellMoney(sold), WorldData.account.money);
 		Assert.Equal("Human_Module1", Assert.Single(listed()).partData.name);
 		Assert.DoesNotContain(Server("parts.pull")["parts"].list, p => (int)p["id"].n == sold.id);
+		Label("Close");
 	}
 
 	// ---- rules ----------------------------------------------------------------------------------
@@ -489,6 +513,7 @@ public class FleetTests : IDisposable
 		Click(levelUp);
 		Assert.Equal(1, WorldData.units.Get("Human_Fighter").level);
 		Assert.Equal(4000, WorldData.account.money);
+		TapBeside();
 	}
 
 	[Fact]
@@ -508,6 +533,7 @@ public class FleetTests : IDisposable
 		Assert.True(unit.IsDriverSlotEmpty(0));
 		Assert.Null(UnityEngine.Object.FindObjectOfType<VS2DriverCreateWindow>());
 		Assert.Equal(new[] { 1 }, ServerUnit("Human_TurretNormal")["sl"].list.Select(l => (int)l.n));
+		Label("Close");
 	}
 
 	[Fact]
@@ -523,7 +549,7 @@ public class FleetTests : IDisposable
 
 		Layer(SlotLayer.Defence);
 		Click(PartInfo(PartButton(unit.rootPart.id))[1]);
-		CibaModalDialogManager.ExitAllWindow();
+		TapBeside();
 		Layer(SlotLayer.None);
 		Click(StatPointAdd(2));
 		CibaNetButton reset = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorUnitMainSPResetButton>().GetComponent<CibaNetButton>();
@@ -575,5 +601,6 @@ public class FleetTests : IDisposable
 		Assert.Equal(1, armor.level);
 		Assert.Equal(5000, WorldData.account.money);
 		Assert.Equal(1, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == armor.id)["l"].n);
+		TapBeside();
 	}
 }

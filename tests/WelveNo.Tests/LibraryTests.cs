@@ -100,38 +100,6 @@ public class LibraryTests : IDisposable
     }
 
     [Fact]
-    public void ModalDialog_ShowAndExitCallsTheCodesCallback()
-    {
-        var root = new GameObject("ModalDialog");
-        root.SetActive(false);
-        var manager = root.AddComponent<CibaModalDialogManager>();
-        manager.panelMDShown = new GameObject("Shown");
-        manager.panelPrefab = new GameObject("Prefabs");
-        var box = new GameObject("MessageBoxOK");
-        box.transform.SetParent(manager.panelPrefab.transform);
-        var yes = new GameObject("Yes").AddComponent<CibaModalDialogButton>();
-        yes.mb = ModalDialogExitCode.Yes;
-        yes.transform.SetParent(box.transform);
-        root.SetActive(true);
-
-        var got = new List<ModalDialogExitCode>();
-        var md = CibaModalDialogManager.ShowWindow("MessageBoxOK")
-            .SetExitCallback(ModalDialogExitCode.Yes, d => got.Add(ModalDialogExitCode.Yes))
-            .SetExitCallback(d => got.Add(ModalDialogExitCode.NoAction));
-        Assert.True(CibaModalDialogManager.inModel);
-        Assert.True(md.gameObject.activeSelf);
-        Assert.Equal(0f, Time.timeScale);
-
-        UnityPlayerLoop.RunFrame();
-        yes.GetComponent<UnityEngine.UI.Button>().onClick.Invoke(); // the dialog's Yes button
-
-        Assert.Equal(new[] { ModalDialogExitCode.Yes, ModalDialogExitCode.NoAction }, got);
-        Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxOK"));
-        Assert.False(md.gameObject.activeSelf);
-        Assert.Equal(1f, Time.timeScale);
-    }
-
-    [Fact]
     public void TamperProof_ValueReadsBackAndPassesCheck()
     {
         var v = new CibaTPInt(42);

@@ -278,7 +278,9 @@ public class QuestTests : IDisposable
 			Second();
 			Assert.True(Grid(list, title).dataMail.claim);
 			Assert.True(box.buttonDelete.gameObject.activeSelf && !box.buttonClaim.gameObject.activeSelf);
-			box.Exit(ModalDialogExitCode.Close);
+			CibaModalDialogBlockExit beside = box.GetComponent<CibaModalDialogBlockExit>();
+			beside.OnPointerDown(new PointerEventData(EventSystem.current) { pointerCurrentRaycast = new RaycastResult { gameObject = beside.gameObject } }); // a tap beside it
+			Assert.False(VSLobbyMain.pageMDManager.IsInShown("MessageBoxMailInfo"));
 			Second();
 		}
 		Assert.Equal(500, VSWorldData.account.money);
