@@ -96,15 +96,19 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("goWorldObject", "Fleet2:VSBaseCruiseFleetIcon fleetId=2"),
 				new KeyValuePair<string, string>("goWorldObject", "Fleet3:VSBaseCruiseFleetIcon fleetId=3"),
 				new KeyValuePair<string, string>("goWorldObject", "CruiseShop:VSBaseCruiseShopIcon") } },
-			// the world page: the world map's controller with its UI, the chapters on the map, and the planets, each opening its
-			// text in the book on a tap
+			// the world page: the world map's controller with its UI, the chapters on the map, the planets, each opening its
+			// text in the book on a tap, the pirates (their plain encounter) and the endless mode's entry, tapped on their colliders
 			{ "VSWorldPage", new[] {
 				new KeyValuePair<string, string>(string.Empty, "WorldMap:VSWorldMapMain"),
 				new KeyValuePair<string, string>("goWorldObject", "Plant1:PlantManager plantName=Plant1"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter1:VSWorldMapChapter chapterNum=1"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter2:VSWorldMapChapter chapterNum=2"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter3:VSWorldMapChapter chapterNum=3"),
-				new KeyValuePair<string, string>("goWorldObject", "Chapter4:VSWorldMapChapter chapterNum=4") } },
+				new KeyValuePair<string, string>("goWorldObject", "Chapter4:VSWorldMapChapter chapterNum=4"),
+				new KeyValuePair<string, string>("goWorldObject", "Pirate:VSWorldMapPirate+BoxCollider2D pirateMode=None"),
+				new KeyValuePair<string, string>("goWorldObject", "Endless:VSWorldMapEndless+BoxCollider2D") } },
+			// the world map UI's settlement button: the icon of its to-do mark, turning while there is money to collect
+			{ "VSSettlementButton", new[] { new KeyValuePair<string, string>("goTodo", "Icon:UI.Image") } },
 			// chapter 1's map: a mission icon per group of three missions (named by its last mission) and the hard mode's flag
 			{ "Chapter1", new[] {
 				new KeyValuePair<string, string>("goWorldObject", "3:Transform"),
@@ -169,6 +173,10 @@ namespace UnityPlayer
 			{ "VS2BattleLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			{ "VSBattleCruiseWinUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
 			{ "VSBattleCruiseLoseUI", new[] { new KeyValuePair<string, string>(string.Empty, "Panel:CanvasGroup") } },
+			// the endless page's planet state: the planet's name and level texts, keyed in the language file
+			{ "VSEndlessPlanetState", new[] {
+				new KeyValuePair<string, string>(string.Empty, "textPlanetAgentName sourceFrom=Key type=Endless key=PlanetAgentName"),
+				new KeyValuePair<string, string>(string.Empty, "textPlanetId sourceFrom=Key type=Endless key=PlanetId") } },
 			// the settlement page's table: a Record row per settlement (image, name, production and amount, found by name)
 			{ "VSSettlementPanel", Enumerable.Range(1, 4).Select(i => new KeyValuePair<string, string>("nodeTable", "Record" + i + ":RectTransform")).ToArray() },
 		};
