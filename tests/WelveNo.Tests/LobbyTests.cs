@@ -311,7 +311,10 @@ public class LobbyTests
 	public void Localization_BundleTextsFormatRichTextAndInlineIcons()
 	{
 		Assert.Equal("ChineseTraditional", CibaLocalization.langName);
-		// the lobby's localized texts take the font of the language's style (GlobalObject/CibaFontLocalizeStyle)
+		// the lobby's localized texts (the endless page's planet state) take the font of the language's style (GlobalObject/CibaFontLocalizeStyle)
+		LobbyPageManager.instance.Show("Endless");
+		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Endless", 5));
+		UnityPlayerLoop.RunFrames(2);
 		CibaTextLocalize localized = Object.FindObjectOfType<CibaTextLocalize>();
 		Assert.Same(CibaFontLocalizeMgr.fonts[localized.fontIndex], localized.GetComponent<Text>().font);
 		VSFuelPanel fuel = Object.FindObjectOfType<VSFuelPanel>();

@@ -73,6 +73,35 @@ public class MissionTests : IDisposable
 		return (VSChapterPage)LobbyPageManager.CurPage;
 	}
 
+	/// <summary>The world map, loaded anew after the mission's battle is won.</summary>
+	static GameObject MapAfterWinning(int id)
+	{
+		Return(Win(new BattleEnterInfo { id = id, mode = VSGameMode.Mission }));
+		LobbyPageManager.instance.Show("World");
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSWorldPage));
+		UnityPlayerLoop.RunFrames(2);
+		return VSWorldPage.instance.goWorldObject;
+	}
+
+	/// <summary>The world map's endless entry: closed (no collider to tap) until mission 6 is won.</summary>
+	static VSWorldMapEndless EndlessEntry()
+	{
+		UnityPlayerLoop.RunFrames(2);
+		Assert.False(OnMap<VSWorldMapEndless>(VSWorldPage.instance.goWorldObject, "Endless").GetComponent<Collider2D>().enabled);
+		VSWorldMapEndless entry = OnMap<VSWorldMapEndless>(MapAfterWinning(6), "Endless");
+		Assert.True(entry.GetComponent<Collider2D>().enabled && entry.goEndlessIcon.activeSelf);
+		return entry;
+	}
+
+	/// <summary>The endless page, as a tap on the map's entry opens it.</summary>
+	static VSEndlessPage Endless(VSWorldMapEndless entry)
+	{
+		Touch(entry);
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
+		UnityPlayerLoop.RunFrames(2);
+		return (VSEndlessPage)LobbyPageManager.CurPage;
+	}
+
 	/// <summary>A tap: pressed and released on the spot.</summary>
 	static void Touch(object target)
 	{
@@ -374,38 +403,56 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
-	public void PirateMission_FuelEntersAGeneratedBattleWhoseWinPaysMoreLootAndMakesANewOne()
+	public void PirateMission_TheMapsPiratesOpenAfterMission3_FuelEntersAGeneratedBattleWhoseWinPaysMoreLootAndMakesANewOne()
 	{
-		VSMsgBoxBattlePirateInfo.pirateMode = VSPirateMode.None;
-		VSMsgBoxBattlePirateInfo box = VSMsgBoxBattlePirateInfo.ShowSubWindow();
-		VSMissionData.Mission pirate = VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0);
-		Assert.Equal(new[] { "Human_Bomber", "Human_Medic", "Human_BattleShip", "Human_Boss1" }, pirate.units.Take(4).Select(u => u.name));
-		Assert.Equal(3, pirate.level);
-		Assert.StartsWith("MEPirate;", pirate.eventList);
+		List<string> exceptions = new List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
+		Application.logMessageReceived += log;
+		try
+		{
+			UnityPlayerLoop.RunFrames(2);
+			Assert.False(OnMap<VSWorldMapPirate>(VSWorldPage.instance.goWorldObject, "Pirate").GetComponent<Collider2D>().enabled); // closed until mission 3 is won
+			VSWorldMapPirate pirates = OnMap<VSWorldMapPirate>(MapAfterWinning(3), "Pirate");
+			GameFixture.Second(); // the lobby's second opens mission 3's settlement
+			Assert.True(pirates.GetComponent<Collider2D>().enabled && pirates.goIcon.activeSelf);
+			Touch(pirates);
+			VSMsgBoxBattlePirateInfo box = UnityEngine.Object.FindObjectOfType<VSMsgBoxBattlePirateInfo>();
+			VSMissionData.Mission pirate = VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0);
+			Assert.Equal(new[] { "Human_Bomber", "Human_Medic", "Human_BattleShip", "Human_Boss1" }, pirate.units.Take(4).Select(u => u.name));
+			Assert.Equal(3, pirate.level);
+			Assert.StartsWith("MEPirate;", pirate.eventList);
 
-		Tap(box.buttonBattle);
-		VS2BattleMain battle = Battle();
-		Assert.Equal(VSGameMode.Pirate, VSBattle.gameMode);
-		Assert.Equal(100 - 8, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
-		int money = WorldData.account.money;
-		UnityPlayerLoop.RunFrames(30);
-		battle.BaseDestroy(1);
-		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
-		int rewardBase = ConfigBattleDrop.GetMoneyRewardBase(VSGameMode.Pirate, 0, 1);
-		Assert.Equal(money + rewardBase * 2 + VSBattle.loot.moneyBattleGet, WorldData.account.money);
-		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
-		Assert.Equal("Pirate", VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0).missionSpecialName);
+			Tap(box.buttonBattle);
+			VS2BattleMain battle = Battle();
+			Assert.Equal(VSGameMode.Pirate, VSBattle.gameMode);
+			Assert.Equal(100 - 8, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+			int money = WorldData.account.money;
+			UnityPlayerLoop.RunFrames(30);
+			battle.BaseDestroy(1);
+			Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+			int rewardBase = ConfigBattleDrop.GetMoneyRewardBase(VSGameMode.Pirate, 0, 1);
+			Assert.Equal(money + rewardBase * 2 + VSBattle.loot.moneyBattleGet, WorldData.account.money);
+			Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
+			Assert.Equal("Pirate", VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0).missionSpecialName);
+			// back on the map, whose settlement button shows mission 3's settlement, the pirates' info opens again
+			Return(battle);
+			Assert.True(GameFixture.Until(() => UnityEngine.Object.FindObjectOfType<VSMsgBoxBattlePirateInfo>() != null));
+		}
+		finally
+		{
+			Application.logMessageReceived -= log;
+		}
+		Assert.Empty(exceptions);
 	}
 
 	[Fact]
-	public void Endless_StartTakesATryAndFuelAndAWinGeneratesTheNextLevel()
+	public void Endless_TheMapsEntryOpensAfterMission6_StartTakesATryAndFuelAndAWinGeneratesTheNextLevel()
 	{
-		LobbyPageManager.instance.Show("Endless");
-		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
-		VSEndlessPage page = (VSEndlessPage)LobbyPageManager.CurPage;
+		VSEndlessPage page = Endless(EndlessEntry());
 		VSEndlessData endless = VSWorldData.endless;
 		Assert.True(endless.IsNew());
 		Assert.Equal(1, endless.levelId);
+		Assert.Equal(CibaLocalization.FormatUIType("Endless", "PlanetId", 1), page.panelState.textPlanetId.GetComponent<Text>().text);
 
 		Tap(page.buttonStart);
 		VS2BattleMain battle = Battle();
@@ -434,15 +481,14 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_EveryThirdOfSixLevelsIsABossLevelWhoseBossIsBuilt()
 	{
+		VSWorldMapEndless entry = EndlessEntry();
 		CibaRequest set = (CibaRequest)dataAPI.GetMethod("PlayerStates_SetStrOne").Invoke(null, new object[] { "EndlessBestLevel", "3" });
 		Assert.True(GameFixture.Until(() => set.isRsp));
 		VSWorldData.endless.GenNextLevel();
 		Assert.Contains("MEBoss,Alien_", VSWorldData.endless.mission.eventList);
 		Assert.Equal(2, VSWorldData.endless.mission.faction);
 
-		LobbyPageManager.instance.Show("Endless");
-		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
-		Tap(((VSEndlessPage)LobbyPageManager.CurPage).buttonStart);
+		Tap(Endless(entry).buttonStart);
 		VS2BattleMain battle = Battle();
 		UnityPlayerLoop.frameTime = 0.1f;
 		Assert.True(GameFixture.Until(() => VSBattle.statistics.enemy1BossCreated > 0, 30));
@@ -512,10 +558,9 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void Endless_BattleCheckRefusesAMissionThatDoesNotFitItsLevel()
 	{
-		LobbyPageManager.instance.Show("Endless");
-		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSEndlessPage && !GameClient.ANRequestManager.inBusy));
+		VSEndlessPage page = Endless(EndlessEntry());
 		VSWorldData.endless.mission.level += 5; // changed in memory
-		Tap(((VSEndlessPage)LobbyPageManager.CurPage).buttonStart);
+		Tap(page.buttonStart);
 		Assert.True(GameFixture.Until(() => VSBattleDataChecker.isError));
 		UnityPlayerLoop.RunFrames(10);
 		Assert.Equal(-10, GameClient.errorRspCode);
