@@ -103,16 +103,6 @@ public class CruiseTests : IDisposable
 		button.GetComponent<Button>().onClick.Invoke();
 	}
 
-	/// <summary>Taps the page's label button of that name ("Close").</summary>
-	static void Label(string name)
-	{
-		string text = CibaLocalization.GetUI("PageSubLabel", name);
-		LobbyPageLabelButton button = null;
-		Assert.True(GameFixture.Until(() => (button = LobbyPageManager.instance.subLabelBarList.SelectMany(b => b.GetComponentsInChildren<LobbyPageLabelButton>())
-			.FirstOrDefault(b => b.textTitle.text == text)) != null));
-		Tap(button);
-	}
-
 	/// <summary>Drags the button's unit onto the slot, as the pointer does.</summary>
 	static void Drag(VSCruiseFleetItemDragButton button, VSCruiseFleetInUseSlot slot)
 	{
@@ -159,7 +149,7 @@ public class CruiseTests : IDisposable
 		VSCruiseFleetItemListView list = VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListView>();
 		for (int i = 0; i < slots.Length; i++)
 			Drag(list.GetComponentsInChildren<VSCruiseFleetItemDragButton>().First(b => b.source.name == fleetUnits[i]), slots[i]);
-		Label("Close");
+		Tap(GameFixture.Label("Close"));
 		Assert.True(GameFixture.Until(() => !VSCruisePage.instance.panelFleetEdit.gameObject.activeSelf)); // slid away, as a user sees it before the next tap
 		return fleet;
 	}
@@ -281,7 +271,7 @@ public class CruiseTests : IDisposable
 		Tap(View.buttonEdit);
 		UnityPlayerLoop.RunFrames(2);
 		Drag(Slots()[0].itemButton, Slots()[1]);
-		Label("Close");
+		Tap(GameFixture.Label("Close"));
 		string[] swapped = { fleetUnits[1], fleetUnits[0], fleetUnits[2], fleetUnits[3], fleetUnits[4] };
 		Assert.Equal(swapped, fleet.units);
 		Assert.Equal(swapped, StoredFleet()["u"].list.Select(u => u.str));
@@ -388,7 +378,7 @@ public class CruiseTests : IDisposable
 		Assert.Equal(tokens, StoredItem("FastFightToken"));
 		Assert.Equal(WorldData.playerInfo.fuel, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
 
-		Label("Close");
+		Tap(GameFixture.Label("Close"));
 		Meet(fleet, VSCruiseMode.Guerrilla);
 		Tap(View.buttonReturn);
 	}

@@ -106,16 +106,6 @@ public class FleetTests : IDisposable
 		Assert.False(CibaModalDialogManager.inModel);
 	}
 
-	/// <summary>Taps the page's label button of that name ("Close").</summary>
-	static void Label(string name)
-	{
-		string text = CibaLocalization.GetUI("PageSubLabel", name);
-		LobbyPageLabelButton label = null;
-		Assert.True(GameFixture.Until(() => (label = LobbyPageManager.instance.subLabelBarList.SelectMany(b => b.GetComponentsInChildren<LobbyPageLabelButton>())
-			.FirstOrDefault(b => b.textTitle.text == text)) != null));
-		Click(label);
-	}
-
 	/// <summary>A tap on a unit's button: the operation buttons of the info popup it opens (the popup's earlier buttons are
 	/// gone: a locked unit has one, an unlocked one three).</summary>
 	static VS2GenericOperButton[] Popup(VS2FleetItemDragButton button)
@@ -279,7 +269,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(0, (int)server["i"][0].n);
 		Assert.Empty(server["d"].list);
 		Assert.Equal(money - 500, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
-		Label("Close");
+		Click(Label("Close"));
 	}
 
 	[Fact]
@@ -297,7 +287,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(1, WorldData.talentTech.GetTech(VSTalentTechType.LightAttackAdd));
 		Assert.Equal(0, (int)WorldData.talentTech.techPointLeft);
 		Assert.True(WorldData.talentTech.dirty);
-		Label("Close"); // pushed as it hides
+		Click(Label("Close")); // pushed as it hides
 		Assert.False(WorldData.talentTech.dirty);
 		Assert.Matches("^10+$", Server("userData.allPull5")["talentTech"].str);
 
@@ -317,7 +307,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(0, WorldData.account.crystal);
 		Assert.Matches("^0+$", Server("userData.allPull5")["talentTech"].str);
 		Assert.Equal("0", Server("account.pull")["account"]["crystalStr"].str);
-		Label("Close");
+		Click(Label("Close"));
 	}
 
 	[Fact]
@@ -463,7 +453,7 @@ public class FleetTests : IDisposable
 	{
 		GrantAtLevel2(PartReward("Human_Module1") + "," + PartReward("Human_Armor1", 1));
 		ShowPage("PartShop");
-		Label("PartWarehouse");
+		Click(Label("PartWarehouse"));
 		PartWarehouseMsgBox box = UnityEngine.Object.FindObjectOfType<PartWarehouseMsgBox>();
 		Func<PartGridButton[]> listed = () => box.partView.GetComponentsInChildren<PartGridButton>().Where(g => g.partData != null).ToArray();
 
@@ -483,7 +473,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(money + ConfigPrice.GetPartSellMoney(sold), WorldData.account.money);
 		Assert.Equal("Human_Module1", Assert.Single(listed()).partData.name);
 		Assert.DoesNotContain(Server("parts.pull")["parts"].list, p => (int)p["id"].n == sold.id);
-		Label("Close");
+		Click(Label("Close"));
 	}
 
 	// ---- rules ----------------------------------------------------------------------------------
@@ -533,7 +523,7 @@ public class FleetTests : IDisposable
 		Assert.True(unit.IsDriverSlotEmpty(0));
 		Assert.Null(UnityEngine.Object.FindObjectOfType<VS2DriverCreateWindow>());
 		Assert.Equal(new[] { 1 }, ServerUnit("Human_TurretNormal")["sl"].list.Select(l => (int)l.n));
-		Label("Close");
+		Click(Label("Close"));
 	}
 
 	[Fact]

@@ -94,6 +94,16 @@ public sealed class GameFixture : IDisposable
 		Assert.True(Until(() => !GameClient.ANRequestManager.inBusy));
 	}
 
+	/// <summary>The lobby page's label button of that name ("Close"), once the label bar shows it.</summary>
+	public static LobbyPageLabelButton Label(string name)
+	{
+		string text = CibaLocalization.GetUI("PageSubLabel", name);
+		LobbyPageLabelButton label = null;
+		Assert.True(Until(() => (label = LobbyPageManager.instance.subLabelBarList.SelectMany(b => b.GetComponentsInChildren<LobbyPageLabelButton>())
+			.FirstOrDefault(b => b.textTitle.text == text)) != null));
+		return label;
+	}
+
 	/// <summary>A heart beat: the game sends one when it comes back to the foreground.</summary>
 	public static void Heart()
 	{

@@ -102,6 +102,23 @@ public class MissionTests : IDisposable
 		return (VSEndlessPage)LobbyPageManager.CurPage;
 	}
 
+	/// <summary>Plays the steps; no exception may be logged meanwhile.</summary>
+	static void NoExceptionLogged(Action play)
+	{
+		List<string> exceptions = new List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
+		Application.logMessageReceived += log;
+		try
+		{
+			play();
+		}
+		finally
+		{
+			Application.logMessageReceived -= log;
+		}
+		Assert.Empty(exceptions);
+	}
+
 	/// <summary>A tap: pressed and released on the spot.</summary>
 	static void Touch(object target)
 	{
@@ -172,22 +189,14 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void WorldMap_TheGroupOf4To6OpensMission5OnceMission4IsPassed()
 	{
-		List<string> exceptions = new List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
-		Application.logMessageReceived += log;
-		try
+		NoExceptionLogged(() =>
 		{
 			VSChapterPage page = (VSChapterPage)Return(Win(new BattleEnterInfo { id = 4, mode = VSGameMode.Mission })); // the map anew
 			UnityPlayerLoop.RunFrames(2);
 			Touch(OnMap<VSMissionIcon>(page.goWorldObject, "6"));
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<VSMsgBoxBattleInfo>());
 			Assert.Equal(5, ((BattleEnterInfo)((object[])page.data)[0]).id);
-		}
-		finally
-		{
-			Application.logMessageReceived -= log;
-		}
-		Assert.Empty(exceptions);
+		});
 	}
 
 	[Fact]
@@ -413,10 +422,7 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void PirateMission_TheMapsPiratesOpenAfterMission3_FuelEntersAGeneratedBattleWhoseWinPaysMoreLootAndMakesANewOne()
 	{
-		List<string> exceptions = new List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
-		Application.logMessageReceived += log;
-		try
+		NoExceptionLogged(() =>
 		{
 			UnityPlayerLoop.RunFrames(2);
 			Assert.False(OnMap<VSWorldMapPirate>(VSWorldPage.instance.goWorldObject, "Pirate").GetComponent<Collider2D>().enabled); // closed until mission 3 is won
@@ -445,12 +451,7 @@ public class MissionTests : IDisposable
 			// back on the map, whose settlement button shows mission 3's settlement, the pirates' info opens again
 			Return(battle);
 			Assert.True(GameFixture.Until(() => UnityEngine.Object.FindObjectOfType<VSMsgBoxBattlePirateInfo>() != null));
-		}
-		finally
-		{
-			Application.logMessageReceived -= log;
-		}
-		Assert.Empty(exceptions);
+		});
 	}
 
 	[Fact]
