@@ -119,13 +119,17 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("goWorldObject.HardModeFlag", "Icon:VSMissionIcon") } },
 			// the top bar's fuel: amount, recovery time and the description on a tap
 			{ "VSAccountStatePanel", new[] { new KeyValuePair<string, string>("panelFuel", "Fuel:VSFuelPanel") } },
-			// the cruise page: the fleet panels' five unit slots, the edit panel's five unit slots and its list of units
+			// the cruise page: the fleet panels' five unit slots, the edit panel's slots of the fleet's five places (a unit slot and
+			// a custom-unit slot each), its list and the item-type buttons that switch the list between units and custom units
 			{ "VSCruisePage", new[] {
-				new KeyValuePair<string, string>("panelFleetEdit", "UnitList:VSCruiseFleetItemListView viewContent=Page0,Page1 itemCountPerPage=10") }
+				new KeyValuePair<string, string>("panelFleetEdit", "UnitList:VSCruiseFleetItemListView viewContent=Page0,Page1 itemCountPerPage=10"),
+				new KeyValuePair<string, string>("panelFleetEdit", "ItemTypeUnit:VSCruiseFleetItemTypeButton itemType=Unit"),
+				new KeyValuePair<string, string>("panelFleetEdit", "ItemTypeCustomUnit:VSCruiseFleetItemTypeButton itemType=CustomUnit") }
 				.Concat(Enumerable.Range(0, 5).SelectMany(i => new[] {
 					new KeyValuePair<string, string>("panelMainView.panelFleet1.slotsNode", "Slot" + i + ":RectTransform"),
 					new KeyValuePair<string, string>("panelMainView.panelFleet2.slotsNode", "Slot" + i + ":RectTransform"),
-					new KeyValuePair<string, string>("panelFleetEdit", "UnitSlot" + i + ":VSCruiseFleetInUseSlot type=Unit slotId=" + i) }))
+					new KeyValuePair<string, string>("panelFleetEdit", "UnitSlot" + i + ":VSCruiseFleetInUseSlot type=Unit slotId=" + i),
+					new KeyValuePair<string, string>("panelFleetEdit", "CustomUnitSlot" + i + ":VSCruiseFleetInUseSlot type=CustomUnit slotId=" + i) }))
 				// the unit show: the fleet's units enter from below (middle, left and right), the middle ones stop halfway and
 				// leave at the top
 				.Concat(new[] { "nodeStartMiddle 0,-1100", "nodeStartLeft -400,-1100", "nodeStartRight 400,-1100", "nodeStopMiddle 0,-300", "nodeEnd 0,1400" }

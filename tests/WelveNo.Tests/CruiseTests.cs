@@ -2,8 +2,8 @@
 // page by drag and drop, sailing (a battle per supply period; the tests move the sail time back),
 // enemies built by the Lua builder CruiseFleetPVECreate or taken from another player's fleet at sea,
 // give up and return, the cruise battle in the VSBattleCruise scene as the start program creates it (won, lost or left),
-// the fast fight, and PvP records and defence notices; each checked on the client and in a later pull
-// from the server stand-in. Units and money come mailed to the player (a test-only message of the stand-in).
+// the fast fight, PvP (a custom unit at sea, viewed by its opponent on the Unit View page), records and defence notices;
+// each checked on the client and in a later pull from the server stand-in. Units and money come mailed to the player (a test-only message of the stand-in).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -93,9 +93,10 @@ public class CruiseTests : IDisposable
 
 	static VSCruiseFleetMainViewPanel View { get { return VSCruisePage.instance.panelMainView; } }
 
-	static VSCruiseFleetInUseSlot[] Slots()
+	/// <summary>The edit panel's slots of that type, one per place of the fleet.</summary>
+	static VSCruiseFleetInUseSlot[] Slots(GenericType type = GenericType.Unit)
 	{
-		return VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetInUseSlot>();
+		return VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetInUseSlot>().Where(s => s.type == type).ToArray();
 	}
 
 	static void Tap(Component button)
@@ -187,25 +188,34 @@ public class CruiseTests : IDisposable
 			&& VSCruisePage.instance.gameObject.activeInHierarchy && WorldData.cruiseFleets.Get(1).battlePlayState == 0 && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
 	}
 
-	/// <summary>The battle left (leave), back in the fleet's view for a few seconds (its unit show builds its units): the fleet
-	/// came home, told as a loss, and the cruise code logged no exception.</summary>
-	static void ComesHomeAsALoss(DataCruiseFleet fleet, Action leave)
+	/// <summary>Runs the steps; the code whose stack trace names code ("Cruise"; "" for any) logs no exception meanwhile.</summary>
+	static void NoException(string code, Action steps)
 	{
 		string exceptions = string.Empty;
-		Application.LogCallback log = (text, trace, type) => exceptions += type == LogType.Exception && trace.Contains("Cruise") ? text + trace : string.Empty;
+		Application.LogCallback log = (text, trace, type) => exceptions += type == LogType.Exception && trace.Contains(code) ? text + trace : string.Empty;
 		Application.logMessageReceived += log;
 		try
 		{
-			BackToCruisePage(leave);
-			Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown(CibaModalDialogManager.MESSAGEBOX_OK)));
-			for (int i = 0; i < 20; i++)
-				GameFixture.Second();
+			steps();
 		}
 		finally
 		{
 			Application.logMessageReceived -= log;
 		}
 		Assert.True(exceptions == string.Empty, exceptions);
+	}
+
+	/// <summary>The battle left (leave), back in the fleet's view for a few seconds (its unit show builds its units): the fleet
+	/// came home, told as a loss, and the cruise code logged no exception.</summary>
+	static void ComesHomeAsALoss(DataCruiseFleet fleet, Action leave)
+	{
+		NoException("Cruise", () =>
+		{
+			BackToCruisePage(leave);
+			Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown(CibaModalDialogManager.MESSAGEBOX_OK)));
+			for (int i = 0; i < 20; i++)
+				GameFixture.Second();
+		});
 		Assert.False(fleet.isInCruising);
 		Assert.Equal(string.Empty, StoredFleet()["t"].str);
 	}
@@ -384,13 +394,20 @@ public class CruiseTests : IDisposable
 	}
 
 	[Fact]
-	public void CruisePvP_EnemyIsAnotherPlayersFleet_WinRanksAndRecords_DefenderGetsTheNotice()
+	public void CruisePvP_EnemyIsAnotherPlayersFleet_ItsCustomUnitViewed_WinRanksAndRecords_DefenderGetsTheNotice()
 	{
-		// the defender signs up and puts its fleet to sea
+		// the defender signs up and puts its fleet to sea, its custom unit (the edit panel's item type button lists the custom
+		// units) in the custom-unit slot of the last place
 		string phone = "9" + DateTime.Now.Ticks % 100000000;
 		NewUser(() => UserAPI.NewRegister("Defender", phone, string.Empty, "pw"));
 		string defender = GameClient.dataUser.id;
 		DataCruiseFleet fleet = EditFleet();
+		Tap(View.buttonEdit);
+		Tap(VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetItemTypeButton>().Single(b => b.itemType == GenericType.CustomUnit));
+		Drag(VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListView>().GetComponentInChildren<VSCruiseFleetItemDragButton>(), Slots(GenericType.CustomUnit)[4]);
+		Tap(GameFixture.Label("Close"));
+		int customUnit = WorldData.customUnits.unitIdList[0];
+		Assert.Equal(customUnit, (int)StoredFleet()["c"][4].n);
 		Tap(View.buttonSail);
 		string[] defenderUnits = fleet.units.ToArray();
 
@@ -402,8 +419,22 @@ public class CruiseTests : IDisposable
 		VSCruiseEnemyInfo info = enemy.CreateEnemyInfo();
 		Assert.Equal(PlayerType.RealPlayer, info.player.playerType);
 		Assert.Equal(defenderUnits, info.player.cruiseFleets.Get(info.fleetId).units);
+
+		// its custom unit, tapped in the enemy's panel: "View" opens the Unit View page on it, whose back label returns
+		NoException(string.Empty, () =>
+		{
+			View.panelFleet2.slotsNode.GetChild(4).GetComponentInChildren<GenericUnitGridButton>().OnPointerClick(new PointerEventData(EventSystem.current));
+			Tap(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<VS2GenericOperButton>());
+			Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSUnitViewPage));
+			Assert.Equal(PlayerType.RealPlayer, VSUnitViewUIEvent.player.playerType);
+			Assert.Same(VSUnitViewPage.instance.nodeUnitModelShow, VSUnitViewUIEvent.player.sourceList.GetCustomUnit(customUnit).transform.parent);
+			GameFixture.Second();
+			Tap(GameFixture.Label("GoBack"));
+			Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSCruisePage && View.goStateVSReady.activeSelf));
+		});
 		Tap(View.buttonBattle);
 		VSBattleCruiseMain battle = Battle();
+		Assert.Single(UnitManager.playerUnits[1].OfType<CustomUnit>());
 		Assert.NotEmpty(VSSettingBattleCruise.pvpRecordId);
 		battle.GameWin(2f); // the battle's test-win button
 		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
