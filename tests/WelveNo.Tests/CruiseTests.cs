@@ -349,11 +349,16 @@ public class CruiseTests : IDisposable
 	{
 		DataCruiseFleet fleet = EditFleet();
 		Grant("{\"c\":\"PlayerItem\",\"n\":\"FastFightToken\",\"a\":2}");
-		Sail(fleet, 31, VSCruiseMode.Boss);
+		Sail(fleet, 46, VSCruiseMode.Boss);
 		View.buttonFastBattle.UpdateState();
 		Assert.False(View.buttonFastBattle.interactable);
 		Assert.Equal(CibaLocalization.GetScene("Msg", "FleetBossAndPVPCannotFastBattle"), View.buttonFastBattle.errorMsg);
 
+		// a patrol (Normal) needs a VIP level: the tap's popup tells which
+		Tap(View.buttonGiveUp);
+		Meet(fleet, VSCruiseMode.Normal);
+		Tap(View.buttonFastBattle);
+		GameFixture.NoKey(UnityEngine.Object.FindObjectOfType<CibaPopupTextWindow>().textMsg.text);
 		Tap(View.buttonGiveUp);
 		Meet(fleet, VSCruiseMode.Guerrilla);
 		int battles = fleet.battleCount;
@@ -393,6 +398,9 @@ public class CruiseTests : IDisposable
 		DataCruiseFleet fleet = EditFleet();
 		Tap(View.buttonSail);
 		string[] defenderUnits = fleet.units.ToArray();
+		VSLobbyMain.instance.ui.pageManager.Show("Base"); // at sea, no battle yet: the base's fleet icon tells it
+		Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSBasePage));
+		GameFixture.NoKey(((VSBasePage)LobbyPageManager.CurPage).goWorldObject.transform);
 
 		// the attacker meets that fleet and wins
 		NewUser(null);

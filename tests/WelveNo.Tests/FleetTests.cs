@@ -157,10 +157,11 @@ public class FleetTests : IDisposable
 		return VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.id == partId);
 	}
 
-	/// <summary>A tap on a part's button: the operation buttons of the part's info popup it opens.</summary>
+	/// <summary>A tap on a part's button: the operation buttons of the part's info popup it opens (its texts show no key).</summary>
 	static PartInfoOperButton[] PartInfo(PartGridDragButton part)
 	{
 		part.OnPointerClick(null);
+		NoKey(CibaModalDialogManager.instance.panelMDShown.transform);
 		return CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<PartInfoOperButton>();
 	}
 
@@ -261,6 +262,7 @@ public class FleetTests : IDisposable
 		Assert.True(money < 10000);
 
 		Click(buttons[2]);
+		NoKey(CibaModalDialogManager.instance.panelMDShown.transform); // the question and its buttons
 		Yes();
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
 		Assert.True(unit.IsDriverSlotEmpty(0));
@@ -279,6 +281,8 @@ public class FleetTests : IDisposable
 		VSTalentTechPanel panel = VSTalentTechPanel.ShowSubWindow();
 		UnityPlayerLoop.RunFrame();
 		VSTalentTechItemButton button = panel.techNode.Find("LightAttackAdd").GetComponent<VSTalentTechItemButton>();
+		panel.techNode.Find("MiddleHpAdd").GetComponent<VSTalentTechItemButton>().OnPointerDown(null); // its popup names the tech in front
+		NoKey(panel);
 
 		// base level 1 gives one point: the first press shows the tech, the second adds a level, a third finds no point
 		Assert.Equal(1, (int)WorldData.talentTech.techPointLeft);
@@ -581,16 +585,16 @@ public class FleetTests : IDisposable
 	[Fact]
 	public void PartWarehouse_LevelUpStopsAtTheBaseLevel()
 	{
-		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Armor1"));
-		DataPart armor = new PartViewFilter(PartRType.Armor).GetParts().Single();
+		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_WeaponHeavy1"));
+		DataPart weapon = new PartViewFilter(PartRType.WeaponHeavy).GetParts().Single();
 		ShowPage("UnitEditor", WorldData.customUnits.unitIdList[0]);
-		Layer(SlotLayer.Defence);
-		PartInfoOperButton levelUp = PartInfo(PartButton(armor.id))[2];
+		Layer(SlotLayer.Weapon);
+		PartInfoOperButton levelUp = PartInfo(PartButton(weapon.id))[2];
 		Assert.Equal(CibaLocalization.GetScene("Msg", "BaseLevelLimit"), levelUp.errorMsg);
 		Click(levelUp);
-		Assert.Equal(1, armor.level);
+		Assert.Equal(1, weapon.level);
 		Assert.Equal(5000, WorldData.account.money);
-		Assert.Equal(1, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == armor.id)["l"].n);
+		Assert.Equal(1, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == weapon.id)["l"].n);
 		TapBeside();
 	}
 }

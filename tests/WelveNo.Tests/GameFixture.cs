@@ -104,6 +104,18 @@ public sealed class GameFixture : IDisposable
 		return label;
 	}
 
+	/// <summary>The texts shown under the object (a window, a page's icons) show words, no key: a missing text shows as
+	/// %file-type-name%.</summary>
+	public static void NoKey(Component shown)
+	{
+		Assert.All(shown.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text).Concat(shown.GetComponentsInChildren<TextMesh>().Select(t => t.text)), NoKey);
+	}
+
+	public static void NoKey(string text)
+	{
+		Assert.DoesNotMatch(@"%\d+-\w*-\w*%", text);
+	}
+
 	/// <summary>A heart beat: the game sends one when it comes back to the foreground.</summary>
 	public static void Heart()
 	{

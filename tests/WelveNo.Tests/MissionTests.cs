@@ -146,6 +146,18 @@ public class MissionTests : IDisposable
 		return LobbyPageManager.CurPage;
 	}
 
+	/// <summary>The pause window (the battle's pause button), its help (no key shown), then back to the battle by its Resume button.</summary>
+	static void PauseHelp(VS2BattleMain battle)
+	{
+		battle.BattleQuit();
+		UnityPlayerLoop.RunFrame();
+		VSMsgBoxPause pause = UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>();
+		Tap(pause.helpButton);
+		NoKey(UnityEngine.Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
+		Tap(pause.GetComponentInChildren<CibaModalDialogButton>());
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxQuitBattle"));
+	}
+
 	/// <summary>Enters the mission's battle and wins it at once (the enemy base destroyed, as the battle's win button does).</summary>
 	static VS2BattleMain Win(BattleEnterInfo info)
 	{
@@ -319,14 +331,7 @@ public class MissionTests : IDisposable
 			VS2BattleMain battle = Battle();
 			VS2BattlePlayUI ui = battle.uiPlay;
 
-			// the pause window's help, then back to the battle
-			battle.BattleQuit();
-			UnityPlayerLoop.RunFrame();
-			VSMsgBoxPause pause = UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>();
-			Tap(pause.helpButton);
-			Assert.Equal(CibaLocalization.GetUI("Prompt", "Mission"), UnityEngine.Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
-			Tap(pause.GetComponentInChildren<CibaModalDialogButton>()); // its Resume button
-			Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxQuitBattle"));
+			PauseHelp(battle);
 
 			// the starting fleet's battleships, two at a time (two taps on their button), dragged into the right lane;
 			// the base laser on the lane where most enemies are, whenever it is ready
@@ -440,6 +445,7 @@ public class MissionTests : IDisposable
 			VS2BattleMain battle = Battle();
 			Assert.Equal(VSGameMode.Pirate, VSBattle.gameMode);
 			Assert.Equal(100 - 8, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+			PauseHelp(battle);
 			int money = WorldData.account.money;
 			UnityPlayerLoop.RunFrames(30);
 			battle.BaseDestroy(1);
@@ -465,6 +471,7 @@ public class MissionTests : IDisposable
 
 		Tap(page.buttonStart);
 		VS2BattleMain battle = Battle();
+		PauseHelp(battle);
 		Assert.Equal(2, endless.battleCounter);
 		Assert.Equal(100 - 10, WorldData.playerInfo.fuel);
 		battle.BaseDestroy(1);

@@ -94,7 +94,7 @@ public class NetworkTests : IDisposable, IClassFixture<GameServerFixture>
 
 		Assert.Equal(RspState.RspFail, request.rspState);
 		Assert.Equal(RspCode.TokenInvalid, request.rspCode);
-		Assert.Equal("The session has expired, please log in again", msg);
+		Assert.Equal("登入已過期，請重新登入", msg);
 		Assert.True(GameClient.ANRequestManager.rspError);
 	}
 }

@@ -30,25 +30,25 @@ public static class RspCode
 
 	private static Dictionary<int, string> _msgs = new Dictionary<int, string>()
 	{
-		{ Succ, "OK" },
-		{ ServerError, "Server error" },
-		{ VersionError, "The game version is not supported, please update" },
-		{ TokenInvalid, "The session has expired, please log in again" },
-		{ FaultForceQuit, "The server closed the game" },
-		{ UserNotFound, "The account does not exist" },
-		{ UserPasswordError, "Wrong password" },
-		{ UserExists, "The phone number or e-mail is already registered" },
-		{ CruiseNoPVPEnemy, "No enemy fleet found" },
-		{ RspTimeout, "The server did not answer" },
-		{ ReqNotSent, "The request was not sent: connection lost" },
-		{ Disconnected, "Connection lost" },
-		{ ClientDataCheckError, "Client data check failed" },
-		{ RspDataParseError, "The server's answer could not be read" },
-		{ ClientTimeChanged, "The device time has been changed" },
-		{ DataLoadError, "Loading the game data failed" },
-		{ DataLogicError, "The game data does not match the server's" },
-		{ GameLogicError, "Game logic error" },
-		{ Cheat, "Cheating detected" },
+		{ Succ, "成功" },
+		{ ServerError, "伺服器錯誤" },
+		{ VersionError, "遊戲版本過舊，請更新" },
+		{ TokenInvalid, "登入已過期，請重新登入" },
+		{ FaultForceQuit, "伺服器已結束遊戲" },
+		{ UserNotFound, "帳號不存在" },
+		{ UserPasswordError, "密碼錯誤" },
+		{ UserExists, "此手機號碼或電子郵件已註冊" },
+		{ CruiseNoPVPEnemy, "找不到敵方艦隊" },
+		{ RspTimeout, "伺服器沒有回應" },
+		{ ReqNotSent, "連線中斷，請求未送出" },
+		{ Disconnected, "連線中斷" },
+		{ ClientDataCheckError, "用戶端資料檢查失敗" },
+		{ RspDataParseError, "無法讀取伺服器的回應" },
+		{ ClientTimeChanged, "裝置時間已被更改" },
+		{ DataLoadError, "遊戲資料載入失敗" },
+		{ DataLogicError, "遊戲資料與伺服器不符" },
+		{ GameLogicError, "遊戲邏輯錯誤" },
+		{ Cheat, "偵測到作弊" },
 	};
 
 	public static string GetMsg(int code)
@@ -58,7 +58,7 @@ public static class RspCode
 		{
 			return msg;
 		}
-		return "Error " + code;
+		return "錯誤 " + code;
 	}
 
 	// 账号错误: 本地的账号不再可用
