@@ -282,9 +282,11 @@ public class MissionTests : IDisposable
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		Assert.All(box.imageStars, s => Assert.Same(box.starOff, s.sprite));
 		Assert.EndsWith("100", box.textRecommend.text);
+		string lose = box.textQuest[4].text;
 
 		Tap(box.buttonBattle);
 		VS2BattleMain battle = Battle();
+		Assert.Contains(VSBattle.gameTime + " ", lose); // the lose line's time is the battle's
 
 		Assert.Equal(1, VSBattle.missionId);
 		Assert.Equal(VSGameMode.Mission, VSBattle.gameMode);
