@@ -1447,7 +1447,7 @@ public class VS2BattleMain : MonoBehaviour
                 }
             case MissionQuestType.WinInTime:
                 {
-                    return ((int)VSBattle.gameTimer <= 300);
+                    return ((int)VSBattle.gameTimer <= param);
                 }
         }
 

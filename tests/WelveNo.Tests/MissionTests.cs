@@ -554,6 +554,24 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void BattleResult_TheThirdStarsWinInTimeIsTheQuestsTime()
+	{
+		// mission 3 won at once: three stars; the pirates (60 s) won after their time: no third star
+		VSWorldMapPirate pirates = OnMap<VSWorldMapPirate>(MapAfterWinning(3), "Pirate");
+		Assert.Equal(3, VSWorldData.missionPass.GetStarCount(3, 0));
+		GameFixture.Second();
+		Touch(pirates);
+		Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxBattlePirateInfo>().buttonBattle);
+		VS2BattleMain battle = Battle();
+		UnityPlayerLoop.frameTime = 0.1f;
+		Assert.True(GameFixture.Until(() => VSBattle.gameTimer > VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0).quest.questParam3 + 1, 60));
+		Assert.True(VSBattle.winner < 0);
+		battle.BaseDestroy(1);
+		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		Assert.Same(battle.uiWin.spriteStarOff, battle.uiWin.imageQuest[2].sprite);
+	}
+
+	[Fact]
 	public void MissionInfo_RefusesAFastFightBelowThreeStarsOrWithoutTokensAndABattleWithoutFuel()
 	{
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
