@@ -146,6 +146,18 @@ public class MissionTests : IDisposable
 		return LobbyPageManager.CurPage;
 	}
 
+	/// <summary>The pause window (the battle's pause button), its help (no key shown), then back to the battle by its Resume button.</summary>
+	static void PauseHelp(VS2BattleMain battle)
+	{
+		battle.BattleQuit();
+		UnityPlayerLoop.RunFrame();
+		VSMsgBoxPause pause = UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>();
+		Tap(pause.helpButton);
+		NoKey(UnityEngine.Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
+		Tap(pause.GetComponentInChildren<CibaModalDialogButton>());
+		Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxQuitBattle"));
+	}
+
 	/// <summary>Enters the mission's battle and wins it at once (the enemy base destroyed, as the battle's win button does).</summary>
 	static VS2BattleMain Win(BattleEnterInfo info)
 	{
@@ -270,9 +282,11 @@ public class MissionTests : IDisposable
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		Assert.All(box.imageStars, s => Assert.Same(box.starOff, s.sprite));
 		Assert.EndsWith("100", box.textRecommend.text);
+		string lose = box.textQuest[4].text;
 
 		Tap(box.buttonBattle);
 		VS2BattleMain battle = Battle();
+		Assert.Contains(VSBattle.gameTime + " ", lose); // the lose line's time is the battle's
 
 		Assert.Equal(1, VSBattle.missionId);
 		Assert.Equal(VSGameMode.Mission, VSBattle.gameMode);
@@ -319,14 +333,7 @@ public class MissionTests : IDisposable
 			VS2BattleMain battle = Battle();
 			VS2BattlePlayUI ui = battle.uiPlay;
 
-			// the pause window's help, then back to the battle
-			battle.BattleQuit();
-			UnityPlayerLoop.RunFrame();
-			VSMsgBoxPause pause = UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>();
-			Tap(pause.helpButton);
-			Assert.Equal(CibaLocalization.GetUI("Prompt", "Mission"), UnityEngine.Object.FindObjectOfType<CibaPopupFixWidthWindow>().textMsg.text);
-			Tap(pause.GetComponentInChildren<CibaModalDialogButton>()); // its Resume button
-			Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxQuitBattle"));
+			PauseHelp(battle);
 
 			// the starting fleet's battleships, two at a time (two taps on their button), dragged into the right lane;
 			// the base laser on the lane where most enemies are, whenever it is ready
@@ -440,6 +447,7 @@ public class MissionTests : IDisposable
 			VS2BattleMain battle = Battle();
 			Assert.Equal(VSGameMode.Pirate, VSBattle.gameMode);
 			Assert.Equal(100 - 8, (int)Server("userData.allPull1")["playerInfo"]["fuel"].n);
+			PauseHelp(battle);
 			int money = WorldData.account.money;
 			UnityPlayerLoop.RunFrames(30);
 			battle.BaseDestroy(1);
@@ -465,6 +473,7 @@ public class MissionTests : IDisposable
 
 		Tap(page.buttonStart);
 		VS2BattleMain battle = Battle();
+		PauseHelp(battle);
 		Assert.Equal(2, endless.battleCounter);
 		Assert.Equal(100 - 10, WorldData.playerInfo.fuel);
 		battle.BaseDestroy(1);
@@ -542,6 +551,24 @@ public class MissionTests : IDisposable
 		UnityPlayerLoop.RunFrames(60);
 		Assert.False(battle.uiWin.gameObject.activeSelf);
 		Assert.Equal(0, VSWorldData.missionPass.GetStarCount(1, 0));
+	}
+
+	[Fact]
+	public void BattleResult_TheThirdStarsWinInTimeIsTheQuestsTime()
+	{
+		// mission 3 won at once: three stars; the pirates (60 s) won after their time: no third star
+		VSWorldMapPirate pirates = OnMap<VSWorldMapPirate>(MapAfterWinning(3), "Pirate");
+		Assert.Equal(3, VSWorldData.missionPass.GetStarCount(3, 0));
+		GameFixture.Second();
+		Touch(pirates);
+		Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxBattlePirateInfo>().buttonBattle);
+		VS2BattleMain battle = Battle();
+		UnityPlayerLoop.frameTime = 0.1f;
+		Assert.True(GameFixture.Until(() => VSBattle.gameTimer > VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0).quest.questParam3 + 1, 60));
+		Assert.True(VSBattle.winner < 0);
+		battle.BaseDestroy(1);
+		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
+		Assert.Same(battle.uiWin.spriteStarOff, battle.uiWin.imageQuest[2].sprite);
 	}
 
 	[Fact]
