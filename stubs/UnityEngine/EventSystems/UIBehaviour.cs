@@ -16,10 +16,11 @@ namespace UnityEngine.EventSystems
 		{
 		}
 
-		/// <summary>Whether the component is enabled and its object active in the hierarchy.</summary>
+		/// <summary>Whether the component is active and enabled (Unity's isActiveAndEnabled): its OnEnable has run, and its
+		/// OnDisable not since (false in the Awake of a parent's component, before the object's own OnEnable).</summary>
 		public virtual bool IsActive()
 		{
-			return enabled && gameObject != null && gameObject.activeInHierarchy;
+			return m_live;
 		}
 	}
 }
