@@ -129,6 +129,10 @@ public class LobbyTests
 
 		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
 		VSMsgBoxRegister register = Object.FindObjectOfType<VSMsgBoxRegister>();
+		UnityPlayerLoop.RunFrame();
+		Press(register.GetComponentInChildren<CibaModalDialogButton>()); // its Close: the guest need not register
+		Assert.True(GameFixture.Until(() => !register.gameObject.activeSelf));
+		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
 		FillRegister(register, "Nova", "0912345678", "nova.pilot@example.com", "secret2");
 		Press(register.buttonRegister);
 		Assert.True(GameFixture.Until(() => GameClient.dataUser.isRegister));
@@ -139,12 +143,28 @@ public class LobbyTests
 		Assert.Equal("Nova", info.textNickName.text);
 		Assert.Equal("09****5678", info.textPhoneNumber.text);
 		Assert.Equal("nov*****ot@example.com", info.textEmail.text);
+		UnityPlayerLoop.RunFrame();
+		Press(info.GetComponentInChildren<CibaModalDialogButton>()); // its Close
+		Assert.True(GameFixture.Until(() => !info.gameObject.activeSelf));
 
+		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
 		info.OnClickSignOut();
 		VSFirstLoading loading = FirstScreenLoginPanel();
 		Assert.Equal(string.Empty, DataUser.Load().id);
+		// the login panel's windows (over it, hidden) close by their Close back to it, its buttons open again
+		Press(loading.buttonNewRegister);
+		Assert.True(GameFixture.Until(() => !loading.userLoginPanel.activeSelf));
+		register = Object.FindObjectOfType<VSMsgBoxRegister>();
+		Press(register.GetComponentInChildren<CibaModalDialogButton>());
+		Assert.True(GameFixture.Until(() => !register.gameObject.activeSelf));
+		Assert.True(FirstScreenLoginPanel().buttonGuestEnter.GetComponent<Button>().interactable && loading.buttonNewRegister.interactable);
 		Press(loading.buttonSignIn);
+		Assert.True(GameFixture.Until(() => !loading.userLoginPanel.activeSelf));
 		VSMsgBoxSignIn signIn = Object.FindObjectOfType<VSMsgBoxSignIn>();
+		Press(signIn.GetComponentInChildren<CibaModalDialogButton>());
+		Assert.True(GameFixture.Until(() => !signIn.gameObject.activeSelf));
+		Assert.True(FirstScreenLoginPanel().buttonSignIn.interactable);
+		Press(loading.buttonSignIn);
 		signIn.inputPhoneNumberOrEMail.text = "nova.pilot@example.com";
 		signIn.inputPassword.text = "secret3";
 		Press(signIn.buttonSignIn);
