@@ -309,12 +309,19 @@ public class CruiseTests : IDisposable
 	}
 
 	[Fact]
-	public void CruiseBattle_QuitFromThePauseWindow_TheFleetComesHomeAsALoss()
+	public void CruiseBattle_ThePauseWindowResumesTheBattle_ItsQuitBringsTheFleetHomeAsALoss()
 	{
 		DataCruiseFleet fleet = EditFleet();
 		Sail(fleet, 16, VSCruiseMode.Guerrilla);
 		Tap(View.buttonBattle);
 		VSBattleCruiseMain battle = Battle();
+		battle.OnClickPause();
+		UnityPlayerLoop.RunFrames(2);
+		float time = VSBattle.gameTimer;
+		Tap(UnityEngine.Object.FindObjectOfType<VSMsgBoxBattleCruisePause>().GetComponentInChildren<CibaModalDialogButton>()); // its Resume
+		Assert.False(Common.pause);
+		UnityPlayerLoop.RunFrames(30);
+		Assert.True(VSBattle.gameTimer > time);
 		ComesHomeAsALoss(fleet, () =>
 		{
 			battle.OnClickPause(); // the pause button
@@ -436,6 +443,10 @@ public class CruiseTests : IDisposable
 		Assert.False(record.isOffenceOrDefence);
 		Assert.False(record.isWin);
 		Assert.Equal(1, record.myFleetId);
+		VSCruisePVPDefenceNoticeMainPanel notice = UnityEngine.Object.FindObjectOfType<VSCruisePVPDefenceNoticeMainPanel>();
+		Assert.True(notice.buttonReturn.interactable); // open once acknowledged
+		Tap(notice.buttonReturn);
+		Assert.True(GameFixture.Until(() => !notice.gameObject.activeSelf));
 		Tap(View.buttonReturn);
 		Assert.Equal(string.Empty, StoredFleet()["t"].str);
 	}
