@@ -431,6 +431,11 @@ public class MissionTests : IDisposable
 			Assert.True(pirates.GetComponent<Collider2D>().enabled && pirates.goIcon.activeSelf);
 			Touch(pirates);
 			VSMsgBoxBattlePirateInfo box = UnityEngine.Object.FindObjectOfType<VSMsgBoxBattlePirateInfo>();
+			// the difficulty toggles are one group: 1 tapped, then 0 by one tap, 1 off again
+			box.chooseDifficult[1].isOn = true;
+			Assert.Equal(10, VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0).level);
+			box.chooseDifficult[0].isOn = true;
+			Assert.False(box.chooseDifficult[1].isOn);
 			VSMissionData.Mission pirate = VSMissionDefine.missionData.Get(VSGameMode.Pirate, 0, 0);
 			Assert.Equal(new[] { "Human_Bomber", "Human_Medic", "Human_BattleShip", "Human_Boss1" }, pirate.units.Take(4).Select(u => u.name));
 			Assert.Equal(3, pirate.level);
