@@ -78,6 +78,9 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("ui.pageManager.sideButtonPanel", "Grid:RectTransform"),
 				new KeyValuePair<string, string>("ui.pageManager", "Base:VSBasePage"),
 				new KeyValuePair<string, string>("ui.rootUI", "Menu:VSLobbyMenu+MenuResizer"),
+				// the menu's settlement button with its to-do mark lies on the world page, whose showing renews the mark
+				new KeyValuePair<string, string>("ui.pageManager.World", "SettlementButton:UI.Button+VSSettlementButton"),
+				new KeyValuePair<string, string>("ui.rootUI", "ui.rootUI.Menu.VSLobbyMenu buttonSettlement=null buttonSettlement=SettlementButton"),
 				new KeyValuePair<string, string>("ui.pageManager.sideButtonPanel.Grid", "Buttons:LobbySideButtonGroupPanel") } },
 			// the error catch (its popup, the reports to the server) and the debug log that writes error.log for the ErrorLog scene
 			{ "ErrorCatch", new[] {
@@ -100,6 +103,8 @@ namespace UnityPlayer
 			// text in the book on a tap, the pirates (their plain encounter) and the endless mode's entry, tapped on their colliders
 			{ "VSWorldPage", new[] {
 				new KeyValuePair<string, string>(string.Empty, "WorldMap:VSWorldMapMain"),
+				// the world map UI's settlement button is the menu's, which lies on this page
+				new KeyValuePair<string, string>("WorldMap", "WorldMap.VSWorldMapMain.ui buttonSettlement=null buttonSettlement=SettlementButton"),
 				new KeyValuePair<string, string>("goWorldObject", "Plant1:PlantManager plantName=Plant1"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter1:VSWorldMapChapter chapterNum=1"),
 				new KeyValuePair<string, string>("goWorldObject", "Chapter2:VSWorldMapChapter chapterNum=2"),

@@ -207,10 +207,16 @@ public class QuestTests : IDisposable
 		Assert.True(settlement.settlements[0].isOn && settlement.settlements[1].isOn && !settlement.settlements[2].isOn);
 		Assert.False(settlement.HasMoneyAmount());
 
-		// two hours later: 100 and 120 an hour, each shown in its mission's row; collected on the settlement page
+		// two hours later: 100 and 120 an hour; the lobby, loaded again (as after a battle), shows the money due on its
+		// settlement button (a turning to-do icon), whose tap opens the settlement page: each mission's row, collected
 		settlement.lastMoneyAdd = settlement.lastMoneyAdd.AddHours(-2);
 		Second();
-		VSSettlementPanel panel = ShowPage<VSSettlementPage>("Settlement").mainPanel;
+		game.Boot();
+		VSSettlementButton mark = UnityEngine.Object.FindObjectOfType<VSLobbyMenu>().buttonSettlement.GetComponent<VSSettlementButton>();
+		UnityPlayerLoop.RunFrame();
+		Assert.True(mark.goTodo.transform.GetChild(0).gameObject.activeSelf);
+		mark.GetComponent<Button>().onClick.Invoke();
+		VSSettlementPanel panel = ShowPage<VSSettlementPage>("Settlement", false).mainPanel;
 		Func<int, string> amount = row => panel.nodeTable.Find("Record" + row + "/Amount").GetComponent<Text>().text;
 		Assert.Equal(new[] { "200", "240", "" }, new[] { amount(1), amount(2), amount(3) });
 		Assert.Equal(CibaLocalization.GetScene("VSLobby", "M1"), panel.nodeTable.Find("Record1/Name").GetComponent<Text>().text);
@@ -228,6 +234,11 @@ public class QuestTests : IDisposable
 		Assert.True(UnityPlayerLoop.RunUntil(() => panel.buttonCollect2.interactable, 1));
 		panel.buttonCollect2.GetComponent<Button>().onClick.Invoke();
 		Assert.True(GameFixture.Until(() => VSWorldData.account.money == 440 + 2 * 1760));
+		// back on the world page, the mark is gone
+		Label("GoBack").GetComponent<Button>().onClick.Invoke();
+		ShowPage<VSWorldPage>("World", false);
+		UnityPlayerLoop.RunFrame();
+		Assert.False(mark.goTodo.transform.GetChild(0).gameObject.activeSelf);
 
 		Assert.Equal("3960", Server("account.pull")["account"]["moneyStr"].str);
 		VSSettlementData saved = CibaXmlSavingFile.LoadData<VSSettlementData>(VSSettlementData.filename);
