@@ -194,6 +194,16 @@ public class FleetTests : IDisposable
 		Click(Popup(button)[0]);
 		Assert.Equal(2, fighter.level);
 		Assert.Equal(3500 - cost, WorldData.account.money);
+
+		// the popup shows the unit's name, level, score, blueprints and next level's cost, in words
+		VS2GenericInfoMainPanel info = CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<VS2GenericInfoMainPanel>();
+		string Shown<T>() where T : Component => info.GetComponentInChildren<T>().GetComponent<Text>().text;
+		Assert.NotEmpty(Shown<VS2GenericInfo_NameText>());
+		Assert.EndsWith(" 2", Shown<VS2GenericInfo_LevelText>());
+		Assert.EndsWith(" " + fighter.score, Shown<VS2GenericInfo_ScoreText>());
+		Assert.EndsWith(" 0", Shown<VS2GenericInfo_Blueprint>());
+		Assert.EndsWith(fighter.levelUpMoneyCost.ToString(), Shown<VS2GenericInfo_LevelUpCostText>());
+		Assert.DoesNotContain(info.GetComponentsInChildren<Text>(), t => t.text.Contains("%"));
 		TapBeside();
 
 		// dragged onto the fleet's fourth unit slot (in place of the frigate), pushed when the player leaves the fleet page
