@@ -153,6 +153,22 @@ namespace UnityPlayer
 				.Concat(Enumerable.Range(0, StatPoint.statCount).Select(i => new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", i + ":AssembleUnitInfo_StatPoint")))
 				.Concat(new[] { SlotLayer.None, SlotLayer.Weapon, SlotLayer.Module, SlotLayer.ModuleSkill, SlotLayer.Defence }.Select(l =>
 					new KeyValuePair<string, string>(string.Empty, "Layer" + l + ":VSUnitEditorSlotLayerButton slotLayer=" + l))).ToArray() },
+			// the unit view (a unit of another player or the user's, shown as it is): the slots of the layer shown, whose part a
+			// tap shows, the layer buttons and the unit's info, which shows on the panels the layer shows: its name and hull,
+			// its characteristics, or its power
+			{ "VSUnitViewPage", new[] {
+				new KeyValuePair<string, string>(string.Empty, "PartSlotList:VSUnitViewUnitPartList showPosition=Inside prefabPartSlotFrame=Prefab/UI/UnitView/UnitSlot"),
+				new KeyValuePair<string, string>("panelUnitInfo", "UnitInfo:VSUnitViewUnitInfoPanel"),
+				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitName"),
+				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitCharAll"),
+				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitCharPower"),
+				new KeyValuePair<string, string>("panelUnitName", "NickName:AssembleUnitInfo_NickName"),
+				new KeyValuePair<string, string>("panelUnitName", "UnitName:AssembleUnitInfo_UnitName"),
+				new KeyValuePair<string, string>("panelUnitCharPower", "Power:AssembleUnitInfo_Power") }
+				.Concat(new[] { "HP", "MoveSpeed", "ShieldHP", "Attack", "Power", "Armor", "Score" }.Select(n =>
+					new KeyValuePair<string, string>("panelUnitCharAll", n + ":AssembleUnitInfo_CharItem")))
+				.Concat(new[] { SlotLayer.None, SlotLayer.Weapon, SlotLayer.Module, SlotLayer.ModuleSkill, SlotLayer.Defence }.Select(l =>
+					new KeyValuePair<string, string>(string.Empty, "Layer" + l + ":VSUnitViewSlotLayerButton slotLayer=" + l))).ToArray() },
 			// the battle scene's values of the turret shields' locks: open once the battle's first 20 seconds are over, as
 			// the quests that ask for the enemy's base destroyed or the player's turrets undamaged need; events lock them
 			{ "VS2BattleMain", new[] { new KeyValuePair<string, string>(string.Empty, " eventTurretShieldLock=False eventPlayerTurretShieldLock=False"),
