@@ -371,6 +371,7 @@ public class FleetTests : IDisposable
 		// the hull levelled up from its slot's info popup gives free stat points: one added, then ten at once
 		DataPart hull = WorldData.parts.Get(data.rootId);
 		Click(PartInfo(PartButton(hull.id))[0]);
+		Assert.EndsWith(" " + WorldData.parts.count + "/" + WorldData.parts.capacity, VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorPartWarehouseView>().textCapacity.text); // the warehouse's
 		Assert.Equal(2, hull.level);
 		Assert.Equal(2, unit.rootPart.level);
 		Assert.Equal(12, unit.statPointGrowth.freeLeft);
