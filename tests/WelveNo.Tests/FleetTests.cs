@@ -162,6 +162,7 @@ public class FleetTests : IDisposable
 	{
 		part.OnPointerClick(null);
 		NoKey(CibaModalDialogManager.instance.panelMDShown.transform);
+		Assert.Contains(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<PartInfoPanel>().textPartType, CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<Text>().Where(t => t.text != string.Empty)); // its kind
 		return CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<PartInfoOperButton>();
 	}
 
