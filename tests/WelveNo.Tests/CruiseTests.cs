@@ -414,12 +414,30 @@ public class CruiseTests : IDisposable
 		NewUser(() => UserAPI.NewRegister("Defender", phone, string.Empty, "pw"));
 		string defender = GameClient.dataUser.id;
 		DataCruiseFleet fleet = EditFleet();
+		// a driver on its first unit, as the unit's driver list on the fleet page makes it (a tap unlocks the first slot, the next
+		// creates the driver)
+		Grant("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}");
+		VSLobbyMain.instance.ui.pageManager.Show("Fleet");
+		GameFixture.Second();
+		VS2DriverSlot driverSlot = VS2DriverListPanel.ShowSubWindow(WorldData.player.sourceList.GetUnitSource(fleetUnits[0])).panelDrivers.GetChild(0).GetComponent<VS2DriverSlot>();
+		driverSlot.OnPointerClick(null);
+		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+		driverSlot.OnPointerClick(null);
+		VS2DriverCreateWindow created = UnityEngine.Object.FindObjectOfType<VS2DriverCreateWindow>();
+		Assert.True(GameFixture.Until(() => created.panelDriverInfo.activeSelf && GameClient.ANRequestManager.isReady));
+		string driverDesc = WorldData.units.Get(fleetUnits[0]).GetDriverSlotInstall(0).desc;
+		UnityPlayerLoop.RunFrame();
+		Tap(created.panelDriverInfo.GetComponentInChildren<CibaModalDialogButton>()); // its OK
+		Tap(GameFixture.Label("Close"));
+		ShowCruisePage();
 		Tap(View.buttonEdit);
 		Tap(VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetItemTypeButton>().Single(b => b.itemType == GenericType.CustomUnit));
 		Drag(VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListView>().GetComponentInChildren<VSCruiseFleetItemDragButton>(), Slots(GenericType.CustomUnit)[4]);
 		Tap(GameFixture.Label("Close"));
 		int customUnit = WorldData.customUnits.unitIdList[0];
 		Assert.Equal(customUnit, (int)StoredFleet()["c"][4].n);
+		string nickName = WorldData.customUnits.Get(customUnit).nickName;
+		int[] modules = WorldData.parts.GetAllPartData(false).Where(p => p.installOn == customUnit && p.sub == PartSub.ModuleNormal).Select(p => p.id).ToArray();
 		Tap(View.buttonSail);
 		string[] defenderUnits = fleet.units.ToArray();
 		VSLobbyMain.instance.ui.pageManager.Show("Base"); // at sea, no battle yet: the base's fleet icon tells it
@@ -435,17 +453,46 @@ public class CruiseTests : IDisposable
 		Assert.Equal(PlayerType.RealPlayer, info.player.playerType);
 		Assert.Equal(defenderUnits, info.player.cruiseFleets.Get(info.fleetId).units);
 
-		// its custom unit, tapped in the enemy's panel: "View" opens the Unit View page on it, whose back label returns
+		// its custom unit, tapped in the enemy's panel: "View" opens the Unit View page on it, with its name and stats; the Module
+		// layer's slots hold its modules, a tap on one shows that part's popup, closed by a tap beside; the back label returns
 		NoException(string.Empty, () =>
 		{
 			View.panelFleet2.slotsNode.GetChild(4).GetComponentInChildren<GenericUnitGridButton>().OnPointerClick(new PointerEventData(EventSystem.current));
 			Tap(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<VS2GenericOperButton>());
 			Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSUnitViewPage));
 			Assert.Equal(PlayerType.RealPlayer, VSUnitViewUIEvent.player.playerType);
-			Assert.Same(VSUnitViewPage.instance.nodeUnitModelShow, VSUnitViewUIEvent.player.sourceList.GetCustomUnit(customUnit).transform.parent);
+			VSUnitViewPage page = VSUnitViewPage.instance;
+			Assert.Same(page.nodeUnitModelShow, VSUnitViewUIEvent.player.sourceList.GetCustomUnit(customUnit).transform.parent);
 			GameFixture.Second();
+			Assert.Equal(nickName, page.GetComponentInChildren<AssembleUnitInfo_NickName>().GetComponent<Text>().text);
+			Assert.NotEmpty(page.GetComponentInChildren<AssembleUnitInfo_UnitName>().GetComponent<Text>().text);
+			Text[] stats = page.GetComponentsInChildren<AssembleUnitInfo_CharItem>().Select(c => c.transform.Find("Value").GetComponent<Text>()).ToArray();
+			Assert.Equal(7, stats.Length);
+			Assert.All(stats, t => Assert.NotEmpty(t.text));
+			Assert.True(int.Parse(stats[0].text) > 0); // HP
+			GameFixture.NoKey(page.panelUnitInfo.transform);
+			Tap(page.GetComponentsInChildren<VSUnitViewSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Module));
+			PartGridButton[] parts = page.GetComponentsInChildren<VSUnitViewUnitSlot>().Select(s => s.partButton).Where(b => b.gameObject.activeSelf).ToArray();
+			Assert.Equal(modules, parts.Select(b => b.partData.id));
+			Tap(parts[0]);
+			PartInfoPanel part = CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<PartInfoPanel>();
+			Assert.Equal(parts[0].partData.id, part.partData.id);
+			Assert.Contains(part.textPartType, part.GetComponentsInChildren<Text>().Where(t => t.text != string.Empty)); // its kind
+			GameFixture.NoKey(part.transform);
+			GameFixture.TapBeside();
 			Tap(GameFixture.Label("GoBack"));
 			Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSCruisePage && View.goStateVSReady.activeSelf));
+
+			// its first unit, tapped: the popup's DriverView lists the unit's three driver slots, the first with the defender's
+			// driver; a tap beside closes each popup
+			View.panelFleet2.slotsNode.GetChild(0).GetComponentInChildren<GenericUnitGridButton>().OnPointerClick(new PointerEventData(EventSystem.current));
+			Tap(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<VS2GenericOperButton>());
+			GenericUnitDriverListView drivers = CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<GenericUnitDriverListView>();
+			GenericUnitDriverListViewGrid[] rows = drivers.drvierGridPanel.GetComponentsInChildren<GenericUnitDriverListViewGrid>();
+			Assert.Equal(new[] { driverDesc, string.Empty, string.Empty }, rows.Select(r => r.textDesc.text));
+			Assert.All(rows, r => Assert.NotEmpty(r.textName.text));
+			GameFixture.NoKey(drivers.transform);
+			GameFixture.TapBeside(2);
 		});
 		Tap(View.buttonBattle);
 		VSBattleCruiseMain battle = Battle();

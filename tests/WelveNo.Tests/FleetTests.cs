@@ -97,15 +97,6 @@ public class FleetTests : IDisposable
 		return VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListView>().GetComponentsInChildren<VS2FleetItemDragButton>().Single(b => b.source.name == name);
 	}
 
-	/// <summary>A tap beside the info popup shown, which closes it (from 0.2 s after it shows).</summary>
-	static void TapBeside()
-	{
-		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(0.25f / UnityPlayerLoop.frameTime));
-		UnityPlayerLoop.Touch(new Vector2(-1000, -1000));
-		UnityPlayerLoop.RunFrame();
-		Assert.False(CibaModalDialogManager.inModel);
-	}
-
 	/// <summary>A tap on a unit's button: the operation buttons of the info popup it opens (the popup's earlier buttons are
 	/// gone: a locked unit has one, an unlocked one three).</summary>
 	static VS2GenericOperButton[] Popup(VS2FleetItemDragButton button)

@@ -128,6 +128,18 @@ public sealed class GameFixture : IDisposable
 		CibaNetworkTime.onHeart = onHeart;
 	}
 
+	/// <summary>A tap beside the info popup shown, which closes it (from 0.2 s after it shows); popups over popups take a tap each.</summary>
+	public static void TapBeside(int popups = 1)
+	{
+		for (int i = 0; i < popups; i++)
+		{
+			UnityPlayerLoop.RunFrames(Mathf.CeilToInt(0.25f / UnityPlayerLoop.frameTime));
+			UnityPlayerLoop.Touch(new Vector2(-1000, -1000));
+			UnityPlayerLoop.RunFrame();
+		}
+		Assert.False(CibaModalDialogManager.inModel);
+	}
+
 	/// <summary>A second and a bit of game time.</summary>
 	public static void Second()
 	{
