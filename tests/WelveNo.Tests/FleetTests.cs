@@ -97,15 +97,6 @@ public class FleetTests : IDisposable
 		return VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListView>().GetComponentsInChildren<VS2FleetItemDragButton>().Single(b => b.source.name == name);
 	}
 
-	/// <summary>A tap beside the info popup shown, which closes it (from 0.2 s after it shows).</summary>
-	static void TapBeside()
-	{
-		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(0.25f / UnityPlayerLoop.frameTime));
-		UnityPlayerLoop.Touch(new Vector2(-1000, -1000));
-		UnityPlayerLoop.RunFrame();
-		Assert.False(CibaModalDialogManager.inModel);
-	}
-
 	/// <summary>A tap on a unit's button: the operation buttons of the info popup it opens (the popup's earlier buttons are
 	/// gone: a locked unit has one, an unlocked one three).</summary>
 	static VS2GenericOperButton[] Popup(VS2FleetItemDragButton button)
@@ -162,6 +153,7 @@ public class FleetTests : IDisposable
 	{
 		part.OnPointerClick(null);
 		NoKey(CibaModalDialogManager.instance.panelMDShown.transform);
+		Assert.Contains(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<PartInfoPanel>().textPartType, CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<Text>().Where(t => t.text != string.Empty)); // its kind
 		return CibaModalDialogManager.instance.panelMDShown.GetComponentsInChildren<PartInfoOperButton>();
 	}
 
@@ -371,6 +363,7 @@ public class FleetTests : IDisposable
 		// the hull levelled up from its slot's info popup gives free stat points: one added, then ten at once
 		DataPart hull = WorldData.parts.Get(data.rootId);
 		Click(PartInfo(PartButton(hull.id))[0]);
+		Assert.EndsWith(" " + WorldData.parts.count + "/" + WorldData.parts.capacity, VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorPartWarehouseView>().textCapacity.text); // the warehouse's
 		Assert.Equal(2, hull.level);
 		Assert.Equal(2, unit.rootPart.level);
 		Assert.Equal(12, unit.statPointGrowth.freeLeft);
