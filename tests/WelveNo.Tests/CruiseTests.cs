@@ -188,28 +188,11 @@ public class CruiseTests : IDisposable
 			&& VSCruisePage.instance.gameObject.activeInHierarchy && WorldData.cruiseFleets.Get(1).battlePlayState == 0 && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
 	}
 
-	/// <summary>Runs the steps; the code whose stack trace names code ("Cruise"; "" for any) logs no exception meanwhile.</summary>
-	static void NoException(string code, Action steps)
-	{
-		string exceptions = string.Empty;
-		Application.LogCallback log = (text, trace, type) => exceptions += type == LogType.Exception && trace.Contains(code) ? text + trace : string.Empty;
-		Application.logMessageReceived += log;
-		try
-		{
-			steps();
-		}
-		finally
-		{
-			Application.logMessageReceived -= log;
-		}
-		Assert.True(exceptions == string.Empty, exceptions);
-	}
-
 	/// <summary>The battle left (leave), back in the fleet's view for a few seconds (its unit show builds its units): the fleet
 	/// came home, told as a loss, and the cruise code logged no exception.</summary>
 	static void ComesHomeAsALoss(DataCruiseFleet fleet, Action leave)
 	{
-		NoException("Cruise", () =>
+		GameFixture.NoException("Cruise", () =>
 		{
 			BackToCruisePage(leave);
 			Assert.True(GameFixture.Until(() => CibaModalDialogManager.IsWindowInShown(CibaModalDialogManager.MESSAGEBOX_OK)));
@@ -455,7 +438,7 @@ public class CruiseTests : IDisposable
 
 		// its custom unit, tapped in the enemy's panel: "View" opens the Unit View page on it, with its name and stats; the Module
 		// layer's slots hold its modules, a tap on one shows that part's popup, closed by a tap beside; the back label returns
-		NoException(string.Empty, () =>
+		GameFixture.NoException(string.Empty, () =>
 		{
 			View.panelFleet2.slotsNode.GetChild(4).GetComponentInChildren<GenericUnitGridButton>().OnPointerClick(new PointerEventData(EventSystem.current));
 			Tap(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<VS2GenericOperButton>());

@@ -140,6 +140,23 @@ public sealed class GameFixture : IDisposable
 		Assert.False(CibaModalDialogManager.inModel);
 	}
 
+	/// <summary>Runs the steps; the code whose stack trace names code ("Cruise"; "" for any) logs no exception meanwhile.</summary>
+	public static void NoException(string code, Action steps)
+	{
+		string exceptions = string.Empty;
+		Application.LogCallback log = (text, trace, type) => exceptions += type == LogType.Exception && trace.Contains(code) ? text + trace : string.Empty;
+		Application.logMessageReceived += log;
+		try
+		{
+			steps();
+		}
+		finally
+		{
+			Application.logMessageReceived -= log;
+		}
+		Assert.True(exceptions == string.Empty, exceptions);
+	}
+
 	/// <summary>A second and a bit of game time.</summary>
 	public static void Second()
 	{

@@ -102,23 +102,6 @@ public class MissionTests : IDisposable
 		return (VSEndlessPage)LobbyPageManager.CurPage;
 	}
 
-	/// <summary>Plays the steps; no exception may be logged meanwhile.</summary>
-	static void NoExceptionLogged(Action play)
-	{
-		List<string> exceptions = new List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text + stack); };
-		Application.logMessageReceived += log;
-		try
-		{
-			play();
-		}
-		finally
-		{
-			Application.logMessageReceived -= log;
-		}
-		Assert.Empty(exceptions);
-	}
-
 	/// <summary>A tap: pressed and released on the spot.</summary>
 	static void Touch(object target)
 	{
@@ -201,7 +184,7 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void WorldMap_TheGroupOf4To6OpensMission5OnceMission4IsPassed()
 	{
-		NoExceptionLogged(() =>
+		GameFixture.NoException(string.Empty, () =>
 		{
 			VSChapterPage page = (VSChapterPage)Return(Win(new BattleEnterInfo { id = 4, mode = VSGameMode.Mission })); // the map anew
 			UnityPlayerLoop.RunFrames(2);
@@ -250,14 +233,7 @@ public class MissionTests : IDisposable
 	public void MissionInfo_AnEnemyUnitsTapShowsItsInfoPopup_WhichClosesWithoutAnError()
 	{
 		VSMsgBoxBattleInfo box = VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
-		List<string> exceptions = new List<string>();
-		Application.LogCallback onLog = (msg, trace, type) =>
-		{
-			if (type == LogType.Exception)
-				exceptions.Add(msg + trace);
-		};
-		Application.logMessageReceived += onLog;
-		try
+		GameFixture.NoException(string.Empty, () =>
 		{
 			Tap(box.commonUnitIcon[0]);
 			Assert.True(CibaModalDialogManager.IsWindowInShown("PopupComputerUnitInfoWindow"));
@@ -268,12 +244,7 @@ public class MissionTests : IDisposable
 			UnityPlayerLoop.RunFrame();
 			Assert.False(CibaModalDialogManager.IsWindowInShown("PopupComputerUnitInfoWindow"));
 			UnityPlayerLoop.RunFrames(30);
-		}
-		finally
-		{
-			Application.logMessageReceived -= onLog;
-		}
-		Assert.Empty(exceptions);
+		});
 	}
 
 	[Fact]
@@ -429,7 +400,7 @@ public class MissionTests : IDisposable
 	[Fact]
 	public void PirateMission_TheMapsPiratesOpenAfterMission3_FuelEntersAGeneratedBattleWhoseWinPaysMoreLootAndMakesANewOne()
 	{
-		NoExceptionLogged(() =>
+		GameFixture.NoException(string.Empty, () =>
 		{
 			UnityPlayerLoop.RunFrames(2);
 			Assert.False(OnMap<VSWorldMapPirate>(VSWorldPage.instance.goWorldObject, "Pirate").GetComponent<Collider2D>().enabled); // closed until mission 3 is won
