@@ -569,10 +569,10 @@ namespace UnityEngine
 				return null;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
-				// a field that holds a prefab (prefabX, xProto, xType) gets an asset, as a prefab is: a list
-				// that instantiates it may clear its own children
+				// a field that holds a prefab (prefabX, xProto, a GameObject xType) gets an asset, as a prefab is:
+				// a list that instantiates it may clear its own children
 				GameObject go;
-				if (IsPrefabField(name))
+				if (IsPrefabField(name, t))
 					go = CreatePlaceholderAsset(name);
 				else
 				{
@@ -586,10 +586,10 @@ namespace UnityEngine
 			return CreateBlank(t, name);
 		}
 
-		internal static bool IsPrefabField(string name)
+		internal static bool IsPrefabField(string name, Type t)
 		{
 			string lower = name.ToLowerInvariant();
-			return lower.Contains("prefab") || lower.Contains("proto") || name.EndsWith("Type");
+			return lower.Contains("prefab") || lower.Contains("proto") || (name.EndsWith("Type") && t == typeof(GameObject));
 		}
 
 		/// <summary>A blank asset of type t (Sprite, Texture, AudioClip, Material, Font, ...).</summary>
