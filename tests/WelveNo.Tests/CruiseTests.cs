@@ -461,6 +461,7 @@ public class CruiseTests : IDisposable
 			PartInfoPanel part = CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<PartInfoPanel>();
 			Assert.Equal(parts[0].partData.id, part.partData.id);
 			Assert.Contains(part.textPartType, part.GetComponentsInChildren<Text>().Where(t => t.text != string.Empty)); // its kind
+			Assert.All(part.panelMainAttrList.textMainAttrValue.Skip(1), t => Assert.False(t.gameObject.activeInHierarchy)); // a module has no main attribute rows
 			GameFixture.NoKey(part.transform);
 			GameFixture.TapBeside();
 			Tap(GameFixture.Label("GoBack"));

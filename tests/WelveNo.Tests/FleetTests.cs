@@ -411,6 +411,12 @@ public class FleetTests : IDisposable
 		Assert.Equal(2, armor.level);
 		Assert.Equal(money - cost, WorldData.account.money);
 		TapBeside();
+		// a module's popup next shows none of the armour's main attributes (the rows it has not, hidden with their texts)
+		Layer(SlotLayer.Module);
+		PartInfo(PartButton(new PartViewFilter(PartSub.ModuleNormal).GetParts()[0].id));
+		Assert.All(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<PartMainAttrListPanel>().textMainAttrValue.Skip(1), t => Assert.False(t.gameObject.activeInHierarchy));
+		TapBeside();
+		Layer(SlotLayer.Defence);
 		int price = ConfigPrice.GetPartSellMoney(armor);
 		int armorId = armor.id;
 		Click(PartInfo(PartButton(armor.id))[0]);
