@@ -125,9 +125,11 @@ namespace UnityPlayer
 			// the top bar's fuel: amount, recovery time and the description on a tap
 			{ "VSAccountStatePanel", new[] { new KeyValuePair<string, string>("panelFuel", "Fuel:VSFuelPanel") } },
 			// the cruise page: the fleet panels' five unit slots, the edit panel's slots of the fleet's five places (a unit slot and
-			// a custom-unit slot each), its list and the item-type buttons that switch the list between units and custom units
+			// a custom-unit slot each), its list (which a unit dragged from a slot drops on, to leave the fleet) and the item-type
+			// buttons that switch the list between units and custom units
 			{ "VSCruisePage", new[] {
-				new KeyValuePair<string, string>("panelFleetEdit", "UnitList:VSCruiseFleetItemListView viewContent=Page0,Page1 itemCountPerPage=10"),
+				new KeyValuePair<string, string>("panelFleetEdit", "UnitList:VSCruiseFleetItemListView+VSCruiseFleetItemListDrop viewContent=Page0,Page1 itemCountPerPage=10"),
+				new KeyValuePair<string, string>("panelFleetEdit", "panelFleetEdit.UnitList.VSCruiseFleetItemListDrop view=null view=UnitList"),
 				new KeyValuePair<string, string>("panelFleetEdit", "ItemTypeUnit:VSCruiseFleetItemTypeButton itemType=Unit"),
 				new KeyValuePair<string, string>("panelFleetEdit", "ItemTypeCustomUnit:VSCruiseFleetItemTypeButton itemType=CustomUnit") }
 				.Concat(Enumerable.Range(0, 5).SelectMany(i => new[] {
@@ -139,9 +141,11 @@ namespace UnityPlayer
 				// leave at the top
 				.Concat(new[] { "nodeStartMiddle 0,-1100", "nodeStartLeft -400,-1100", "nodeStartRight 400,-1100", "nodeStopMiddle 0,-300", "nodeEnd 0,1400" }
 					.Select(n => new KeyValuePair<string, string>("goWorldObject", "goWorldObject.VSCruiseUnitShow." + n.Replace(" ", " localPosition=")))).ToArray() },
-			// the fleet page: the slots of the fleet in use (base skill, turret, four units, three custom units) and the list of the units to pick
+			// the fleet page: the slots of the fleet in use (base skill, turret, four units, three custom units) and the list of the
+			// units to pick (which a custom unit dragged from a slot drops on, to leave the fleet)
 			{ "VS2FleetPage", new[] {
-				new KeyValuePair<string, string>("panelMain", "ItemList:VS2FleetItemListView viewContent=Page0,Page1 itemCountPerPage=10"),
+				new KeyValuePair<string, string>("panelMain", "ItemList:VS2FleetItemListView+VS2FleetItemListDrop viewContent=Page0,Page1 itemCountPerPage=10"),
+				new KeyValuePair<string, string>("panelMain", "panelMain.ItemList.VS2FleetItemListDrop view=null view=ItemList"),
 				new KeyValuePair<string, string>("panelMain", "SlotBaseSkill:VS2FleetInUseSlot type=BaseSkill"),
 				new KeyValuePair<string, string>("panelMain", "SlotTurret:VS2FleetInUseSlot type=Turret") }
 				.Concat(Enumerable.Range(0, 4).Select(i => new KeyValuePair<string, string>("panelMain", "SlotUnit" + i + ":VS2FleetInUseSlot type=Unit slotId=" + i)))

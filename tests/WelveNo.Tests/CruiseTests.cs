@@ -104,8 +104,8 @@ public class CruiseTests : IDisposable
 		button.GetComponent<Button>().onClick.Invoke();
 	}
 
-	/// <summary>Drags the button's unit onto the slot, as the pointer does.</summary>
-	static void Drag(VSCruiseFleetItemDragButton button, VSCruiseFleetInUseSlot slot)
+	/// <summary>Drags the button's unit onto the slot (or the list), as the pointer does.</summary>
+	static void Drag(VSCruiseFleetItemDragButton button, IDropHandler slot)
 	{
 		PointerEventData pointer = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
 		button.OnBeginDrag(pointer);
@@ -264,8 +264,9 @@ public class CruiseTests : IDisposable
 		Tap(View.buttonEdit);
 		UnityPlayerLoop.RunFrames(2);
 		Drag(Slots()[0].itemButton, Slots()[1]);
+		Drag(Slots()[4].itemButton, VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListDrop>()); // back onto the list
 		Tap(GameFixture.Label("Close"));
-		string[] swapped = { fleetUnits[1], fleetUnits[0], fleetUnits[2], fleetUnits[3], fleetUnits[4] };
+		string[] swapped = { fleetUnits[1], fleetUnits[0], fleetUnits[2], fleetUnits[3], string.Empty };
 		Assert.Equal(swapped, fleet.units);
 		Assert.Equal(swapped, StoredFleet()["u"].list.Select(u => u.str));
 	}

@@ -206,6 +206,12 @@ public class FleetTests : IDisposable
 		slot.OnDrop(drag);
 		Assert.Same(fighter, slot.Get());
 		Assert.True(WorldData.fleetInUse.dirty);
+		// the starter custom unit dragged from its slot back onto the list leaves the fleet (a unit in use can't: it may be swapped only)
+		VS2FleetItemDragButton custom = FleetSlot(GenericType.CustomUnit).itemButton;
+		drag = new PointerEventData(EventSystem.current) { pointerDrag = custom.gameObject };
+		custom.OnBeginDrag(drag);
+		VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListDrop>().OnDrop(drag);
+		Assert.True(custom.isEmpty);
 		LobbyPageManager.instance.Show("World");
 		Assert.True(UnityPlayerLoop.RunUntil(() => !VS2FleetPage.instance.gameObject.activeSelf, 1));
 		Assert.False(WorldData.fleetInUse.dirty); // before the lobby's push every five seconds
@@ -215,6 +221,7 @@ public class FleetTests : IDisposable
 		Assert.Equal(0, (int)server["b"].n);
 		Assert.Equal(3500 - cost, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
 		Assert.Equal("Human_Fighter", Server("userData.allPull2")["fleetInUse"]["units"][3].str);
+		Assert.Equal(0, (int)Server("userData.allPull2")["fleetInUse"]["customUnits"][0].n);
 	}
 
 	[Fact]
