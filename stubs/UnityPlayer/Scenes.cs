@@ -153,12 +153,14 @@ namespace UnityPlayer
 			// the shop pages: a column page per product column (showColumn), each with the scroll content that its items fill
 			{ "VSShopMainPanel", ShopColumns("Crystal", "Resource", "Item", "Chest") },
 			{ "VSShopCruiseMainPanel", ShopColumns("Resource") },
-			// the unit editor: the slots of the layer shown, the part warehouse and its capacity (a text localized by its key), the
-			// layer buttons, the unit's stat points with their buttons (add ten at once, reset) and its name
+			// the unit editor: the slots of the layer shown, the part warehouse (which a part dragged from a slot drops on, to come off
+			// the unit) and its capacity (a text localized by its key), the layer buttons, the unit's stat points with their buttons
+			// (add ten at once, reset) and its name
 			{ "VSUnitEditorPage", new[] {
 				new KeyValuePair<string, string>(string.Empty, "PartSlotList:VSUnitEditorUnitPartList showPosition=Inside prefabPartSlotFrame=Prefab/UI/UnitEditor/UnitSlot"),
 				new KeyValuePair<string, string>("panelPartWarehouse", "Capacity:CibaTextLocalize sourceFrom=Key key=Capacity"),
-				new KeyValuePair<string, string>("panelPartWarehouse", "PartWarehouse:VSUnitEditorPartWarehouseView viewContent=Page0,Page1 itemCountPerPage=10 itemButtonType=Prefab/UI/UnitEditor/WarehouseSlot textCapacity=Capacity"),
+				new KeyValuePair<string, string>("panelPartWarehouse", "PartWarehouse:VSUnitEditorPartWarehouseView+VSUnitEditorPartWarehouseDrop viewContent=Page0,Page1 itemCountPerPage=10 itemButtonType=Prefab/UI/UnitEditor/WarehouseSlot textCapacity=Capacity"),
+				new KeyValuePair<string, string>("panelPartWarehouse", "panelPartWarehouse.PartWarehouse.VSUnitEditorPartWarehouseDrop view=null view=PartWarehouse"),
 				new KeyValuePair<string, string>("panelUnitInfo", "UnitInfo:VSUnitEditorUnitInfoPanel"),
 				new KeyValuePair<string, string>("panelUnitInfo", "SPAdd10:VSUnitEditorSPAdd10"),
 				new KeyValuePair<string, string>("panelUnitInfo", "SPReset:VSUnitEditorUnitMainSPResetButton"),

@@ -366,6 +366,15 @@ public class FleetTests : IDisposable
 		Assert.Same(unit.armorLeft.GetComponent<Part>(), unit.allParts.Single(p => p.id == armor.id));
 		Assert.Equal(id, armor.installOn);
 		Assert.Contains(data.slots, s => s.name == "SlotArmorLeft" && s.id == armor.id);
+		// dragged from its slot onto the warehouse it comes off the unit, and back on
+		drag = PartButton(armor.id);
+		drag.OnBeginDrag(drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject });
+		VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorPartWarehouseDrop>().OnDrop(drop);
+		Assert.Equal(0, armor.installOn);
+		Assert.DoesNotContain(unit.allParts, p => p.id == armor.id);
+		drag = PartButton(armor.id);
+		drag.OnBeginDrag(drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject });
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.partButton.partData == null).OnDrop(drop);
 
 		// the hull levelled up from its slot's info popup gives free stat points: one added, then ten at once
 		DataPart hull = WorldData.parts.Get(data.rootId);
