@@ -215,6 +215,17 @@ public class FleetTests : IDisposable
 		Assert.Equal(0, (int)server["b"].n);
 		Assert.Equal(3500 - cost, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
 		Assert.Equal("Human_Fighter", Server("userData.allPull2")["fleetInUse"]["units"][3].str);
+
+		// the base skill's popup (a tap on the fleet's skill on the fleet page) shows its name, level, description, cooldown and cost; level up
+		ShowPage("Fleet");
+		VS2GenericOperButton[] skill = Popup(FleetSlot(GenericType.BaseSkill).itemButton);
+		info = CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<VS2GenericInfoMainPanel>();
+		string level = Shown<VS2GenericInfo_LevelText>();
+		Assert.All(new[] { Shown<VS2GenericInfo_NameText>(), level, Shown<VS2GenericInfo_BaseSkillDescText>(), Shown<VS2GenericInfo_BaseSkillCooldownText>(), Shown<VS2GenericInfo_LevelUpCostText>() }, Assert.NotEmpty);
+		NoKey(info.transform);
+		Click(skill[0]);
+		Assert.NotEqual(level, Shown<VS2GenericInfo_LevelText>());
+		TapBeside();
 	}
 
 	[Fact]
