@@ -338,8 +338,9 @@ public class FleetTests : IDisposable
 		int id = WorldData.customUnits.unitIdList[0];
 		Assert.Equal(id, WorldData.fleetInUse.customUnits[0]);
 		Assert.Equal(id, (int)Server("customUnits.pull")["customUnits"][0]["id"].n);
-		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Armor1"));
+		GrantAtLevel2("{\"c\":\"Account\",\"n\":\"Money\",\"a\":5000}," + PartReward("Human_Armor1") + "," + PartReward("Human_WeaponLight1"));
 		DataPart armor = WorldData.parts.GetSubData(PartSub.ArmorLeft, true).Single();
+		DataPart gun = WorldData.parts.GetSubData(PartSub.WeaponLight, true).Single();
 
 		ShowPage("UnitEditor", id);
 		CustomUnit unit = WorldData.player.sourceList.GetCustomUnit(id);
@@ -350,12 +351,12 @@ public class FleetTests : IDisposable
 		Assert.Equal("Swift1", unit.nickName);
 		Assert.False(data.dirty);
 
-		// the defence layer: the armour dragged from the warehouse onto the hull's empty armour slot
+		// the defence layer: the armour dragged from the warehouse onto the hull's armour slot, which lights up for it
 		Layer(SlotLayer.Defence);
 		PartGridDragButton drag = PartButton(armor.id);
 		PointerEventData drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject };
 		drag.OnBeginDrag(drop);
-		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.partButton.partData == null).OnDrop(drop);
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
 		Assert.Same(unit.armorLeft.GetComponent<Part>(), unit.allParts.Single(p => p.id == armor.id));
 		Assert.Equal(id, armor.installOn);
 		Assert.Contains(data.slots, s => s.name == "SlotArmorLeft" && s.id == armor.id);
@@ -368,6 +369,18 @@ public class FleetTests : IDisposable
 		Assert.Equal(2, unit.rootPart.level);
 		Assert.Equal(12, unit.statPointGrowth.freeLeft);
 		TapBeside();
+
+		// the skill module layer shows the hull's slot, the weapon layer its two gun slots: the gun dragged onto the one that lights up for it
+		Layer(SlotLayer.ModuleSkill);
+		Assert.Single(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>());
+		Layer(SlotLayer.Weapon);
+		Assert.Equal(2, VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Length);
+		drag = PartButton(gun.id);
+		drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject };
+		drag.OnBeginDrag(drop);
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+		Assert.Contains(data.slots, s => s.name == "SlotWeaponLight" && s.id == gun.id);
+
 		Layer(SlotLayer.None);
 		VSUnitEditorSPAdd10 add10 = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorSPAdd10>();
 		if (add10.imageLight.enabled)
