@@ -2,7 +2,7 @@
 // page by drag and drop, sailing (a battle per supply period; the tests move the sail time back),
 // enemies built by the Lua builder CruiseFleetPVECreate or taken from another player's fleet at sea,
 // give up and return, the cruise battle in the VSBattleCruise scene as the start program creates it (won, lost or left),
-// the fast fight, PvP (a custom unit at sea, viewed by its opponent on the Unit View page), records and defence notices;
+// the fast fight, PvP (a custom unit armed on the unit editor and at sea, viewed by its opponent on the Unit View page, fought), records and defence notices;
 // each checked on the client and in a later pull from the server stand-in. Units and money come mailed to the player (a test-only message of the stand-in).
 using System;
 using System.Linq;
@@ -412,6 +412,16 @@ public class CruiseTests : IDisposable
 		UnityPlayerLoop.RunFrame();
 		Tap(created.panelDriverInfo.GetComponentInChildren<CibaModalDialogButton>()); // its OK
 		Tap(GameFixture.Label("Close"));
+		// its custom unit armed on the unit editor: a light gun dragged from the weapon layer's warehouse onto the slot that lights up for it
+		Grant("{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"Human_WeaponLight1\",\"q\":0,\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}");
+		VSLobbyMain.instance.ui.pageManager.Show("UnitEditor", string.Empty, WorldData.customUnits.unitIdList[0]);
+		GameFixture.Second();
+		Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon));
+		PartGridDragButton gun = VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null);
+		int gunId = gun.partData.id;
+		PointerEventData drop = new PointerEventData(EventSystem.current) { pointerDrag = gun.gameObject };
+		gun.OnBeginDrag(drop);
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
 		ShowCruisePage();
 		Tap(View.buttonEdit);
 		Tap(VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetItemTypeButton>().Single(b => b.itemType == GenericType.CustomUnit));
@@ -463,6 +473,12 @@ public class CruiseTests : IDisposable
 			Assert.Contains(part.textPartType, part.GetComponentsInChildren<Text>().Where(t => t.text != string.Empty)); // its kind
 			GameFixture.NoKey(part.transform);
 			GameFixture.TapBeside();
+			// the Weapon layer: the hull's two gun slots, one holding the gun; the ModuleSkill layer: its slot
+			Tap(page.GetComponentsInChildren<VSUnitViewSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon));
+			Assert.Equal(new[] { gunId }, page.GetComponentsInChildren<VSUnitViewUnitSlot>().Select(s => s.partButton).Where(b => b.gameObject.activeSelf).Select(b => b.partData.id));
+			Assert.Equal(2, page.GetComponentsInChildren<VSUnitViewUnitSlot>().Length);
+			Tap(page.GetComponentsInChildren<VSUnitViewSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.ModuleSkill));
+			Assert.Single(page.GetComponentsInChildren<VSUnitViewUnitSlot>());
 			Tap(GameFixture.Label("GoBack"));
 			Assert.True(GameFixture.Until(() => LobbyPageManager.CurPage is VSCruisePage && View.goStateVSReady.activeSelf));
 
@@ -479,9 +495,20 @@ public class CruiseTests : IDisposable
 		});
 		Tap(View.buttonBattle);
 		VSBattleCruiseMain battle = Battle();
-		Assert.Single(UnitManager.playerUnits[1].OfType<CustomUnit>());
+		CustomUnit custom = UnitManager.playerUnits[1].OfType<CustomUnit>().Single();
 		Assert.NotEmpty(VSSettingBattleCruise.pvpRecordId);
-		battle.GameWin(2f); // the battle's test-win button
+		// the defender's custom unit, entered, leaves its entry point and fires its gun; the attacker's units shoot all down: won
+		UnityPlayerLoop.frameTime = 0.1f;
+		GameFixture.NoException(string.Empty, () =>
+		{
+			Assert.True(GameFixture.Until(() => custom.GetComponent<VSUnitAI>().isEntered));
+			Vector3 entry = custom.position;
+			Assert.True(GameFixture.Until(() => BulletManager.m_BulletNode.GetComponentsInChildren<Bullet>(true).Any(b => b.myUnit == custom), 60));
+			Assert.NotEqual(entry, custom.position);
+			Assert.True(GameFixture.Until(() => VSBattle.winner >= 0, 120));
+		});
+		UnityPlayerLoop.frameTime = 1f / 30f;
+		Assert.Equal(0, VSBattle.winner);
 		Assert.True(GameFixture.Until(() => battle.uiWin.gameObject.activeSelf && !GameClient.ANRequestManager.inBusy), GameClient.errorMsg);
 		Assert.Equal(ConfigCruise._.WinPointRewardList[(int)VSCruiseMode.PVP].value, (int)StoredFleet()["p"].n);
 		BackToCruisePage(battle.uiWin.OnClickReturn);
