@@ -370,15 +370,20 @@ public class FleetTests : IDisposable
 		Assert.Equal(12, unit.statPointGrowth.freeLeft);
 		TapBeside();
 
-		// the skill module layer shows the hull's slot, the weapon layer its two gun slots: the gun dragged onto the one that lights up for it
+		// the skill module layer shows the hull's slot, the weapon layer its two gun slots and their fire ranges: the gun dragged
+		// onto the one that lights up for it
 		Layer(SlotLayer.ModuleSkill);
 		Assert.Single(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>());
-		Layer(SlotLayer.Weapon);
-		Assert.Equal(2, VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Length);
-		drag = PartButton(gun.id);
-		drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject };
-		drag.OnBeginDrag(drop);
-		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+		NoException(string.Empty, () =>
+		{
+			Layer(SlotLayer.Weapon);
+			Second();
+			Assert.Equal(2, VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Length);
+			drag = PartButton(gun.id);
+			drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject };
+			drag.OnBeginDrag(drop);
+			VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+		});
 		Assert.Contains(data.slots, s => s.name == "SlotWeaponLight" && s.id == gun.id);
 
 		Layer(SlotLayer.None);
