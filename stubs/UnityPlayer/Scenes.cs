@@ -167,7 +167,7 @@ namespace UnityPlayer
 			// tap shows, the layer buttons and the unit's info, which shows on the panels the layer shows: its name and hull,
 			// its characteristics, or its power
 			{ "VSUnitViewPage", new[] {
-				new KeyValuePair<string, string>(string.Empty, "PartSlotList:VSUnitViewUnitPartList showPosition=Inside prefabPartSlotFrame=Prefab/UI/UnitView/UnitSlot"),
+				new KeyValuePair<string, string>(string.Empty, "PartSlotList:VSUnitViewUnitPartList showPosition=Inside prefabPartSlotFrame=Prefab/UI/UnitView/UnitViewSlot"),
 				new KeyValuePair<string, string>("panelUnitInfo", "UnitInfo:VSUnitViewUnitInfoPanel"),
 				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitName"),
 				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitCharAll"),
