@@ -407,6 +407,11 @@ public class FleetTests : IDisposable
 		Assert.Equal(11, (int)server["spAdds"][0].n);
 		Assert.Contains(server["slots"].list, s => s["n"].str == "SlotArmorLeft" && (int)s["id"].n == armor.id);
 		Assert.Equal(2, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == hull.id)["l"].n);
+
+		// the Unit View page it went to: its weapon layer shows the two gun slots, one holding the gun
+		VSUnitViewPage.instance.GetComponentsInChildren<VSUnitViewSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon).GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(new[] { gun.id }, VSUnitViewPage.instance.GetComponentsInChildren<VSUnitViewUnitSlot>().Select(s => s.partButton).Where(b => b.gameObject.activeSelf).Select(b => b.partData.id));
+		Assert.Equal(2, VSUnitViewPage.instance.GetComponentsInChildren<VSUnitViewUnitSlot>().Length);
 	}
 
 	[Fact]
