@@ -386,7 +386,7 @@ public class FleetTests : IDisposable
 		Assert.DoesNotContain(unit.allParts, p => p.id == armor.id);
 		drag = PartButton(armor.id);
 		drag.OnBeginDrag(drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject });
-		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.partButton.partData == null).OnDrop(drop);
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
 
 		// the hull levelled up from its slot's info popup gives free stat points: one added, then ten at once
 		DataPart hull = WorldData.parts.Get(data.rootId);
