@@ -42,8 +42,6 @@ public class CruiseTests : IDisposable
 			VSLobbyMain.instance.ui.pageManager.Show("World");
 		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy && !(LobbyPageManager.CurPage is VSCruisePage)));
 		GameClient.SignOut();
-		VSWorldData.Init();
-		LobbyPageManager.ClearHistory();
 		if (signIn != null)
 		{
 			CibaRequest r = signIn();

@@ -40,8 +40,6 @@ public class FleetTests : IDisposable
 	void NewGuest()
 	{
 		GameClient.SignOut();
-		VSWorldData.Init();
-		LobbyPageManager.ClearHistory();
 		game.Boot();
 		IPointerDownHandler story = null;
 		Assert.True(GameFixture.Until(() => (story = UnityEngine.Object.FindObjectOfType<VSMsgBoxDialog>()) != null));

@@ -26,7 +26,6 @@ public class MissionTests : IDisposable
 	{
 		this.game = game;
 		GameClient.SignOut();
-		VSWorldData.Init();
 		game.Boot();
 	}
 

@@ -51,8 +51,6 @@ public class QuestTests : IDisposable
 	{
 		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
 		GameClient.SignOut();
-		VSWorldData.Init();
-		LobbyPageManager.ClearHistory();
 		game.Boot();
 		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
 	}

@@ -45,7 +45,6 @@ public class ShopTests : IDisposable
 	{
 		Assert.True(GameFixture.Until(() => !GameClient.ANRequestManager.inBusy));
 		GameClient.SignOut();
-		VSWorldData.Init();
 		game.Boot();
 	}
 
