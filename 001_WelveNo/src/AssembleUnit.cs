@@ -268,6 +268,7 @@ public abstract class AssembleUnit : Unit
         if (this.shield != null)
         {
             this.shieldInfo.Apply(this.shield, this, this.genericLevel);
+            this.shield.Init(this);
         }
 
         curHp = hp;

@@ -90,6 +90,8 @@ public class BattleTests : IDisposable
             "<Part type=\"Module\" sub=\"ModuleNormal\"><Info><AttrBase hp=\"200\"/></Info><Generic powerCost=\"30\" baseValue=\"5\"/></Part>");
         Write("Data/Define/Part/TestArmor.xml",
             "<Part type=\"Armor\" sub=\"ArmorLeft\"><Info><AttrBase armor=\"40\" armorHp=\"300\"/></Info><Generic powerCost=\"20\" baseValue=\"5\"/></Part>");
+        Write("Data/Define/Part/TestShieldGen.xml",
+            "<Part type=\"ShieldGen\" sub=\"ShieldGen\"><Info><AttrBase shieldHp=\"300\"/></Info><Generic powerCost=\"25\" baseValue=\"5\"/></Part>");
         Write("Data/Info/Faction/1.xml", "<Faction><Name>Human</Name><MainColor>4080FFFF</MainColor><Style>Human</Style></Faction>");
         Assert.True(ConfigPartGrowth.Init());
         Assert.True(InfoFaction.Init());
@@ -103,7 +105,7 @@ public class BattleTests : IDisposable
         model.AddComponent<Model>();
         model.AddComponent<Part>();
         model.AddComponent<MainFrame>();
-        foreach (var (slotName, sub) in new[] { ("SlotModule", PartSub.ModuleNormal), ("SlotArmorLeft", PartSub.ArmorLeft) })
+        foreach (var (slotName, sub) in new[] { ("SlotModule", PartSub.ModuleNormal), ("SlotArmorLeft", PartSub.ArmorLeft), ("SlotShieldGen", PartSub.ShieldGen) })
         {
             var slotGo = new GameObject(slotName);
             slotGo.tag = "Slot";
@@ -159,6 +161,15 @@ public class BattleTests : IDisposable
         Assert.Equal(20, unit.curPowerUsed);
         Assert.Single(unit.dataCustomUnit.slots);
         Assert.True(unit.dataCustomUnit.dirtySlots);
+
+        // a shield generator fitted gives the unit its shield, full once a frame of the battle has run
+        var shieldGen = new DataPart { name = "TestShieldGen", level = 1, quality = 1 };
+        unit.player.parts.AddInList(shieldGen);
+        Part.CreatePart(shieldGen.id, null, unit.rootPart.transform.Find("SlotShieldGen").GetComponent<Slot>(), unit);
+        unit.Recalc();
+        Assert.Equal(300, unit.summaryAttr[(int)AttrKey.Shield]);
+        UnityPlayerLoop.RunFrame();
+        Assert.Equal(300, unit.shield.curHp);
     }
 
     [Fact]
