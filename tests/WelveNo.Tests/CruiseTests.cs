@@ -411,16 +411,20 @@ public class CruiseTests : IDisposable
 		UnityPlayerLoop.RunFrame();
 		Tap(created.panelDriverInfo.GetComponentInChildren<CibaModalDialogButton>()); // its OK
 		Tap(GameFixture.Label("Close"));
-		// its custom unit armed on the unit editor: a light gun dragged from the weapon layer's warehouse onto the slot that lights up for it
-		Grant("{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"Human_WeaponLight1\",\"q\":0,\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}");
+		// its custom unit armed on the unit editor: a light gun and a shield generator, each dragged from its layer's warehouse onto
+		// the slot that lights up for it
+		Grant(string.Join(",", new[] { "Human_WeaponLight1", "Human_ShieldGen1" }.Select(n => "{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"" + n + "\",\"q\":0,\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}")));
 		VSLobbyMain.instance.ui.pageManager.Show("UnitEditor", string.Empty, WorldData.customUnits.unitIdList[0]);
 		GameFixture.Second();
-		Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon));
-		PartGridDragButton gun = VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null);
-		int gunId = gun.partData.id;
-		PointerEventData drop = new PointerEventData(EventSystem.current) { pointerDrag = gun.gameObject };
-		gun.OnBeginDrag(drop);
-		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+		int gunId = WorldData.parts.GetSubData(PartSub.WeaponLight, true).Single().id;
+		foreach (SlotLayer layer in new[] { SlotLayer.Weapon, SlotLayer.Defence })
+		{
+			Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == layer));
+			PartGridDragButton part = VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.installOn == 0);
+			PointerEventData drop = new PointerEventData(EventSystem.current) { pointerDrag = part.gameObject };
+			part.OnBeginDrag(drop);
+			VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+		}
 		ShowCruisePage();
 		Tap(View.buttonEdit);
 		Tap(VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetItemTypeButton>().Single(b => b.itemType == GenericType.CustomUnit));
@@ -497,11 +501,13 @@ public class CruiseTests : IDisposable
 		VSBattleCruiseMain battle = Battle();
 		CustomUnit custom = UnitManager.playerUnits[1].OfType<CustomUnit>().Single();
 		Assert.NotEmpty(VSSettingBattleCruise.pvpRecordId);
-		// the defender's custom unit, entered, leaves its entry point and fires its gun; the attacker's units shoot all down: won
+		// the defender's custom unit, entered, leaves its entry point and fires its gun, its shield up; the attacker's units shoot
+		// all down: won
 		UnityPlayerLoop.frameTime = 0.1f;
 		GameFixture.NoException(string.Empty, () =>
 		{
 			Assert.True(GameFixture.Until(() => custom.GetComponent<VSUnitAI>().isEntered));
+			Assert.True(custom.shield.IsWork());
 			Vector3 entry = custom.position;
 			Assert.True(GameFixture.Until(() => BulletManager.m_BulletNode.GetComponentsInChildren<Bullet>(true).Any(b => b.myUnit == custom), 60));
 			Assert.NotEqual(entry, custom.position);
