@@ -208,6 +208,12 @@ public class CruiseTests : IDisposable
 	{
 		DataCruiseFleet fleet = EditFleet();
 		Assert.Equal(1, (int)StoredFleet()["l"].n);
+		// the help button's window tells the cruise in words; its OK closes it
+		Tap(View.buttonHelp);
+		GameFixture.NoKey(CibaModalDialogManager.instance.panelMDShown.transform);
+		GameFixture.Second();
+		Tap(CibaModalDialogManager.instance.panelMDShown.GetComponentInChildren<CibaModalDialogButton>());
+		Assert.False(CibaModalDialogManager.inModel);
 
 		// no other player's fleet is at sea: the PvP enemy is refused (201) and a PvE one comes instead
 		DataCruiseEnemy enemy = Sail(fleet, 31, VSCruiseMode.PVP);

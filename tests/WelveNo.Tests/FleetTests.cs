@@ -210,6 +210,8 @@ public class FleetTests : IDisposable
 		custom.OnBeginDrag(drag);
 		VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListDrop>().OnDrop(drag);
 		Assert.True(custom.isEmpty);
+		slot.itemButton.OnBeginDrag(drag = new PointerEventData(EventSystem.current) { pointerDrag = slot.itemButton.gameObject });
+		NoKey(UnityEngine.Object.FindObjectOfType<CibaPopupTextWindow>().textMsg.text); // the unit's drag tells why, in words
 		LobbyPageManager.instance.Show("World");
 		Assert.True(UnityPlayerLoop.RunUntil(() => !VS2FleetPage.instance.gameObject.activeSelf, 1));
 		Assert.False(WorldData.fleetInUse.dirty); // before the lobby's push every five seconds
