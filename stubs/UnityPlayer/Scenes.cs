@@ -43,6 +43,9 @@ namespace UnityPlayer
 			{ "Chapter4", new[] { "VSChapterSceneBridge" } },
 		};
 
+		// the slot layers the unit editor and the unit view have a button for
+		static readonly SlotLayer[] s_layers = { SlotLayer.None, SlotLayer.Weapon, SlotLayer.Module, SlotLayer.ModuleSkill, SlotLayer.Defence };
+
 		/// <summary>Objects found by place: root or page class, scene name for one scene of a shared root class, or "ErrorCatch"
 		/// for the scenes of s_errorCatchScenes -> (parent field path, "" for the object itself, a child's name where no field is;
 		/// child field (path) or new child "name:Class", "name:Class+Class" for more components, optionally followed by " field=value"
@@ -167,7 +170,7 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("panelUnitName", "Rename:VSUnitEditorUnitRenameButton"),
 				new KeyValuePair<string, string>(string.Empty, "UnitSelect:VSUnitEditorUnitSelect") }
 				.Concat(Enumerable.Range(0, StatPoint.statCount).Select(i => new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", i + ":AssembleUnitInfo_StatPoint")))
-				.Concat(new[] { SlotLayer.None, SlotLayer.Weapon, SlotLayer.Module, SlotLayer.ModuleSkill, SlotLayer.Defence }.Select(l =>
+				.Concat(s_layers.Select(l =>
 					new KeyValuePair<string, string>(string.Empty, "Layer" + l + ":VSUnitEditorSlotLayerButton slotLayer=" + l))).ToArray() },
 			// the unit view (a unit of another player or the user's, shown as it is): the slots of the layer shown, whose part a
 			// tap shows, the layer buttons and the unit's info, which shows on the panels the layer shows: its name and hull,
@@ -183,7 +186,7 @@ namespace UnityPlayer
 				new KeyValuePair<string, string>("panelUnitCharPower", "Power:AssembleUnitInfo_Power") }
 				.Concat(new[] { "HP", "MoveSpeed", "ShieldHP", "Attack", "Power", "Armor", "Score" }.Select(n =>
 					new KeyValuePair<string, string>("panelUnitCharAll", n + ":AssembleUnitInfo_CharItem")))
-				.Concat(new[] { SlotLayer.None, SlotLayer.Weapon, SlotLayer.Module, SlotLayer.ModuleSkill, SlotLayer.Defence }.Select(l =>
+				.Concat(s_layers.Select(l =>
 					new KeyValuePair<string, string>(string.Empty, "Layer" + l + ":VSUnitViewSlotLayerButton slotLayer=" + l))).ToArray() },
 			// the battle scene's values of the turret shields' locks: open once the battle's first 20 seconds are over, as
 			// the quests that ask for the enemy's base destroyed or the player's turrets undamaged need; events lock them

@@ -102,14 +102,6 @@ public class CruiseTests : IDisposable
 		button.GetComponent<Button>().onClick.Invoke();
 	}
 
-	/// <summary>Drags the button's unit onto the slot (or the list), as the pointer does.</summary>
-	static void Drag(VSCruiseFleetItemDragButton button, IDropHandler slot)
-	{
-		PointerEventData pointer = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
-		button.OnBeginDrag(pointer);
-		slot.OnDrop(pointer);
-	}
-
 	/// <summary>The five units, those a new user lacks unlocked from mailed blueprints (as their unlock button does), then the cruise page of fleet 1.</summary>
 	static DataCruiseFleet OpenCruisePage()
 	{
@@ -147,7 +139,7 @@ public class CruiseTests : IDisposable
 		UnityPlayerLoop.RunFrames(2);
 		VSCruiseFleetItemListView list = VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListView>();
 		for (int i = 0; i < slots.Length; i++)
-			Drag(list.GetComponentsInChildren<VSCruiseFleetItemDragButton>().First(b => b.source.name == fleetUnits[i]), slots[i]);
+			GameFixture.Drag(list.GetComponentsInChildren<VSCruiseFleetItemDragButton>().First(b => b.source.name == fleetUnits[i]), slots[i]);
 		Tap(GameFixture.Label("Close"));
 		Assert.True(GameFixture.Until(() => !VSCruisePage.instance.panelFleetEdit.gameObject.activeSelf)); // slid away, as a user sees it before the next tap
 		return fleet;
@@ -267,8 +259,8 @@ public class CruiseTests : IDisposable
 
 		Tap(View.buttonEdit);
 		UnityPlayerLoop.RunFrames(2);
-		Drag(Slots()[0].itemButton, Slots()[1]);
-		Drag(Slots()[4].itemButton, VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListDrop>()); // back onto the list
+		GameFixture.Drag(Slots()[0].itemButton, Slots()[1]);
+		GameFixture.Drag(Slots()[4].itemButton, VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListDrop>()); // back onto the list
 		Tap(GameFixture.Label("Close"));
 		string[] swapped = { fleetUnits[1], fleetUnits[0], fleetUnits[2], fleetUnits[3], string.Empty };
 		Assert.Equal(swapped, fleet.units);
@@ -419,22 +411,19 @@ public class CruiseTests : IDisposable
 		Tap(GameFixture.Label("Close"));
 		// its custom unit armed on the unit editor: a light gun and a shield generator, each dragged from its layer's warehouse onto
 		// the slot that lights up for it
-		Grant(string.Join(",", new[] { "Human_WeaponLight1", "Human_ShieldGen1" }.Select(n => "{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"" + n + "\",\"q\":0,\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}")));
+		Grant(GameFixture.PartReward("Human_WeaponLight1") + "," + GameFixture.PartReward("Human_ShieldGen1"));
 		VSLobbyMain.instance.ui.pageManager.Show("UnitEditor", string.Empty, WorldData.customUnits.unitIdList[0]);
 		GameFixture.Second();
 		int gunId = WorldData.parts.GetSubData(PartSub.WeaponLight, true).Single().id;
 		foreach (SlotLayer layer in new[] { SlotLayer.Weapon, SlotLayer.Defence })
 		{
 			Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == layer));
-			PartGridDragButton part = VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.installOn == 0);
-			PointerEventData drop = new PointerEventData(EventSystem.current) { pointerDrag = part.gameObject };
-			part.OnBeginDrag(drop);
-			VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+			GameFixture.Fit(VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.installOn == 0));
 		}
 		ShowCruisePage();
 		Tap(View.buttonEdit);
 		Tap(VSCruisePage.instance.panelFleetEdit.GetComponentsInChildren<VSCruiseFleetItemTypeButton>().Single(b => b.itemType == GenericType.CustomUnit));
-		Drag(VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListView>().GetComponentInChildren<VSCruiseFleetItemDragButton>(), Slots(GenericType.CustomUnit)[4]);
+		GameFixture.Drag(VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListView>().GetComponentInChildren<VSCruiseFleetItemDragButton>(), Slots(GenericType.CustomUnit)[4]);
 		Tap(GameFixture.Label("Close"));
 		int customUnit = WorldData.customUnits.unitIdList[0];
 		Assert.Equal(customUnit, (int)StoredFleet()["c"][4].n);

@@ -128,12 +128,6 @@ public class FleetTests : IDisposable
 		return WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
 	}
 
-	/// <summary>A mailed part of that name (the whole part's data, as a reward carries it).</summary>
-	static string PartReward(string name, int quality = 0)
-	{
-		return "{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"" + name + "\",\"q\":" + quality + ",\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}";
-	}
-
 	/// <summary>A tap on the unit editor's button of that slot layer.</summary>
 	static void Layer(SlotLayer layer)
 	{
@@ -199,18 +193,14 @@ public class FleetTests : IDisposable
 
 		// dragged onto the fleet's fourth unit slot (in place of the frigate), pushed when the player leaves the fleet page
 		VS2FleetInUseSlot slot = FleetSlot(GenericType.Unit, 3);
-		PointerEventData drag = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
-		button.OnBeginDrag(drag);
-		slot.OnDrop(drag);
+		Drag(button, slot);
 		Assert.Same(fighter, slot.Get());
 		Assert.True(WorldData.fleetInUse.dirty);
 		// the starter custom unit dragged from its slot back onto the list leaves the fleet (a unit in use can't: it may be swapped only)
 		VS2FleetItemDragButton custom = FleetSlot(GenericType.CustomUnit).itemButton;
-		drag = new PointerEventData(EventSystem.current) { pointerDrag = custom.gameObject };
-		custom.OnBeginDrag(drag);
-		VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListDrop>().OnDrop(drag);
+		Drag(custom, VS2FleetPage.instance.GetComponentInChildren<VS2FleetItemListDrop>());
 		Assert.True(custom.isEmpty);
-		slot.itemButton.OnBeginDrag(drag = new PointerEventData(EventSystem.current) { pointerDrag = slot.itemButton.gameObject });
+		slot.itemButton.OnBeginDrag(new PointerEventData(EventSystem.current) { pointerDrag = slot.itemButton.gameObject });
 		NoKey(UnityEngine.Object.FindObjectOfType<CibaPopupTextWindow>().textMsg.text); // the unit's drag tells why, in words
 		LobbyPageManager.instance.Show("World");
 		Assert.True(UnityPlayerLoop.RunUntil(() => !VS2FleetPage.instance.gameObject.activeSelf, 1));
@@ -371,22 +361,15 @@ public class FleetTests : IDisposable
 
 		// the defence layer: the armour dragged from the warehouse onto the hull's armour slot, which lights up for it
 		Layer(SlotLayer.Defence);
-		PartGridDragButton drag = PartButton(armor.id);
-		PointerEventData drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject };
-		drag.OnBeginDrag(drop);
-		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+		Fit(PartButton(armor.id));
 		Assert.Same(unit.armorLeft.GetComponent<Part>(), unit.allParts.Single(p => p.id == armor.id));
 		Assert.Equal(id, armor.installOn);
 		Assert.Contains(data.slots, s => s.name == "SlotArmorLeft" && s.id == armor.id);
 		// dragged from its slot onto the warehouse it comes off the unit, and back on
-		drag = PartButton(armor.id);
-		drag.OnBeginDrag(drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject });
-		VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorPartWarehouseDrop>().OnDrop(drop);
+		Drag(PartButton(armor.id), VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorPartWarehouseDrop>());
 		Assert.Equal(0, armor.installOn);
 		Assert.DoesNotContain(unit.allParts, p => p.id == armor.id);
-		drag = PartButton(armor.id);
-		drag.OnBeginDrag(drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject });
-		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+		Fit(PartButton(armor.id));
 
 		// the hull levelled up from its slot's info popup gives free stat points: one added, then ten at once
 		DataPart hull = WorldData.parts.Get(data.rootId);
@@ -406,10 +389,7 @@ public class FleetTests : IDisposable
 			Layer(SlotLayer.Weapon);
 			Second();
 			Assert.Equal(2, VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Length);
-			drag = PartButton(gun.id);
-			drop = new PointerEventData(EventSystem.current) { pointerDrag = drag.gameObject };
-			drag.OnBeginDrag(drop);
-			VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(drop);
+			Fit(PartButton(gun.id));
 		});
 		Assert.Contains(data.slots, s => s.name == "SlotWeaponLight" && s.id == gun.id);
 

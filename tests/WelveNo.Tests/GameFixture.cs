@@ -16,6 +16,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using WelveNo;
 using Xunit;
@@ -84,6 +85,12 @@ public sealed class GameFixture : IDisposable
 		return r.dataRsp;
 	}
 
+	/// <summary>A mailed part of that name (the whole part's data, as a reward carries it).</summary>
+	public static string PartReward(string name, int quality = 0)
+	{
+		return "{\"c\":\"Part\",\"pm\":\"Data\",\"d\":{\"n\":\"" + name + "\",\"q\":" + quality + ",\"i\":0,\"l\":1,\"s\":0,\"p\":0,\"a\":\"\"}}";
+	}
+
 	/// <summary>Mails the attachments (JSON rewards) to the player (a test-only message of the server stand-in), who claims them.</summary>
 	public static void Grant(string attachments)
 	{
@@ -126,6 +133,22 @@ public sealed class GameFixture : IDisposable
 		UnityPlayerLoop.SetPaused(false);
 		Assert.True(Until(() => heart != null));
 		CibaNetworkTime.onHeart = onHeart;
+	}
+
+	/// <summary>Drags the button (a unit's, a part's) onto the target (a slot, a list), as the pointer does.</summary>
+	public static void Drag(Component button, IDropHandler target)
+	{
+		PointerEventData pointer = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
+		((IBeginDragHandler)button).OnBeginDrag(pointer);
+		target.OnDrop(pointer);
+	}
+
+	/// <summary>Drags the unit editor's part button onto the unit's slot that lights up for it as the drag begins.</summary>
+	public static void Fit(PartGridDragButton part)
+	{
+		PointerEventData pointer = new PointerEventData(EventSystem.current) { pointerDrag = part.gameObject };
+		part.OnBeginDrag(pointer);
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorUnitSlot>().Single(s => s.imageDropHighlight.enabled).OnDrop(pointer);
 	}
 
 	/// <summary>A tap beside the info popup shown, which closes it (from 0.2 s after it shows); popups over popups take a tap each.</summary>
