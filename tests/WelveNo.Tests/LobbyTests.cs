@@ -28,6 +28,13 @@ public class LobbyTests
 		c.GetComponent<Button>().onClick.Invoke();
 	}
 
+	/// <summary>The window's Close (its dialog button), until the window has gone.</summary>
+	static void Close(Component window)
+	{
+		Press(window.GetComponentInChildren<CibaModalDialogButton>());
+		Assert.True(GameFixture.Until(() => !window.gameObject.activeSelf));
+	}
+
 	/// <summary>A call of the game's internal API class (DataAPI, ...) or the value of an internal class's static field.</summary>
 	static object Game(string type, string member, params object[] args)
 	{
@@ -130,8 +137,7 @@ public class LobbyTests
 		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
 		VSMsgBoxRegister register = Object.FindObjectOfType<VSMsgBoxRegister>();
 		UnityPlayerLoop.RunFrame();
-		Press(register.GetComponentInChildren<CibaModalDialogButton>()); // its Close: the guest need not register
-		Assert.True(GameFixture.Until(() => !register.gameObject.activeSelf));
+		Close(register); // the guest need not register
 		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
 		FillRegister(register, "Nova", "0912345678", "nova.pilot@example.com", "secret2");
 		Press(register.buttonRegister);
@@ -144,8 +150,7 @@ public class LobbyTests
 		Assert.Equal("09****5678", info.textPhoneNumber.text);
 		Assert.Equal("nov*****ot@example.com", info.textEmail.text);
 		UnityPlayerLoop.RunFrame();
-		Press(info.GetComponentInChildren<CibaModalDialogButton>()); // its Close
-		Assert.True(GameFixture.Until(() => !info.gameObject.activeSelf));
+		Close(info);
 
 		CibaModalDialogManager.ShowWindow("MessageBoxMore").Get<VSMsgBoxMore>().OnClickAccount();
 		info.OnClickSignOut();
@@ -155,14 +160,12 @@ public class LobbyTests
 		Press(loading.buttonNewRegister);
 		Assert.True(GameFixture.Until(() => !loading.userLoginPanel.activeSelf));
 		register = Object.FindObjectOfType<VSMsgBoxRegister>();
-		Press(register.GetComponentInChildren<CibaModalDialogButton>());
-		Assert.True(GameFixture.Until(() => !register.gameObject.activeSelf));
+		Close(register);
 		Assert.True(FirstScreenLoginPanel().buttonGuestEnter.GetComponent<Button>().interactable && loading.buttonNewRegister.interactable);
 		Press(loading.buttonSignIn);
 		Assert.True(GameFixture.Until(() => !loading.userLoginPanel.activeSelf));
 		VSMsgBoxSignIn signIn = Object.FindObjectOfType<VSMsgBoxSignIn>();
-		Press(signIn.GetComponentInChildren<CibaModalDialogButton>());
-		Assert.True(GameFixture.Until(() => !signIn.gameObject.activeSelf));
+		Close(signIn);
 		Assert.True(FirstScreenLoginPanel().buttonSignIn.interactable);
 		Press(loading.buttonSignIn);
 		signIn.inputPhoneNumberOrEMail.text = "nova.pilot@example.com";
