@@ -157,19 +157,22 @@ namespace UnityPlayer
 			{ "VSShopMainPanel", ShopColumns("Crystal", "Resource", "Item", "Chest") },
 			{ "VSShopCruiseMainPanel", ShopColumns("Resource") },
 			// the unit editor: the slots of the layer shown, the part warehouse (which a part dragged from a slot drops on, to come off
-			// the unit) and its capacity (a text localized by its key), the layer buttons, the unit's stat points with their buttons
-			// (add ten at once, reset) and its name
+			// the unit) and its capacity (a text localized by its key), the layer buttons, the unit's info, which shows on the panels
+			// the layer shows (the stat points with their buttons, add ten at once and reset, hidden with the layer's warehouse): its
+			// name, which a tap renames, its characteristics, or its power
 			{ "VSUnitEditorPage", new[] {
 				new KeyValuePair<string, string>(string.Empty, "PartSlotList:VSUnitEditorUnitPartList showPosition=Inside prefabPartSlotFrame=Prefab/UI/UnitEditor/UnitSlot"),
 				new KeyValuePair<string, string>("panelPartWarehouse", "Capacity:CibaTextLocalize sourceFrom=Key key=Capacity"),
 				new KeyValuePair<string, string>("panelPartWarehouse", "PartWarehouse:VSUnitEditorPartWarehouseView+VSUnitEditorPartWarehouseDrop viewContent=Page0,Page1 itemCountPerPage=10 itemButtonType=Prefab/UI/UnitEditor/WarehouseSlot textCapacity=Capacity"),
 				new KeyValuePair<string, string>("panelPartWarehouse", "panelPartWarehouse.PartWarehouse.VSUnitEditorPartWarehouseDrop view=null view=PartWarehouse"),
-				new KeyValuePair<string, string>("panelUnitInfo", "UnitInfo:VSUnitEditorUnitInfoPanel"),
+				new KeyValuePair<string, string>(string.Empty, "UnitInfo:VSUnitEditorUnitInfoPanel"),
+				new KeyValuePair<string, string>("UnitInfo", "panelUnitInfo"),
 				new KeyValuePair<string, string>("panelUnitInfo", "SPAdd10:VSUnitEditorSPAdd10"),
-				new KeyValuePair<string, string>("panelUnitInfo", "SPReset:VSUnitEditorUnitMainSPResetButton"),
-				new KeyValuePair<string, string>("panelUnitName", "Rename:VSUnitEditorUnitRenameButton"),
-				new KeyValuePair<string, string>(string.Empty, "UnitSelect:VSUnitEditorUnitSelect") }
-				.Concat(Enumerable.Range(0, StatPoint.statCount).Select(i => new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", i + ":AssembleUnitInfo_StatPoint")))
+				new KeyValuePair<string, string>("panelUnitInfo", "SPReset:VSUnitEditorUnitMainSPResetButton") }
+				.Concat(UnitInfo("UnitInfo"))
+				.Append(new KeyValuePair<string, string>("panelUnitName", "Rename:VSUnitEditorUnitRenameButton infoName=null infoName=NickName"))
+				.Append(new KeyValuePair<string, string>(string.Empty, "UnitSelect:VSUnitEditorUnitSelect"))
+				.Concat(Enumerable.Range(0, StatPoint.statCount).Select(i => new KeyValuePair<string, string>("panelUnitInfo", i + ":AssembleUnitInfo_StatPoint")))
 				.Concat(s_layers.Select(l =>
 					new KeyValuePair<string, string>(string.Empty, "Layer" + l + ":VSUnitEditorSlotLayerButton slotLayer=" + l))).ToArray() },
 			// the unit view (a unit of another player or the user's, shown as it is): the slots of the layer shown, whose part a
@@ -177,15 +180,8 @@ namespace UnityPlayer
 			// its characteristics, or its power
 			{ "VSUnitViewPage", new[] {
 				new KeyValuePair<string, string>(string.Empty, "PartSlotList:VSUnitViewUnitPartList showPosition=Inside prefabPartSlotFrame=Prefab/UI/UnitView/UnitViewSlot"),
-				new KeyValuePair<string, string>("panelUnitInfo", "UnitInfo:VSUnitViewUnitInfoPanel"),
-				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitName"),
-				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitCharAll"),
-				new KeyValuePair<string, string>("panelUnitInfo.UnitInfo", "panelUnitCharPower"),
-				new KeyValuePair<string, string>("panelUnitName", "NickName:AssembleUnitInfo_NickName"),
-				new KeyValuePair<string, string>("panelUnitName", "UnitName:AssembleUnitInfo_UnitName"),
-				new KeyValuePair<string, string>("panelUnitCharPower", "Power:AssembleUnitInfo_Power") }
-				.Concat(new[] { "HP", "MoveSpeed", "ShieldHP", "Attack", "Power", "Armor", "Score" }.Select(n =>
-					new KeyValuePair<string, string>("panelUnitCharAll", n + ":AssembleUnitInfo_CharItem")))
+				new KeyValuePair<string, string>("panelUnitInfo", "UnitInfo:VSUnitViewUnitInfoPanel") }
+				.Concat(UnitInfo("panelUnitInfo.UnitInfo"))
 				.Concat(s_layers.Select(l =>
 					new KeyValuePair<string, string>(string.Empty, "Layer" + l + ":VSUnitViewSlotLayerButton slotLayer=" + l))).ToArray() },
 			// the battle scene's values of the turret shields' locks: open once the battle's first 20 seconds are over, as
@@ -400,6 +396,21 @@ namespace UnityPlayer
 				.Append(new KeyValuePair<string, string>(string.Empty, " autoInitPageOnEnable=True panelSub=" + string.Join(",", columns)
 					+ " toggle=" + string.Join(",", columns.Select(c => "Toggle" + c)) + " prefabShopItem=" + string.Join(",", columns.Select(c => "Prefab/UI/Shop/ShopItem"))))
 				.ToArray();
+		}
+
+		/// <summary>The places of a unit page's panels that show its unit's info, under the info panel (its path): the name and
+		/// hull, the characteristics and the power.</summary>
+		static IEnumerable<KeyValuePair<string, string>> UnitInfo(string infoPanel)
+		{
+			return new[] {
+				new KeyValuePair<string, string>(infoPanel, "panelUnitName"),
+				new KeyValuePair<string, string>(infoPanel, "panelUnitCharAll"),
+				new KeyValuePair<string, string>(infoPanel, "panelUnitCharPower"),
+				new KeyValuePair<string, string>("panelUnitName", "NickName:AssembleUnitInfo_NickName"),
+				new KeyValuePair<string, string>("panelUnitName", "UnitName:AssembleUnitInfo_UnitName"),
+				new KeyValuePair<string, string>("panelUnitCharPower", "Power:AssembleUnitInfo_Power") }
+				.Concat(new[] { "HP", "MoveSpeed", "ShieldHP", "Attack", "Power", "Armor", "Score" }.Select(n =>
+					new KeyValuePair<string, string>("panelUnitCharAll", n + ":AssembleUnitInfo_CharItem")));
 		}
 
 		/// <summary>Fills c's unset fields, then moves the placeholders this made below c (but c's own, with keepOwn) to the holder.</summary>

@@ -155,6 +155,12 @@ public class FleetTests : IDisposable
 		return VSUnitEditorPage.instance.GetComponentsInChildren<AssembleUnitInfo_StatPoint>().Single(s => s.name == i.ToString()).transform.Find("Button");
 	}
 
+	/// <summary>The power the unit editor shows (on a layer): used and supplied.</summary>
+	static int[] Power()
+	{
+		return VSUnitEditorPage.instance.GetComponentInChildren<AssembleUnitInfo_Power>().GetComponent<Text>().text.Split('/').Select(int.Parse).ToArray();
+	}
+
 	/// <summary>The unit editor's rename: a tap on the name, the new name typed in.</summary>
 	static void Rename(string name)
 	{
@@ -354,14 +360,26 @@ public class FleetTests : IDisposable
 		CustomUnit unit = WorldData.player.sourceList.GetCustomUnit(id);
 		DataCustomUnit data = WorldData.customUnits.Get(id);
 
-		// renamed (pushed at once)
+		// renamed (pushed at once); its name shows, with its hull's, and its characteristics
 		Rename("Swift<1>");
 		Assert.Equal("Swift1", unit.nickName);
 		Assert.False(data.dirty);
+		VSUnitEditorPage page = VSUnitEditorPage.instance;
+		Assert.Equal("Swift1", page.GetComponentInChildren<AssembleUnitInfo_NickName>().GetComponent<Text>().text);
+		Assert.NotEmpty(page.GetComponentInChildren<AssembleUnitInfo_UnitName>().GetComponent<Text>().text);
+		Assert.NotEmpty(page.GetComponentsInChildren<AssembleUnitInfo_CharItem>());
+		Assert.All(page.GetComponentsInChildren<AssembleUnitInfo_CharItem>(), c => Assert.NotEmpty(c.transform.Find("Value").GetComponent<Text>().text));
+		NoKey(page.panelUnitName.transform);
+		NoKey(page.panelUnitCharAll.transform);
 
-		// the defence layer: the armour dragged from the warehouse onto the hull's armour slot, which lights up for it
+		// the defence layer shows the power used and supplied: the armour dragged from the warehouse onto the hull's armour slot,
+		// which lights up for it, uses some
 		Layer(SlotLayer.Defence);
+		int[] power = Power();
+		Assert.True(power[1] > power[0]);
 		Fit(PartButton(armor.id));
+		Assert.True(Power()[0] > power[0]);
+		Assert.Equal(power[1], Power()[1]);
 		Assert.Same(unit.armorLeft.GetComponent<Part>(), unit.allParts.Single(p => p.id == armor.id));
 		Assert.Equal(id, armor.installOn);
 		Assert.Contains(data.slots, s => s.name == "SlotArmorLeft" && s.id == armor.id);
@@ -369,6 +387,7 @@ public class FleetTests : IDisposable
 		Drag(PartButton(armor.id), VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorPartWarehouseDrop>());
 		Assert.Equal(0, armor.installOn);
 		Assert.DoesNotContain(unit.allParts, p => p.id == armor.id);
+		Assert.Equal(power, Power());
 		Fit(PartButton(armor.id));
 
 		// the hull levelled up from its slot's info popup gives free stat points: one added, then ten at once
