@@ -350,11 +350,26 @@ public class MissionTests : IDisposable
 		int money = WorldData.account.money;
 		VS2BattleMain battle = Win(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission });
 		VS2BattleRewardUI reward = battle.uiWin.panelReward;
+		int rewardBase = ConfigBattleDrop.GetMoneyRewardBase(VSGameMode.Mission, 0, 1);
+		// the reward window shows the win's rewards (the win screen's list) one after another, each in its grid with its
+		// name and amount (the mission's money among them); once all have shown, a tap on it closes it
+		MessageBoxRewardShow window = UnityEngine.Object.FindObjectOfType<MessageBoxRewardShow>();
+		RewardGridPanel[] grids = null;
+		NoException("", () =>
+		{
+			Assert.True(GameFixture.Until(() => (grids = window.GetComponentsInChildren<RewardGridPanel>()).Length == reward.panelRewardGridList.grids.Count));
+			Assert.Equal(reward.panelRewardGridList.grids.Select(g => g.reward), grids.Select(g => g.reward));
+			Assert.All(grids, g => Assert.NotEmpty(g.textName.text));
+			Assert.Contains(rewardBase.ToString(), grids.Select(g => g.textAmount.text));
+			NoKey(window);
+			GameFixture.Second();
+			window.OnPointerDown(new PointerEventData(EventSystem.current));
+			Assert.False(CibaModalDialogManager.IsWindowInShown("MessageBoxBattleRewardShow"));
+		});
 		Assert.Equal(0, VSBattle.winner);
 		// a prelude mission (not the last of its group of three) gives its first star only
 		Assert.Equal(1, VSWorldData.missionPass.GetStarCount(1, 0));
 		Assert.True(VSWorldData.missionPass.IsOpen(2, 0));
-		int rewardBase = ConfigBattleDrop.GetMoneyRewardBase(VSGameMode.Mission, 0, 1);
 		Assert.Equal(money + rewardBase + VSBattle.loot.moneyBattleGet, WorldData.account.money);
 		Assert.Equal("#10#", Server("userData.allPull4")["missionPass"]["normal1"].str.Substring(0, 4));
 		Assert.Equal(WorldData.account.money, int.Parse(Server("account.pull")["account"]["moneyStr"].str));
