@@ -345,6 +345,34 @@ public class MissionTests : IDisposable
 	}
 
 	[Fact]
+	public void PveBattle_TheCustomUnitFittedWithAGunOnTheUnitEditorFiresFromWhereItStopsForTheEnemy()
+	{
+		// the starting fleet's custom unit: a light gun dragged from the weapon layer's warehouse onto the slot that lights up for it
+		Grant(PartReward("Human_WeaponLight1"));
+		LobbyPageManager.instance.Show("UnitEditor", string.Empty, WorldData.fleetInUse.customUnits[0]);
+		Second();
+		Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon));
+		Fit(VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.installOn == 0));
+		LobbyPageManager.instance.Show("World");
+		Assert.True(Until(() => LobbyPageManager.CurPage is VSWorldPage && !GameClient.ANRequestManager.inBusy));
+		Tap(VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission }).buttonBattle);
+		VS2BattleMain battle = Battle();
+		// dragged into the middle lane once ready, it enters, stops where its AI holds it for the enemy ahead and fires from there
+		UnityPlayerLoop.frameTime = 0.1f;
+		NoException(string.Empty, () =>
+		{
+			Assert.True(Until(() => battle.player0Building.isCustomUnitReady, 30));
+			Drag(battle.uiPlay.buttonCustomUnit, battle.uiPlay.channelAreas[1]);
+			CustomUnit custom = UnitManager.playerUnits[0].OfType<CustomUnit>().Single();
+			Vector3 last = custom.position;
+			Assert.True(Until(() => { bool still = custom.isValid && custom.position == last; last = custom.position; return still; }, 30));
+			Second();
+			Second();
+			Assert.Contains(BulletManager.m_BulletNode.GetComponentsInChildren<Bullet>(true), b => b.myUnit == custom);
+		});
+	}
+
+	[Fact]
 	public void BattleResult_WinPaysTheRewardsOpensTheNextMissionAndDoublesAfterTheVideo()
 	{
 		int money = WorldData.account.money;
