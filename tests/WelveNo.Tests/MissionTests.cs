@@ -353,8 +353,9 @@ public class MissionTests : IDisposable
 		Second();
 		Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon));
 		Fit(VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.installOn == 0));
+		// leaving the editor (at the page switch's end) queues the unit's push; the battle is entered at once, before its reply
 		LobbyPageManager.instance.Show("World");
-		Assert.True(Until(() => LobbyPageManager.CurPage is VSWorldPage && !GameClient.ANRequestManager.inBusy));
+		Assert.True(Until(() => LobbyPageManager.CurPage is VSWorldPage));
 		Tap(VSMsgBoxBattleInfo.ShowSubWindow(new BattleEnterInfo { id = 1, mode = VSGameMode.Mission }).buttonBattle);
 		VS2BattleMain battle = Battle();
 		// dragged into the middle lane once ready, it enters, stops where its AI holds it for the enemy ahead and fires from there
