@@ -6,6 +6,8 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -294,6 +296,20 @@ public class BattleTests : IDisposable
         int toHull = AttackCalc.DamageOnArmor(unit, armor, null, pick, Vector3.zero, strong, false, 400, 400, ref toArmor, null);
         Assert.Equal(266, toArmor);
         Assert.Equal(66, toHull);
+    }
+
+    [Fact]
+    public void DamageOnArmor_ShippedConfig_AHitThroughTheArmourPassesLessToTheHullThanTheHit()
+    {
+        string root = typeof(BattleTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
+        Write("Data/Config/BattleCalc.xml", File.ReadAllText(Path.Combine(root, "001_WelveNo/Assets/Bundle/data/config.abb/BattleCalc.xml")));
+        Assert.True(ConfigBattleCalc.Init());
+        var unit = AddUnit<EmptyUnit>(1);
+        unit.hp = 1000;
+        int toArmor = 0;
+        // the armour of Human_Armor1 pierced by a hit of 100: on a bare hull all 100 would reach the hull
+        var hit = new AttackInfo { attack = 100, damageType = DamageType.Kinetic };
+        Assert.InRange(AttackCalc.DamageOnArmor(unit, AddArmor(40, 300), null, new TargetPick(), Vector3.zero, hit, false, 100, 100, ref toArmor, null), 0, 99);
     }
 
     [Fact]
