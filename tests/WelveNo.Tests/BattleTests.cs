@@ -6,8 +6,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -302,8 +300,7 @@ public class BattleTests : IDisposable
     [Fact]
     public void DamageOnArmor_ShippedConfig_AHitThroughTheArmourPassesLessToTheHullThanTheHit()
     {
-        string root = typeof(BattleTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
-        Write("Data/Config/BattleCalc.xml", File.ReadAllText(Path.Combine(root, "001_WelveNo/Assets/Bundle/data/config.abb/BattleCalc.xml")));
+        Write("Data/Config/BattleCalc.xml", File.ReadAllText(Path.Combine(GameServerFixture.repoRoot, "001_WelveNo/Assets/Bundle/data/config.abb/BattleCalc.xml")));
         Assert.True(ConfigBattleCalc.Init());
         var unit = AddUnit<EmptyUnit>(1);
         unit.hp = 1000;

@@ -417,7 +417,7 @@ public class CruiseTests : IDisposable
 		int gunId = WorldData.parts.GetSubData(PartSub.WeaponLight, true).Single().id;
 		foreach (SlotLayer layer in new[] { SlotLayer.Weapon, SlotLayer.Defence })
 		{
-			Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == layer));
+			GameFixture.Layer(layer);
 			GameFixture.Fit(VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.installOn == 0));
 		}
 		ShowCruisePage();

@@ -128,12 +128,6 @@ public class FleetTests : IDisposable
 		return WorldData.player.sourceMainPlayerList.turrets.First(s => s.name == "Human_TurretNormal");
 	}
 
-	/// <summary>A tap on the unit editor's button of that slot layer.</summary>
-	static void Layer(SlotLayer layer)
-	{
-		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == layer).GetComponent<Button>().onClick.Invoke();
-	}
-
 	/// <summary>The button of the part on the unit editor's page: in a slot of the unit or in the warehouse (the layer's parts).</summary>
 	static PartGridDragButton PartButton(int partId)
 	{

@@ -17,6 +17,7 @@ using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using WelveNo;
 using Xunit;
@@ -141,6 +142,12 @@ public sealed class GameFixture : IDisposable
 		PointerEventData pointer = new PointerEventData(EventSystem.current) { pointerDrag = button.gameObject };
 		((IBeginDragHandler)button).OnBeginDrag(pointer);
 		target.OnDrop(pointer);
+	}
+
+	/// <summary>A tap on the unit editor's button of that slot layer.</summary>
+	public static void Layer(SlotLayer layer)
+	{
+		VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == layer).GetComponent<Button>().onClick.Invoke();
 	}
 
 	/// <summary>Drags the unit editor's part button onto the unit's slot that lights up for it as the drag begins.</summary>

@@ -14,7 +14,7 @@ using Xunit;
 [Collection("UnityPlayerLoop")]
 public class LuaTests : IDisposable
 {
-	static readonly string repoRoot = typeof(LuaTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
+	static readonly string repoRoot = GameServerFixture.repoRoot;
 
 	public LuaTests()
 	{

@@ -351,7 +351,7 @@ public class MissionTests : IDisposable
 		Grant(PartReward("Human_WeaponLight1"));
 		LobbyPageManager.instance.Show("UnitEditor", string.Empty, WorldData.fleetInUse.customUnits[0]);
 		Second();
-		Tap(VSUnitEditorPage.instance.GetComponentsInChildren<VSUnitEditorSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon));
+		Layer(SlotLayer.Weapon);
 		Fit(VSUnitEditorPage.instance.GetComponentsInChildren<PartGridDragButton>().Single(b => b.partData != null && b.partData.installOn == 0));
 		// leaving the editor (at the page switch's end) queues the unit's push; the battle is entered at once, before its reply
 		LobbyPageManager.instance.Show("World");

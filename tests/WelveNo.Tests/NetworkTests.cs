@@ -17,7 +17,7 @@ using Xunit;
 
 public sealed class GameServerFixture : IDisposable
 {
-	static readonly string repoRoot = typeof(GameServerFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
+	public static readonly string repoRoot = typeof(GameServerFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
 
 	readonly Process server;
 	public readonly string dataPath;
