@@ -229,6 +229,15 @@ public class ShopTests : IDisposable
 		CibaRequest register = UserAPI.Register("Buyer", string.Empty, "buyer" + GameClient.dataUser.id + "@example.com", "secret");
 		Assert.True(GameFixture.Until(() => register.isRsp) && GameClient.dataUser.isRegister);
 
+		// the real-money products show their prices with the currency's symbol
+		foreach (var (name, price) in new[] { ("Crystal1", "$0.99"), ("Gift1", "$4.99"), ("Contract1", "$9.99") })
+		{
+			VSShopItemPanel item = ShopItem(name);
+			Assert.True(item.textPrice.gameObject.activeInHierarchy);
+			Assert.Equal(price, item.textPrice.text);
+			NoKey(item);
+		}
+
 		// the crystals are a consumable: the store's "not paid" comes as a failed consume, which is told
 		Buy("Crystal1");
 		Assert.True(Shop.inIAP);
