@@ -372,6 +372,7 @@ public class FleetTests : IDisposable
 		int[] power = Power();
 		Assert.True(power[1] > power[0]);
 		Fit(PartButton(armor.id));
+		Assert.Equal("Human_Armor1", PartButton(armor.id).imagePartIcon.sprite.name); // its slot shows the armour's own icon
 		Assert.True(Power()[0] > power[0]);
 		Assert.Equal(power[1], Power()[1]);
 		Assert.Same(unit.armorLeft.GetComponent<Part>(), unit.allParts.Single(p => p.id == armor.id));
@@ -521,6 +522,7 @@ public class FleetTests : IDisposable
 		Assert.Equal("Human_Armor1", sold.name);
 		armor.onClick.Invoke();
 		Assert.Equal(2, listed().Length);
+		Assert.All(listed(), g => Assert.Equal(g.partData.name, g.imagePartIcon.sprite.name)); // each with its own icon
 
 		// a tap on the armour shows its info popup, whose Sell button sells it
 		int money = WorldData.account.money;

@@ -153,10 +153,10 @@ public class ShopTests : IDisposable
 		return chest;
 	}
 
-	/// <summary>The reward a single spin stopped on (put last on the wheel).</summary>
-	static IReward Spun()
+	/// <summary>The grid of the reward a single spin stopped on (put last on the wheel).</summary>
+	static VSChestItem Spun()
 	{
-		return Chest().panelSingleSpin.randomGridNode.GetChild(VSChestPanel.spinItemCount - 1).GetComponent<VSChestItem>().reward;
+		return Chest().panelSingleSpin.randomGridNode.GetChild(VSChestPanel.spinItemCount - 1).GetComponent<VSChestItem>();
 	}
 
 	// ---- jobs -----------------------------------------------------------------------------------
@@ -278,7 +278,7 @@ public class ShopTests : IDisposable
 		Assert.Equal(11, won.Count);
 		// the epic chest takes its key and gives radiant blueprints
 		Buy("Chest_EpicBlueprint");
-		IReward epic = Spun();
+		IReward epic = Spun().reward;
 		Assert.Equal("Human_BattleShip", epic.name);
 		Assert.InRange(epic.amount, 10, 20);
 		won.Add(epic);
@@ -286,7 +286,7 @@ public class ShopTests : IDisposable
 		Record("Chest_Free").data = CibaDateTime.DateTimeToString(CibaNetworkTime.time.AddHours(-5)) + ",0";
 		Assert.True(UnityPlayerLoop.RunUntil(() => Product("Chest_Free").GetCornerMark() == "1/1", 2));
 		Buy("Chest_Free");
-		won.Add(Spun());
+		won.Add(Spun().reward);
 		Assert.Equal("0/1", Product("Chest_Free").GetCornerMark());
 		Assert.True(UnityPlayerLoop.RunUntil(() => !Shop.inIAP, 10));
 
@@ -348,8 +348,10 @@ public class ShopTests : IDisposable
 		Assert.True(UnityPlayerLoop.RunUntil(() => LobbyPageManager.instance.curPage.name == "Shop", 5));
 
 		Buy("Chest_EpicPart");
-		IReward part = Spun();
+		VSChestItem spun = Spun();
+		IReward part = spun.reward;
 		Assert.Equal(RewardClazz.Part, part.clazz);
+		Assert.Equal(part.name, spun.imageIcon.sprite.name); // its grid shows the part's own icon
 		Assert.True(UnityPlayerLoop.RunUntil(() => !GameClient.ANRequestManager.inBusy, 10));
 		DataPart won = VSWorldData.parts.GetAllPartData(true).Single();
 		Assert.Equal(4, won.quality);
