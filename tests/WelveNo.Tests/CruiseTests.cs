@@ -402,6 +402,7 @@ public class CruiseTests : IDisposable
 		VS2DriverSlot driverSlot = VS2DriverListPanel.ShowSubWindow(WorldData.player.sourceList.GetUnitSource(fleetUnits[0])).panelDrivers.GetChild(0).GetComponent<VS2DriverSlot>();
 		driverSlot.OnPointerClick(null);
 		Assert.True(GameFixture.Until(() => GameClient.ANRequestManager.isReady));
+		UnityEngine.Random.InitState(1); // the driver's quality is drawn: the same driver every run
 		driverSlot.OnPointerClick(null);
 		VS2DriverCreateWindow created = UnityEngine.Object.FindObjectOfType<VS2DriverCreateWindow>();
 		Assert.True(GameFixture.Until(() => created.panelDriverInfo.activeSelf && GameClient.ANRequestManager.isReady));
@@ -492,6 +493,7 @@ public class CruiseTests : IDisposable
 			GameFixture.NoKey(drivers.transform);
 			GameFixture.TapBeside(2);
 		});
+		UnityEngine.Random.InitState(1); // the same battle every run (its units' places and every shot are drawn), one the attacker wins
 		Tap(View.buttonBattle);
 		VSBattleCruiseMain battle = Battle();
 		CustomUnit custom = UnitManager.playerUnits[1].OfType<CustomUnit>().Single();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Random: a xorshift128 generator seeded from the clock.
+// Stand-in for Unity's UnityEngine.Random: a xorshift128 generator seeded from the clock, or by InitState.
 using System;
 
 namespace UnityEngine
@@ -9,10 +9,11 @@ namespace UnityEngine
 
 		static Random()
 		{
-			Seed(Environment.TickCount ^ (int)DateTime.UtcNow.Ticks);
+			InitState(Environment.TickCount ^ (int)DateTime.UtcNow.Ticks);
 		}
 
-		private static void Seed(int seed)
+		/// <summary>Starts the sequence again from the seed: the same seed gives the same numbers.</summary>
+		public static void InitState(int seed)
 		{
 			// Fill the state from the seed with a linear congruential step, as xorshift wants a non-zero state.
 			s0 = (uint)seed;
