@@ -239,16 +239,22 @@ using GoogleMobileAds.Api;
             rewardBasedVideo = RewardBasedVideoAd.Instance;
 			
 			// Called when an ad request has successfully loaded.
+            rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
             rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
 			// Called when an ad request failed to load.
+            rewardBasedVideo.OnAdFailedToLoad -= HandleVideoFailedToLoad;
             rewardBasedVideo.OnAdFailedToLoad += HandleVideoFailedToLoad;
 			// Called when an ad is shown.
+            rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
             rewardBasedVideo.OnAdOpening += HandleRewardBasedVideoOpened;
 			// Called when the ad starts to play.
+            rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
             rewardBasedVideo.OnAdStarted += HandleRewardBasedVideoStarted;
 			// Called when the user should be rewarded for watching a video.
+            rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 			// Called when the ad is closed.
+            rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
             rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
 			Debug.Log("AdsGoogleMobileAds - PrepareRewardedVideo: " + videoAdsId);
 		
