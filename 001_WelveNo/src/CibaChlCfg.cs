@@ -369,6 +369,7 @@ public class CibaChlCfg {
       if (onLoadFailCallback != null)
         onLoadFailCallback();
       Debug.Log(appName + "(" + appConfigVerison + ")@" + chlName + "\n" + url + "\nGet AppConfig INI fail " + www.error);
+      www.Dispose();
     }
     else {
       Debug.Log(appName + "(" + appConfigVerison + ")@" + chlName + "\n" + url + "\nGet AppConfig INI OK :\n" + www.downloadHandler.text);
@@ -398,6 +399,8 @@ public class CibaChlCfg {
           appConfig.Add(name, val);
         }
       }
+
+      www.Dispose();
 
       // Reached only on success; failures invoke only the fail callback.
       if (onLoadFinishCallback != null)
