@@ -311,7 +311,7 @@ public class AppointLance : MonoBehaviour, IBullet {
             _dscTimer -= Time.deltaTime;
         }
 
-        if (Time.frameCount % 3 != 0) {
+        if (!testOnly && Time.frameCount % 3 != 0) {
             return true;
         }
 
