@@ -162,6 +162,7 @@ public class AppointLink : MonoBehaviour, IBullet {
     }
 
     protected virtual void _OnUpdateMesh(float growth, float length) {
+        if (growth < 0) growth = 1;
         transform.localScale = new Vector3(growth * _orginScale.x, length * _orginScale.y, 1);
         if (growth > 0) {
             m_Colors[0] = _color.Alpha(growth);

@@ -206,6 +206,7 @@ public class MedicLink : MonoBehaviour,IBullet {
 		}
 		
 		protected virtual void _OnUpdateMesh(float growth, float length) {
+			if (growth < 0) growth = 1;
 			transform.localScale = new Vector3(growth * _orginScale.x, length * _orginScale.y, 1);
 			
 			if (growth > 0) {
