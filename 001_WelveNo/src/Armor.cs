@@ -84,7 +84,7 @@ public class Armor : PartImp
 		if (unit != null && unit.statPoint != null)
 		{
 			armorAttr.LoadSp(unit, StatGainType.Armor);
-			armorRpsAttr.LoadSp(unit, StatGainType.ArmorHp);
+			armorHpAttr.LoadSp(unit, StatGainType.ArmorHp);
 		}
 		armorAttr.SumChar();
 		armorHpAttr.SumChar();
