@@ -162,11 +162,11 @@ public static class AttackCalc
             float prop = absorptivityProbBase + absorptivity * absorptivityProbAdd;
             if ((type & (DamageType.Energy | DamageType.Explosive)) != 0)
             {
-                return prop * 1.25f;
+                prop *= absorptivityProbScaleOnEnergyExplosive;
             }
             else if ((type & DamageType.Particle) != 0)
             {
-                return prop * 0.75f;
+                prop *= absorptivityProbScaleOnParticle;
             }
             if (absorptivityProbDHFactor > 0)
             {
@@ -380,7 +380,7 @@ public static class AttackCalc
         float percentf = (100 - resistReduceP) * 0.01f;
         float percentAdd = (100 + defenceAdd) * 0.01f;
 
-        if (unit.resistanceList.Immune(info.damageType))
+        if (armor.resistanceList.Immune(info.damageType))
         {
             if (ImmuneTest(unit, resistReduceP, target.point))
             {
