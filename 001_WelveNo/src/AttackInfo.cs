@@ -225,7 +225,7 @@ public class AttackInfo
             }
             if(damageAttack > 0)
                 pick.unit.TakeDamage(fromUnit, pick, attackFromPos, info, crit, damageAttack, info.attack,damageSource);
-            if (hitEffectName != null)
+            if (hitEffectName != null && damageShield <= 0)
                 EffectManager.CreateHitEffect(hitEffectName, fromFaction, hitEffectColor, pick.point,pick.ownUnit.tempEffectNode);
         }
         else if (pick.part != null && pick.part.unit != null && pick.part.unit.isValid)
