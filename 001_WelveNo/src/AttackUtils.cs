@@ -67,7 +67,8 @@ public class AttackUtils
 		float num2 = unit.rotateZ;
 		if (rotateSpeed > 0f)
 		{
-			unit.rotateZ = Mathf.MoveTowardsAngle(num2, num, rotateSpeed * Time.deltaTime);
+			num2 = Mathf.MoveTowardsAngle(num2, num, rotateSpeed * Time.deltaTime);
+			unit.rotateZ = num2;
 			unit.transform.eulerAngles = new Vector3(0f, 0f, unit.rotateZ);
 			unit.up = unit.transform.up;
 		}
