@@ -229,7 +229,7 @@ public static class AttributeValueFmt
 			return AttributeValueFmt.Highlight(AttributeValueFmt.Percent(add));
 		}
 		string text = AttributeValueFmt.Percent(total);
-		if (add != 0f)
+		if (add > 0f)
 		{
 			text = text + AttributeValueFmt.Highlight("(+" + AttributeValueFmt.Percent(add) + ")");
 		}
