@@ -251,7 +251,7 @@ public class SkillBaseBuildUnit : BaseSkill
             {
                 VSBattle.monoInstance.StartCoroutine(_CreateUnit(i));
             }
-            _inCast = true;
+            _inCast = false;
         }
     }
     public override void OnUpdate()
@@ -281,6 +281,7 @@ public class SkillBaseBuildUnit : BaseSkill
     {
         yield return new WaitForSeconds(waitTime);
         _unit = UnitManager.CreateSimpleUnit(unit.player, unitName, unit.level, unit.GetComponent<Part>().star);
+        _inCast = true;
     }
 };
 
