@@ -181,6 +181,7 @@ public class BattleTextPop : MonoBehaviour
     public void ShowPunch(Vector3 p, string info, Color color, float referenceSize = -1f, int fontSize = 42, int charSize = 12)
     {
         this.Show(p, true, info, referenceSize, fontSize, charSize);
+        textMesh.color = color;
         punch = true;
     }
 
