@@ -174,6 +174,10 @@ public abstract class Buff
 
 	public bool Update()
 	{
+		if (this.cancel)
+		{
+			return true;
+		}
 		if (this.duration > 0f)
 		{
 			this.leftTime -= Time.deltaTime;
