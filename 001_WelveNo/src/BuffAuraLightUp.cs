@@ -19,7 +19,7 @@ public class BuffAuraLightUp : Buff
         {
             shieldDefenceAdd = (int)((float)unitOn.shield.defence * lightUpPercent * 0.01f);
         }
-        speedAdd = unitOn.engine.moveSpeed;
+        speedAdd = (int)((float)unitOn.engine.moveSpeed * lightUpPercent * 0.01f);
         duration = 0.5f;
     }
 
