@@ -13,7 +13,7 @@ public class BuffEventDamageDPC : Buff
 
     public override void OnStart()
     {
-        _hpDa = unitOn.hp / 100 * 3;
+        _hpDa = unitOn.hp / 100f * 3f;
         _timer = 0f;
     }
 
@@ -23,7 +23,7 @@ public class BuffEventDamageDPC : Buff
         if (!(_timer > 0f))
         {
             _timer = 0.1f;
-            unitOn.curHp -= (int)_hpDa / 10;
+            unitOn.curHp -= Mathf.Max(1, (int)_hpDa / 10);
         }
     }
 }
