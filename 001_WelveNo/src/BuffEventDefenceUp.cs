@@ -6,7 +6,7 @@ public class BuffEventDefenceUp : Buff
 
     public override void OnInit()
     {
-        defenceDown = unitOn.defence * 2;
+        defenceDown = -unitOn.defence * 2;
     }
 
     public override void OnCancel()
