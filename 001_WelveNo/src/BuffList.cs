@@ -94,7 +94,7 @@ public class BuffList
 
 	public void CancelBuffLike(string buffName, bool all)
 	{
-		Buff buff = this.buffs.Find((Buff b) => b.buffName == buffName);
+		Buff buff = this.buffs.Find((Buff b) => b.buffName.Contains(buffName));
 		if (buff == null)
 		{
 			return;
