@@ -26,15 +26,16 @@ public class BuffSecondaryDamagePercent : Buff
 			this._attackInfo.damageType = this.srcSkill.attr.info.GetEnumCombin("damageType", DamageType.Normal);
 			this._attackInfo.antiList = new AntiList();
 			AntiListInfo.ApplyDefaultBase(this._attackInfo.antiList, this._attackInfo.damageType);
-			this._attackInfo.attack = (int)(this.srcSkill.attr.Get("attackPercent", 0f) * (float)orignInfo.attack * 0.01f);
 			this._attackInfo.armorPenetration = 0f;
 			this._attackInfo.defencePenetration = 0f;
 			this._attackInfo.critProb = 0f;
 			this._attackInfo.critAttackAddPercent = 0f;
 			this._attackInfo.hitStrengthAddPercent = 0f;
 		}
+		int attack = (int)(this.srcSkill.attr.Get("attackPercent", 0f) * (float)orignInfo.attack * 0.01f);
 		DOVirtual.DelayedCall(0.1f, delegate
 		{
+			this._attackInfo.attack = attack;
 			this._attackInfo.AttackOn(pick, attackFromPos, this.srcSkill.unit, this.srcSkill.unit.faction, null);
 		}, true);
 	}
