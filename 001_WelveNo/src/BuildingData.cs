@@ -267,11 +267,13 @@ public class VS2PlayerBuilding : ICibaTPCheckable
         else
         {
             count--;
+            int count2 = 0;
             if (unitBuildPoint[idx] > unitBuildSkillPoint[idx])
             {
                 if (point >= unitBuildPoint[idx])
                 {
                     point -= unitBuildPoint[idx];
+                    count2++;
                     var u = battle.CreateUnit(_playerId, unitInfos[idx], channelIdx, 0, false, 0);
                     if (unitLimitCount[idx] > 0)
                     {
@@ -293,10 +295,10 @@ public class VS2PlayerBuilding : ICibaTPCheckable
                         unitLimitCounterList[idx].AddLast(u);
                     }
                     skillPointHolders.AddLast(new SkillPointHolder(u, unitBuildSkillPoint[idx]));
+                    count2++;
                     skillPointHold += unitBuildSkillPoint[idx];
                 }
             }
-            int count2 = 1;
             for (; count > 0; count--)
             {
                 if (unitBuildPoint[idx] > unitBuildSkillPoint[idx])
@@ -309,6 +311,7 @@ public class VS2PlayerBuilding : ICibaTPCheckable
                             unitLimitCounter[idx] += 1;
                         }
                         VSBattle.monoInstance.StartCoroutine(_CreateLater(0.2f * count2, idx, channelIdx, 0));
+                        count2++;
                     }
                 }
                 else
@@ -322,9 +325,9 @@ public class VS2PlayerBuilding : ICibaTPCheckable
                             unitLimitCounter[idx] += 1;
                         }
                         VSBattle.monoInstance.StartCoroutine(_CreateLater(0.2f * count2, idx, channelIdx, unitBuildSkillPoint[idx]));
+                        count2++;
                     }
                 }
-                count2++;
             }
             return count2;
         }
