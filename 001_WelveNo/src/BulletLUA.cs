@@ -76,7 +76,7 @@ public class BulletBaseLua : MonoBehaviour, IBullet, IBulletLua {
 
     protected virtual void OnCollisionEnter2D(Collision2D coll) {
         if (luaObj.tableObject == null) return;
-        if (luaObj.funcOnCollisionEnter2D != null) luaObj.funcOnCollisionEnter2D.Call(luaObj.tableObject, this);
+        if (luaObj.funcOnCollisionEnter2D != null) luaObj.funcOnCollisionEnter2D.Call(luaObj.tableObject, this, coll);
     }
 
     public void OnFree() {
