@@ -145,6 +145,10 @@ public class BulletManager
         }
 
         IBullet obj = _Get(bulletName, fromUnit.faction);
+        if (obj == null)
+        {
+            return null;
+        }
         obj.OnInit(position, dir, fromUnit, fromUnit.playerId, info);
         return obj;
     }
@@ -157,6 +161,10 @@ public class BulletManager
         }
 
         IBullet obj = _Get(bulletName, faction);
+        if (obj == null)
+        {
+            return null;
+        }
         obj.OnInit(position, Vector3.zero, fromUnit, playerId, info);
         return obj;
     }
@@ -174,8 +182,27 @@ public class BulletManager
             obj.transform.SetParent(m_BulletNode.transform);
         }
 
-        System.Type t = System.Type.GetType(ib.infoController.name);
+        System.Type t;
+        BulletLuaObject blo = null;
+        if (ib.infoController.name.Length > 4 && ib.infoController.name.Substring(0, 4) == "Lua_")
+        {
+            blo = new BulletLuaObject(ib.infoController.name.Substring(4));
+            if (blo.tableObject == null)
+            {
+                CibaLog.Error("BulletManager: Create lua bullet controller fail: " + ib.infoController.name);
+                return null;
+            }
+            t = System.Type.GetType(blo.bridge);
+        }
+        else
+        {
+            t = System.Type.GetType(ib.infoController.name);
+        }
         IBullet bc = (IBullet)obj.gameObject.AddComponent(t);
+        if (blo != null)
+        {
+            ((IBulletLua)bc).LuaAwake(blo);
+        }
         bc.OnNew(obj, ib, faction);
         return obj.gameObject;
     }
