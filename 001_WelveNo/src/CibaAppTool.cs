@@ -145,7 +145,7 @@ public class CibaAppTool
 				AnalyticsEvent(CibaAnalyticsServerInterface.Event_Ads_Banner_Show,index,adsName);
 			};
 			adsCallbackInfo.onInterstitialClick=(string adsName,int index)=>{
-				AnalyticsEvent(CibaAnalyticsServerInterface.Event_Ads_Banner_Click,index,adsName);
+				AnalyticsEvent(CibaAnalyticsServerInterface.Event_Ads_Interstitial_Click,index,adsName);
 			};
 			adsCallbackInfo.onInterstitialLoadFail=(string adsName,int index,string errorMsg)=>{
 				AnalyticsEvent(CibaAnalyticsServerInterface.Event_Ads_Interstitial_LoadFail,index,adsName);
@@ -160,7 +160,7 @@ public class CibaAppTool
 				AnalyticsEvent(CibaAnalyticsServerInterface.Event_Ads_RewardedVideo_Click,index,adsName);
 			};
 			adsCallbackInfo.onRewardedVideoLoadFail=(string adsName,int index,string errorMsg)=>{
-				AnalyticsEvent(CibaAnalyticsServerInterface.Event_Ads_Interstitial_LoadFail,index,adsName);
+				AnalyticsEvent(CibaAnalyticsServerInterface.Event_Ads_RewardedVideo_LoadFail,index,adsName);
 				if(_rewardedVideoLoadFail!=null){
 					_rewardedVideoLoadFail (errorMsg);
 				}
@@ -586,7 +586,7 @@ public class CibaAppTool
 		AnalyticsEvent(CibaAnalyticsServerInterface.Statistic_UserInfo,0,string.Empty,0,"userLevel",userLevel.ToString());
 	}
 	public static void AnalyticsItemUse(string itemName,int count=1){
-		AnalyticsEvent(CibaAnalyticsServerInterface.Event_Item_Use,1,itemName,0f);
+		AnalyticsEvent(CibaAnalyticsServerInterface.Event_Item_Use,count,itemName,0f);
 	}
 	
 	[System.Obsolete("Use IAPInit instead")]
