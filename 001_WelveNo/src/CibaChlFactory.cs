@@ -9,7 +9,14 @@ public class CibaChlFactory
 			List<ICibaAds> list = new List<ICibaAds>();
 			for (int i=0; i<cfg.adsClassNameList.Count; i++)
 			{
-				list.Add ((ICibaAds)Activator.CreateInstance (Type.GetType(cfg.adsClassNameList[i])));
+				try{
+					list.Add ((ICibaAds)Activator.CreateInstance (Type.GetType(cfg.adsClassNameList[i])));
+				}
+				catch (Exception e){
+					UnityEngine.Debug.LogError (e.Message);
+					UnityEngine.Debug.LogError(cfg.adsClassNameList[i] + " not created");
+					list.Add(new CibaAdsBase());
+				}
 			}
 			return list;
 		}
@@ -31,7 +38,14 @@ public class CibaChlFactory
 		try{
 			List<ICibaAnalytics> list = new List<ICibaAnalytics>();
 			for (int i=0; i<cfg.analyticsClassNameList.Count; i++){
-				list.Add((ICibaAnalytics)Activator.CreateInstance (Type.GetType(cfg.analyticsClassNameList[i])));
+				try{
+					list.Add((ICibaAnalytics)Activator.CreateInstance (Type.GetType(cfg.analyticsClassNameList[i])));
+				}
+				catch (Exception e){
+					UnityEngine.Debug.LogError (e.Message);
+					UnityEngine.Debug.LogError (cfg.analyticsClassNameList[i]+" not created");
+					list.Add(new CibaAnalyticsBase());
+				}
 			}
 			return list;
 		}
