@@ -112,7 +112,7 @@ public class CibaNetworkTime:MonoBehaviour
 
     void StartUpdateTask(bool isUpdate)
     {
-        if (inSync)
+        if (inSync && request.rspState == RspState.Waiting)
         {
             CibaLog.Debug2("CibaNetworkTime.StartUpdateTask: is already in sync", null);
             if (isUpdate == false && inAbnormalSync == false)
