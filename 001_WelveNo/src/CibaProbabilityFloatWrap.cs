@@ -31,7 +31,7 @@ public class CibaProbabilityFloatWrap
 				return 1;
 			}
 
-			return LuaDLL.luaL_throw(L, "invalid arguments to ctor method: CibaProbabilityFloat.New");
+			return New(L);
 		}
 		catch (Exception e)
 		{
