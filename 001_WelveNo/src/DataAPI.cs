@@ -279,6 +279,11 @@ internal class DataAPI
 		jsonMission.AddField("id", id);
 		jsonMission.AddField("diffcult", diffcult);
 		jsonMission.AddField("fightCount", fightCount);
+		if (!WorldData.items.AS_Cost(playerItemCost, jsonReq) || !WorldData.playerInfo.AS_FuelCost(fuelCost, jsonReq))
+		{
+			GameClient.SetClientReqDataCheckError("DataAPI: invalid data");
+			return new CibaRequestError("DataAPI: invalid data");
+		}
 		if (rewards != null)
 		{
 			for (int i = 0; i < rewards.Count; i++)
@@ -286,8 +291,6 @@ internal class DataAPI
 				rewards[i].AS_ApplyAdd(jsonReq);
 			}
 		}
-		WorldData.items.AS_Cost(playerItemCost, jsonReq);
-		WorldData.playerInfo.AS_FuelCost(fuelCost, jsonReq);
 		CibaRequest ret = GameClient.ANRequestManager.Add("mission.fastFight", jsonReq);
 		return ret;
 	}
@@ -302,6 +305,11 @@ internal class DataAPI
 		jsonMission.AddField("id", id);
 		jsonMission.AddField("diffcult", diffcult);
 		jsonMission.AddField("fightCount", fightCount);
+		if (!WorldData.items.AS_Cost(playerItemCost, jsonReq) || !WorldData.playerInfo.AS_FuelCost(fuelCost, jsonReq))
+		{
+			GameClient.SetClientReqDataCheckError("DataAPI: invalid data");
+			return new CibaRequestError("DataAPI: invalid data");
+		}
 		if (rewards != null)
 		{
 			for (int i = 0; i < rewards.Count; i++)
@@ -309,8 +317,6 @@ internal class DataAPI
 				rewards[i].AS_ApplyAdd(jsonReq);
 			}
 		}
-		WorldData.items.AS_Cost(playerItemCost, jsonReq);
-		WorldData.playerInfo.AS_FuelCost(fuelCost, jsonReq);
 
 		WorldData.cruiseFleets.AS_WinPointAdd(fleet, winPointAdd, jsonReq);
 		WorldData.cruiseFleets.AS_WinCountAdd(fleet, fightCount, jsonReq);
@@ -1024,6 +1030,10 @@ internal class DataAPI
 		{
 			WorldData.talentTech.AS_Reset(jsonReq);
 		}
+		else
+		{
+			return new CibaRequestError("DataAPI: invalid data");
+		}
 		CibaRequest ret = GameClient.ANRequestManager.Add("talentTech.reset", jsonReq);
 		return ret;
 	}
@@ -1229,7 +1239,11 @@ internal class DataAPI
 	public static CibaRequest Account_MoneyToToken(AccountChange accuntCost, PlayerItemChange itemAdd)
 	{
 		JSONObject jsonReq = GameClient.GenReqJson();
-		WorldData.account.AS_Cost(accuntCost, jsonReq);
+		if (!WorldData.account.AS_Cost(accuntCost, jsonReq))
+		{
+			GameClient.SetClientReqDataCheckError("DataAPI: invalid data");
+			return null;
+		}
 		WorldData.items.AS_Add(itemAdd, jsonReq);
 		CibaRequest ret = GameClient.ANRequestManager.Add("account.moneyToToken", jsonReq);
 		return ret;
@@ -1237,8 +1251,12 @@ internal class DataAPI
 	public static CibaRequest Account_TokenToMoney(AccountChange accuntAdd, PlayerItemChange itemCost)
 	{
 		JSONObject jsonReq = GameClient.GenReqJson();
+		if (!WorldData.items.AS_Cost(itemCost, jsonReq))
+		{
+			GameClient.SetClientReqDataCheckError("DataAPI: invalid data");
+			return null;
+		}
 		WorldData.account.AS_Add(accuntAdd, jsonReq);
-		WorldData.items.AS_Cost(itemCost, jsonReq);
 		CibaRequest ret = GameClient.ANRequestManager.Add("account.tokenToMoney", jsonReq);
 		return ret;
 	}
