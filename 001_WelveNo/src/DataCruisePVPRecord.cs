@@ -121,7 +121,7 @@ public class DataCruisePVPRecordList : List<DataCruisePVPRecord>
 
         for (int index = 0; index < this.Count; index++)
 		{
-		    if (this[index].readStateOpp_raw == VSCruisePVPRecordReadState.Notice)
+		    if (!this[index].isOffenceOrDefence && this[index].readStateOpp_raw == VSCruisePVPRecordReadState.Notice)
 		        recordIdsJson.Add(this[index].id);
 		}
 		
