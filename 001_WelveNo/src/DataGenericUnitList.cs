@@ -38,16 +38,16 @@ public class DataGenericUnitList : ICibaTPCheckable
         try
         {
             if (!data.HasField(dataTarget)) return;
-            _dict.Clear();
-            _idDict.Clear();
+            var dict = new Dictionary<string, DataGenericUnitEx>();
+            var idDict = new Dictionary<int, DataGenericUnitEx>();
             JSONObject allUnits = data[dataTarget];
             for (int i = 0; i < allUnits.Count; ++i)
             {
                 try
                 {
                     var unit = new DataGenericUnitEx(allUnits[i]);
-                    _dict.Add(unit.name, unit);
-                    _idDict.Add(unit.id, unit);
+                    dict.Add(unit.name, unit);
+                    idDict.Add(unit.id, unit);
                 }
                 catch (System.Exception ex)
                 {
@@ -55,6 +55,10 @@ public class DataGenericUnitList : ICibaTPCheckable
                     return;
                 }
             }
+            _dict.Clear();
+            _idDict.Clear();
+            foreach (var kv in dict) _dict.Add(kv.Key, kv.Value);
+            foreach (var kv in idDict) _idDict.Add(kv.Key, kv.Value);
             init = true;
         }
         catch (System.Exception ex)
