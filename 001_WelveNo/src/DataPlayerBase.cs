@@ -162,7 +162,7 @@ public class DataPlayerBase : ICibaTPCheckable
         int levelUp = 0;
 
         int exp = this.exp;
-        while (exp >= require)
+        while (exp >= require && levelUp + WorldData.playerBase.level < ConfigCommon._.PlayerBaseMaxLevel)
         {
             exp -= require;
             levelUp++;
