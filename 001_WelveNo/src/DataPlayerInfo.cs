@@ -96,7 +96,7 @@ public class DataPlayerInfo
 		fuelCostObj.AddField("oldFuelRefreshTS", fuelRefreshTimeStr);
 		
 		bool timeChange = false;
-		if (fuel==maxFuel)
+		if (fuel>=maxFuel)
 		{
 			timeChange = true;
 			fuelRefreshTime = CibaNetworkTime.time;
@@ -147,14 +147,14 @@ public class DataPlayerInfo
 		obj.AddField("oldFuel", fuel);
 		obj.AddField("oldFuelRefreshTS", fuelRefreshTimeStr);
 		
+		if (refreshTime > CibaNetworkTime.time)
+		{
+			CibaLog.Error("DataPlayerInfo.AS_FuelRefresh: time is bad"+"fuelRefreshTime="+refreshTime+"\nnetworkTime="+CibaNetworkTime.time);
+			return false;
+		}
 		fuel += fuelAdd;
 		fuelRefreshTime = refreshTime;
 		var ts = CibaDateTime.DateTimeToTimestamp(fuelRefreshTime);
-		if (refreshTime > CibaNetworkTime.time)
-		{
-			CibaLog.Error("DataPlayerInfo.AS_FuelRefresh: time is bad"+"fuelRefreshTime="+fuelRefreshTime+"\nnetworkTime="+CibaNetworkTime.time);
-			return false;
-		}
 		
 		CibaLog.Debug("DataPlayerInfo.AS_FuelRefresh"+"fuelRefreshTime="+fuelRefreshTime+"\nnetworkTime="+CibaNetworkTime.time+"\nts="+ts);
 		obj.AddField("fuelAdd", fuelAdd);
@@ -191,7 +191,7 @@ public class DataPlayerInfo
 			DateTime time;
 			if (fuel + x >= maxFuel)
 			{
-				x = maxFuel - fuel;
+				x = Math.Max(0, maxFuel - fuel);
 				time = n;
 			}
 			else
@@ -216,7 +216,7 @@ public class DataPlayerInfo
 			var fuelAddTargetTime = fuelRefreshTime.AddMinutes((double)(float)ConfigMisc._.FuelIncreaseMinutes);
 			var delta = fuelAddTargetTime.Subtract(n);
 			var time = (long)delta.TotalSeconds;
-			return (time / 60)+":"+(time % 60);
+			return (time / 60)+":"+(time % 60).ToString("00");
 		}
 		return "--:--";
 	}
