@@ -19,7 +19,7 @@ public class DataTalentTechList : ICibaTPCheckable
 	public void TP_Check()
 	{
 		techPointLeft.TP_Check();
-		techs.ForEach(i => i.TP_Check());
+		techs.ForEach(i => { if (i != null) i.TP_Check(); });
 	}
 
 	public void Check(DataPlayerBase dataPlayerBase)
@@ -44,7 +44,7 @@ public class DataTalentTechList : ICibaTPCheckable
 				{
 					techs.Add(null);
 				}
-				techs[i] = new DataTalentTech(infoTalentTech.type, 0);
+				techs[infoTalentTech.id] = new DataTalentTech(infoTalentTech.type, 0);
 			}
 
 			dirty = false;
@@ -257,6 +257,8 @@ public class DataTalentTechList : ICibaTPCheckable
 	{
 		for(int i = 0; i < techs.Count; i++)
 		{
+			if(techs[i] == null)
+				continue;
 			VSTalentTechType type = techs[i].type;
 			int level = techs[i].level;
 			if(level > 0)
