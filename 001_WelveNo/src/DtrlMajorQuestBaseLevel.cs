@@ -70,6 +70,7 @@ public class DtrlMajorQuestBaseLevel : DtrlQuest
         {
             rewardsGet.Add(RewardFactory.CreateFromQuest(data.info.rewards[i]));
         }
+        CheckBaseLevelUp();
 
         int val = data.info.paramInt + 1;
         if (val <= (int)ConfigCommon._.PlayerBaseMaxLevel)
@@ -93,7 +94,6 @@ public class DtrlMajorQuestBaseLevel : DtrlQuest
 
         string str = string.Concat(new object[] { data.info.paramInt, ",", data.progress, ",", !data.claimed ? "0" : "1" });
         DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestBaseLevel", str);
-        CheckBaseLevelUp();
         return true;
     }
 
