@@ -46,7 +46,7 @@ public abstract class Effect : MonoBehaviour {
 	public static void SetOrder(Unit unit, Renderer renderer, int orderBase) {
 		Renderer owner = unit.mainFrame.GetComponent<Renderer>();
 		renderer.sortingLayerID = owner.sortingLayerID;
-		renderer.sortingOrder = owner.sortingOrder + orderBase + owner.sortingOrder;
+		renderer.sortingOrder = owner.sortingOrder + orderBase + renderer.sortingOrder;
 	}
 	public static void SetOrder(Unit unit, GameObject goWtihrenderer, int orderBase) {
 		Renderer owner = unit.mainFrame.GetComponent<Renderer>();
@@ -55,7 +55,7 @@ public abstract class Effect : MonoBehaviour {
 			renderer = goWtihrenderer.GetComponentInChildren<Renderer>();
 
 		renderer.sortingLayerID = owner.sortingLayerID;
-		renderer.sortingOrder = owner.sortingOrder + orderBase + owner.sortingOrder;
+		renderer.sortingOrder = owner.sortingOrder + orderBase + renderer.sortingOrder;
 	}
 
 	public virtual void MC_EffectPlay() {
