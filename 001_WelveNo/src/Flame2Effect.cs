@@ -71,6 +71,16 @@ public class Flame2Effect : FlameEffectBase {
         this.durationTime = UnityEngine.Random.Range(0.4f, 0.6f);
     }
 
+    void OnDestroy() {
+        if (UnityEngine.Application.isPlaying) {
+            UnityEngine.Object.Destroy(this.coreMaterial);
+            UnityEngine.Object.Destroy(this.glowMaterial);
+        } else {
+            UnityEngine.Object.DestroyImmediate(this.coreMaterial);
+            UnityEngine.Object.DestroyImmediate(this.glowMaterial);
+        }
+    }
+
     public override void Init(UnityEngine.Color color) {
         this.spriteGlow.color = color;
         this.spriteCore.color = UnityEngine.Color.Lerp(color, UnityEngine.Color.white, coreWhiteFactor);
