@@ -49,10 +49,14 @@ public class FlashShooterFA : WeaponNormalFA
 			bool f = false;
 			for (int i = 0; i < m_myFlash.Length; i++)
 			{
-				f |= m_myFlash[i].Attack(_myUnit, attackTarget, attackInfoBuffed);
-				if (firePointEffects[0] != null)
+				if (m_myFlash[i] == null)
 				{
-					firePointEffects[0].Play();
+					continue;
+				}
+				f |= m_myFlash[i].Attack(_myUnit, attackTarget, attackInfoBuffed);
+				if (firePointEffects[i] != null)
+				{
+					firePointEffects[i].Play();
 				}
 			}
 			if (f)

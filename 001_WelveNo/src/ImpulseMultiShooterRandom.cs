@@ -76,7 +76,10 @@ public class ImpulseMultiShooterRandom : WeaponNormal
 		}
 		for (int i = 0; i < count; i++)
 		{
-			m_myImpulse[firePointIdx].Attack(_myUnit, target, attackInfoBuffed);
+			if ((bool)m_myImpulse[firePointIdx])
+			{
+				m_myImpulse[firePointIdx].Attack(_myUnit, target, attackInfoBuffed);
+			}
 			if ((bool)firePointEffects[firePointIdx])
 			{
 				firePointEffects[firePointIdx].Play();

@@ -40,7 +40,7 @@ public class ImpulseShooter : NormalShooter
 			return true;
 		}
 		Unit targetLocked = attackInfoBuffed.targetLocked;
-		if ((bool)targetLocked && targetLocked.isValid && m_myImpulse != null)
+		if ((bool)targetLocked && targetLocked.isValid && m_myImpulse != null && (bool)m_myImpulse[_curFireIdx])
 		{
 			m_myImpulse[_curFireIdx].Attack(_myUnit, targetLocked, attackInfoBuffed);
 			if ((bool)firePointEffects[_curFireIdx])

@@ -66,7 +66,10 @@ public class ImpulseShooterSalvoUniform : NormalShooter
 		{
 			int idx = (!_curDir) ? (_firePoints.Count - 1 - i) : i;
 			VSAudioPlayer.Play(VSAudio.FireLance);
-			m_myImpulse[idx].Attack(_myUnit, target, attackInfoBuffed);
+			if ((bool)m_myImpulse[idx])
+			{
+				m_myImpulse[idx].Attack(_myUnit, target, attackInfoBuffed);
+			}
 			if ((bool)firePointEffects[idx])
 			{
 				firePointEffects[idx].Play();

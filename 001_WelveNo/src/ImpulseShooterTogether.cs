@@ -40,7 +40,10 @@ public class ImpulseShooterTogether : WeaponNormal
 		{
 			for (int i = 0; i < m_myImpulse.Length; i++)
 			{
-				m_myImpulse[i].Attack(_myUnit, targetLocked, attackInfoBuffed);
+				if ((bool)m_myImpulse[i])
+				{
+					m_myImpulse[i].Attack(_myUnit, targetLocked, attackInfoBuffed);
+				}
 			}
 			for (int j = 0; j < firePointEffects.Count; j++)
 			{
