@@ -569,7 +569,10 @@ public class GameClient : MonoBehaviour
             requestData.AddField("id", dataUser.id);
         }
 
-        requestData.AddField("token", dataUser.token);
+        if (dataUser != null)
+        {
+            requestData.AddField("token", dataUser.token);
+        }
         return requestData;
     }
 
