@@ -61,6 +61,7 @@ public class HaloEffect : Effect
     public override void Play()
     {
         _inPlay = true;
+        DOTween.Kill(this);
         _renderer.enabled = true;
         _renderer.color = _color;
     }
