@@ -53,10 +53,10 @@ public class HitLinkEffect : Effect
         if (m_Timer < 0)
         {
             m_Timer += Time.deltaTime;
-            float scale = Mathf.Lerp(startScale, scaleA, startTime - m_Timer / startTime);
+            float scale = Mathf.Lerp(startScale, scaleA, (startTime + m_Timer) / startTime);
             transform.localScale = m_OrignScale * scale;
             Color color = m_Renderer.color;
-            color.a = Mathf.Lerp(startAlpha, alphaA, startTime - m_Timer / startTime);
+            color.a = Mathf.Lerp(startAlpha, alphaA, (startTime + m_Timer) / startTime);
             m_Renderer.color = color;
         }
         else
