@@ -69,7 +69,7 @@ public class ImpulseMultiShooterRandom : WeaponNormal
 	{
 		yield return new WaitForSeconds(delay);
 		int count = infoAttackCount;
-		float time = shootDuration / (float)(count - 1);
+		float time = shootDuration / (float)Mathf.Max(count - 1, 1);
 		if (time < 0.7f)
 		{
 			time = 0.7f;
