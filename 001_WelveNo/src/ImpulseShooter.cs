@@ -59,7 +59,7 @@ public class ImpulseShooter : NormalShooter
 					jrd = -jrd;
 				}
 			}
-			else
+			else if (_curFireIdx >= _firePoints.Count || _curFireIdx < 0)
 			{
 				_curFireIdx = 0;
 			}
