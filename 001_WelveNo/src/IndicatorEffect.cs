@@ -85,6 +85,7 @@ public class IndicatorEffect : Effect
     {
         if (!m_Playing)
             m_Playing = true;
+        m_Renderer.enabled = true;
     }
 
     public override void Stop()
