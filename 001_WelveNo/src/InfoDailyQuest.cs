@@ -238,12 +238,13 @@ public class InfoQuest
         }
         else if (quest == QuestType.Mission3Star)
         {
-            if (missionId % 3 == 0)
+            int descMissionId = missionId;
+            if (descMissionId % 3 == 0)
             {
-                missionId = VSUtils.GetFinalMission(missionId);
+                descMissionId = VSUtils.GetFinalMission(descMissionId);
             }
 
-            var mission = VSUtils.GetMissionIdDesc(diffcult, missionId, true);
+            var mission = VSUtils.GetMissionIdDesc(diffcult, descMissionId, true);
             return CibaLocalization.FormatSceneType(category, "Mission3Star", mission);
         }
         else if (quest == QuestType.PlayerBaseLevel)
