@@ -17,7 +17,7 @@ public class InfoPartDesign
 	[XmlAttributeAttribute]
 	public int q;
 	[XmlAttributeAttribute]
-	public int p;// potential
+	public int p = -1;// potential
 	[XmlAttributeAttribute]
 	public string a1;
 	[XmlAttributeAttribute]
