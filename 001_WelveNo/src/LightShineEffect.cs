@@ -48,7 +48,7 @@ public class LightShineEffect : Effect
 		this.color = color;
 		glow.color = CibaColor.Alpha(color, minCoreAlpha);
 		core.color = CibaColor.Alpha(Color.Lerp(color, Color.white, 0.5f), minGlowAlpha);
-		core.color = CibaColor.Alpha(Color.Lerp(color, Color.white, 0.7f), maxShineAlpha);
+		shine.color = CibaColor.Alpha(Color.Lerp(color, Color.white, 0.7f), maxShineAlpha);
 	}
 
 	private void Awake()
