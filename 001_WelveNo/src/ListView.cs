@@ -236,7 +236,9 @@ public class ListView : MonoBehaviour
 
 		// Normalised position (1,1) is the top-right, so every resize scrolls the view back to its
 		// start.
-		GetComponent< ScrollRect >().normalizedPosition = new Vector2( 1,1 );
+		ScrollRect scrollRect = GetComponent< ScrollRect >();
+		if( scrollRect != null )
+			scrollRect.normalizedPosition = new Vector2( 1,1 );
 	}
 
 	private void _ResizeVerticalContent( GameObject button )
