@@ -164,6 +164,7 @@ public class LobbyPageManager : MonoBehaviour {
 							
 							pageSwitchMask.DOFade(0, 0.5f).SetUpdate(true).OnComplete(delegate() {
 								pageSwitchMask.raycastTarget = false;
+								firstShowFlag = false;
 							});
 							
 							if (pageSceneLoadingTips != null && pageSceneLoadingTips.gameObject.activeSelf) {
