@@ -39,12 +39,12 @@ public class LobbyPageLabelButton : MonoBehaviour {
 		onClick = null;
 
 		var rectTransform = transform as RectTransform;
+		DOTween.Kill(this);
 		if (time == 0) {
 			rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, -_height);
 			return;
 		}
 		
-		DOTween.Kill(this);
 		rectTransform.DOAnchorPosY(-_height, time).SetUpdate(true).SetId<Tweener>(this).SetDelay(delay);
 	}
 

@@ -68,6 +68,7 @@ public class LobbySideButtonMainPanel : MonoBehaviour
 
         if (time == 0)
         {
+            gridPanel.DOKill();
             gridPanel.anchoredPosition = new Vector2(orignX + 500f, gridPanel.anchoredPosition.y);
             return;
         }
