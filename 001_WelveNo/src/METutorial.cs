@@ -339,6 +339,7 @@ class METutorial : MissionEvent
             _timer -= Time.deltaTime;
             if (_timer <= 0)
             {
+                _state++;
                 VSSetting.tutorialBattle = false;
                 VSProgressSetting.instance.firstPlay = false;
                 VSProgressSetting.Save();
