@@ -13,7 +13,7 @@ class MEWaves : MissionEvent
     protected float interval = 30;
     protected float delay = 10;
 
-    protected bool showMsg = false;
+    protected bool showMsg = true;
 
     protected List<DataGenericUnit> info = new List<DataGenericUnit>();
 
