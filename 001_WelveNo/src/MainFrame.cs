@@ -91,6 +91,8 @@ public class MainFrame : PartImp
                         mf.speed = mf.engine.moveSpeedBuffed;
 
                         mf.flameCtrl.Start(FlameCtrl.ID.Flame);
+                        mf.flameCtrl.Stop(FlameCtrl.ID.Turn1);
+                        mf.flameCtrl.Stop(FlameCtrl.ID.Turn2);
                         mf.velocity = mf.speed * dir.normalized;
                     }
                     else
@@ -277,14 +279,14 @@ public class MainFrame : PartImp
 
         public override void OnEndTeleport(MainFrame mf, Vector3 pos, Vector3 face)
         {
-            controller.enabled = true;
+            controller.enabled = blockEnable;
             controller.Teleport(pos);
             base.OnEndTeleport(mf, pos, face);
         }
 
         public override void OnReset(MainFrame mf, Vector3 pos, float face)
         {
-            controller.enabled = true;
+            controller.enabled = blockEnable;
             controller.Teleport(pos);
             base.OnReset(mf, pos, face);
         }
@@ -701,13 +703,13 @@ public class MainFrame : PartImp
         {
             if (_simpleUnit)
             {
-                m_myUnit.RegMove(Move, false);
+                m_myUnit.RegMoveTo(MoveTo, false);
                 m_myUnit.RegFaceTo(FaceTo, false);
                 m_myUnit.RegAimTarget(AimTarget, false);
             }
             else
             {
-                m_myUnit.RegMove(Move, false);
+                m_myUnit.RegMoveTo(MoveTo, false);
                 m_myUnit.RegFaceTo(FaceTo, false);
             }
         }
@@ -748,6 +750,7 @@ public class MainFrame : PartImp
 
     public void MC_CalAttributeAtUnit(XmlDocument doc)
     {
+        _simpleUnit = true;
         m_myUnit = GetComponent<Unit>();
         var part = GetComponent<Part>();
 
