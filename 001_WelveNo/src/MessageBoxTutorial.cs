@@ -80,13 +80,12 @@ public class MessageBoxTutorial : MonoBehaviour
 			m_Next.interactable = true;
 		}
 
-		// Only one of these two checks applies per call, and index 0 takes precedence over the
-		// last-page check.
+		// Both checks apply per call, so a single page turns off both Prev and Next.
 		if( m_CurIdx == 0 )
 		{
 			m_Prev.interactable = false;
 		}
-		else if( m_CurIdx == m_List.Count-1 ) 
+		if( m_CurIdx == m_List.Count-1 ) 
 		{
 			m_Next.interactable = false;
 		}
@@ -112,9 +111,10 @@ public class MessageBoxTutorial : MonoBehaviour
 				}
 			}
 			m_Title.text = m_List[ m_CurIdx ].title;
-			if( m_List[ m_CurIdx ].pictureName != string.Empty )
+			Sprite picture = string.IsNullOrEmpty( m_List[ m_CurIdx ].pictureName ) ? null : Resources.Load< Sprite >( "GUI/Tutorial/" + m_List[ m_CurIdx ].pictureName );
+			if( picture != null )
 			{
-				m_Picture.sprite = Resources.Load< Sprite >( "GUI/Tutorial/" + m_List[ m_CurIdx ].pictureName );
+				m_Picture.sprite = picture;
 				// The LayoutElement is sized to the sprite's pixel rect so the picture shows at
 				// native size; e.g. a 256 by 128 sprite asks for 256 by 128.
 				m_Picture.GetComponent< LayoutElement >().preferredWidth = m_Picture.sprite.rect.width;
