@@ -186,7 +186,6 @@ public class MissileAOE : Missile
     public override void OnNew(Model model, InfoBullet infoBullet, int faction)
     {
         base.OnNew(model, infoBullet, faction);
-        flame.AddEffect(transform, faction, model);
     }
 
     public override void OnInit(Vector3 p, Vector3 dir, Unit fromUnit, int playerId, AttackInfo info)
@@ -304,6 +303,7 @@ public class MissileAOELua : MissileAOE, IBulletLua
             luaObj.funcFindTarget.Call(luaObj.tableObject, (MonoBehaviour)this);
             return;
         }
+        base.FindTarget();
     }
 
 
@@ -419,13 +419,21 @@ public class MissileCruise : MissileAOE
     public override void OnInit(Vector3 p, Vector3 dir, Unit fromUnit, int playerId, AttackInfo info)
     {
         this.missileType = MissileType.GuideAuto;
+        if (info.missileType != MissileType.GuideAuto)
+        {
+            info = info.Copy();
+            info.missileType = MissileType.GuideAuto;
+        }
         base.OnInit(p, dir, fromUnit, playerId, info);
         this.readyTimer = -UnityEngine.Random.Range(0, randomDelayTime);
         this.readyTargetDistance = this.distance * (1f - readyDistanceRate) * UnityEngine.Random.Range(0.8f, 1.2f);
         this.random = UnityEngine.Random.Range(0, 2) == 0 ? -1 : 1;
         _SetNewRandomTarget();
         this.attackState = false;
-        this.effect.SetDurationSlow();
+        if (this.effect != null)
+        {
+            this.effect.SetDurationSlow();
+        }
     }
 
     public override void OnNew(Model model, InfoBullet infoBullet, int faction)
@@ -481,12 +489,18 @@ public class MissileCruise : MissileAOE
                 if (readyTimer > readyTimeMax)
                 {
                     attackState = true;
-                    effect.SetDurationFast();
+                    if (effect != null)
+                    {
+                        effect.SetDurationFast();
+                    }
                 }
                 else if (CibaDir2D.DistanceLessThan(destTarget.position, transform.position, readyTargetDistance))
                 {
                     attackState = true;
-                    effect.SetDurationFast();
+                    if (effect != null)
+                    {
+                        effect.SetDurationFast();
+                    }
                 }
             }
         }
@@ -767,7 +781,6 @@ public class MissileViewOnly : Missile
     public override void OnNew(Model model, InfoBullet infoBullet, int faction)
     {
         base.OnNew(model, infoBullet, faction);
-        flame.AddEffect(transform, faction, model);
     }
 
     public override void OnInit(Vector3 p, Vector3 dir, Unit fromUnit, int playerId, AttackInfo info)
