@@ -22,6 +22,7 @@ public class Model : MonoBehaviour
 
     private Dictionary<string, Transform> _points = new Dictionary<string, Transform>();
     private Dictionary<string, List<Transform>> _pointLists = new Dictionary<string, List<Transform>>();
+    private Dictionary<string, Transform> _effectPoints = new Dictionary<string, Transform>();
 
     private SpriteAnim[] spriteAnims;
     protected Dictionary<string, Effect> effectPlays = new Dictionary<string, Effect>();
@@ -187,7 +188,7 @@ public class Model : MonoBehaviour
     public Transform FindPoint_Effect(string name)
     {
         Transform trans;
-        if (_points.TryGetValue(name, out trans))
+        if (_effectPoints.TryGetValue(name, out trans))
         {
             return trans;
         }
@@ -199,7 +200,7 @@ public class Model : MonoBehaviour
                 trans = effectDefaultNode;
             }
 
-            _points.Add(name, trans);
+            _effectPoints.Add(name, trans);
 
             return trans;
         }
