@@ -50,7 +50,7 @@ public class MultiShooterSequence : WeaponNormal
 			{
 				for (int k = _firePoints.Count - 1; k >= 0; k--)
 				{
-					StartCoroutine(_FireSalvoUniform(interval * (float)k, k));
+					StartCoroutine(_FireSalvoUniform(interval * (float)(_firePoints.Count - 1 - k), k));
 				}
 			}
 			order = !order;
