@@ -22,6 +22,7 @@ public class MultiShooterTogetherRandom : WeaponNormal
 		shootDuration = CibaXmlUtils.ReadAttrFloat(infoNode, "shootDuration", shootDuration);
 		shootPointSpace = CibaXmlUtils.ReadAttrFloat(infoNode, "shootPointSpace", shootPointSpace);
 		shootPointAngleSpace = CibaXmlUtils.ReadAttrFloat(infoNode, "shootPointAngleSpace", shootPointAngleSpace);
+		shootTimeAvoidOverlap = CibaXmlUtils.ReadAttrBool(infoNode, "shootTimeAvoidOverlap", shootTimeAvoidOverlap);
 	}
 
 	protected override bool FireImp()
