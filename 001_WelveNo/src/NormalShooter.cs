@@ -49,7 +49,7 @@ public class NormalShooter : WeaponNormal
 			}
 			else
 			{
-				_curFireIdx = 0;
+				_curFireIdx %= _firePoints.Count;
 			}
 		}
 		return true;

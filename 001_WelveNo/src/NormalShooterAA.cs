@@ -49,7 +49,7 @@ public class NormalShooterAA : WeaponNormalAA
 			}
 			else
 			{
-				_curFireIdx = 0;
+				_curFireIdx %= _firePoints.Count;
 			}
 		}
 		return true;

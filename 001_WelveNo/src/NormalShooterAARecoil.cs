@@ -71,7 +71,7 @@ public class NormalShooterAARecoil : WeaponNormalAA
 			}
 			else
 			{
-				_curFireIdx = 0;
+				_curFireIdx %= _firePoints.Count;
 			}
 		}
 		return true;

@@ -37,7 +37,7 @@ public class NormalShooterDouble : NormalShooter
 			}
 			else
 			{
-				_curFireIdx = 0;
+				_curFireIdx %= _firePoints.Count;
 			}
 		}
 		return true;

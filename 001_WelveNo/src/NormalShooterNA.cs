@@ -55,7 +55,7 @@ public class NormalShooterNA : WeaponNormalNA
 			}
 			else
 			{
-				_curFireIdx = 0;
+				_curFireIdx %= _firePoints.Count;
 			}
 		}
 		return true;
