@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class EffectStyle
 {
@@ -102,7 +103,7 @@ public class DefineEffectStyle
 
 					if (item.HasAttribute("scale"))
 					{
-						o.scale = float.Parse(item.GetAttribute("scale"));
+						o.scale = float.Parse(item.GetAttribute("scale"), CultureInfo.InvariantCulture);
 					}
 					if(item.HasAttribute("color"))
 					{
@@ -148,14 +149,14 @@ public class DefineEffectStyle
 					string path = item.GetAttribute("value");
 					if("NONE" == path || string.Empty == path)
 					{
-						effectStyleDict.Add(item.Name, o);
+						effectStyleDict[item.Name] = o;
 						continue;
 					}
 					o.protoType = InfoModel.LoadModelType(path);
 
 					if (item.HasAttribute("scale"))
 					{
-						o.scale = float.Parse(item.GetAttribute("scale"));
+						o.scale = float.Parse(item.GetAttribute("scale"), CultureInfo.InvariantCulture);
 					}
 					if(item.HasAttribute("color"))
 					{

@@ -517,9 +517,7 @@ public class VSUtils
     {
         if (e != null && e.HasAttribute(name))
         {
-            // float.Parse uses the current culture, so the decimal separator it accepts depends on
-            // the machine's settings.
-            return float.Parse(e.GetAttribute(name));
+            return float.Parse(e.GetAttribute(name), System.Globalization.CultureInfo.InvariantCulture);
         }
         return defaultValue;
     }

@@ -707,7 +707,7 @@ public static class CibaXmlUtils
     public static float ReadAttrFloat(this XmlElement e, string name, float defaultValue = 0)
     {
         if (e != null && e.HasAttribute(name) == true)
-            return float.Parse(e.GetAttribute(name));
+            return float.Parse(e.GetAttribute(name), System.Globalization.CultureInfo.InvariantCulture);
 
         return defaultValue;
     }
