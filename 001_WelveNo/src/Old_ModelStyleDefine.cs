@@ -79,7 +79,7 @@ public class DefineModelStyle
 
 						if (item.HasAttribute("scale"))
 						{
-							o.scale = float.Parse(item.GetAttribute("scale"));
+							o.scale = float.Parse(item.GetAttribute("scale"), System.Globalization.CultureInfo.InvariantCulture);
 						}
 						if(item.HasAttribute("skin"))
 						{
