@@ -257,7 +257,7 @@ public class PartAttributeFloat : PartAttribute
     }
     public virtual string GetAddText()
     {
-        return AttributeValueFmt.FloatAddOnly(total);
+        return AttributeValueFmt.FloatAddOnly(char_ + sp + sub);
     }
     public void LoadBase(Part part, XmlElement e_base, XmlElement e_levelup, float baseDefault = 0)
     {
@@ -351,7 +351,7 @@ public class PartAttributeFloat3	 : PartAttributeFloat
     }
     public override string GetAddText()
     {
-        return AttributeValueFmt.Float3AddOnly(total);
+        return AttributeValueFmt.Float3AddOnly(char_ + sp + sub);
     }
     public override void SumChar(float maxValue)
     {
@@ -381,7 +381,7 @@ public class PartAttributeFloat2 : PartAttributeFloat
     }
     public override string GetAddText()
     {
-        return AttributeValueFmt.Float2AddOnly(total);
+        return AttributeValueFmt.Float2AddOnly(char_ + sp + sub);
     }
     public override void SumChar(float maxValue)
     {
@@ -762,7 +762,7 @@ public class PartAttributePercentArrayAnti : PartAttributePercentArray
             }
 
             var sss = AttributeValueFmt.Float(GetTotal(i)) + "," + AttributeValueFmt.Float(charArray[i]);
-            if (sss == s0)
+            if (i <= 4 && sss == s0)
             {
                 continue;
             }
