@@ -143,6 +143,9 @@ public class PartDefine
         }
 
 		//专门为继承Part进行初始化，一定需要放到最后
+		bool appended = true;
+		for (int pass = 0; appended; pass++) {
+		appended = false;
 		foreach (KeyValuePair<string, XmlDocument> pair in m_Dict) {
 				XmlElement parent = (XmlElement)pair.Value.SelectSingleNode("Part/Parent");
 				if (parent == null) {
@@ -150,7 +153,7 @@ public class PartDefine
 				}
 				string parentName = CibaXmlUtils.ReadAttrStr(parent, "name", string.Empty);
 				if (parentName == string.Empty || !PartDefine.Exists(parentName)) {
-						Debug.LogError("Part.Load: part has parentPart,but cannot found it: " + pair.Key + ", parent=" + parentName);
+						if (pass == 0) Debug.LogError("Part.Load: part has parentPart,but cannot found it: " + pair.Key + ", parent=" + parentName);
 						continue;
 				}
 				XmlNode curPart = pair.Value.SelectSingleNode("Part");
@@ -161,9 +164,11 @@ public class PartDefine
 								XmlElement parentNode = (XmlElement)parentPart.SelectSingleNode(nodeDerive[i]);
 								if (parentNode != null) {
 										curPart.AppendChild(pair.Value.ImportNode(parentNode, true));
+										appended = true;
 								}
 						}
 				}
+		}
 		}
     }
 
