@@ -192,6 +192,18 @@ public class PartGridButton : MonoBehaviour
 						imageDisableSelect.gameObject.SetActive(true);
 					}
 				}
+				else
+				{
+					imageDisableSelect.DOKill();
+					if (fade)
+					{
+						imageDisableSelect.DOFade(0.7f, 0.15f).SetUpdate(true);
+					}
+					else
+					{
+						imageDisableSelect.color = CibaColor.Alpha(imageDisableSelect.color, 0.7f);
+					}
+				}
 
 			}
 			else if (imageDisableSelect.gameObject.activeSelf == true)
