@@ -230,7 +230,7 @@ public class PartGridDragButton : MonoBehaviour, IPointerClickHandler, IDragHand
 
 	public void OnDrag(PointerEventData eventData)
 	{
-		if (_partData.sub == PartSub.MainFrame)
+		if (_partData == null || _partData.sub == PartSub.MainFrame)
 		{
 			eventData.dragging = false;
 			return;
