@@ -211,6 +211,7 @@ public class PartInfoPanel : MonoBehaviour
 
             DOVirtual.DelayedCall(0.1f, () =>
             {
+                if (_part == null) return;
                 textLevel.text = _part.level + string.Empty;
                 textLevelAdd.text = AttributeValueFmt.IntAddOnly(_part.levelAdd);
             }, true);
@@ -221,6 +222,7 @@ public class PartInfoPanel : MonoBehaviour
 			textLevel.text = _part.level + string.Empty;
 			textLevelAdd.text = AttributeValueFmt.IntAddOnly(_part.levelAdd);
         }
+        _oldLevel = _part.level;
         
 		if ( textSellPrice != null) {
 			if ((_flag & PartInfoShowFlag.Sell) > 0) {
@@ -396,6 +398,7 @@ public class PartInfoPanel : MonoBehaviour
         _player = WorldData.player;
 
         this._showPartGrid = true;
+        this._flag = PartInfoShowFlag.None;
 
 
         if (_partData.installOn > 0)
