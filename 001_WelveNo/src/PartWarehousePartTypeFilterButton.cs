@@ -29,10 +29,7 @@ public class PartWarehousePartTypeFilterButton : MonoBehaviour
         _view = view;
         enableFilter = enable;
 
-        if (!enableFilter)
-        {
-            _button.interactable = false;
-        }
+        _button.interactable = enableFilter;
 
         UpdateState();
     }
