@@ -31,6 +31,8 @@ public class PartWarehouseSelectMsgBox : CibaModalDialog
         shown = true;
 
         DOTween.Kill(this);
+        mainPanel.transform.DOKill();
+        GetComponent<Image>().DOKill();
         mainPanel.transform.localPosition = new Vector3(0, mainPanel.transform.localPosition.y, 0);
         mainPanel.transform.DOLocalMoveX(-1080, 0.25f).From().SetUpdate(true);
 
@@ -45,6 +47,8 @@ public class PartWarehouseSelectMsgBox : CibaModalDialog
 
 
         DOTween.Kill(this);
+        mainPanel.transform.DOKill();
+        GetComponent<Image>().DOKill();
         mainPanel.transform.localPosition = new Vector3(0, mainPanel.transform.localPosition.y, 0);
         mainPanel.transform.DOLocalMoveX(1080, 0.25f).SetUpdate(true).OnComplete(delegate ()
         {
