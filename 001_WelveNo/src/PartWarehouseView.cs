@@ -307,7 +307,7 @@ public class PartWarehouseView : CibaPageGridView
                 }
             }
 
-            if (lastIndex > 0)
+            if (lastIndex >= 0)
             {
                 SelectPage(lastIndex / itemCountPerPage);
             }
