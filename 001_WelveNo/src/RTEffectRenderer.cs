@@ -5,6 +5,7 @@ public class RTEffectRenderer: MonoBehaviour
 	public bool alphaBreath = false;
 	public RenderTexture m_RT;
 	private Material m_Material;
+	private Mesh m_Mesh;
 
 	public static RTEffectRenderer FindOrCreate(Unit target, RTEffectType type)
 	{
@@ -52,6 +53,7 @@ public class RTEffectRenderer: MonoBehaviour
 		MeshRenderer mr = gameObject.AddComponent<MeshRenderer>();
 		
 		Mesh mesh = mf.mesh;
+		m_Mesh = mesh;
 		
 		int QuadsCount = 1;
 		int[] quadtriangles = new int[QuadsCount * 6];
@@ -105,6 +107,8 @@ public class RTEffectRenderer: MonoBehaviour
 	void OnDestroy()
 	{
 		GameObject.DestroyImmediate(m_Material);
+		if (m_Mesh != null)
+			GameObject.DestroyImmediate(m_Mesh);
 		m_RT.Release();
 	}
 
