@@ -74,6 +74,8 @@ public class RVO2DPathAI : MonoBehaviour
             return;
         }
 
+        if (!inMovig) return;
+
         vectorPath = p.vectorPath;
         currentWaypointIndex = 1;
 
