@@ -258,12 +258,12 @@ public class RangeFlamer : MonoBehaviour, IBullet
 		colorBySpeed.color = Color.red;
 		if (m_myUnit.faction == 1)
 		{
-			m_PS.transform.rotation = Quaternion.Euler(0, m_myUnit.transform.rotation.y, 33);
+			m_PS.transform.rotation = Quaternion.Euler(0, m_myUnit.transform.eulerAngles.y, 33);
 		}
 		else
 		{
 			m_PS.transform.rotation =
-				Quaternion.Euler(180, m_myUnit.transform.rotation.y, 33);
+				Quaternion.Euler(180, m_myUnit.transform.eulerAngles.y, 33);
 		}
 	}
 	public void ReChangeFlame()
@@ -275,12 +275,12 @@ public class RangeFlamer : MonoBehaviour, IBullet
 		emission.rateOverTime = 300;
 		if (m_myUnit.faction == 1)
 		{
-			m_PS.transform.rotation = Quaternion.Euler(0, m_myUnit.transform.rotation.y, 60);
+			m_PS.transform.rotation = Quaternion.Euler(0, m_myUnit.transform.eulerAngles.y, 60);
 		}
 		else
 		{
 			m_PS.transform.rotation =
-				Quaternion.Euler(180, -m_myUnit.transform.rotation.y, 60);
+				Quaternion.Euler(180, -m_myUnit.transform.eulerAngles.y, 60);
 		}
 		colorBySpeed.enabled = false;
 	}
