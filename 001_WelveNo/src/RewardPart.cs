@@ -67,7 +67,7 @@ public class RewardPart : RewardBase {
             this.mode = RewardPartMode.Data;
             this.dataPart = data;
             this._name.value = data.name;
-            this._quality.value = quality;
+            this._quality.value = data.quality;
             this.cLevel = 0;
             this._amount.value = 1;
             _GenInfo();
