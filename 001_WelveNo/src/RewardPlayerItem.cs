@@ -1,7 +1,7 @@
 public class RewardPlayerItem : RewardBase {
 
         public RewardPlayerItem(string name, int count, int quality = -1) {
-            this.Init(name, count);
+            this.Init(name, count, quality);
         }
 
         public RewardPlayerItem() : base() {
