@@ -145,7 +145,7 @@ public class Shield : MonoBehaviour
         {
             shieldRadiusX = shieldRadiusY;
         }
-        transform.localScale = new Vector3(shieldRadiusX, shieldRadiusX);
+        transform.localScale = new Vector3(shieldRadiusX, shieldRadiusY);
         transform.SetParent(u.transform);
         transform.localPosition = new Vector3(shieldOffsetX, shieldOffsetY);
         transform.localEulerAngles = Vector3.zero;
@@ -293,7 +293,7 @@ public class Shield : MonoBehaviour
         {
             return;
         }
-        gameObject.transform.eulerAngles = Vector3.one;
+        gameObject.transform.eulerAngles = Vector3.zero;
         if (inRepiar)
         {
             m_RTimer -= Time.deltaTime;
