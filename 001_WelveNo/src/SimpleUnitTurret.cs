@@ -40,9 +40,15 @@ public class SimpleUnitTurret : SimpleUnit
             int commonTurretGetSkillPoint = VSWorldData.talentTech.GetTech(VSTalentTechType.CommonTurretGetSkillPoint);
             if (commonTurretGetSkillPoint > 0 && unitKilled != null)
             {
-                var battle = VS2BattleMain.instance;
-                if (battle != null)
+                if (VSUnitConfigDefine.Has(unitKilled.unitName))
                 {
+                    skillPoinGetCounter -= VSUnitConfigDefine.Get(unitKilled.unitName).buildPoint;
+                }
+
+                var battle = VS2BattleMain.instance;
+                if (battle != null && skillPoinGetCounter <= 0)
+                {
+                    skillPoinGetCounter = UnityEngine.Random.Range(3, 6);
                     battle.player0Building.skillPoint += 1;
                     string t = CibaLocalization.FormatScene("ItemSkillPoint", 1);
                     BattleTextPopManager.Draw(t, Color.white, unitKilled.transform.position, true, -1f);
