@@ -130,7 +130,7 @@ public class SkillBossAutoShooter : Skill {
 
         //初始化技能参数
         {
-            fireRate = attr.Get("fireRate", 0f);
+            fireRate = attr.Get("fireRate", fireRate);
             flyerTypeName = attr.info.GetStr("bullet", flyerTypeName);
         }
 
