@@ -64,7 +64,7 @@ public class SkillBossFlash : Skill {
         }
         if (findOtherAttackTarget) { //存在没有被攻击的单位
             foreach (var u in units) {
-                if (u == null) {
+                if (u == null || u.unit == null || !u.unit.isValid) {
                     continue;
                 }
                 float deltaY = Mathf.Abs(u.transform.position.y - unit.transform.position.y);
