@@ -39,7 +39,7 @@ public class SkillBossGuideMissile : Skill {
                     BulletManager.CreateBullet(flyerTypeName, firePoints[i].up, pos, unit, info);
                 }
             } else {
-                float time = duration / (firePoints.Count - 1);
+                float time = duration / Mathf.Max(1, firePoints.Count - 1);
                 for (int i = 0; i < firePoints.Count; ++i) {
                     VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles(time, i));
                 }
@@ -52,14 +52,14 @@ public class SkillBossGuideMissile : Skill {
                     Vector3 pos = firePoints2[i].position;
                     info.bulletDistance *= UnityEngine.Random.Range(0.8f, 1.2f);
                     float angle3 = info.bulletRotateSpeed * 0.8f;
-                    float angle4 = info.bulletRotateSpeed * 0.4f / firePoints.Count;
+                    float angle4 = info.bulletRotateSpeed * 0.4f / firePoints2.Count;
                     if (angleDiff) {
                         info.bulletRotateSpeed = angle3 + angle4 * i;
                     }
                     BulletManager.CreateBullet(flyerTypeName, firePoints2[i].up, pos, unit, info);
                 }
             } else {
-                float time2 = duration / (firePoints2.Count - 1);
+                float time2 = duration / Mathf.Max(1, firePoints2.Count - 1);
                 for (int i = 0; i < firePoints2.Count; ++i) {
                     VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles2(time2, i));
                 }
@@ -89,7 +89,7 @@ public class SkillBossGuideMissile : Skill {
             Vector3 pos = firePoints2[idx].position;
             info.bulletDistance *= UnityEngine.Random.Range(0.8f, 1.2f);
             float angle1 = info.bulletRotateSpeed * 0.8f;
-            float angle2 = info.bulletRotateSpeed * 0.4f / firePoints.Count;
+            float angle2 = info.bulletRotateSpeed * 0.4f / firePoints2.Count;
             if (angleDiff) {
                 info.bulletRotateSpeed = angle1 + angle2 * idx;
             }
