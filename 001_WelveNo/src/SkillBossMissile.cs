@@ -52,7 +52,7 @@ public class SkillBossMissile : Skill
             }
             else
             {
-                float       time    = duration/(firePoints.Count-1);
+                float       time    = duration/Mathf.Max(1, firePoints.Count-1);
 
                 for ( int i = 0; i < firePoints.Count; i++)
                 {
@@ -85,7 +85,7 @@ public class SkillBossMissile : Skill
             }
             else
             {
-                float       time    = duration/(firePoints2.Count-1);
+                float       time    = duration/Mathf.Max(1, firePoints2.Count-1);
 
                 for ( int i = 0; i < firePoints2.Count; i++)
                 {
