@@ -25,7 +25,7 @@ public class SkillBossMissileSector : Skill
     {
         for ( int k = 0; k < firePoints.Count; k++)
         {
-            float       cirleTime       = duration/(circleCount-1);
+            float       cirleTime       = duration/Mathf.Max(1, circleCount-1);
             
             for ( int j = 0; j < circleCount; j++)
             {
@@ -40,12 +40,12 @@ public class SkillBossMissileSector : Skill
     IEnumerator _CreateOneMissiles (Transform firePoint, float time, int circle, int idx)
     {
         AttackInfo info         = attackInfo.Copy();
-        float       cirleTime   = duration/(circleCount-1);
+        float       cirleTime   = duration/Mathf.Max(1, circleCount-1);
         yield return new WaitForSeconds( UnityEngine.Random.Range(time,time+0.25f*cirleTime));
 
         if (unit != null)
         {
-            Vector3 pos = firePoint.transform.position + new Vector3( -200 + 400/(attackCount-1)*idx, 0f, 0f);
+            Vector3 pos = firePoint.transform.position + new Vector3( -200f + 400f/Mathf.Max(1, attackCount-1)*idx, 0f, 0f);
 
             info.bulletDistance *= UnityEngine.Random.Range(0.8f, 1.2f);
             
