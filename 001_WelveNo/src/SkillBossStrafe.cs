@@ -50,7 +50,7 @@ public class SkillBossStrafe : Skill
     {
         for ( int k = 0; k < firePoints.Count; k++)
         {
-            float       angle       = 90 / (attackCount-1);
+            float       angle       = 90f / Mathf.Max(attackCount-1, 1);
             float       count       = VSUtils.DirToAngle(firePoints[k].up);
             for ( int i = 0; i < attackCount; i++)
             {
@@ -68,7 +68,7 @@ public class SkillBossStrafe : Skill
                 
                 float   angle2      = count-45+angle*idx;
                 
-                VSBattle.monoInstance.StartCoroutine( _FireOne( duration/(attackCount-1)*i, firePoints[k], idx, VSUtils.AngleToDir(angle2)));
+                VSBattle.monoInstance.StartCoroutine( _FireOne( duration/Mathf.Max(attackCount-1, 1)*i, firePoints[k], idx, VSUtils.AngleToDir(angle2)));
             }
         }
 
@@ -80,7 +80,7 @@ public class SkillBossStrafe : Skill
         yield return new WaitForSeconds(time);
         if (unit != null && t != null)
         {
-            float       length      = 160 / (attackCount-1);
+            float       length      = 160f / Mathf.Max(attackCount-1, 1);
             Vector3     pos         = t.position + t.right*(80 - idx*length);
             BulletManager.CreateBullet( flyerTypeName, dir, pos, unit, attackInfo);
         }
