@@ -63,6 +63,7 @@ public class SkillEngineTearer : Skill
 
         if ( _detectTimer > 0f)
         {
+            _detectTimer -= Time.deltaTime;
             return null;
         }
 
