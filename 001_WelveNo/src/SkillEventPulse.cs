@@ -12,7 +12,7 @@ public class SkillEventPulse : Skill
 			{
 				VSBattle.chlUnits[0][i].ForEach(delegate(VSUnitAI u)
 				{
-					u.unit.curHp -= u.unit.hp / 100 * 25;
+					u.unit.curHp -= u.unit.hp * 25 / 100;
 				});
 			}
 			for (int j = 0; j < 3; j++)
