@@ -4,7 +4,7 @@ public class SkillEventRay : Skill
 {
 	private void OnUnitCreated(Unit unit, int channel)
 	{
-		unit.curHp -= unit.hp / 100 * 60;
+		unit.curHp -= unit.hp * 60 / 100;
 	}
 
 	protected override void OnStartCast()
