@@ -8,14 +8,14 @@ public class SkillEventSuperStar : Skill
 		{
 			VSBattle.chlUnits[0][i].ForEach(delegate(VSUnitAI u)
 			{
-				u.unit.curHp -= u.unit.hp / 100 * 99;
+				u.unit.curHp -= u.unit.hp * 99 / 100;
 			});
 		}
 		for (int j = 0; j < 3; j++)
 		{
 			VSBattle.chlUnits[1][j].ForEach(delegate(VSUnitAI u)
 			{
-				u.unit.curHp -= u.unit.hp / 100 * 99;
+				u.unit.curHp -= u.unit.hp * 99 / 100;
 			});
 		}
 	}
