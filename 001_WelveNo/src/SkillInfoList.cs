@@ -94,7 +94,9 @@ public class SkillInfoList {
 
 	public void LoadXml_Quality(XmlElement skillsNode, DataPart dataPart, Part part) {
 		if (skillsNode == null) return;
-		foreach (XmlElement node in skillsNode.ChildNodes) {
+		foreach (XmlNode child in skillsNode.ChildNodes) {
+			var node = child as XmlElement;
+			if (node == null) continue;
 			int skillQuality;
 			if (node.Name == "Skill" && dataPart.QualityTest(dataPart.name, CibaXmlUtils.ReadAttrStr(node, "quality", "0"),out skillQuality)) {
 				Add(CibaXmlUtils.ReadAttrStr(node, "name", string.Empty),
