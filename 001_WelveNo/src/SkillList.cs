@@ -119,6 +119,8 @@ public class SkillList {
 					float cLevel = skills[i].genericLevel;
 					float sLevel = skillInfo.genericLevel;
 					if (cLevel < sLevel) {
+						skills[i].Free();
+						skills[i].Delete();
 						skills.RemoveAt(i);
 					} else {
 						flag = true;
