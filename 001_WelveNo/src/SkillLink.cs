@@ -113,7 +113,7 @@ public class SkillLink : Skill
 			}
 			if (__tempNeedMedic.Count > 0)
 			{
-				__tempNeedMedic.Sort((UnitAndDis x, UnitAndDis y) => (!(x.dis <= y.dis)) ? 1 : (-1));
+				__tempNeedMedic.Sort((UnitAndDis x, UnitAndDis y) => x.dis.CompareTo(y.dis));
 				foreach (MedicLink link2 in links)
 				{
 					if (!link2.inMedic)
@@ -142,7 +142,7 @@ public class SkillLink : Skill
 			}
 			if (num2 > 0 && __tempCanLink.Count > 0)
 			{
-				__tempCanLink.Sort((UnitAndDis x, UnitAndDis y) => (x.unit.position.y < y.unit.position.y) ? 1 : (-1));
+				__tempCanLink.Sort((UnitAndDis x, UnitAndDis y) => y.unit.position.y.CompareTo(x.unit.position.y));
 				foreach (MedicLink link4 in links)
 				{
 					if (!link4.inLink)

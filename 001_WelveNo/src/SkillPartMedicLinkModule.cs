@@ -111,7 +111,7 @@ public class SkillPartMedicLinkModule : Skill
 			}
 			if (__tempNeedMedic.Count > 0)
 			{
-				__tempNeedMedic.Sort((UnitAndDis x, UnitAndDis y) => (!(x.dis > y.dis)) ? (-1) : 1);
+				__tempNeedMedic.Sort((UnitAndDis x, UnitAndDis y) => x.dis.CompareTo(y.dis));
 				foreach (MedicLink link2 in links)
 				{
 					if (link2.inMedic)
@@ -143,7 +143,7 @@ public class SkillPartMedicLinkModule : Skill
 			{
 				return;
 			}
-			__tempCanLink.Sort((UnitAndDis x, UnitAndDis y) => (!(x.unit.position.y < y.unit.position.y)) ? (-1) : 1);
+			__tempCanLink.Sort((UnitAndDis x, UnitAndDis y) => y.unit.position.y.CompareTo(x.unit.position.y));
 			foreach (MedicLink link4 in links)
 			{
 				if (!link4.inLink)
