@@ -49,7 +49,7 @@ public class SkillStone : Skill
 			}
 			return;
 		}
-		float interval = this.duration / (float)(firePoints.Count - 1);
+		float interval = this.duration / (float)Mathf.Max(1, firePoints.Count - 1);
 		for (int j = 0; j < firePoints.Count; j++)
 		{
 			VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles(interval, j));
