@@ -10,6 +10,7 @@ public class SlotRangeShow : MonoBehaviour
 
     private bool _inShow;
     private bool _startShow;
+    private Mesh m_Mesh;
 
     public SlotRangeShow()
     {
@@ -22,8 +23,14 @@ public class SlotRangeShow : MonoBehaviour
         mr.sortingLayerName = "UnderUnit";
         mr.sortingOrder = 1;
         // 这样拷贝一份出来，可以个颜色
-        m_Mat = new Material(GetComponent<MeshRenderer>().material);
+        if (m_Mat != null)
+        {
+            m_Mat.DOKill();
+            Destroy(m_Mat);
+        }
+        m_Mat = new Material(GetComponent<MeshRenderer>().sharedMaterial);
         var m = GetComponent<MeshFilter>().mesh;
+        m_Mesh = m;
         GetComponent<MeshRenderer>().material = m_Mat;
 
         _slot = slot;
@@ -57,6 +64,7 @@ public class SlotRangeShow : MonoBehaviour
     {
         if (_startShow) return;
         _startShow = true;
+        m_Mat.DOKill();
 
         GetComponent<Renderer>().enabled = true;
         if (_slot.partPlugin != null)
@@ -91,12 +99,13 @@ public class SlotRangeShow : MonoBehaviour
     {
         if (fade)
         {
-            if (!_inShow) return;
+            if (!_startShow) return;
+            _startShow = false;
             _inShow = false;
+            m_Mat.DOKill();
             m_Mat.DOFade(0, 0.25f).SetUpdate(true).OnComplete(() =>
             {
                 GetComponent<Renderer>().enabled = false;
-                _startShow = false;
             });
         }
         else
@@ -105,5 +114,16 @@ public class SlotRangeShow : MonoBehaviour
             _startShow = false;
             _inShow = false;
         }
+    }
+
+    private void OnDestroy()
+    {
+        if (m_Mat != null)
+        {
+            m_Mat.DOKill();
+            Destroy(m_Mat);
+        }
+        if (m_Mesh != null)
+            Destroy(m_Mesh);
     }
 }

@@ -252,6 +252,12 @@ namespace DG.Tweening
 		{
 			return DOTween.Kill(target, complete);
 		}
+
+		/// <summary>Kills the tweens whose target (or id) is this material.</summary>
+		public static int DOKill(this Material target, bool complete = false)
+		{
+			return DOTween.Kill(target, complete);
+		}
 	}
 
 	public static class ShortcutExtensions46

@@ -58,6 +58,17 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The material as set, shared with what set it (not copied).</summary>
+		public Material sharedMaterial
+		{
+			get { return m_Material; }
+			set
+			{
+				m_Material = value;
+				m_MaterialIsInstance = false;
+			}
+		}
+
 		/// <summary>This renderer's own material: the shared one is copied on first access.</summary>
 		public Material material
 		{
