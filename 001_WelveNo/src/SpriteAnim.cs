@@ -25,7 +25,7 @@ public class SpriteAnim : MonoBehaviour
             spriteRenderer = this.GetComponent<SpriteRenderer>();
         }
         //先找spriteSetPath，再sprites,反过来找可能在editor下有取不到
-        if (spriteSetPath != null)
+        if (!string.IsNullOrEmpty(spriteSetPath))
         {
             if(sprites==null || sprites.Length==0)
             {
