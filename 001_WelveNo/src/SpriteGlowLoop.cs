@@ -21,6 +21,15 @@ public class SpriteGlowLoop : SpriteGlow
         Play();
     }
 
+    void OnEnable()
+    {
+        if (_inPlay)
+        {
+            DOTween.Kill(this, false);
+            Play();
+        }
+    }
+
     void OnDisable()
     {
         DOTween.Kill(this, false);
