@@ -117,7 +117,7 @@ public class StatPoint
             }
         }
 
-        if (percent > 0f)
+        if (percent > 0f || fix > 0f)
         {
             return baseValue * percent * 0.01f + fix;
         }
@@ -159,7 +159,7 @@ public class StatPoint
             }
         }
 
-        if (percent > 0f)
+        if (percent > 0f || fix > 0f)
         {
             return AttributeValueFmt.I(baseValue * percent * 0.01f + fix);
         }
