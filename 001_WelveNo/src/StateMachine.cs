@@ -151,6 +151,10 @@ public class StateMachine<T, E>
                 siCur.autoNextByTime = AutoNext.No;
             }
 
+            if (ei.eventTrigger != null)
+            {
+                ei.eventTrigger(m_CurState, ei.nextState, e);
+            }
             if (m_StateDict[ei.nextState].enterState != null)
             {
                 m_StateDict[ei.nextState].enterState(m_CurState, ei.nextState, e);
