@@ -213,6 +213,7 @@ public class StdButton : MonoBehaviour,
 	{
 		if(interactable)
 		{
+			isPress = false;
 			_SetColor(ColorState.Normal);
 			onLeave.Invoke();
 		}
