@@ -66,7 +66,7 @@ public class TargetFinder_Weapon2Enemy : TargetFinder
 
             if (angle < rotateRange / 2)
             {
-                if (_time + 0.2f < Time.time)
+                if (_time + 0.2f > Time.time)
                 {
                     return curTarget;
                 }
@@ -129,7 +129,7 @@ public class TargetFinder_Weapon2Enemy : TargetFinder
     {
         if (curTarget != null && curTarget.isValid)
         {
-            if (_time + 0.2f < Time.time)
+            if (_time + 0.2f > Time.time)
             {
                 return curTarget;
             }
