@@ -79,6 +79,7 @@ public class TargetPick
     public void Clear()
     {
         ownUnit = null;
+        invalidUnit = null;
         shield = null;
         part = null;
         unit = null;
@@ -317,6 +318,8 @@ public class TargetPick
 
     public bool IsTarget_OnlyMain(Unit target, ref RaycastHit2D hit)
     {
+        Clear();
+
         if (hit.collider.tag == "Unit")
         {
             var u = hit.collider.GetComponent<Unit>();
