@@ -6,6 +6,7 @@ public class TargetSelectEffect : MonoBehaviour
 	private const float cornerSize = 48; // 角紋理尺寸
 	
 	private Material m_Material;
+	private Mesh m_Mesh;
 	private float m_AnimTimer;
 	private const float animTime = 1;
 
@@ -83,6 +84,7 @@ public class TargetSelectEffect : MonoBehaviour
 	public void OnDestroy()
 	{
 		Object.DestroyImmediate(m_Material);
+		Object.DestroyImmediate(m_Mesh);
 	}
 
 	public void Init(float width, float height, Color color)
@@ -96,7 +98,7 @@ public class TargetSelectEffect : MonoBehaviour
 		renderer.material.mainTexture = Resources.Load<Texture>("Misc/Image/TargetSelect");
 
 		// 生成Mesh
-		Mesh mesh = GetComponent<MeshFilter>().mesh;
+		Mesh mesh = m_Mesh = GetComponent<MeshFilter>().mesh;
 		color.a = 0.5f;
 		renderer.material.color = color;
 
