@@ -200,6 +200,8 @@ public class ToDoTipsPoint : MonoBehaviour
 	public void Hide()
 	{
 		checkFunc = null;
+		curType = ToDoTipsType.None;
+		_Set();
 	}
 
 	private void Update()
