@@ -109,6 +109,7 @@ public abstract class Unit: MonoBehaviour {
 	public abstract void SetLevel(int level, int star, bool recalc = true);
 
 	protected float m_RTimer = 0.0f;
+	private float m_RHpRemain = 0.0f;
 	protected const float RECOVERY_CYCLE = 0.5f;
 	protected const float RECOVERY_STOP_ON_DAMAGE = 3.0f;
 	protected Vector2 orignScale = Vector2.one;
@@ -425,7 +426,10 @@ public abstract class Unit: MonoBehaviour {
 				m_RTimer -= Time.deltaTime;
 				if (m_RTimer < 0) {
 					m_RTimer += RECOVERY_CYCLE;
-					curHp += (int)( RECOVERY_CYCLE * hpRpsBuffed);
+					float heal = RECOVERY_CYCLE * hpRpsBuffed + m_RHpRemain;
+					int healInt = (int)heal;
+					m_RHpRemain = heal - healInt;
+					curHp += healInt;
 					if (curHp > hp) {
 						curHp = hp;
 					} 
