@@ -165,6 +165,7 @@ class UnitHpBar : MonoBehaviour
 
                 if (shield.IsWork())
                 {
+                    if (!iconShield.enabled) iconShield.enabled = true;
                     iconShield.color = CibaColor.Alpha(normalColor, iconShield.color.a);
                     if (hp < 0.33f)
                         barShield.color = CibaColor.Alpha(riskColor, barShield.color.a);
