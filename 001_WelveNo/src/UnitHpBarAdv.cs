@@ -63,6 +63,8 @@ class UnitHpBarAdv : MonoBehaviour
         _offset = unit.bound.extents + new Vector3(175, 150, 0);
         _UpdatePos();
 
+        iconShield.enabled = true;
+        iconArmor.enabled = true;
         shield = null;
         armorBack = null;
         armorLeft = null;
@@ -146,8 +148,8 @@ class UnitHpBarAdv : MonoBehaviour
     {
         if (_show && !VSOption.battleShowHpBar)
         {
-            _show = false;
             Hide(0.01f);
+            _show = false;
             return;
         }
 
@@ -217,7 +219,7 @@ class UnitHpBarAdv : MonoBehaviour
 
                 if (armorSimple.IsWork())
                 {
-                    iconArmor.color = normalColor;
+                    iconArmor.color = CibaColor.Alpha(normalColor, iconArmor.color.a);
                     if (hp < 0.33f)
                         barArmorSimple.color = CibaColor.Alpha(riskColor, barArmorSimple.color.a);
                     else

@@ -95,8 +95,8 @@ class UnitHpBarSimpleAdv : MonoBehaviour{
 
     void Update(){
         if (_show && !VSOption.battleShowHpBar){
-            _show = false;
             Hide(0.01f);
+            _show = false;
             return;
         }
 
