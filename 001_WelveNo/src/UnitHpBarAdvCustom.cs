@@ -162,8 +162,8 @@ class UnitHpBarAdvCustom : MonoBehaviour
     {
         if (_show && !VSOption.battleShowHpBar)
         {
-            _show = false;
             Hide(0.01f);
+            _show = false;
             return;
         }
 
@@ -215,7 +215,7 @@ class UnitHpBarAdvCustom : MonoBehaviour
             }
             else
             {
-                iconShield.color = disableColor;
+                iconShield.color = CibaColor.Alpha(disableColor, iconShield.color.a);
                 //clear bar
                 barShield.transform.localScale = new Vector3(0, barShield.transform.localScale.y, 1);
             }
