@@ -96,8 +96,8 @@ class UnitHpBarVerticalAdv : MonoBehaviour{
 
     void Update(){
         if (_show && !VSOption.battleShowHpBar){
-            _show = false;
             Hide(0.01f);
+            _show = false;
             return;
         }
 
@@ -139,6 +139,8 @@ class UnitHpBarVerticalAdv : MonoBehaviour{
                 _lastShield = p;
 
                 if (shield.IsWork()){
+                    if (!iconShield.enabled)
+                        iconShield.enabled = true;
                     iconShield.color = CibaColor.Alpha(normalColor, iconShield.color.a);
                     if (p < 0.33f){
                         barShield.color = CibaColor.Alpha(riskColor, barShield.color.a);
