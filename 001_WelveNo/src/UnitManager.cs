@@ -249,11 +249,13 @@ public class UnitManager
 		m_Recycle = new Dictionary<string, LinkedList<RecycleItem>>();
 		m_RecycleDelay = new LinkedList<RecycleDelayItem>();
 
-		if (GameObject.Find("Units") == null) {
+		m_UnitNode = GameObject.Find("Units");
+		if (m_UnitNode == null) {
 			m_UnitNode = new GameObject("Units");
 		}
 		
-		if (GameObject.Find("UnitsRecycle") == null)
+		m_RecycleNode = GameObject.Find("UnitsRecycle");
+		if (m_RecycleNode == null)
 		{
 			m_RecycleNode = new GameObject("UnitsRecycle");
 		}
@@ -382,7 +384,7 @@ public class UnitManager
 			unit = go.AddComponent<SimpleUnit>();
 		}
 		unit.New(model);
-		go.name = prefab.name;
+		go.name = name;
 		go.transform.SetParent(m_UnitNode.transform);
 		
 		var rendererComponents = go.GetComponentsInChildren<Renderer>();
