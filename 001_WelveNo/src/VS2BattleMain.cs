@@ -632,7 +632,7 @@ public class VS2BattleMain : MonoBehaviour
     {
         int priorPos = 5;
         int subChl = _SelectLeastUnitSubChl(subChlUses[playerId][channel], priorPos);
-        float x = offsetX;
+        float x = (offsetX != 0) ? offsetX : VSConst.battleVSmoveChannelPosX[channel] - 300 + subChl * 60;
         
         var unit = UnitManager.CreateCustomUnit(VSBattle.players[playerId], customUnitId);
         unit.channel = channel;
