@@ -52,6 +52,7 @@ public class VS2BattleRewardUI : MonoBehaviour {
             Debug.Log("VS2BattleRewardUI.Show: already shown");
             yield break;
         }
+        _show = true;
         
         if (!reqMissionComplete.isRsp) {
             FullScreenBlockController.instance.rspWaitingDelay.Show(1f, false, .2f, 0f);
