@@ -11,6 +11,7 @@ public class VS2ChannelIndictor : MonoBehaviour
         if (!this.show)
         {
             this.show = true;
+            iTween.Stop(this.gameObject);
             this.GetComponent<SpriteRenderer>().enabled = true;
 
             this.GetComponent<SpriteRenderer>().color = CibaColor.Alpha(isPlayer0?this.colorPlayer:this.colorEnemy, GetComponent<SpriteRenderer>().color.a);
