@@ -97,6 +97,8 @@ public class VS2DriverCreateWindow : MonoBehaviour
 
         if (request.isRspFailOrError)
         {
+            panelInProgress.SetActive(false);
+            FullScreenBlockController.instance.inputBlock.Hide();
             yield break;
         }
 
