@@ -125,6 +125,7 @@ public class VS2DriverListPanel : CibaModalDialog
 		mainPanel.transform.localPosition = new Vector3 (0f, 0f, 0f);
         mainPanel.transform.DOLocalMoveX (1080f, 0.25f)
             .SetUpdate(true)
+            .SetId(this)
             .OnComplete(delegate() {
             gameObject.SetActive (false);
         });
