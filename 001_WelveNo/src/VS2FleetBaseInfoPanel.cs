@@ -16,6 +16,11 @@ public class VS2FleetBaseInfoPanel : MonoBehaviour
 		buttonInfo[1] = new VS2GenericOperButtonInfoLevelUp(1, OperButton_OnClickLevelUp_Post);
 	}
 	
+	void OnDestroy()
+	{
+		VS2FleetUIEvent.onItemTypeChange -= OnItemTypeChange;
+	}
+	
 	
 	public void OnItemTypeChange(GenericType type)
 	{
