@@ -115,6 +115,11 @@ public class VS2FleetInUseSlot : MonoBehaviour, IDropHandler, IPointerClickHandl
 		VS2FleetUIEvent.onEndDrag -= OnEndDrag;
 	}
 	
+	void OnDestroy()
+	{
+		VS2FleetUIEvent.onItemTypeChange -= OnItemTypeChange;
+	}
+	
 	public void Refresh()
 	{
 		itemButton.Refresh();
