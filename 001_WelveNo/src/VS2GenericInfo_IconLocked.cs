@@ -12,6 +12,7 @@ public class VS2GenericInfo_IconLocked : MonoBehaviour {
 		GetComponent<Image>().enabled = true;
 
 		if( source.isInFleet == false ) {
+			GetComponent<Image>().sprite = null;
 
 			if( source.type == GenericType.OwnUnit || 
 				source.type == GenericType.Turret || 
