@@ -34,7 +34,7 @@ public class VS2GenericInfo_TypeColor : MonoBehaviour {
 		else if( source.type == GenericType.Base ) {
 			GetComponent<Image>().color = Common.qualityColors[2];
 		}
-		else if( source.type == GenericType.CustomUnit ) {
+		else if( source.type == GenericType.CustomUnit || source.type == GenericType.PrefabUnit ) {
 			GetComponent<Image>().color = Common.qualityColors[5];
 		}
 	}
