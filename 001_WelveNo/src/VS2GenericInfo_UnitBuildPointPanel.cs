@@ -43,7 +43,7 @@ public class VS2GenericInfo_UnitBuildPointPanel : MonoBehaviour {
 				Debug.LogError( "VSUnitBuildPointPanel childCount != 3" );
 			}
 		}
-		if( buildPoint < buildSkillPoint ) {
+		if( buildPoint <= buildSkillPoint ) {
 			textBuildSkillPoint.text = buildSkillPoint + "辐能";
 			for( int i=0; i<3; i++ ) {
 				transform.GetChild( i ).gameObject.SetActive( false );
