@@ -43,11 +43,15 @@ public class VS2GenericOperButtonList : MonoBehaviour
                 }
             }
         }
-        for (int i = transform.childCount - 1; i >= 0; --i)
+        for (int i = 0, n = transform.childCount; n > 0; --n)
         {
             if (transform.GetChild(i).name != "GenericOperButton")
             {
                 transform.GetChild(i).SetAsLastSibling();
+            }
+            else
+            {
+                ++i;
             }
         }
     }
