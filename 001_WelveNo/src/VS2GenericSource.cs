@@ -79,6 +79,8 @@ public class VS2GenericSource
 		case GenericType.BaseSkill:
 		case GenericType.Turret:
 			return this.player.units != null && this.player.units.Has(this.name);
+		case GenericType.PrefabUnit:
+			return this.player.prefabUnits.Get(this.name) != null;
 		}
 		return false;
 	}
@@ -133,7 +135,7 @@ public class VS2GenericSource
 					else
 					{
 						this._unit = UnitManager.CreatePrefabUnitNoReg(this.player, this.name, -1, -1);
-						if (this.unit == null || ((PrefabUnit)this.unit).isError)
+						if (this._unit == null || ((PrefabUnit)this._unit).isError)
 						{
 							this.error = true;
 						}
@@ -370,7 +372,7 @@ public class VS2GenericSource
 					}
 				case GenericType.BaseSkill:
 				{
-					if (this.error || this.unit == null)
+					if (this.error)
 					{
 						return string.Empty;
 					}
