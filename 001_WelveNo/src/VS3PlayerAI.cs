@@ -368,6 +368,7 @@ public class VS3PlayerAI
 
 				_SetNextRushBuild(-_cheatBuildPoint);
 				_SetNextCheatBuild();
+				return;
 			}
 
 			var p100 = CibaProbability.New(100);
