@@ -220,6 +220,7 @@ public class VSAccountStatePanel : MonoBehaviour
 
         if (time == 0)
         {
+            panelAccountPanel.GetComponent<CanvasGroup>().DOKill();
             panelAccountPanel.GetComponent<CanvasGroup>().alpha = 0;
             return;
         }
