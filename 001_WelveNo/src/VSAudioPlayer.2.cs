@@ -238,7 +238,8 @@ public class VSAudioPlayer : MonoBehaviour
 
     /// <summary>
     /// With sound off, the music stops and nothing else changes. Asking for the clip already loaded
-    /// only updates loop, so the track does not restart. A new clip plays at the saved volume and
+    /// while it is playing only updates loop, so the track does not restart. A new or stopped clip
+    /// plays at the saved volume and
     /// silences the boss track.
     /// </summary>
     public static void PlayBGM(int idx, bool loop = true)
@@ -250,7 +251,7 @@ public class VSAudioPlayer : MonoBehaviour
         }
 
         instance.bgmSource.loop = loop;
-        if (instance.bgmSource.clip != instance.bgm[idx])
+        if (instance.bgmSource.clip != instance.bgm[idx] || !instance.bgmSource.isPlaying)
         {
             instance.bgmSource.clip = instance.bgm[idx];
             instance.bgmSource.volume = instance.bgmVolume;
