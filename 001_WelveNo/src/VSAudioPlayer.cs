@@ -27,6 +27,13 @@ public class VSAudioPlayer : MonoBehaviour
 			DontDestroyOnLoad( this );
 		}
 		
+		for (int i = 0; i < UTILE.MAX_AUDIO_SOURCE_COUNT; i++)
+		{
+			_oneShotSource[i] = gameObject.AddComponent<AudioSource>();
+			_oneShotSource[i].playOnAwake = false;
+			_oneShotSource[i].volume = _audioVolumn;
+		}
+
 		Init();
 	}
 
