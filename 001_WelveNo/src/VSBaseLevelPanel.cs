@@ -15,12 +15,14 @@ public class VSBaseLevelPanel : MonoBehaviour
 
     private int curLevel = 0;           // 当前的等级
     private bool inLevelUp = false;    // 是否处于升级动效中
+    private bool levelInited = false;  // 是否已初始化当前等级
 
     IEnumerator Start()
     {
         yield return new WaitUntil(() => GameClient.isLoginOK);
 
         curLevel = WorldData.playerBase.level;
+        levelInited = true;
 
         textLevel.text = WorldData.playerBase.level + "";
         textProgress.text = WorldData.playerBase.GetExpLevelUpText();
@@ -35,7 +37,7 @@ public class VSBaseLevelPanel : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (!GameClient.isLoginOK) return;
+        if (!GameClient.isLoginOK || !levelInited) return;
 
         int newLevel = WorldData.playerBase.level;
 
@@ -77,7 +79,6 @@ public class VSBaseLevelPanel : MonoBehaviour
                  {
                      imageProgress.fillAmount = f;
                  }
-                 imageProgress.fillAmount = f;
               }).SetUpdate(true)).OnComplete(() =>
               {
                  inLevelUp = false;
