@@ -492,7 +492,7 @@ public class VSBattleCruiseMain : MonoBehaviour
             {
                 if (unit == null || unit.isFree) continue;
 
-                if (Math.Abs(unit.transform.position.x) > 1800 || Math.Abs(unit.transform.position.x) > 3200)
+                if (Math.Abs(unit.transform.position.x) > 1800 || Math.Abs(unit.transform.position.y) > 3200)
                     CibaLog.Warning("unit position warning: " + UnitManager.DebugMsg(unit));
                 if (unit.state == UnitState.Dying && Time.time - unit.dieTime > 1)
                     CibaLog.Warning("die time warning: " + UnitManager.DebugMsg(unit));
@@ -519,7 +519,7 @@ public class VSBattleCruiseMain : MonoBehaviour
             foreach (Unit unit in UnitManager.playerUnits[1])
             {
                 if (unit == null || unit.isFree) continue;
-                if (Math.Abs(unit.transform.position.x) > 1800 || Math.Abs(unit.transform.position.x) > 2500)
+                if (Math.Abs(unit.transform.position.x) > 1800 || Math.Abs(unit.transform.position.y) > 2500)
                     CibaLog.Warning("unit position warning: " + UnitManager.DebugMsg(unit));
                 if (unit.state == UnitState.Dying && Time.time - unit.dieTime > 1)
                     CibaLog.Warning("die time warning: " + UnitManager.DebugMsg(unit));
