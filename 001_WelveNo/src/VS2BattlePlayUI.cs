@@ -127,7 +127,7 @@ public class VS2BattlePlayUI : MonoBehaviour
             textTime.color = Color.green;
         }
 
-        textTime.text = ((int)VSBattle.gameTimer / 60).ToString() + ":" + ((int)VSBattle.gameTimer % 60).ToString();
+        textTime.text = ((int)VSBattle.gameTimer / 60).ToString() + ":" + ((int)VSBattle.gameTimer % 60).ToString("00");
 
         if(textAnalysis.gameObject.activeSelf)
         {

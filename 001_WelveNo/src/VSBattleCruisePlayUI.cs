@@ -52,7 +52,7 @@ public class VSBattleCruisePlayUI : MonoBehaviour {
             if (textStartTimer.gameObject.activeSelf)
                 textStartTimer.gameObject.SetActive(false);
 
-            textTime.text = ((int) VSBattle.gameTimer/ 60).ToString() + ":" + ((int) VSBattle.gameTimer % 60).ToString();
+            textTime.text = ((int) VSBattle.gameTimer/ 60).ToString() + ":" + ((int) VSBattle.gameTimer % 60).ToString("00");
         }
         else
         {
