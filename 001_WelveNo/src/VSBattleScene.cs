@@ -28,7 +28,7 @@ public class VSBattleScene : MonoBehaviour
             try
             {
                 int id;
-                if (VSWorldData.endless.levelId > VSEndlessPlanetHelper.plants.Length)
+                if (VSWorldData.endless.levelId >= VSEndlessPlanetHelper.plants.Length)
                 {
                     id = VSWorldData.endless.levelId % VSEndlessPlanetHelper.plants.Length;
                 }
