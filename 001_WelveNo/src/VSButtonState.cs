@@ -40,6 +40,11 @@ public class VSButtonState : MonoBehaviour
     void Awake()
     {
         text = transform.GetChild(0).GetComponent<Text>();
+        VSBreathLight breath = GetComponentInChildren<VSBreathLight>(true);
+        if (breath)
+        {
+            light = breath.GetComponent<Image>();
+        }
         if (text)
         {
             _colorOldText = text.color;
