@@ -206,7 +206,7 @@ public class VSChestPanel : MonoBehaviour
             int tikList = CibaRandom.Range(chest.showMin, chest.showMax);
             for (int j = 0; j < tikList; j++)
             {
-                if (showListOuput.Count < spinItemCount)
+                if (showListOuput.Count < draw10showItemCount)
                 {
                     showListOuput.Add(RewardFactory.CreateFromChest(chest, 0));
                 }
