@@ -38,7 +38,7 @@ public class VSCruiseFastFight {
         var request = DataAPI.Mission_FastFight(VSGameMode.Cruise, playerFleet.winPoint, (int)curEnemyInfo.mode, missionStr, fightCountFinal, totalRewardList, itemChange, fuelCost, playerFleet, totalBaseExp);
         request.AddRspSucc((r) =>
         {
-            VSWorldData.OnGameWin(VSGameMode.Cruise, (int)curEnemyInfo.mode, playerFleet.winPoint, 1, fightCount, totalRewardList);
+            VSWorldData.OnGameWin(VSGameMode.Cruise, (int)curEnemyInfo.mode, playerFleet.winPoint, 1, fightCountFinal, totalRewardList);
         });
         return request;
     }
@@ -65,7 +65,7 @@ public class VSCruiseFastFight {
         RewardAccount rMoney = new RewardAccount();
         rMoney.Init(AccountType.Money, _moneyActual, -1);// 不用显示
         totalBaseExp += _baseExp;
-        totolMoney += _moneyBase;
+        totolMoney += _moneyActual;
         recordRewardShow.Clear();
         recordRewardShow.Add(rBaseExp);
         recordRewardShow.Add(rMoney);
