@@ -39,7 +39,7 @@ public class VSCruiseFastFightMainPanel : CibaModalDialog
         gameObject.SetActive(true);
         shown = true;
 
-        DOTween.Kill(this);
+        DOTween.Kill(mainPanel.transform);
         mainPanel.transform.localPosition = Vector3.zero;
         mainPanel.transform.DOLocalMoveX(-1080, 0.25f).From().SetUpdate(true);
     }
@@ -48,7 +48,7 @@ public class VSCruiseFastFightMainPanel : CibaModalDialog
     {
         shown = false;
 
-        DOTween.Kill(this);
+        DOTween.Kill(mainPanel.transform);
         mainPanel.transform.localPosition = Vector3.zero;
         mainPanel.transform.DOLocalMoveX(1080, 0.25f).SetUpdate(true).OnComplete(() => gameObject.SetActive(false));
     }
