@@ -37,6 +37,7 @@ public class VSCruiseFleetEditPanel : MonoBehaviour
 		_shown = true;
 		
 		DOTween.Kill(this, false);
+		DOTween.Kill(mainPanel, false);
 		
 		if (time > 0)
 		{
