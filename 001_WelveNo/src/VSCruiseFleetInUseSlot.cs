@@ -107,6 +107,11 @@ public class VSCruiseFleetInUseSlot : MonoBehaviour, IDropHandler, IPointerClick
 		VSCruiseFleetUIEvent.onEndDrag -= OnEndDrag;
 	}
 	
+	private void OnDestroy()
+	{
+		VSCruiseFleetUIEvent.onItemTypeChange -= OnItemTypeChange;
+	}
+	
 	public void Refresh()
 	{
 		itemButton.Refresh();
