@@ -149,6 +149,7 @@ public class VSCruiseFleetInfoPanel : MonoBehaviour
     {
         var fleetData = _player.cruiseFleets.Get(_fleetId);
         var score = fleetData.GetScore(_player);
+        curScore = score;
         textScoreValue.text = (curScore).ToString();
     }
 
