@@ -105,6 +105,8 @@ public class VS2FleetItemDragButton : MonoBehaviour,
 		
 		VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 
+		if (source == null)
+			return;
 		if (source != null && source.isUse)
 			VS2FleetUIEvent.ChangeItemType(source.type);
 

@@ -18,6 +18,10 @@ public class VSCruiseFleetItemDragButton : VS2FleetItemDragButton
         
 		VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 		
+        if (source == null)
+        {
+            return;
+        }
         bool inUse = source.IsInCruiseUse(VSCruiseFleetUIEvent.dataFleet);
         if (source != null)
         {
@@ -149,7 +153,7 @@ public class VSCruiseFleetItemDragButton : VS2FleetItemDragButton
 		{
 			if (source.isUse)
 			{
-				VS2FleetUIEvent.ChangeItemType(source.type);
+				VSCruiseFleetUIEvent.ChangeItemType(source.type);
 			}
 		}
 
