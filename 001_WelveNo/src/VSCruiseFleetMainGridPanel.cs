@@ -89,6 +89,11 @@ public class VSCruiseFleetMainGridPanel : VSCruiseFleetInfoPanel, IPointerClickH
 			buttonSail.gameObject.SetActive(false);
 			buttonReturn.gameObject.SetActive(false);
 		}
+		else
+		{
+			buttonSail.gameObject.SetActive(true);
+			buttonReturn.gameObject.SetActive(true);
+		}
 		buttonSail.UpdateState();
 		buttonAddSupply.UpdateState();
 		buttonAddSupply10.UpdateState();
