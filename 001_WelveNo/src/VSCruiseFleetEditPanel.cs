@@ -62,7 +62,7 @@ public class VSCruiseFleetEditPanel : MonoBehaviour
             float localX = curPos.x;
 
             float deltaT =  Time.unscaledDeltaTime;
-            if (deltaT > 0)
+            if (deltaT <= 0)
             {
                 deltaT = 1f / 30f;
             }

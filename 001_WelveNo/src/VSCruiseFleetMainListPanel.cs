@@ -20,7 +20,7 @@ public class VSCruiseFleetMainListPanel : MonoBehaviour
 
 		_shown = true;
 
-		DOTween.Kill(this, false);
+		DOTween.Kill(mainPanel, false);
 		if (time > 0f)
 		{
 			mainPanel.transform.localPosition = new Vector3(-1080f, mainPanel.transform.localPosition.y, 0f);
@@ -40,7 +40,7 @@ public class VSCruiseFleetMainListPanel : MonoBehaviour
 			var pos = mainPanel.transform.localPosition;
 			var x = pos.x;
 			float delay = Time.unscaledDeltaTime;
-			if (delay > 0f)
+			if (delay <= 0f)
 			{
 				delay = 1f / 30f;
 			}

@@ -231,7 +231,7 @@ public class VSCruiseFleetMainViewPanel : MonoBehaviour
 
 			float x = localPos.x;
 			float dt = Time.unscaledDeltaTime;
-			if (dt > 0)
+			if (dt <= 0)
 			{
 				dt = 1.0f / 30;
 			}

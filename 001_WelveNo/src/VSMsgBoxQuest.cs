@@ -29,7 +29,7 @@ public class VSMsgBoxQuest : CibaModalDialog {
             Vector3 pos = mainPanel.transform.localPosition;
             float x = pos.x;
             float delta = Time.unscaledDeltaTime;
-            if (delta > 0.0f)
+            if (delta <= 0.0f)
                 delta = 0.033333335f;
             x = Mathf.MoveTowards(x, 0.0f, delta * 1080 * 4);
             mainPanel.transform.localPosition = new Vector3(x, mainPanel.transform.localPosition.y);
