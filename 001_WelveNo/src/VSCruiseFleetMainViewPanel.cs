@@ -172,7 +172,7 @@ public class VSCruiseFleetMainViewPanel : MonoBehaviour
 			DOVirtual.Float(alpha, 1, time, f =>
 			{
 				canvasGroup.alpha = f;
-			}).SetUpdate(true);
+			}).SetTarget(this).SetUpdate(true);
 		}
 		else
 		{
@@ -201,7 +201,7 @@ public class VSCruiseFleetMainViewPanel : MonoBehaviour
 			}).OnComplete(()=>
 			{
 				gameObject.SetActive(false);
-			}).SetUpdate(true);
+			}).SetTarget(this).SetUpdate(true);
 		}
 		else
 		{
@@ -605,6 +605,10 @@ public class VSCruiseFleetMainViewPanel : MonoBehaviour
 			if (req.dataRsp.HasField("pvpRecordId"))
 			{
 				pvpRecordId = req.dataRsp["pvpRecordId"].str;
+			}
+			if (_enemyInfo == null)
+			{
+				return;
 			}
 			_enemyInfo.ApplyToSettingBattleCruise(_fleet.id, pvpRecordId);
 			ScreenLoading.Load("VSBattleCruise");

@@ -22,6 +22,13 @@ namespace DG.Tweening
 			return t;
 		}
 
+		public static T SetTarget<T>(this T t, object target) where T : Tween
+		{
+			if (Valid(t))
+				t.target = target;
+			return t;
+		}
+
 		public static T SetId<T>(this T t, object id) where T : Tween
 		{
 			if (Valid(t))
