@@ -55,7 +55,7 @@ public class VSCruisePVPDefenceNoticeMainPanel : CibaModalDialog
 	{
 		gameObject.SetActive(true);
 		shown = true;
-		DOTween.Kill(this, false);
+		DOTween.Kill(mainPanel.transform, false);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080f, 0.25f).From().SetUpdate(true);
 	}
@@ -63,7 +63,7 @@ public class VSCruisePVPDefenceNoticeMainPanel : CibaModalDialog
 	public override void Hide()
 	{
 		shown = false;
-		DOTween.Kill(this, false);
+		DOTween.Kill(mainPanel.transform, false);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(1080f, 0.25f).SetUpdate(true).OnComplete(()=>{
 			gameObject.SetActive(false);

@@ -38,7 +38,7 @@ public class VSCruisePVPRecordMainPanel : CibaModalDialog
 	{
 		gameObject.SetActive(true);
 		shown = true;
-		DOTween.Kill(this, false);
+		DOTween.Kill(mainPanel.transform, false);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080f, 0.25f).From().SetUpdate(true);
 	}

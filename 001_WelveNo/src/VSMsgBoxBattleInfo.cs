@@ -67,7 +67,7 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
   {
     gameObject.SetActive(true);
     shown = true;
-    DOTween.Kill(this);
+    DOTween.Kill(mainPanel.transform);
     mainPanel.transform.localPosition = Vector3.zero;
     mainPanel.transform.DOLocalMoveX(-1080, 0.25f).From().SetUpdate(true);
   }

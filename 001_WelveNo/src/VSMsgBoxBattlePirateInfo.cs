@@ -62,7 +62,7 @@ public class VSMsgBoxBattlePirateInfo : CibaModalDialog
 		this.gameObject.SetActive(true);
 		shown = true;
 
-		DOTween.Kill(this);
+		DOTween.Kill(mainPanel.transform);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080.0f, 0.25f).From().SetUpdate(true);
 	}

@@ -56,7 +56,7 @@ public class VSMsgBoxBattleTutorialInfo : CibaModalDialog
 		this.gameObject.SetActive(true);
 		shown = true;
 
-		DOTween.Kill(this);
+		DOTween.Kill(mainPanel.transform);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080.0f, 0.25f).From().SetUpdate(true);
 	}

@@ -18,7 +18,7 @@ public class VSMsgBoxQuest : CibaModalDialog {
     public override void Show() {
         gameObject.SetActive(true);
         shown = true;
-        DOTween.Kill(this);
+        DOTween.Kill(mainPanel.transform);
         mainPanel.transform.localPosition = new Vector3(-1080, mainPanel.transform.localPosition.y);
         StartCoroutine(StartMove());
     }

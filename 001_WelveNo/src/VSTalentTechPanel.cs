@@ -64,7 +64,7 @@ public class VSTalentTechPanel : CibaModalDialog
 	{
 		base.gameObject.SetActive(value: true);
 		shown = true;
-		DOTween.Kill(this);
+		DOTween.Kill(mainPanel.transform);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080f, 0.25f).From().SetUpdate(isIndependentUpdate: true);
 	}
