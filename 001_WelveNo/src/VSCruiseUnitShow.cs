@@ -287,7 +287,7 @@ public class VSCruiseUnitShow : MonoBehaviour
                 yield return null;
             }
 
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < leftList.Count; i++)
             {
                 leftList[i].MoveTo(new Vector3(leftList[i].transform.position.x, nodeEnd.position.y + leftRightEndOffset, 1));
             }
@@ -343,7 +343,7 @@ public class VSCruiseUnitShow : MonoBehaviour
                 yield return null;
             }
 
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < rightList.Count; i++)
             {
                 rightList[i].MoveTo(new Vector3(rightList[i].transform.position.x, nodeEnd.position.y + leftRightEndOffset, 1));
             }
