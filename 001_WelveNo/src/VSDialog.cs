@@ -62,6 +62,12 @@ public class VSDialog
 
         foreach (var i in instance.stages)
         {
+            if (i.dialogItems == null)
+            {
+                CibaLog.Error("VSDialog Init:" + i.name + " has no dialog");
+                continue;
+            }
+
             foreach (var j in i.dialogItems)
             {
                 j.name = CibaLocalization.RichTextTransHyper(j.name);
