@@ -100,6 +100,8 @@ public class VSEndlessData
         if (ret == null || ret.mission == null)
         {
             //第一次loaddata会失败，才返回空对象
+            if (ret == null)
+                ret = new VSEndlessData();
             ret.Reset();
             ret.Save();
         }
