@@ -41,7 +41,7 @@ public class VSFastFightMainPanel : CibaModalDialog
         gameObject.SetActive(true);
         shown = true;
 
-        DOTween.Kill(this);
+        mainPanel.transform.DOKill();
         mainPanel.transform.localPosition = Vector3.zero;
         mainPanel.transform.DOLocalMoveX(-1080, 0.25f).From().SetUpdate(true);
     }
@@ -50,7 +50,7 @@ public class VSFastFightMainPanel : CibaModalDialog
     {
         shown = false;
 
-        DOTween.Kill(this);
+        mainPanel.transform.DOKill();
         mainPanel.transform.localPosition = Vector3.zero;
         mainPanel.transform.DOLocalMoveX(1080, 0.25f).SetUpdate(true).OnComplete(() => gameObject.SetActive(false));
     }
@@ -77,6 +77,7 @@ public class VSFastFightMainPanel : CibaModalDialog
 
         goResult.SetActive(false);
         goWaiting.SetActive(true);
+        goWaiting.GetComponent<CanvasGroup>().alpha = 1;
 
         List<IReward> totalList = new List<IReward>();
         VSFastFight.GenRecordReward(data, fightCount, ref recordRewardShow, ref totalList);
