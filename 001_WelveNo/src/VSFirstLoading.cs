@@ -130,6 +130,7 @@ public class VSFirstLoading : MonoBehaviour
                 {
                     textState.text = CibaLocalization.Get("InitError", "Connecting");
                     isGameStartError = true;
+                    GameClient.IOClient.onError   -= OnSocketError;
                     yield break;
                 }
                 textState.text      = CibaLocalization.Get("InitState", "Connecting") + dots[(int)(connectTimer / 0.333f) % 3];
