@@ -73,6 +73,7 @@ public class VSItem : MonoBehaviour , IPointerDownHandler
 		{
 			DOVirtual.DelayedCall(0.75f, () =>
 			{
+				if (this == null) return;
 				VSItemDropper.onItemDrop(this.transform.position);
 			});
 		}
@@ -250,7 +251,7 @@ public class VSItem : MonoBehaviour , IPointerDownHandler
         }
         else if (itemType == VSItemType.Blueprint)
         {
-            if (VSBattle.loot.partBattleGet > VSBattle.loot.dropLootRandom.GetDropMax("Blueprint"))
+            if (VSBattle.loot.blueprintBattleGet > VSBattle.loot.dropLootRandom.GetDropMax("Blueprint"))
             {
                 _InitMoney();
                 return;
