@@ -146,6 +146,8 @@ public class VSLobbyMenu : MonoBehaviour
         VSLobbyMain.instance.ui.pageManager.Show("Settlement", string.Empty);
 
         GetComponent<MenuResizer>().Min();
+
+        _TurnDirection();
     }
 
     public void OnClickBase()
@@ -156,6 +158,8 @@ public class VSLobbyMenu : MonoBehaviour
             VSLobbyMain.instance.ui.pageManager.Show("Base", string.Empty);
 
             GetComponent<MenuResizer>().Min();
+
+            _TurnDirection();
         }
         else
         {
@@ -183,6 +187,8 @@ public class VSLobbyMenu : MonoBehaviour
         VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 
         GetComponent<MenuResizer>().Min();
+
+        _TurnDirection();
 
         if (VSSetting.IsHard())
         {
