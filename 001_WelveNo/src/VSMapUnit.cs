@@ -16,6 +16,9 @@ public class VSMapUnit : MonoBehaviour, UnityEngine.EventSystems.IPointerDownHan
 	}
 
 	void Start () {
+		unitsNode = transform.parent.gameObject;
+		textName = new GameObject ("Name").AddComponent<TextMesh> ();
+		textName.transform.SetParent (transform, false);
 		var unitRingEffect = RTEffectRenderer.FindOrCreate (unit, RTEffectType.Outterline);
 		unitRingEffect.color = Common.factions [unit.faction].mainColor;
 		unitRingEffect.Show ();
