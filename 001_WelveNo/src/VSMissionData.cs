@@ -187,10 +187,7 @@ public class VSMissionData
         this.missions.Sort(
             (a, b) =>
             {
-				if (a.id <= b.id)
-                    return -1;
-
-                return 1;
+                return a.id.CompareTo(b.id);
             });
         this.missions.ForEach(x => x.Check());
     }
