@@ -16,7 +16,7 @@ public class VSMissionPirate : MonoBehaviour
 
         if (conditionMission > 0)
         {
-            if (VSWorldData.missionPass.GetStarCount(conditionMission) == 0)
+            if (VSWorldData.missionPass.GetStarCount(conditionMission) <= 0)
             {
                 gameObject.SetActive(false);
                 return;
