@@ -49,7 +49,7 @@ public class VSMsgBoxRegister : CibaModalDialog
 		gameObject.SetActive(true);
 		this.shown = true;
 
-		DOTween.Kill(this);
+		DOTween.Kill(mainPanel.transform);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080, 0.25f).From().SetUpdate(true);
 
@@ -220,7 +220,7 @@ public class VSMsgBoxSignIn : CibaModalDialog
 		gameObject.SetActive(true);
 		this.shown = true;
 
-		DOTween.Kill(this);
+		DOTween.Kill(mainPanel.transform);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080, 0.25f).From().SetUpdate(true);
 
@@ -332,7 +332,7 @@ public class VSMsgBoxUserInfo : CibaModalDialog
 		gameObject.SetActive(true);
 		this.shown = true;
 
-		DOTween.Kill(this);
+		DOTween.Kill(mainPanel.transform);
 		mainPanel.transform.localPosition = Vector3.zero;
 		mainPanel.transform.DOLocalMoveX(-1080, 0.25f).From().SetUpdate(true);
 
