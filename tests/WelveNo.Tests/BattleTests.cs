@@ -295,6 +295,12 @@ public class BattleTests : IDisposable
         int toHull = AttackCalc.DamageOnArmor(unit, armor, null, pick, Vector3.zero, strong, false, 400, 400, ref toArmor, null);
         Assert.Equal(266, toArmor);
         Assert.Equal(66, toHull);
+
+        // an armour immune to the hit's type, with enough resistance, is not worn at all
+        armor.resistanceList.resistanceList[0] = 50;     // kinetic
+        armor.resistanceList.immuneList[0] = true;
+        Assert.Equal(0, AttackCalc.DamageOnArmor(unit, armor, null, pick, Vector3.zero, strong, false, 400, 400, ref toArmor, null));
+        Assert.Equal(0, toArmor);
     }
 
     [Fact]
@@ -329,5 +335,18 @@ public class BattleTests : IDisposable
         Assert.Equal(100, unit.engine.moveSpeedBuffAdd);
         Assert.True(UnityPlayerLoop.RunUntil(() => unit.engine.moveSpeedBuffAdd == 0, 2f));
         Assert.True(UnityEngine.Time.time >= 1f);
+    }
+
+    [Fact]
+    public void BuffEventDamageDPC_ASmallUnitLosesHpEveryTenthOfASecond()
+    {
+        var unit = AddUnit<EmptyUnit>(1);
+        unit.Init(unit.player, "Target");
+        unit.hp = unit.curHp = 300;
+
+        // the damage over time of the Omega event (SkillEventOmega): 3% of the hull a second, in ticks of a tenth
+        Buff.CreateAndAdd<BuffEventDamageDPC>(unit, null, "EventOmega");
+        Assert.True(UnityPlayerLoop.RunUntil(() => UnityEngine.Time.time >= 1f, 2f));
+        Assert.InRange(unit.curHp, 280, 295);
     }
 }
