@@ -529,6 +529,8 @@ public class MissionTests : IDisposable
 		VS2BattleMain battle = Battle();
 		UnityPlayerLoop.frameTime = 0.1f;
 		Assert.True(GameFixture.Until(() => VSBattle.statistics.enemy1BossCreated > 0, 30));
+		// the event's "yes": the boss's coming is announced, in its text
+		Assert.Contains(CibaMsgScrollManager.instance.GetComponentsInChildren<Text>(true), t => t.text.Length > 0 && !t.text.Contains('%'));
 		UnityPlayerLoop.RunFrame();
 		Assert.True(battle.eventTurretShieldLock); // the enemy's turrets are shielded while its boss lives
 	}
