@@ -317,6 +317,19 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void HpRecovery_RateOneHealsAsFramesRun()
+    {
+        var unit = AddUnit<EmptyUnit>(1);
+        unit.Init(unit.player, "Target");
+        unit.hp = 100;
+        unit.curHp = 50;
+        unit.hpRps = 1;
+
+        // one point a second: two points after a bit over two seconds
+        Assert.True(UnityPlayerLoop.RunUntil(() => unit.curHp >= 52, 3f), "curHp=" + unit.curHp);
+    }
+
+    [Fact]
     public void Buff_AppliedToUnit_ExpiresAsFramesRun()
     {
         Write("Data/Info/Skill/TestHaste.xml",
