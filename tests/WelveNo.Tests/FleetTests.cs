@@ -406,6 +406,17 @@ public class FleetTests : IDisposable
 			Fit(PartButton(gun.id));
 		});
 		Assert.Contains(data.slots, s => s.name == "SlotWeaponLight" && s.id == gun.id);
+		// the fire ranges' button tapped on and at once off again, as the ranges fade in: they fade out and stay hidden
+		VSUnitEditorSlotRangeShowButton rangeButton = VSUnitEditorPage.instance.buttonSlotRangeShow;
+		Assert.True(UnityPlayerLoop.RunUntil(() => !rangeButton.showRange, 5));
+		Second();
+		Click(rangeButton);
+		UnityPlayerLoop.RunFrame();
+		Click(rangeButton);
+		UnityPlayerLoop.RunFrame();
+		Second();
+		Assert.Equal(2, unit.GetComponentsInChildren<SlotRangeShow>().Length);
+		Assert.All(unit.GetComponentsInChildren<SlotRangeShow>(), r => Assert.False(r.GetComponent<Renderer>().enabled));
 
 		Layer(SlotLayer.None);
 		VSUnitEditorSPAdd10 add10 = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorSPAdd10>();
