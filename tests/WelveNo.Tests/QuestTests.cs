@@ -263,7 +263,7 @@ public class QuestTests : IDisposable
 	{
 		NewGuest();
 		PutMail("Supplies", "[{\"c\":\"Account\",\"n\":\"Money\",\"a\":500},{\"c\":\"PlayerItem\",\"n\":\"FuelBox\",\"a\":1}]");
-		PutMail("Bonus", "[{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":7}]");
+		PutMail("Bonus", "[{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":7}," + PartReward("Human_Armor1", 3) + "]");
 		PutMail("News", "[]");
 		Heart();
 		Assert.Equal(3, VSWorldData.heart.newMailCount);
@@ -283,6 +283,8 @@ public class QuestTests : IDisposable
 			box = Open(list, title);
 			Assert.Equal(title, box.textTitle.text);
 			Assert.True(box.buttonClaim.gameObject.activeSelf && !box.buttonDelete.gameObject.activeSelf);
+			if (title == "Bonus") // the part's grid in the window shows the part's own quality
+				Assert.Equal(Common.qualityColors[3], box.attachmensList.grids.Single(g => g.reward.clazz == RewardClazz.Part).imageQuality.color);
 			box.buttonClaim.GetComponent<Button>().onClick.Invoke();
 			Second();
 			Assert.True(Grid(list, title).dataMail.claim);
