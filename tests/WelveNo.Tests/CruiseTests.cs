@@ -260,7 +260,10 @@ public class CruiseTests : IDisposable
 		Tap(View.buttonEdit);
 		UnityPlayerLoop.RunFrames(2);
 		GameFixture.Drag(Slots()[0].itemButton, Slots()[1]);
+		Slots(GenericType.CustomUnit)[0].OnPointerClick(new PointerEventData(EventSystem.current)); // the list shows the custom units
+		Assert.True(Slots()[4].itemButton.source.isUse); // the frigate is in the main fleet too
 		GameFixture.Drag(Slots()[4].itemButton, VSCruisePage.instance.panelFleetEdit.GetComponentInChildren<VSCruiseFleetItemListDrop>()); // back onto the list
+		Assert.Equal(GenericType.Unit, VSCruiseFleetUIEvent.curItemType); // a unit of the main fleet, dragged, turns the list to the units
 		Tap(GameFixture.Label("Close"));
 		string[] swapped = { fleetUnits[1], fleetUnits[0], fleetUnits[2], fleetUnits[3], string.Empty };
 		Assert.Equal(swapped, fleet.units);
