@@ -312,6 +312,28 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void PlayerBase_ExpLevelsUpToTheMaxLevelOnly()
+	{
+		GameClient.SignOut();
+		game.Boot();
+		DataPlayerBase playerBase = VSWorldData.playerBase;
+		int max = (int)ConfigCommon._.PlayerBaseMaxLevel;
+		int exp = 0;
+		for (int level = playerBase.level; level <= max; level++)
+			exp += ConfigCommon._.PlayerBaseLevelExpRequire.GetInt(level); // the exp of the max level and of one more
+		Game("DataAPI", "PlayerBase_ExpAdd", exp);
+		Second();
+		Assert.Equal(max, playerBase.level);
+		GameClient.SignOut(); // a new guest for the next test, who taps its first story through
+		game.Boot();
+		IPointerDownHandler story = null;
+		Assert.True(GameFixture.Until(() => (story = Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
+		story.OnPointerDown(null);
+		story.OnPointerDown(null);
+		Assert.False(CibaModalDialogManager.inModel);
+	}
+
+	[Fact]
 	public void Options_SetByTheirButtonsAreKeptInPlayerPrefs()
 	{
 		CibaPerfBool showHpBar = (CibaPerfBool)Game("VSOption", "battleShowHpBar");
