@@ -403,6 +403,10 @@ public class LobbyTests
 		Assert.True(VSAudioPlayer.IsEnable() && !VSAudioPlayer.instance.bgmSource.mute && !AlviTecSoundPlayer.instance.mute);
 		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_BATTLE);
 		Assert.True(VSAudioPlayer.instance.bgmSource.isPlaying);
+		// a reset (the quit to the login, a network stop) keeps the clip: asking for it again plays it
+		VSAudioPlayer.ResetBGM();
+		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_BATTLE);
+		Assert.True(VSAudioPlayer.instance.bgmSource.isPlaying);
 		VSAudioPlayer.PlayBGM(VSAudioPlayer.BGM_MENU);
 		UnityPlayerLoop.RunFrame();
 		Press(more.GetComponentInChildren<CibaModalDialogButton>()); // its Close
