@@ -81,6 +81,12 @@ public class BulletManager
         {
             obj.transform.SetParent(m_BulletNode.transform);
         }
+        return _AddController(obj, ib, faction);
+    }
+
+    /// <summary>Adds the bullet's controller to its model (a Lua controller through its bridge); null when the Lua one fails.</summary>
+    private static IBullet _AddController(Model obj, InfoBullet ib, int faction)
+    {
         if (ib.infoController.name.Length > 4 && ib.infoController.name.Substring(0, 4) == "Lua_")
         {
             string luaName = ib.infoController.name.Substring(4);
@@ -182,28 +188,6 @@ public class BulletManager
             obj.transform.SetParent(m_BulletNode.transform);
         }
 
-        System.Type t;
-        BulletLuaObject blo = null;
-        if (ib.infoController.name.Length > 4 && ib.infoController.name.Substring(0, 4) == "Lua_")
-        {
-            blo = new BulletLuaObject(ib.infoController.name.Substring(4));
-            if (blo.tableObject == null)
-            {
-                CibaLog.Error("BulletManager: Create lua bullet controller fail: " + ib.infoController.name);
-                return null;
-            }
-            t = System.Type.GetType(blo.bridge);
-        }
-        else
-        {
-            t = System.Type.GetType(ib.infoController.name);
-        }
-        IBullet bc = (IBullet)obj.gameObject.AddComponent(t);
-        if (blo != null)
-        {
-            ((IBulletLua)bc).LuaAwake(blo);
-        }
-        bc.OnNew(obj, ib, faction);
-        return obj.gameObject;
+        return _AddController(obj, ib, faction) == null ? null : obj.gameObject;
     }
 }

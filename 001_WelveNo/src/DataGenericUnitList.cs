@@ -55,10 +55,8 @@ public class DataGenericUnitList : ICibaTPCheckable
                     return;
                 }
             }
-            _dict.Clear();
-            _idDict.Clear();
-            foreach (var kv in dict) _dict.Add(kv.Key, kv.Value);
-            foreach (var kv in idDict) _idDict.Add(kv.Key, kv.Value);
+            _dict = dict;
+            _idDict = idDict;
             init = true;
         }
         catch (System.Exception ex)

@@ -110,7 +110,8 @@ public class DtrlMajorQuestMission : DtrlQuest
             rewardsGet.Add(RewardFactory.CreateFromQuest(data.info.rewards[i]));
         }
 
-        var claimedInfo = data.info;
+        CheckBaseLevelUp();
+
         int num2 = data.info.missionId;
         int num3 = data.info.diffcult;
         if (VSWorldData.missionPass.GetNextMission(ref num2))
@@ -144,10 +145,6 @@ public class DtrlMajorQuestMission : DtrlQuest
 
         string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
         DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestMission", str);
-        var nextInfo = data.info;
-        data.info = claimedInfo;
-        CheckBaseLevelUp();
-        data.info = nextInfo;
         return true;
     }
 

@@ -183,11 +183,6 @@ public class MissileAOE : Missile
 {
     protected string aoeEffect;
 
-    public override void OnNew(Model model, InfoBullet infoBullet, int faction)
-    {
-        base.OnNew(model, infoBullet, faction);
-    }
-
     public override void OnInit(Vector3 p, Vector3 dir, Unit fromUnit, int playerId, AttackInfo info)
     {
         base.OnInit(p, dir, fromUnit, playerId, info);
@@ -777,11 +772,6 @@ public class MissileSecondary : Missile
 public class MissileViewOnly : Missile
 {
     protected string aoeEffect;
-
-    public override void OnNew(Model model, InfoBullet infoBullet, int faction)
-    {
-        base.OnNew(model, infoBullet, faction);
-    }
 
     public override void OnInit(Vector3 p, Vector3 dir, Unit fromUnit, int playerId, AttackInfo info)
     {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using System.Globalization;
 
 public class EffectStyle
 {
@@ -103,7 +102,7 @@ public class DefineEffectStyle
 
 					if (item.HasAttribute("scale"))
 					{
-						o.scale = float.Parse(item.GetAttribute("scale"), CultureInfo.InvariantCulture);
+						o.scale = CibaXmlUtils.ReadAttrFloat(item, "scale");
 					}
 					if(item.HasAttribute("color"))
 					{
@@ -156,7 +155,7 @@ public class DefineEffectStyle
 
 					if (item.HasAttribute("scale"))
 					{
-						o.scale = float.Parse(item.GetAttribute("scale"), CultureInfo.InvariantCulture);
+						o.scale = CibaXmlUtils.ReadAttrFloat(item, "scale");
 					}
 					if(item.HasAttribute("color"))
 					{

@@ -79,7 +79,7 @@ public class DefineModelStyle
 
 						if (item.HasAttribute("scale"))
 						{
-							o.scale = float.Parse(item.GetAttribute("scale"), System.Globalization.CultureInfo.InvariantCulture);
+							o.scale = CibaXmlUtils.ReadAttrFloat(item, "scale");
 						}
 						if(item.HasAttribute("skin"))
 						{

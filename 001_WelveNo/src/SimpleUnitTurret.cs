@@ -35,25 +35,10 @@ public class SimpleUnitTurret : SimpleUnit
 
     public override void OnKillAssist(Unit unitKilled)
     {
-        if (this.playerId == 0)
+        // an assist counts toward the skill point as a kill does, where there is a battle to give it to
+        if (VS2BattleMain.instance != null)
         {
-            int commonTurretGetSkillPoint = VSWorldData.talentTech.GetTech(VSTalentTechType.CommonTurretGetSkillPoint);
-            if (commonTurretGetSkillPoint > 0 && unitKilled != null)
-            {
-                if (VSUnitConfigDefine.Has(unitKilled.unitName))
-                {
-                    skillPoinGetCounter -= VSUnitConfigDefine.Get(unitKilled.unitName).buildPoint;
-                }
-
-                var battle = VS2BattleMain.instance;
-                if (battle != null && skillPoinGetCounter <= 0)
-                {
-                    skillPoinGetCounter = UnityEngine.Random.Range(3, 6);
-                    battle.player0Building.skillPoint += 1;
-                    string t = CibaLocalization.FormatScene("ItemSkillPoint", 1);
-                    BattleTextPopManager.Draw(t, Color.white, unitKilled.transform.position, true, -1f);
-                }
-            }
+            OnKillEnemy(unitKilled);
         }
     }
 

@@ -21,7 +21,7 @@ public class FleetTests : IDisposable
 	public FleetTests(GameFixture game)
 	{
 		this.game = game;
-		NewGuest();
+		game.NewGuest();
 	}
 
 	/// <summary>Loads the lobby anew, on its first page, for the next test.</summary>
@@ -34,19 +34,6 @@ public class FleetTests : IDisposable
 	// ---- helpers --------------------------------------------------------------------------------
 
 	static readonly Type dataAPI = typeof(GameClient).Assembly.GetType("DataAPI");
-
-	/// <summary>Logs a new guest in, as signing out and choosing "guest" does (the boot starts the lobby on its first page, the
-	/// world map, whose first story the guest taps through: a tap shows its line, the next closes it).</summary>
-	void NewGuest()
-	{
-		GameClient.SignOut();
-		game.Boot();
-		IPointerDownHandler story = null;
-		Assert.True(GameFixture.Until(() => (story = UnityEngine.Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
-		story.OnPointerDown(null);
-		story.OnPointerDown(null);
-		Assert.False(CibaModalDialogManager.inModel);
-	}
 
 	/// <summary>Grants the attachments and the exp of base level 2, which the lobby's timer then levels the base up to.</summary>
 	static void GrantAtLevel2(string attachments)

@@ -60,6 +60,19 @@ public sealed class GameFixture : IDisposable
 		Assert.True(GameClient.isLoginOK, GameClient.errorMsg);
 	}
 
+	/// <summary>Logs a new guest in, as signing out and choosing "guest" does (the boot starts the lobby on its first page, the
+	/// world map, whose first story the guest taps through: a tap shows its line, the next closes it).</summary>
+	public void NewGuest()
+	{
+		GameClient.SignOut();
+		Boot();
+		IPointerDownHandler story = null;
+		Assert.True(Until(() => (story = UnityEngine.Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
+		story.OnPointerDown(null);
+		story.OnPointerDown(null);
+		Assert.False(CibaModalDialogManager.inModel);
+	}
+
 	/// <summary>Runs frames (as fast as the server answers) until done() or seconds of wall-clock time; returns done().</summary>
 	public static bool Until(Func<bool> done, double seconds = 10)
 	{

@@ -324,13 +324,7 @@ public class LobbyTests
 		Game("DataAPI", "PlayerBase_ExpAdd", exp);
 		Second();
 		Assert.Equal(max, playerBase.level);
-		GameClient.SignOut(); // a new guest for the next test, who taps its first story through
-		game.Boot();
-		IPointerDownHandler story = null;
-		Assert.True(GameFixture.Until(() => (story = Object.FindObjectOfType<VSMsgBoxDialog>()) != null));
-		story.OnPointerDown(null);
-		story.OnPointerDown(null);
-		Assert.False(CibaModalDialogManager.inModel);
+		game.NewGuest(); // a new guest for the next test
 	}
 
 	[Fact]
