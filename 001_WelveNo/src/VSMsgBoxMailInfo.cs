@@ -59,7 +59,7 @@ public class VSMsgBoxMailInfo : CibaModalDialog
 		textSender.text = CibaLocalization.FormatUIType("Mail", "Sender") + dataMail.sender;
 		if (dataMail.type == 9 && !CibaDateTime.IsNoInitTime(dataMail.expirationTime) )
 		{
-			int deleteDay = dataMail.expirationTime.Subtract(dataMail.sendTime).Days;
+			int deleteDay = dataMail.expirationTime.Subtract(CibaNetworkTime.time).Days;
 			if (deleteDay == 0)
 			{
 				textDeleteDay.text = CibaLocalization.FormatUIType("Mail", "DeleteDay_Today");
