@@ -102,11 +102,12 @@ public class VSMsgBoxPause : CibaModalDialog {
         else if(gameMode == VSGameMode.Endless) {
             textTitle.text = CibaLocalization.GetScene("VSLobby", "Endless") + VSWorldData.endless.plantAgentId;
             string[] msgs = VSWorldData.endless.enemyMsgList.Split(';');
+            textHelp.text = string.Empty;
             foreach (string msg in msgs)
             {
                 if (msg.Trim() != string.Empty)
                 {
-                    textHelp.text = CibaLocalization.Get(1, "Endless", msg) + "\n";
+                    textHelp.text += CibaLocalization.Get(1, "Endless", msg) + "\n";
                 }
             }
             //特殊条件的说明
