@@ -118,6 +118,7 @@ public class VSMsgBoxStory : MonoBehaviour, UnityEngine.EventSystems.IPointerDow
                 textContent.text        = _contextStr;
                 _contextAllShown        = true;
                 textContinue.gameObject.SetActive(true);
+                audioSource.Stop();
             }
             else
             {
