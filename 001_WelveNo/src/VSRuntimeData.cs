@@ -186,6 +186,12 @@ public class DataCruiseEnemy
 			this.pvp = require.dataRsp["pvp"];
 			this.inPrepare = false;
 		});
+		require.AddRspFail(delegate(CibaRequest r)
+		{
+			this.pvp = null;
+			this.mode = VSCruiseMode._None;
+			this.inPrepare = false;
+		});
 		return require;
 	}
 
@@ -203,6 +209,12 @@ public class DataCruiseEnemy
 		CibaRequest require = DataAPI.CruiseEnemies_PreparePVE(fleet, this, mode, pveInfo);
 		require.AddRspSucc(delegate(CibaRequest r)
 		{
+			this.inPrepare = false;
+		});
+		require.AddRspFail(delegate(CibaRequest r)
+		{
+			this.pve = null;
+			this.mode = VSCruiseMode._None;
 			this.inPrepare = false;
 		});
 	}
