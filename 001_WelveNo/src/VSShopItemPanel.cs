@@ -271,7 +271,9 @@ public class VSShopItemPanel: MonoBehaviour
         
         if (shop.infoShopProduct.infoPurchaseController != null && shop.infoShopProduct.infoPurchaseController.name == "PurchaseCommonReward") {
             IReward reward = (shop.purchaseController as PurchaseCommonReward).CreateReward();
-            CibaPopupFixWidthWindow.ShowMsg(reward.infoDesc, popupPosition);
+            if (reward != null) {
+                CibaPopupFixWidthWindow.ShowMsg(reward.infoDesc, popupPosition);
+            }
         }
         else {
             if (string.Empty != CibaLocalization.GetEmptyIfNull(LocalizationType.Config, "ShopDetail", shop.infoShopProduct.name)) {
