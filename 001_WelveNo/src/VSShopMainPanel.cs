@@ -75,7 +75,7 @@ public class VSShopMainPanel : CibaMultiPageFrame
                     }
                     totalHeight += spacing + (child.transform as RectTransform).rect.height;
                 }
-                if (focus > 0) {
+                if (focus >= 0) {
                     RectTransform rect = trans.transform as RectTransform;
                     rect.anchoredPosition = new Vector2(rect.anchoredPosition.x, totalHeight);
                 }
