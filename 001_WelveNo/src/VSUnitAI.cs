@@ -298,6 +298,7 @@ public class VSUnitAI : MonoBehaviour
     public void PushCmd(int cmd, Unit target)
     {
         Cmd cmdInfo = new Cmd(cmd, 0.0f);
+        cmdInfo.tragetUnit = target;
         m_CmdQueue.Enqueue(cmdInfo);
     }
 
@@ -731,7 +732,10 @@ public class VSUnitAI : MonoBehaviour
                 {
                     return curTarget;
                 }
-                targetCastle = curTarget;
+                if (curTarget.isValid)
+                {
+                    targetCastle = curTarget;
+                }
             }
             else
             {
@@ -1027,7 +1031,7 @@ public class VSUnitAI : MonoBehaviour
         }
         else if (moveEndPosY < 0)
         {
-            if (unit.position.y < -cruiseMoveEnd + 100)
+            if (unit.position.y < cruiseMoveEnd + 100)
             {
                 return true;
             }
