@@ -123,6 +123,7 @@ public class VSUnitAI_Assassin : VSUnitAI
             PushCmd(SelfDestruction);
             effects.ForEach(e => { e.Play(); e.SetDurationFast(); });
             unit.engine.moveSpeedBuffAdd += unit.engine.moveSpeed; // 加速
+            inRisk = true;
             return false;
         }
 
