@@ -163,7 +163,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 			else
 			{
 				this.inReturnTimer += Time.deltaTime;
-				float turnRate = (this.inReturnTimer <= 15f) ? this.unit.engine.rotateSpeed : ((float)(this.unit.engine.moveSpeedBuffAdd * 3));
+				float turnRate = (this.inReturnTimer <= 15f) ? this.unit.engine.rotateSpeed : ((float)(this.unit.engine.rotateSpeed * 3));
 				Vector3 position = base.transform.position;
 				Vector3 position2 = this._summoner.transform.position;
 				Vector3 dir = this._summoner.transform.position - base.transform.position;
