@@ -267,6 +267,7 @@ public class VSUnitAI_Fortress : VSUnitAI
 									unit.Fire(FireControl.Release);
 									_ReadyFor2to0();
 									Invoke("_OnComplete2to0", 0.5f);
+									break;
 								}
 							}
 						}
