@@ -43,6 +43,7 @@ public class VSUnitAI_MedicToBoss : VSUnitAI
             if (unit.isValid && VSUtils.IsBoss(unit))
             {
                 boss = unit;
+                skill.boss = unit;
             }
         }
     }
