@@ -54,6 +54,8 @@ public class VSUnitEditorUnitRenameButton : MonoBehaviour
         if (str == unit.nickName || str.Trim() == string.Empty)
         {
             inputField.text = unit.nickName;
+            inputField.gameObject.SetActive(false);
+            infoName.gameObject.SetActive(true);
             DOVirtual.DelayedCall(0.25f, () =>
             {
                 inInput = false;
@@ -66,6 +68,8 @@ public class VSUnitEditorUnitRenameButton : MonoBehaviour
             Vector2 pos = CibaPopupWindowHelper.GetPopupWorldPoint(transform as RectTransform, new Vector2(0, 1));
             CibaPopupTextWindow.ShowMsg(CibaLocalization.GetScene("UserErrorMsg", "NickNameContainsBadWord"), pos);
             inputField.text = unit.nickName;
+            inputField.gameObject.SetActive(false);
+            infoName.gameObject.SetActive(true);
             DOVirtual.DelayedCall(0.25f, () =>
             {
                 inInput = false;
