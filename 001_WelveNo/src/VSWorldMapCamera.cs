@@ -294,16 +294,10 @@ public class VSWorldMapCamera : MonoBehaviour
         if (pos.x < -worldXBorder)
         {
             pos.x = -worldXBorder;
-            r = false;
         }
         else if (pos.x > worldXBorder)
         {
             pos.x = worldXBorder;
-            r = false;
-        }
-        else
-        {
-            r = true;
         }
 		
 		cameraPositionX = pos.x;
