@@ -51,9 +51,7 @@ public class VSWorldMapChapter : MonoBehaviour, IPointerDownHandler, IPointerUpH
             return;
         }
 		
-		if (!VSWorldData.missionPass.IsPass((chapterNum - 1) * 60, -1) && chapterNum != 1) {
-			_locked = true;
-		}
+		_locked = !VSWorldData.missionPass.IsPass((chapterNum - 1) * 60, -1) && chapterNum != 1;
 		VSWorldMapCamera.current.LockForAMoment();
 		if (_locked) {
 			CibaPopupFixWindow.ShowMsg (CibaLocalization.GetScene ("LockedOnClick"), data.position);
