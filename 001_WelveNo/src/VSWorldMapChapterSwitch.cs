@@ -34,7 +34,7 @@ public class VSWorldMapChapterSwitch : MonoBehaviour, IPointerDownHandler, IPoin
             return;
         }
 		
-		Vector3 d = (Vector3)aimsChapterPos - camera.transform.position;
+		Vector2 d = aimsChapterPos - (Vector2)camera.transform.position;
 
         if (d.sqrMagnitude>1f)
 		{
