@@ -112,11 +112,11 @@ public class WeaponInfo {
         {
             attackModeDesc = AttackModeDesc.DPC;
         }
-        else if (fireRate < 1f - 0.001f)
+        else if (fireRate < 1f + 0.001f)
         {
             attackModeDesc = AttackModeDesc.Slow;
         }
-        else if (fireRate > 3f - 0.001f)
+        else if (fireRate > 3f + 0.001f)
         {
             attackModeDesc = AttackModeDesc.Fast;
         }
