@@ -36,7 +36,10 @@ internal class iTweenPlayer : MonoBehaviour
 	{
 		played = true;
 		this.counter = counter;
-		this.counter.count++;
+		if (type != iTweenType.Color)
+		{
+			this.counter.count++;
+		}
 		if (type == iTweenType.Rotate)
 		{
 			base.transform.eulerAngles = new Vector3(0f, 0f, orginRotate);
