@@ -88,8 +88,8 @@ public class CibaAssetBundleInitWait : CibaAsyncResourceWait
 
     public override bool keepWaiting
     {
-        // Stays true until isDoneImp is set, and also stays true whenever isErrorImp is set.
-        get { return !(isDoneImp) || (isErrorImp); }
+        // Stays true until isDoneImp or isErrorImp is set.
+        get { return !(isDoneImp) && !(isErrorImp); }
     }
 
     /// <summary>
