@@ -43,14 +43,24 @@ public class CibaErrorCatch : MonoBehaviour {
         {
             textErrorMsg.text=string.Empty;
         }
+        Application.logMessageReceived += HandleLog;
         errorTips.gameObject.SetActive(false);
     }
     void OnEnable()
     {
+        Application.logMessageReceived -= HandleLog;
         Application.logMessageReceived += HandleLog;
     }
 
     void OnDisable()
+    {
+        if (errorTips != gameObject)
+        {
+            Application.logMessageReceived -= HandleLog;
+        }
+    }
+
+    void OnDestroy()
     {
         Application.logMessageReceived -= HandleLog;
     }
