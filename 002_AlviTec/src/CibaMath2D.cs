@@ -39,6 +39,12 @@ public static class CibaMath2D
         p2.x = (r2 - (ry2 + tanP.y * sqart) / k) / tanP.x;
         p2.y = (r2 * tanP.y - sqart) / k;
 
+        if (tanP.x == 0)
+        {
+            p1.x = -tanP.y * radius * Mathf.Sqrt(k - r2) / k;
+            p2.x = -p1.x;
+        }
+
         Ray2D[] tangentLines = { new Ray2D(p, new Vector2(p1.y, -p1.x)), new Ray2D(p, new Vector2(-p2.y, p2.x)) };
         return tangentLines;
 
