@@ -73,7 +73,7 @@ public class CibaModalDialogAutoExit : MonoBehaviour {
 	void Update () {
 		
 		if (enableClose) {
-			if (_IsPointerTouchButNotOnButton () && modalDialog.shown) {
+			if (_IsPointerTouchButNotOnButton () && (modalDialog == null || modalDialog.shown)) {
 				Exit ();
 			}
 		}
@@ -95,7 +95,7 @@ public class CibaModalDialogAutoExit : MonoBehaviour {
 
 	void PlaySound()
 	{
-		if( this.modalDialog.audioDict != null && this.modalDialog.audioDict.ContainsKey(defaultExitCode) )
+		if( this.modalDialog != null && this.modalDialog.audioDict != null && this.modalDialog.audioDict.ContainsKey(defaultExitCode) )
 		{
 			AlviTecSoundPlayer.Play(this.modalDialog.audioDict[defaultExitCode]);
 		}
