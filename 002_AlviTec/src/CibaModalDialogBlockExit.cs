@@ -29,7 +29,7 @@ public class CibaModalDialogBlockExit : MonoBehaviour, IPointerDownHandler  {
 
 	void PlaySound()
 	{
-		if( this.modalDialog.audioDict != null && this.modalDialog.audioDict.ContainsKey(defaultExitCode) )
+		if( this.modalDialog != null && this.modalDialog.audioDict != null && this.modalDialog.audioDict.ContainsKey(defaultExitCode) )
 		{
 			AlviTecSoundPlayer.Play(this.modalDialog.audioDict[defaultExitCode]);
 		}
@@ -56,7 +56,7 @@ public class CibaModalDialogBlockExit : MonoBehaviour, IPointerDownHandler  {
 
 	public void OnPointerDown(PointerEventData eventData)
 	{
-		if (!this.modalDialog.shown)
+		if (this.modalDialog != null && !this.modalDialog.shown)
 			return;
 
 
