@@ -71,12 +71,12 @@ public abstract class CibaPageGridView : MonoBehaviour
 
         while (viewContent[0].childCount > itemCountPerPage)
         {
-            Destroy(viewContent[0].GetChild(viewContent[0].childCount - 1).gameObject);
+            DestroyImmediate(viewContent[0].GetChild(viewContent[0].childCount - 1).gameObject);
         }
 
         while (viewContent[1].childCount > itemCountPerPage)
         {
-            Destroy(viewContent[1].GetChild(viewContent[1].childCount - 1).gameObject);
+            DestroyImmediate(viewContent[1].GetChild(viewContent[1].childCount - 1).gameObject);
         }
     }
 
@@ -243,7 +243,7 @@ public abstract class CibaPageGridView : MonoBehaviour
         {
             dstPage = newPage;
             DOTween.Kill(this);
-            _FillPage(1 - curContentIndex, dstPage, posPrev);
+            _FillPage(1 - curContentIndex, dstPage, dstPage < curPage ? posPrev : posNext);
             inMove = true;
             _UpdateState();
 
