@@ -20,7 +20,7 @@ public class CibaRandom
 
     private static int _RandomSystem(int min, int max)
     {
-        return randomDotNet.Next(0, max);
+        return randomDotNet.Next(min, max);
     }
 
     private static int _RandomMT(int min, int max)
@@ -356,7 +356,7 @@ public class CibaRandom
 
     public static int ChooseWithPercent(params float[] prob)
     {
-        float a = Range(0, 100);
+        float a = Range(0f, 100f);
 
         for (int i = 0; i < prob.Length; i++)
         {
