@@ -286,7 +286,7 @@ public class CibaStateMachine<T, E>
 			newState = si.onState (deltaTime);
 		}
 		else if (si.onState2 != null) {
-			newState = si.onState2 (deltaTime, si.runCount, si.enterData, ref si.envData, ref dummyObj);
+			newState = si.onState2 (deltaTime, si.runCount++, si.enterData, ref si.envData, ref dummyObj);
 		}
 
 		if (si.autoNextByTime == AutoNext.Always || si.autoNextByTime == AutoNext.Once) {
@@ -307,7 +307,7 @@ public class CibaStateMachine<T, E>
 					si.leaveState ();
 				}
 				else if (si.leaveState2 != null) {
-					si.leaveState2 (this.m_CurState, newState, default(E), dummyObj);
+					si.leaveState2 (this.m_CurState, si.nextState, default(E), dummyObj);
 				}
 				
 				// 进入下一个状态
