@@ -83,8 +83,8 @@ public class CibaStrReader
     {
         if (f != null && f != string.Empty)
         {
-            // float.Parse follows the current culture's number format.
-            return float.Parse(f);
+            // float.Parse uses the invariant culture's number format.
+            return float.Parse(f, System.Globalization.CultureInfo.InvariantCulture);
         }
         return defaultValue;
     }
