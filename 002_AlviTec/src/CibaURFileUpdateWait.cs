@@ -36,7 +36,7 @@ public class CibaURFileUpdateWait : CibaAsyncResourceWait {
 
     public override bool keepWaiting {
         get {
-            return !isDoneImp || isErrorImp;
+            return !isDoneImp && !isErrorImp;
         }
     }
 
