@@ -208,7 +208,7 @@ namespace AlviTec
 			if(isClickAsyncResult && inWaitingAsyncResult) return;
 			if(autoCheck)
 			{
-				_autoCheckTimer += Time.fixedDeltaTime;
+				_autoCheckTimer += Time.unscaledDeltaTime;
 				if(_autoCheckTimer > 0.1f)
 				{
 					UpdateState();
