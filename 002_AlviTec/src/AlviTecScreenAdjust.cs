@@ -48,7 +48,7 @@ public class AlviTecScreenAdjust : MonoBehaviour
     void Start()
     {
         Rect safeArea = Screen.safeArea;
-        if(safeArea.y <= 0.01f)
+        if(safeArea.x <= 0.01f && safeArea.y <= 0.01f && safeArea.width >= Screen.width - 0.01f && safeArea.height >= Screen.height - 0.01f)
         {
             // 铺满屏幕
             var rectTransform = GetComponent<RectTransform>();
