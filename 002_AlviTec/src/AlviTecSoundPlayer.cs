@@ -91,7 +91,8 @@ public class AlviTecSoundPlayer : MonoBehaviour
     {
         if (instance == null)
             return false;
-        instance.audioSource.PlayOneShot(clip);
+        if (!instance.mute)
+            instance.audioSource.PlayOneShot(clip);
         return true;
     }
 
@@ -112,7 +113,7 @@ public class AlviTecSoundPlayer : MonoBehaviour
     {
         while(id2AudioType.Count <= id)
         {
-            id2AudioType.Add(type);
+            id2AudioType.Add(id2AudioType.Count > 0 ? id2AudioType[0] : type);
         }
         id2AudioType[id] = type;
         return this;
