@@ -219,7 +219,7 @@ public class CibaLocalization
                 try { return m_LangDicts[0]["Default"][name]; }
                 catch { }
             }
-            Debug.LogWarning(string.Format("<{0}><{1}><{2}> lang dict no found", m_LangFiles[langFileId], type, name));
+            Debug.LogWarning(string.Format("<{0}><{1}><{2}> lang dict no found", langFileId >= 0 && langFileId < m_LangFiles.Count ? m_LangFiles[langFileId] : langFileId.ToString(), type, name));
             return string.Format("%{0}-{1}-{2}%", langFileId, type, name);
         }
     }
@@ -409,6 +409,8 @@ public class CibaLocalization
             foreach (Match matchitem in mc)
             {
                 var group = matchitem.Groups;
+                if (dic.ContainsKey(group[1].Value))
+                    continue;
                 if (group.Count <= 1)
                 {
                     dic.Add(group[1].Value, string.Empty);
