@@ -208,7 +208,7 @@ public abstract class CibaRecyclableObjectPool_MB_MultiId<RO> : MonoBehaviour wh
             Reuse(go);
             return go;
         } else {
-            RO go = New(this.name);
+            RO go = New(typeId.ToString());
             return go;
         }
     }
