@@ -97,7 +97,8 @@ public class CibaTPBool : ICibaTPCheckable
         return value.GetHashCode();
     }
     public override bool Equals(object obj) {
-        return value.Equals(obj);
+        var other = obj as CibaTPBool;
+        return other != null ? value.Equals(other.value) : value.Equals(obj);
     }
 
 
@@ -291,7 +292,8 @@ public class CibaTPEnum<T> : ICibaTPCheckable
         return value.GetHashCode();
     }
     public override bool Equals(object obj) {
-        return value.Equals(obj);
+        var other = obj as CibaTPEnum<T>;
+        return other != null ? value.Equals(other.value) : value.Equals(obj);
     }
 }
 #endregion
