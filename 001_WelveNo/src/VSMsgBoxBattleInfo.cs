@@ -476,7 +476,7 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
   private bool OnCheckUseFuelBox(CibaButton button)
   {
     //料金
-    if (WorldData.items["FuelBox"] < (int)ConfigMisc._.BattleFastFightTokenCost)
+    if (WorldData.items["FuelBox"] < 1)
     {
       button.errorMsg = CibaLocalization.FormatSceneType("Msg", "AmountNoEnough",
         CibaLocalization.Get("PlayerItem", "FuelBox"));
