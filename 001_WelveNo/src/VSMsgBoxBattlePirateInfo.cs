@@ -108,6 +108,8 @@ public class VSMsgBoxBattlePirateInfo : CibaModalDialog
 		_enterInfo.diffcult = _difficult;
 		_enterInfo.id = VSWorldData.playerBase.level;
 
+		SetDefaultConfig();
+
 		VSMissionData.Mission mission = VSMissionDefine.missionData.Get(_enterInfo.mode, _enterInfo.id, _enterInfo.diffcult);
 		textTitle.text = VSUtils.GetGameModeText(VSGameMode.Pirate, _enterInfo.diffcult, _enterInfo.id);
 		textHelp.text = CibaLocalization.Get(3, "VSLobby", "ME" + pirateMode);
@@ -141,8 +143,6 @@ public class VSMsgBoxBattlePirateInfo : CibaModalDialog
 		missionRewardList.Clear();
 		missionRewardList.Add(moneyRewardObject);
 		missionRewardList.Add(expRewardObject);
-
-		SetDefaultConfig();
 
 		for(int i = 0; i < commonUnitIcon.Length; ++i)
 		{
