@@ -127,9 +127,10 @@ public class VSMsgBoxQuest : CibaModalDialog {
         else if (gameMode == VSGameMode.Endless) {
             textTitle.text = CibaLocalization.GetScene("VSLobby", "Endless") + VSWorldData.endless.levelId;
             string[] msgs = VSWorldData.endless.enemyMsgList.Split(';');
+            textHelp.text = string.Empty;
             foreach (string msg in msgs) {
                 if (msg.Trim() != string.Empty) {
-                    textHelp.text = CibaLocalization.Get(1, "Endless", msg) + "\n";
+                    textHelp.text += CibaLocalization.Get(1, "Endless", msg) + "\n";
                 }
             }
             //特殊条件的说明
