@@ -85,7 +85,7 @@ public class VSShopCruiseMainPanel : CibaMultiPageFrame
                         locationHeight += (space + panel.transform.GetComponent<RectTransform>().rect.height);
                     }
                 }
-                if (targetId > 0)
+                if (targetId >= 0)
                 {
                     var bg = layoutGroup.transform as RectTransform;
                         bg.anchoredPosition = new Vector2(bg.anchoredPosition.x, locationHeight);
