@@ -48,6 +48,9 @@ public class VSCruisePVPDefenceNoticeMainPanel : CibaModalDialog
 				}
 				inGetting = false;
 			});
+			req.AddRspFail((r)=>{
+				inGetting = false;
+			});
 		});
 	}
 
