@@ -27,7 +27,7 @@ public class CibaModalDialogButton : MonoBehaviour {
 
 	void PlaySound()
 	{
-		if( this.dialog.audioDict != null && this.dialog.audioDict.ContainsKey(mb) )
+		if( this.dialog != null && this.dialog.audioDict != null && this.dialog.audioDict.ContainsKey(mb) )
 		{
 			AlviTecSoundPlayer.Play(this.dialog.audioDict[mb]);
 		}
