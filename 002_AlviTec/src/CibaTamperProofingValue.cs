@@ -119,7 +119,8 @@ public class CibaTPFloat : ICibaTPCheckable
 
 	public override bool Equals(object obj)
 	{
-		return this.value.Equals(obj);
+		var other = obj as CibaTPFloat;
+		return other != null ? this.value.Equals(other.value) : this.value.Equals(obj);
 	}
 
 }
@@ -212,7 +213,8 @@ public class CibaTPInt : ICibaTPCheckable
 
 	public override bool Equals(object obj)
 	{
-		return this.value.Equals(obj);
+		var other = obj as CibaTPInt;
+		return other != null ? this.value.Equals(other.value) : this.value.Equals(obj);
 	}
 }
 
@@ -495,7 +497,7 @@ public class CibaTPXmlParam : Dictionary<string,CibaTPString>,IXmlSerializable,I
 		CibaTPString str;
 		if(TryGetValue(name,out str))
 		{
-			return float.Parse(str);
+			return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		return defaultValue;
 	}
@@ -678,7 +680,8 @@ public class CibaTPString : ICibaTPCheckable
 
 	public override bool Equals(object obj)
 	{
-		return this.value.Equals(obj);
+		var other = obj as CibaTPString;
+		return other != null ? this.value.Equals(other.value) : this.value.Equals(obj);
 	}
 }
 
@@ -832,6 +835,7 @@ public class CibaTPValue<T> : ICibaTPCheckable
 
 	public override bool Equals(object obj)
 	{
-		return this.value.Equals(obj);
+		var other = obj as CibaTPValue<T>;
+		return other != null ? this.value.Equals(other.value) : this.value.Equals(obj);
 	}
 }
