@@ -70,11 +70,13 @@ public abstract class CibaPerf<T>
         return !c1._value.Equals(c2);
     }
     /// <summary>
-    /// Compares the cached value with o, so a wrapper is equal to the raw value it holds.
+    /// Compares the cached value with o, so a wrapper is equal to the raw value it holds and to a
+    /// wrapper holding the same value.
     /// </summary>
     public override bool Equals(object o)
     {
-        return this._value.Equals(o);
+        var other = o as CibaPerf<T>;
+        return other != null ? this._value.Equals(other._value) : this._value.Equals(o);
     }
     public override int GetHashCode()
     {
