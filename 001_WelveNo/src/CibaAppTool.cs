@@ -91,7 +91,7 @@ public class CibaAppTool
 			for(int i=0;i<arr.Length;++i){
 				sub=arr[i].Trim();
 				try{
-					v=float.Parse(sub);
+					v=float.Parse(sub,System.Globalization.CultureInfo.InvariantCulture);
 					adsInterstitialWeight[i]=v;
 				}catch(Exception){
 				}
@@ -105,7 +105,7 @@ public class CibaAppTool
 			for(int i=0;i<arr.Length;++i){
 				sub=arr[i].Trim();
 				try{
-					v=float.Parse(sub);
+					v=float.Parse(sub,System.Globalization.CultureInfo.InvariantCulture);
 					adsRewardedVideoWeight[i]=v;
 				}catch(Exception){
 				}

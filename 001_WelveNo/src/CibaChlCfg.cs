@@ -245,7 +245,7 @@ public class CibaChlCfg {
         foreach (XmlNode itemsPriceNode in itemsPriceNodes) {
           XmlElement outputPriceElement = (XmlElement)itemsPriceNode;
           try {
-            itemsPrice[index] = float.Parse(outputPriceElement.InnerText);
+            itemsPrice[index] = float.Parse(outputPriceElement.InnerText, System.Globalization.CultureInfo.InvariantCulture);
           }
           catch (Exception e) {
             itemsPrice[index] = 0;

@@ -15,8 +15,8 @@ class MEEnSuperStar : MissionEvent {
         base.OnStart(mission, paramStr);
 
         string[] tmp = paramStr.Split(',');
-        interval = float.Parse(tmp[1]);
-        delay = float.Parse(tmp[2]);
+        interval = float.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
+        delay = float.Parse(tmp[2], System.Globalization.CultureInfo.InvariantCulture);
         maxWave = int.Parse(tmp[3]);
 
         VSBattle.monoInstance.StartCoroutine(GenSkillCast());

@@ -17,9 +17,9 @@ class MEMyMerchant : MissionEvent
     {
         string[] paramList = paramStr.Split(new char[] { ',' });
         _mission = mission;
-        genPosY = float.Parse(paramList[1]);
-        interval = float.Parse(paramList[2]);
-        delay = float.Parse(paramList[3]);
+        genPosY = float.Parse(paramList[1], System.Globalization.CultureInfo.InvariantCulture);
+        interval = float.Parse(paramList[2], System.Globalization.CultureInfo.InvariantCulture);
+        delay = float.Parse(paramList[3], System.Globalization.CultureInfo.InvariantCulture);
         maxWave = int.Parse(paramList[4]);
         merchantName = paramList[5];
         VSBattle.monoInstance.StartCoroutine(GenMerchant());

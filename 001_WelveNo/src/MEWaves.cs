@@ -36,7 +36,7 @@ class MEWaves : MissionEvent
         {
             count[i] = Int32.Parse(counts[i]);
         }
-        offsetX = float.Parse(param[3]);
+        offsetX = float.Parse(param[3], System.Globalization.CultureInfo.InvariantCulture);
         if (param[4] == "yes")
         {
             genInAll = true;
@@ -51,8 +51,8 @@ class MEWaves : MissionEvent
             genInAll = false;
             genChl = Int32.Parse(param[4]);
         }
-        interval = float.Parse(param[5]);
-        delay = float.Parse(param[6]);
+        interval = float.Parse(param[5], System.Globalization.CultureInfo.InvariantCulture);
+        delay = float.Parse(param[6], System.Globalization.CultureInfo.InvariantCulture);
         maxWave = Int32.Parse(param[7]);
 
         if (param[8] == "no")

@@ -98,7 +98,7 @@ public class CibaXmlParam : Dictionary<string, string>, IXmlSerializable
     {
         string str;
         if (TryGetValue(name, out str))
-            return float.Parse(str);
+            return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
 
         return defaultValue;
     }
