@@ -568,4 +568,18 @@ public class CruiseTests : IDisposable
 		Assert.True(near(VSCruiseMode.Guerrilla, 100 - fleet.battlePVPProb - fleet.battleBossProb - fleet.battleNormalProb, 4));
 		Assert.DoesNotContain(Enumerable.Range(0, draws).Select(i => fleet.RandomMode_NoPVP()), m => m == VSCruiseMode.PVP);
 	}
+
+	[Fact]
+	public void CruiseBattle_TheEnemyKeepsItsCourseUntilItHasCrossedTheMiddle_AsThePlayersUnitsDo()
+	{
+		DataCruiseFleet fleet = EditFleet();
+		Sail(fleet, 16, VSCruiseMode.Guerrilla);
+		Tap(View.buttonBattle);
+		Battle();
+		// the free attack (the whole field searched) starts 100 short of the course's end: past y=200 up, past y=-200 down
+		VSUnitAI[] enemies = VSBattle.chlUnits[1].SelectMany(c => c).ToArray();
+		Assert.True(GameFixture.Until(() => enemies.Any(e => e.unit.position.y < 390)));
+		UnityPlayerLoop.RunFrame();
+		Assert.DoesNotContain(enemies, e => e.PeekCmd() == VSUnitAI.FreeAttack);
+	}
 }

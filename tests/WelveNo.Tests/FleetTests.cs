@@ -649,4 +649,31 @@ public class FleetTests : IDisposable
 		Assert.Equal(1, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == weapon.id)["l"].n);
 		TapBeside();
 	}
+
+	[Fact]
+	public void UnitEditor_ARenameLeftUnchangedClosesTheFieldAndShowsTheNameAgain()
+	{
+		ShowPage("UnitEditor", WorldData.customUnits.unitIdList[0]);
+		VSUnitEditorUnitRenameButton rename = VSUnitEditorPage.instance.GetComponentInChildren<VSUnitEditorUnitRenameButton>();
+		Rename(WorldData.player.sourceList.GetCustomUnit(VSUnitEditorUIEvent.curUnitId).nickName);
+		Second();
+		Assert.False(rename.inputField.gameObject.activeSelf);
+		Assert.True(rename.infoName.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PartWarehouse_BatchSellsPickAllSlidesItsLaterPageInFromTheRight()
+	{
+		GrantAtLevel2(string.Join(",", Enumerable.Repeat(PartReward("Human_Module1"), 31)));
+		ShowPage("PartShop");
+		Click(VSLobbyMain.instance.ui.pageManager.FindPage("PartShop").GetComponent<VSPartShopPage>().mainPanel.buttonBatchSell);
+		UnityPlayerLoop.RunFrame();
+		PartWarehouseView view = UnityEngine.Object.FindObjectOfType<PartWarehouseSelectMsgBox>().partView;
+		float center = view.viewContent[0].localPosition.x;
+
+		// "pick all" takes the last ten parts and turns to page 2, which comes in from the right as page 1 leaves left
+		Click(view.buttonSelectAutoAll);
+		UnityPlayerLoop.RunFrame();
+		Assert.True(view.viewContent[1].localPosition.x > center && view.viewContent[0].localPosition.x < center);
+	}
 }

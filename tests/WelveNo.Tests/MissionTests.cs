@@ -623,4 +623,22 @@ public class MissionTests : IDisposable
 		Assert.Equal(-10, GameClient.errorRspCode);
 		Assert.False(VS2BattleMain.instance.initBattleOK);
 	}
+
+	[Fact]
+	public void Endless_TheQuestAndPauseWindowsTellEachEnemyMessageOfTheLevel()
+	{
+		VSWorldMapEndless entry = EndlessEntry();
+		CibaRequest set = (CibaRequest)dataAPI.GetMethod("PlayerStates_SetStrOne").Invoke(null, new object[] { "EndlessBestLevel", "6" });
+		Assert.True(GameFixture.Until(() => set.isRsp));
+		VSWorldData.endless.GenNextLevel(); // level 6: a stronger enemy with a boss
+		Tap(Endless(entry).buttonStart);
+		const string told = "敵軍增強\n本關有首領\n";
+		VSMsgBoxQuest quest = null;
+		Assert.True(GameFixture.Until(() => (quest = UnityEngine.Object.FindObjectOfType<VSMsgBoxQuest>()) != null && quest.textHelp.text.StartsWith(told)));
+		Battle().BattleQuit();
+		UnityPlayerLoop.RunFrame();
+		VSMsgBoxPause pause = UnityEngine.Object.FindObjectOfType<VSMsgBoxPause>();
+		Assert.True(GameFixture.Until(() => pause.textHelp.text.StartsWith(told)));
+		Tap(pause.GetComponentInChildren<CibaModalDialogButton>());
+	}
 }

@@ -442,4 +442,15 @@ public class QuestTests : IDisposable
 		Second();
 		Assert.Equal(200, settlement.settlements[0].money);
 	}
+
+	[Fact]
+	public void Mail_AnExpiringMailsWindowTellsTheDaysLeft()
+	{
+		NewGuest();
+		long now = DateTimeOffset.Now.ToUnixTimeMilliseconds(), day = 86400000;
+		Server("test.mailAdd", "mail", new JSONObject("{\"title\":\"Old\",\"text\":\"\",\"sendTimeTS\":\"" + (now - 5 * day) + "\",\"expirationTimeTS\":\""
+			+ (now + day * 5 / 2) + "\",\"attachments\":[{\"c\":\"Account\",\"n\":\"Money\",\"a\":1}]}"));
+		Heart();
+		Assert.Equal("2 天後到期", Open(ShowMailPage(1), "Old").textDeleteDay.text);
+	}
 }
