@@ -128,7 +128,7 @@ public class BattleTests : IDisposable
         return UnitManager.CreateCustomUnitNoReg(player, design.id);
     }
 
-    // ---- jobs -----------------------------------------------------------------------------------
+    // ---- features -------------------------------------------------------------------------------
 
     [Fact]
     public void AssembleUnit_StatsAndPowerBudgetComeFromItsParts()

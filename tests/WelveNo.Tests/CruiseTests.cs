@@ -193,7 +193,7 @@ public class CruiseTests : IDisposable
 		Assert.Equal(string.Empty, StoredFleet()["t"].str);
 	}
 
-	// ---- jobs -----------------------------------------------------------------------------------
+	// ---- features -------------------------------------------------------------------------------
 
 	[Fact]
 	public void Cruise_SailMeetLuaEnemies_GiveUp_SuppliesUpToTheMaximum_Return()

@@ -150,7 +150,7 @@ public class FleetTests : IDisposable
 		rename.inputField.onEndEdit.Invoke(name);
 	}
 
-	// ---- jobs -----------------------------------------------------------------------------------
+	// ---- features -------------------------------------------------------------------------------
 
 	[Fact]
 	public void Fleet_UnlockLevelUpAndChooseAUnitOnTheFleetPage_PushedOnLeaving()

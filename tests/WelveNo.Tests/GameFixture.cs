@@ -1,4 +1,4 @@
-// The booted game, logged in as a new guest and in the lobby, shared by the tests of the game's jobs.
+// The booted game, logged in as a new guest and in the lobby, shared by the tests of the game's features.
 // Usage: mark the test class [Collection(GameCollection.name)] and take a GameFixture in its
 // constructor. The collection boots once (a few seconds) and its tests run one after another on
 // that game: don't call UnityPlayerLoop.Reset. realTime is false: run frames with

@@ -1,4 +1,4 @@
-// Tests of the support library (002_AlviTec/src): one per job, then the rules they rest on.
+// Tests of the support library (002_AlviTec/src): one per feature, then the rules they rest on.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -66,7 +66,7 @@ public class LibraryTests : IDisposable
         File.WriteAllText(path, text);
     }
 
-    // ---- jobs -----------------------------------------------------------------------------------
+    // ---- features -------------------------------------------------------------------------------
 
     [Fact]
     public void Resources_ConfigClassReadThroughXmlField()

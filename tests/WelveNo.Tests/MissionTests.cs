@@ -151,7 +151,7 @@ public class MissionTests : IDisposable
 		return battle;
 	}
 
-	// ---- jobs -----------------------------------------------------------------------------------
+	// ---- features -------------------------------------------------------------------------------
 
 	[Fact]
 	public void WorldMap_ChapterShowsItsMissionGroupsOpenOrLockedAndATapOpensTheMissionInfo()

@@ -35,7 +35,7 @@ public class PluginsTests : IDisposable
 		UnityPlayerLoop.Reset();
 	}
 
-	// ---- jobs -----------------------------------------------------------------------------------
+	// ---- features -------------------------------------------------------------------------------
 
 	[Fact]
 	public void DOTween_GlowFlashesOnceAndCanFlashAgain()

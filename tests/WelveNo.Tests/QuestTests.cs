@@ -100,7 +100,7 @@ public class QuestTests : IDisposable
 		return list.list.First(e => e[key].ToString().Trim('"') == value);
 	}
 
-	// ---- jobs -----------------------------------------------------------------------------------
+	// ---- features -------------------------------------------------------------------------------
 
 	[Fact]
 	public void QuestPage_ShowsDailyMajorAndRandomQuests_ClaimButtonsPay_DailyChest()

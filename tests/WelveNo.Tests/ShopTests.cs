@@ -159,7 +159,7 @@ public class ShopTests : IDisposable
 		return Chest().panelSingleSpin.randomGridNode.GetChild(VSChestPanel.spinItemCount - 1).GetComponent<VSChestItem>();
 	}
 
-	// ---- jobs -----------------------------------------------------------------------------------
+	// ---- features -------------------------------------------------------------------------------
 
 	[Fact]
 	public void Shop_BuysWithGameCurrency()
