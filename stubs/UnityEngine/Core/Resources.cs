@@ -62,8 +62,7 @@ namespace UnityEngine
 					string key = file + "|" + typeof(T).FullName;
 					if (!s_cache.TryGetValue(key, out Object asset) || !asset)
 					{
-						string f = file;
-						asset = Assets.Make(typeof(T), Assets.NameOf(f), Path.GetExtension(f), () => File.ReadAllBytes(f));
+						asset = Assets.Make(typeof(T), Assets.NameOf(file), Path.GetExtension(file), () => File.ReadAllBytes(file));
 						s_cache[key] = asset;
 					}
 					if (asset is T t)
