@@ -8,23 +8,23 @@ public class AttackUtils
 	{
 		Vector3 position = t.position;
 		position.z = 0f;
-		Vector3 vector = targetPos;
-		vector.z = 0f;
-		float num = CibaDir2D.DirToAngle(vector - position);
-		float num2 = t.eulerAngles.z;
+		Vector3 flatTargetPos = targetPos;
+		flatTargetPos.z = 0f;
+		float targetAngle = CibaDir2D.DirToAngle(flatTargetPos - position);
+		float angle = t.eulerAngles.z;
 		if (rotateSpeed > 0f)
 		{
-			num2 = Mathf.MoveTowardsAngle(num2, num, rotateSpeed * Time.deltaTime);
-			t.eulerAngles = new Vector3(0f, 0f, num2);
+			angle = Mathf.MoveTowardsAngle(angle, targetAngle, rotateSpeed * Time.deltaTime);
+			t.eulerAngles = new Vector3(0f, 0f, angle);
 		}
 		if (targetRadius <= 0f)
 		{
-			if (Mathf.Abs(Mathf.DeltaAngle(num2, num)) <= targetAngleDiff)
+			if (Mathf.Abs(Mathf.DeltaAngle(angle, targetAngle)) <= targetAngleDiff)
 			{
 				return true;
 			}
 		}
-		else if (CibaMath2D.RayIntersectionCircle(position, t.up, vector, targetRadius))
+		else if (CibaMath2D.RayIntersectionCircle(position, t.up, flatTargetPos, targetRadius))
 		{
 			return true;
 		}
@@ -34,23 +34,23 @@ public class AttackUtils
 	public static bool RotateToTarget(Vector3 targetPos, float targetRadius, float targetAngleDiff, float rotateSpeed, Vector3 myPos, ref float myAngle)
 	{
 		myPos.z = 0f;
-		Vector3 vector = targetPos;
-		vector.z = 0f;
-		float num = CibaDir2D.DirToAngle(vector - myPos);
+		Vector3 flatTargetPos = targetPos;
+		flatTargetPos.z = 0f;
+		float targetAngle = CibaDir2D.DirToAngle(flatTargetPos - myPos);
 		Vector2 right = CibaDir2D.AngleToDir(myAngle);
-		float num2 = myAngle;
+		float angle = myAngle;
 		if (rotateSpeed > 0f)
 		{
-			myAngle = Mathf.MoveTowardsAngle(num2, num, rotateSpeed * Time.deltaTime);
+			myAngle = Mathf.MoveTowardsAngle(angle, targetAngle, rotateSpeed * Time.deltaTime);
 		}
 		if (targetRadius <= 0f)
 		{
-			if (Mathf.Abs(Mathf.DeltaAngle(num2, num)) <= targetAngleDiff)
+			if (Mathf.Abs(Mathf.DeltaAngle(angle, targetAngle)) <= targetAngleDiff)
 			{
 				return true;
 			}
 		}
-		else if (CibaMath2D.RayIntersectionCircle(myPos, right, vector, targetRadius))
+		else if (CibaMath2D.RayIntersectionCircle(myPos, right, flatTargetPos, targetRadius))
 		{
 			return true;
 		}
@@ -61,25 +61,25 @@ public class AttackUtils
 	{
 		Vector3 position = unit.position;
 		position.z = 0f;
-		Vector3 vector = targetPos;
-		vector.z = 0f;
-		float num = CibaDir2D.DirToAngle(vector - position);
-		float num2 = unit.rotateZ;
+		Vector3 flatTargetPos = targetPos;
+		flatTargetPos.z = 0f;
+		float targetAngle = CibaDir2D.DirToAngle(flatTargetPos - position);
+		float angle = unit.rotateZ;
 		if (rotateSpeed > 0f)
 		{
-			num2 = Mathf.MoveTowardsAngle(num2, num, rotateSpeed * Time.deltaTime);
-			unit.rotateZ = num2;
+			angle = Mathf.MoveTowardsAngle(angle, targetAngle, rotateSpeed * Time.deltaTime);
+			unit.rotateZ = angle;
 			unit.transform.eulerAngles = new Vector3(0f, 0f, unit.rotateZ);
 			unit.up = unit.transform.up;
 		}
 		if (targetRadius <= 0f)
 		{
-			if (Mathf.Abs(Mathf.DeltaAngle(num2, num)) <= targetAngleDiff)
+			if (Mathf.Abs(Mathf.DeltaAngle(angle, targetAngle)) <= targetAngleDiff)
 			{
 				return true;
 			}
 		}
-		else if (CibaMath2D.RayIntersectionCircle(position, unit.up, vector, targetRadius))
+		else if (CibaMath2D.RayIntersectionCircle(position, unit.up, flatTargetPos, targetRadius))
 		{
 			return true;
 		}
@@ -90,18 +90,18 @@ public class AttackUtils
 	{
 		Vector3 position = t.position;
 		position.z = 0f;
-		Vector3 vector = targetPos;
-		vector.z = 0f;
+		Vector3 flatTargetPos = targetPos;
+		flatTargetPos.z = 0f;
 		if (targetRadius <= 0f)
 		{
-			float num = CibaDir2D.DirToAngle(vector - position);
+			float targetAngle = CibaDir2D.DirToAngle(flatTargetPos - position);
 			float z = t.eulerAngles.z;
-			if (Mathf.Abs(Mathf.DeltaAngle(z, num)) <= targetAngleDiff)
+			if (Mathf.Abs(Mathf.DeltaAngle(z, targetAngle)) <= targetAngleDiff)
 			{
 				return true;
 			}
 		}
-		else if (CibaMath2D.RayIntersectionCircle(position, t.up, vector, targetRadius))
+		else if (CibaMath2D.RayIntersectionCircle(position, t.up, flatTargetPos, targetRadius))
 		{
 			return true;
 		}
@@ -111,18 +111,18 @@ public class AttackUtils
 	public static bool IsAimInTarget(Vector3 targetPos, float targetRadius, float targetAngleDiff, Vector3 myPos, Vector3 myDir)
 	{
 		myPos.z = 0f;
-		Vector3 vector = targetPos;
-		vector.z = 0f;
+		Vector3 flatTargetPos = targetPos;
+		flatTargetPos.z = 0f;
 		if (targetRadius <= 0f)
 		{
-			float num = CibaDir2D.DirToAngle(vector - myPos);
-			float num2 = CibaDir2D.DirToAngle(myDir);
-			if (Mathf.Abs(Mathf.DeltaAngle(num2, num)) <= targetAngleDiff)
+			float targetAngle = CibaDir2D.DirToAngle(flatTargetPos - myPos);
+			float myAngle = CibaDir2D.DirToAngle(myDir);
+			if (Mathf.Abs(Mathf.DeltaAngle(myAngle, targetAngle)) <= targetAngleDiff)
 			{
 				return true;
 			}
 		}
-		else if (CibaMath2D.RayIntersectionCircle(myPos, myDir, vector, targetRadius))
+		else if (CibaMath2D.RayIntersectionCircle(myPos, myDir, flatTargetPos, targetRadius))
 		{
 			return true;
 		}
@@ -135,43 +135,43 @@ public class AttackUtils
 		targetRotateLeast = null;
 		if (targetLocked == null)
 		{
-			Vector3 a = VSUtils.Up(shooter);
-			float num = attackDistance * attackDistance;
-			float num2 = 999999f;
-			float num3 = 999f;
+			Vector3 shooterUp = VSUtils.Up(shooter);
+			float sqrAttackDistance = attackDistance * attackDistance;
+			float nearestSqrDistance = 999999f;
+			float leastAngle = 999f;
 			foreach (Unit item in UnitManager.allUnits)
 			{
 				if (!FactionRelationship.IsFriend(unit, item))
 				{
-					Vector3 vector = item.transform.position - shooter.position;
-					float sqrMagnitude = vector.sqrMagnitude;
-					if (vector.sqrMagnitude < num)
+					Vector3 toTarget = item.transform.position - shooter.position;
+					float sqrMagnitude = toTarget.sqrMagnitude;
+					if (toTarget.sqrMagnitude < sqrAttackDistance)
 					{
-						float num4 = Mathf.Abs(Vector3.Angle(a, vector));
-						if (num4 < angleRange / 2f && num2 > sqrMagnitude)
+						float angle = Mathf.Abs(Vector3.Angle(shooterUp, toTarget));
+						if (angle < angleRange / 2f && nearestSqrDistance > sqrMagnitude)
 						{
 							target = item;
-							num2 = sqrMagnitude;
+							nearestSqrDistance = sqrMagnitude;
 						}
-						if (num4 < num3)
+						if (angle < leastAngle)
 						{
 							targetRotateLeast = item;
-							num3 = num4;
+							leastAngle = angle;
 						}
 					}
 				}
 			}
 			return;
 		}
-		Vector3 a2 = VSUtils.Up(shooter);
-		float num5 = attackDistance * attackDistance;
-		Vector3 vector2 = targetLocked.transform.position - shooter.position;
-		float num6 = Mathf.Abs(Vector3.Angle(a2, vector2));
-		if (!(vector2.sqrMagnitude < num5))
+		Vector3 lockedShooterUp = VSUtils.Up(shooter);
+		float lockedSqrAttackDistance = attackDistance * attackDistance;
+		Vector3 toLocked = targetLocked.transform.position - shooter.position;
+		float lockedAngle = Mathf.Abs(Vector3.Angle(lockedShooterUp, toLocked));
+		if (!(toLocked.sqrMagnitude < lockedSqrAttackDistance))
 		{
 			return;
 		}
-		if (num6 < 5f)
+		if (lockedAngle < 5f)
 		{
 			target = targetLocked;
 		}
@@ -184,18 +184,18 @@ public class AttackUtils
 	public static Unit FindNearstTarget(Vector3 fromPos, Unit unit, string unitNameKey, float distanceRange = 99999f)
 	{
 		Unit result = null;
-		float num = distanceRange * distanceRange;
-		float num2 = 999999f;
+		float sqrDistanceRange = distanceRange * distanceRange;
+		float nearestSqrDistance = 999999f;
 		foreach (Unit item in UnitManager.allUnits)
 		{
 			if (!FactionRelationship.IsFriend(unit, item) && (unitNameKey == string.Empty || item.unitName.Contains(unitNameKey)))
 			{
-				Vector3 vector = item.transform.position - fromPos;
-				float sqrMagnitude = vector.sqrMagnitude;
-				if (vector.sqrMagnitude < num && num2 > sqrMagnitude)
+				Vector3 toTarget = item.transform.position - fromPos;
+				float sqrMagnitude = toTarget.sqrMagnitude;
+				if (toTarget.sqrMagnitude < sqrDistanceRange && nearestSqrDistance > sqrMagnitude)
 				{
 					result = item;
-					num2 = sqrMagnitude;
+					nearestSqrDistance = sqrMagnitude;
 				}
 			}
 		}
@@ -209,21 +209,21 @@ public class AttackUtils
 		{
 			return result;
 		}
-		Vector3 vector = gun.position - target.transform.position;
-		vector.z = 0f;
+		Vector3 targetToGun = gun.position - target.transform.position;
+		targetToGun.z = 0f;
 		Vector3 direction = target.velocity;
 		direction.Normalize();
-		float num = Vector3.Angle(vector, direction);
-		float magnitude = vector.magnitude;
+		float angle = Vector3.Angle(targetToGun, direction);
+		float magnitude = targetToGun.magnitude;
 		float speed = target.speed;
-		float num2 = 1f - Mathf.Pow(bulletSpeed / speed, 2f);
-		float num3 = -(2f * magnitude * Mathf.Cos(num * ((float)Math.PI / 180f)));
-		float num4 = magnitude * magnitude;
-		float num5 = num3 * num3 - 4f * num2 * num4;
-		if (num5 >= 0f)
+		float quadA = 1f - Mathf.Pow(bulletSpeed / speed, 2f);
+		float quadB = -(2f * magnitude * Mathf.Cos(angle * ((float)Math.PI / 180f)));
+		float quadC = magnitude * magnitude;
+		float discriminant = quadB * quadB - 4f * quadA * quadC;
+		if (discriminant >= 0f)
 		{
-			float num6 = (0f - num3 - Mathf.Sqrt(num5)) / (2f * num2);
-			result = target.transform.position + direction * num6;
+			float distance = (0f - quadB - Mathf.Sqrt(discriminant)) / (2f * quadA);
+			result = target.transform.position + direction * distance;
 		}
 		return result;
 	}
@@ -240,12 +240,12 @@ public class AttackUtils
 		public bool Test(TargetPick targetPick)
 		{
 			Unit ownUnit = targetPick.ownUnit;
-			bool flag = this.cache.Contains(ownUnit);
-			if (!flag)
+			bool cached = this.cache.Contains(ownUnit);
+			if (!cached)
 			{
 				this.cache.Add(ownUnit);
 			}
-			return !flag;
+			return !cached;
 		}
 		
 		public void Add(Unit unit)
@@ -255,12 +255,12 @@ public class AttackUtils
 		
 		public bool Test(Unit unit)
 		{
-			bool flag = this.cache.Contains(unit);
-			if (!flag)
+			bool cached = this.cache.Contains(unit);
+			if (!cached)
 			{
 				this.cache.Add(unit);
 			}
-			return !flag;
+			return !cached;
 		}
 		
 		public void ClearNull()
