@@ -23,8 +23,8 @@ public abstract class Buff
 			Debug.LogError("CreateAndAdd: buffName is empty");
 			return (T)((object)null);
 		}
-		float num = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
-		if (!unitOn.buffList.CanAddBuffAndRefresh(buffTypeName, num))
+		float genericLevel = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
+		if (!unitOn.buffList.CanAddBuffAndRefresh(buffTypeName, genericLevel))
 		{
 			return (T)((object)null);
 		}
@@ -45,8 +45,8 @@ public abstract class Buff
 			Debug.LogError("CreateAndAdd: buffName is empty");
 			return (T)((object)null);
 		}
-		float num = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
-		if (!unitOn.buffList.CanAddBuffAndRefresh(buffTypeName, num))
+		float genericLevel = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
+		if (!unitOn.buffList.CanAddBuffAndRefresh(buffTypeName, genericLevel))
 		{
 			return (T)((object)null);
 		}
@@ -70,16 +70,16 @@ public abstract class Buff
 			Debug.LogError("CreateAndAdd: buffName is empty");
 			return null;
 		}
-		float num = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
+		float genericLevel = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
 		if (buffTypeName.StartsWith("Lua_", StringComparison.Ordinal))
 		{
 			string buffName = buffTypeName.Substring(4);
-			if (!unitOn.buffList.CanAddBuffAndRefresh(buffName, num))
+			if (!unitOn.buffList.CanAddBuffAndRefresh(buffName, genericLevel))
 			{
 				return null;
 			}
 		}
-		else if (!unitOn.buffList.CanAddBuffAndRefresh(buffTypeName, num))
+		else if (!unitOn.buffList.CanAddBuffAndRefresh(buffTypeName, genericLevel))
 		{
 			return null;
 		}
@@ -100,8 +100,8 @@ public abstract class Buff
 			Debug.LogError("CreateAndAdd: buffName is empty");
 			return null;
 		}
-		float num = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
-		if (!unitOn.buffList.CanAddBuffAndRefresh(buffName, num))
+		float genericLevel = (!(srcSkill != null)) ? 1f : srcSkill.genericLevel;
+		if (!unitOn.buffList.CanAddBuffAndRefresh(buffName, genericLevel))
 		{
 			return null;
 		}

@@ -27,10 +27,10 @@ public class BuffAuraLightUp : Buff
     {
         if (unitOn.defenceType == DefenceType.Light)
         {
-            float num = 1f + lightUpPercent * 0.01f;
-            buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * num);
-            buffedInfo.critProb = Mathf.CeilToInt(orignInfo.critProb * num);
-            buffedInfo.critAttackAddPercent = Mathf.CeilToInt(orignInfo.critAttackAddPercent * num);
+            float lightUpScale = 1f + lightUpPercent * 0.01f;
+            buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * lightUpScale);
+            buffedInfo.critProb = Mathf.CeilToInt(orignInfo.critProb * lightUpScale);
+            buffedInfo.critAttackAddPercent = Mathf.CeilToInt(orignInfo.critAttackAddPercent * lightUpScale);
         }
     }
 

@@ -13,8 +13,8 @@ public class BuffBossRestoreHp : Buff
     public override void OnStart()
     {
         SkillBossRestoreHp skillBossRestoreHp = (SkillBossRestoreHp)srcSkill;
-        float num = (float)unitOn.hp * skillBossRestoreHp.hpRecoverPercent / 100f;
-        _hpRC = num / skillBossRestoreHp.duration * 0.1f;
+        float totalRecoverHp = (float)unitOn.hp * skillBossRestoreHp.hpRecoverPercent / 100f;
+        _hpRC = totalRecoverHp / skillBossRestoreHp.duration * 0.1f;
         _timer = 0f;
     }
 

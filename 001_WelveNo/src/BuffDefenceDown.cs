@@ -7,9 +7,9 @@ public class BuffDefenceDown : Buff
 
     public override void OnInit()
     {
-        float num = srcSkill.attr.Get("defenceDownPercent");
+        float defenceDownPercent = srcSkill.attr.Get("defenceDownPercent");
         duration = srcSkill.attr.Get("effectTime");
-        defenceDown = (int)((float)unitOn.defence * num / 100f);
+        defenceDown = (int)((float)unitOn.defence * defenceDownPercent / 100f);
     }
 
     public override void OnCancel()

@@ -12,8 +12,7 @@ public class BuffDehead : Buff
     public override void OnAttackOn(TargetPick pick, Vector3 attackFromPos, AttackInfo orignInfo, AttackInfo aeInfo, IDamageSource damageSource)
     {
         Unit ownUnit = pick.ownUnit;
-        string[] array = critUnitKeys;
-        foreach (string value in array)
+        foreach (string value in critUnitKeys)
         {
             if (ownUnit.unitName.Contains(value))
             {

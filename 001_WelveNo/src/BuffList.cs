@@ -121,29 +121,29 @@ public class BuffList
 
 	public bool CanAddBuffAndRefresh(string buffName, float genericLevel)
 	{
-		int num = this.buffs.FindIndex((Buff b) => b.buffName == buffName);
-		if (num == -1)
+		int index = this.buffs.FindIndex((Buff b) => b.buffName == buffName);
+		if (index == -1)
 		{
 			return true;
 		}
-		if (this.buffs[num].multiple)
+		if (this.buffs[index].multiple)
 		{
 			return true;
 		}
-		float num2 = this.buffs[num].genericLevel - genericLevel;
-		if (Mathf.Abs(num2) < 0.01f)
+		float levelDiff = this.buffs[index].genericLevel - genericLevel;
+		if (Mathf.Abs(levelDiff) < 0.01f)
 		{
-			this.buffs[num].leftTime = this.buffs[num].duration;
-			this.buffs[num].OnRefresh();
+			this.buffs[index].leftTime = this.buffs[index].duration;
+			this.buffs[index].OnRefresh();
 			return false;
 		}
-		return num2 <= 0f;
+		return levelDiff <= 0f;
 	}
 
 	public void AddBuff(Buff buff)
 	{
-		int num = this.buffs.FindIndex((Buff b) => b.buffName == buff.buffName);
-		if (num == -1)
+		int index = this.buffs.FindIndex((Buff b) => b.buffName == buff.buffName);
+		if (index == -1)
 		{
 			this.buffs.Add(buff);
 			buff.Start();
@@ -153,7 +153,7 @@ public class BuffList
 				this.onBuffChange();
 			}
 		}
-		else if (this.buffs[num].multiple)
+		else if (this.buffs[index].multiple)
 		{
 			this.buffs.Add(buff);
 			buff.Start();
@@ -163,10 +163,10 @@ public class BuffList
 				this.onBuffChange();
 			}
 		}
-		else if (this.buffs[num].genericLevel < buff.genericLevel)
+		else if (this.buffs[index].genericLevel < buff.genericLevel)
 		{
-			this.buffs[num].Cancel();
-			this.buffs[num] = buff;
+			this.buffs[index].Cancel();
+			this.buffs[index] = buff;
 			buff.Start();
 			this._CalcBuffs();
 			if (this.onBuffChange != null)
@@ -178,16 +178,16 @@ public class BuffList
 
 	public void Update()
 	{
-		bool flag = false;
+		bool removed = false;
 		for (int i = this.buffs.Count - 1; i >= 0; i--)
 		{
 			if (this.buffs[i].Update())
 			{
 				this.buffs.RemoveAt(i);
-				flag = true;
+				removed = true;
 			}
 		}
-		if (flag)
+		if (removed)
 		{
 			this._CalcBuffs();
 			if (this.onBuffChange != null)

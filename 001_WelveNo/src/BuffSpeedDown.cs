@@ -10,9 +10,9 @@ public class BuffSpeedDown : Buff
 
 	public override void OnInit()
 	{
-		float num = this.srcSkill.attr.Get("speedDownPercent", 0f);
+		float speedDownPercent = this.srcSkill.attr.Get("speedDownPercent", 0f);
 		this.duration = this.srcSkill.attr.Get("effectTime", 0f);
-		this.speedDown = (int)((float)this.unitOn.engine.moveSpeed * num / 100f);
+		this.speedDown = (int)((float)this.unitOn.engine.moveSpeed * speedDownPercent / 100f);
 	}
 
 	public override void OnCancel()

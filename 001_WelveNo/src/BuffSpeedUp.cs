@@ -9,9 +9,9 @@ public class BuffSpeedUp : Buff
 	public override void OnInit()
 	{
 		this.speed = (int)this.srcSkill.attr.Get("speed", 0f);
-		float num = this.srcSkill.attr.Get("lifeTimeAfterArrive", 0f);
+		float lifeTimeAfterArrive = this.srcSkill.attr.Get("lifeTimeAfterArrive", 0f);
 		this.speed = this.unitOn.engine.moveSpeed * this.speed / 100;
-		this.duration = num;
+		this.duration = lifeTimeAfterArrive;
 	}
 
 	public override void OnCancel()

@@ -19,10 +19,10 @@ public class BuffThorns : Buff
 		if (this.skill != null && attacker != null && attacker.isValid && Mathf.Abs(attacker.position.y - this.skill.unit.position.y) < this.skill.radius)
 		{
 			AttackInfo attackInfo = this.skill.attackInfo.Copy();
-			int num = UnityEngine.Random.Range(0, 12) * 30;
-			Vector3 dir = VSUtils.AngleToDir((float)num);
-			Vector3 vector = this.skill.unit.position + dir * 50f;
-			BulletManager.CreateBullet(this.skill.flyerTypeName, dir, vector, this.skill.unit, attackInfo);
+			int angle = UnityEngine.Random.Range(0, 12) * 30;
+			Vector3 dir = VSUtils.AngleToDir((float)angle);
+			Vector3 position = this.skill.unit.position + dir * 50f;
+			BulletManager.CreateBullet(this.skill.flyerTypeName, dir, position, this.skill.unit, attackInfo);
 		}
 	}
 }

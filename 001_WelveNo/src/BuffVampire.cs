@@ -20,18 +20,18 @@ public class BuffVampire : Buff
 		{
 			return;
 		}
-		int num = Mathf.CeilToInt(this.hpVampirePercent * 0.01f * (float)realDamage);
+		int healHp = Mathf.CeilToInt(this.hpVampirePercent * 0.01f * (float)realDamage);
 		if (this.unitOn != null && this.unitOn.isValid && this.unitOn.curHp < this.unitOn.hp)
 		{
-			this.unitOn.curHp += num;
+			this.unitOn.curHp += healHp;
 			if (this.unitOn.curHp > this.unitOn.hp)
 			{
-				num -= this.unitOn.curHp - this.unitOn.hp;
+				healHp -= this.unitOn.curHp - this.unitOn.hp;
 				this.unitOn.curHp = this.unitOn.hp;
 			}
-			if (num > 0)
+			if (healHp > 0)
 			{
-				BattleTextPopManager.DrawAddHp(num, this.unitOn.faction, this.unitOn.transform.position, false, this.unitOn.boundRadius);
+				BattleTextPopManager.DrawAddHp(healHp, this.unitOn.faction, this.unitOn.transform.position, false, this.unitOn.boundRadius);
 			}
 		}
 	}
