@@ -144,10 +144,10 @@ public class ArmorWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			Armor armor = (Armor)ToLua.CheckObject<Armor>(L, 1);
-			string s = armor.ToArmorText();
+			string o = armor.ToArmorText();
 			// The Armor text is pushed as a Lua string, and returning 1 tells Lua that one result
 			// is on the stack.
-			LuaDLL.lua_pushstring(L, s);
+			LuaDLL.lua_pushstring(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -166,8 +166,8 @@ public class ArmorWrap
 			ToLua.CheckArgsCount(L, 1);
 			Armor armor = (Armor)ToLua.CheckObject<Armor>(L, 1);
 			// Same shape as ToArmorText; only the Armor method called differs.
-			string s = armor.ToArmorHpText();
-			LuaDLL.lua_pushstring(L, s);
+			string o = armor.ToArmorHpText();
+			LuaDLL.lua_pushstring(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -186,8 +186,8 @@ public class ArmorWrap
 			ToLua.CheckArgsCount(L, 1);
 			Armor armor = (Armor)ToLua.CheckObject<Armor>(L, 1);
 			// Same shape as ToArmorText; only the Armor method called differs.
-			string s = armor.ToArmorRpsText();
-			LuaDLL.lua_pushstring(L, s);
+			string o = armor.ToArmorRpsText();
+			LuaDLL.lua_pushstring(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -243,10 +243,10 @@ public class ArmorWrap
 			// CheckObject against an interface type accepts any wrapped object that implements
 			// IDamageSource.
 			IDamageSource damageSource = (IDamageSource)ToLua.CheckObject<IDamageSource>(L, 9);
-			int i = armor.TakeDamage(target, pickInfo, rayDir, attackInfo, addHurtCD, range, animTime, damageSource);
+			int o = armor.TakeDamage(target, pickInfo, rayDir, attackInfo, addHurtCD, range, animTime, damageSource);
 			// The integer returned by Armor.TakeDamage becomes the script call's single return
 			// value.
-			LuaDLL.lua_pushinteger(L, i);
+			LuaDLL.lua_pushinteger(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -323,9 +323,9 @@ public class ArmorWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			Armor armor = (Armor)ToLua.CheckObject<Armor>(L, 1);
-			bool b = armor.IsWork();
+			bool o = armor.IsWork();
 			// Pushed as a real Lua boolean, so a script can test armor:IsWork() directly in an if.
-			LuaDLL.lua_pushboolean(L, b);
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -344,13 +344,13 @@ public class ArmorWrap
 			ToLua.CheckArgsCount(L, 2);
 			// ToObject does no type check. A nil slot gives null, and a wrapped object that is not
 			// a UnityEngine.Object makes the cast throw, which the catch reports as a Lua error.
-			UnityEngine.Object @object = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object object2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// This is UnityEngine.Object's == overload, which also counts a destroyed object as
 			// equal to null. Two different Armor objects that have both been destroyed therefore
 			// compare equal.
-			bool b = @object == object2;
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -437,9 +437,9 @@ public class ArmorWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			Armor armor = (Armor)obj;
-			int num = armor.armor;
+			int ret = armor.armor;
 			// Pushed as a Lua integer, so the script sees a whole number.
-			LuaDLL.lua_pushinteger(L, num);
+			LuaDLL.lua_pushinteger(L, ret);
 			result = 1;
 		}
 		catch (Exception e)
@@ -734,8 +734,8 @@ public class ArmorWrap
 			obj = ToLua.ToObject(L, 1);
 			Armor armor = (Armor)obj;
 			// The number is truncated toward zero, so assigning 7.8 from a script stores 7.
-			int armor2 = (int)LuaDLL.luaL_checknumber(L, 2);
-			armor.armor = armor2;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			armor.armor = arg0;
 			result = 0;
 		}
 		catch (Exception e)

@@ -197,12 +197,12 @@ public class AssembleUnitWrap
 			// A Lua number arrives as a double, and the cast truncates it toward zero. For
 			// example, 3.9 becomes 3 and -1.5 becomes -1, so a fractional level from a script is
 			// silently dropped rather than rounded.
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			int num2 = (int)LuaDLL.luaL_checknumber(L, 3);
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			int arg1 = (int)LuaDLL.luaL_checknumber(L, 3);
 			// luaL_checkboolean raises a Lua error when the fourth argument is not a boolean. Zero
 			// or nil therefore do not count as false here.
-			bool isPlayer = LuaDLL.luaL_checkboolean(L, 4);
-			assembleUnit.SetLevel(num, num2, isPlayer);
+			bool arg2 = LuaDLL.luaL_checkboolean(L, 4);
+			assembleUnit.SetLevel(arg0, arg1, arg2);
 			return 0;
 		}
 		catch (Exception e)
@@ -261,10 +261,10 @@ public class AssembleUnitWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object x = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object y = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool value = x == y;
-			LuaDLL.lua_pushboolean(L, value);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)

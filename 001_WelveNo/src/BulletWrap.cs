@@ -198,11 +198,11 @@ public class BulletWrap
 			ToLua.CheckArgsCount(L, 2);
 			// Uses ToObject instead of CheckObject, so the operands are not type-checked. A value
 			// that is not a UnityEngine.Object fails the cast and is reported through the catch.
-			UnityEngine.Object o = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object lhs = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// Uses Unity's overloaded == operator, so two destroyed objects compare equal.
-			bool b = o == lhs;
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			// Returns exactly one result: the boolean pushed above.
 			result = 1;
 		}
@@ -502,8 +502,8 @@ public class BulletWrap
 			obj = ToLua.ToObject(L, 1);
 			Bullet bullet = (Bullet)obj;
 			// Read with ToVector3 at position 2, matching how OnInit reads its vectors.
-			Vector3 vector = ToLua.ToVector3(L, 2);
-			bullet.direction = vector;
+			Vector3 arg0 = ToLua.ToVector3(L, 2);
+			bullet.direction = arg0;
 			result = 0;
 		}
 		catch (Exception e)

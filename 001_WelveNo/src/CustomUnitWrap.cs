@@ -42,8 +42,8 @@ public class CustomUnitWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
 				CustomUnit customUnit = (CustomUnit)ToLua.CheckObject<CustomUnit>(L, 1);
 				customUnit.Init();
@@ -51,16 +51,16 @@ public class CustomUnitWrap
 			}
 			else
 			{
-				if (num != 3)
+				if (count != 3)
 				{
 					result = LuaDLL.luaL_throw(L, "invalid arguments to method: CustomUnit.Init");
 				}
 				else
 				{
-					CustomUnit customUnit2 = (CustomUnit)ToLua.CheckObject<CustomUnit>(L, 1);
-					PlayerData playerData = (PlayerData)ToLua.CheckObject<PlayerData>(L, 2);
-					int num2 = (int)LuaDLL.luaL_checknumber(L, 3);
-					customUnit2.Init(playerData, num2);
+					CustomUnit customUnit = (CustomUnit)ToLua.CheckObject<CustomUnit>(L, 1);
+					PlayerData arg0 = (PlayerData)ToLua.CheckObject<PlayerData>(L, 2);
+					int arg1 = (int)LuaDLL.luaL_checknumber(L, 3);
+					customUnit.Init(arg0, arg1);
 					result = 0;
 				}
 			}
@@ -99,9 +99,9 @@ public class CustomUnitWrap
 		{
 			ToLua.CheckArgsCount(L, 3);
 			CustomUnit customUnit = (CustomUnit)ToLua.CheckObject<CustomUnit>(L, 1);
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			int num2 = (int)LuaDLL.luaL_checknumber(L, 3);
-			customUnit.AddStatPoint(num, num2);
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			int arg1 = (int)LuaDLL.luaL_checknumber(L, 3);
+			customUnit.AddStatPoint(arg0, arg1);
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -155,10 +155,10 @@ public class CustomUnitWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object @object = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object x = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool boo = @object == x;
-			LuaDLL.lua_pushboolean(L, boo);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (System.Exception e)

@@ -52,8 +52,8 @@ public class DataAccountWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				DataAccount obj = new DataAccount();
 				ToLua.PushObject(L, obj);

@@ -48,11 +48,11 @@ public class DataCustomUnitListWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	private static int _CreateDataCustomUnitList(IntPtr L)
 	{
-		int num = 0;
+		int count = 0;
 		try
 		{
-			num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				DataCustomUnitList obj = new DataCustomUnitList();
 				ToLua.PushObject(L, obj);
@@ -128,19 +128,19 @@ public class DataCustomUnitListWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2 && TypeChecker.CheckTypes<WelveNo.CibaRequest>(L, 2))
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2 && TypeChecker.CheckTypes<WelveNo.CibaRequest>(L, 2))
 			{
 				DataCustomUnitList dataCustomUnitList = (DataCustomUnitList)ToLua.CheckObject<DataCustomUnitList>(L, 1);
-				WelveNo.CibaRequest request = (WelveNo.CibaRequest)ToLua.ToObject(L, 2);
-				dataCustomUnitList.FillData(request);
+				WelveNo.CibaRequest arg0 = (WelveNo.CibaRequest)ToLua.ToObject(L, 2);
+				dataCustomUnitList.FillData(arg0);
 				result = 0;
 			}
-			else if (num == 2 && TypeChecker.CheckTypes<JSONObject>(L, 2))
+			else if (count == 2 && TypeChecker.CheckTypes<JSONObject>(L, 2))
 			{
-				DataCustomUnitList dataCustomUnitList2 = (DataCustomUnitList)ToLua.CheckObject<DataCustomUnitList>(L, 1);
-				JSONObject obj = (JSONObject)ToLua.ToObject(L, 2);
-				dataCustomUnitList2.FillData(obj);
+				DataCustomUnitList dataCustomUnitList = (DataCustomUnitList)ToLua.CheckObject<DataCustomUnitList>(L, 1);
+				JSONObject arg0 = (JSONObject)ToLua.ToObject(L, 2);
+				dataCustomUnitList.FillData(arg0);
 				result = 0;
 			}
 			else
@@ -316,8 +316,8 @@ public class DataCustomUnitListWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			DataCustomUnitList dataCustomUnitList = (DataCustomUnitList)obj;
-			bool b = dataCustomUnitList.init;
-			LuaDLL.lua_pushboolean(L, b);
+			bool ret = dataCustomUnitList.init;
+			LuaDLL.lua_pushboolean(L, ret);
 			result = 1;
 		}
 		catch (Exception e)

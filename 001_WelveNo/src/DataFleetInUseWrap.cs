@@ -40,8 +40,8 @@ public class DataFleetInUseWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				DataFleetInUse o = new DataFleetInUse();
 				LuaInterface.ToLua.PushObject(L, o);

@@ -33,8 +33,8 @@ public class DataPlayerInfoWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				DataPlayerInfo o = new DataPlayerInfo();
 				ToLua.PushObject(L, o);
@@ -90,8 +90,8 @@ public class DataPlayerInfoWrap
 			DataPlayerInfo dataPlayerInfo = (DataPlayerInfo)ToLua.CheckObject<DataPlayerInfo>(L, 1);
 			int cost = (int)LuaDLL.luaL_checknumber(L, 2);
 			JSONObject attribute = (JSONObject)ToLua.CheckObject<JSONObject>(L, 3);
-			bool b = dataPlayerInfo.AS_FuelCost(cost, attribute);
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = dataPlayerInfo.AS_FuelCost(cost, attribute);
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -109,8 +109,8 @@ public class DataPlayerInfoWrap
 			DataPlayerInfo dataPlayerInfo = (DataPlayerInfo)ToLua.CheckObject<DataPlayerInfo>(L, 1);
 			int fuel = (int)LuaDLL.luaL_checknumber(L, 2);
 			JSONObject attribute = (JSONObject)ToLua.CheckObject<JSONObject>(L, 3);
-			bool b = dataPlayerInfo.AS_FuelAdd(fuel, attribute);
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = dataPlayerInfo.AS_FuelAdd(fuel, attribute);
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -129,8 +129,8 @@ public class DataPlayerInfoWrap
 			int fuel = (int)LuaDLL.luaL_checknumber(L, 2);
 			DateTime fuelRefreshTime = StackTraits<DateTime>.Check(L, 3);
 			JSONObject attribute = (JSONObject)ToLua.CheckObject<JSONObject>(L, 4);
-			bool b = dataPlayerInfo.AS_FuelRefresh(fuel, fuelRefreshTime, attribute);
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = dataPlayerInfo.AS_FuelRefresh(fuel, fuelRefreshTime, attribute);
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -162,8 +162,8 @@ public class DataPlayerInfoWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			DataPlayerInfo dataPlayerInfo = (DataPlayerInfo)ToLua.CheckObject<DataPlayerInfo>(L, 1);
-			string s = dataPlayerInfo.GetFuelAddLeftTime();
-			LuaDLL.lua_pushstring(L, s);
+			string o = dataPlayerInfo.GetFuelAddLeftTime();
+			LuaDLL.lua_pushstring(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -179,8 +179,8 @@ public class DataPlayerInfoWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			DataPlayerInfo dataPlayerInfo = (DataPlayerInfo)ToLua.CheckObject<DataPlayerInfo>(L, 1);
-			float f = dataPlayerInfo.GetFuelAddLeftRate();
-			LuaDLL.lua_pushnumber(L, f);
+			float o = dataPlayerInfo.GetFuelAddLeftRate();
+			LuaDLL.lua_pushnumber(L, o);
 			return 1;
 		}
 		catch (Exception e)
