@@ -365,10 +365,10 @@ public class DataPlayerBaseWrap
 			// Both numbers are truncated the same way as AS_ExpAdd's amount and are passed to
 			// AS_LevelUp in stack order, arguments 2 then 3. All four arguments, the player
 			// included, must be present.
-			int first = (int)LuaDLL.luaL_checknumber(L, 2);
-			int second = (int)LuaDLL.luaL_checknumber(L, 3);
-			JSONObject json = (JSONObject)ToLua.CheckObject<JSONObject>(L, 4);
-			bool result = player.AS_LevelUp(first, second, json);
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			int arg1 = (int)LuaDLL.luaL_checknumber(L, 3);
+			JSONObject arg2 = (JSONObject)ToLua.CheckObject<JSONObject>(L, 4);
+			bool result = player.AS_LevelUp(arg0, arg1, arg2);
 			LuaDLL.lua_pushboolean(L, result);
 			return 1;
 		}

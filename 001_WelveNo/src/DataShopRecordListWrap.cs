@@ -53,8 +53,8 @@ public class DataShopRecordListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataShopRecordList obj = (DataShopRecordList)ToLua.CheckObject<DataShopRecordList>(L, 1);
-			WelveNo.CibaRequest para1 = (WelveNo.CibaRequest)ToLua.CheckObject<WelveNo.CibaRequest>(L, 2);
-			obj.FillDataFromRsp(para1);
+			WelveNo.CibaRequest arg0 = (WelveNo.CibaRequest)ToLua.CheckObject<WelveNo.CibaRequest>(L, 2);
+			obj.FillDataFromRsp(arg0);
 			return 0;
 		}
 		catch(Exception e)
@@ -70,8 +70,8 @@ public class DataShopRecordListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataShopRecordList obj = (DataShopRecordList)ToLua.CheckObject<DataShopRecordList>(L, 1);
-			DataShopRecord para1 = (DataShopRecord)ToLua.CheckObject<DataShopRecord>(L, 2);
-			obj.LocalSave(para1);
+			DataShopRecord arg0 = (DataShopRecord)ToLua.CheckObject<DataShopRecord>(L, 2);
+			obj.LocalSave(arg0);
 			return 0;
 		}
 		catch(Exception e)
@@ -106,17 +106,17 @@ public class DataShopRecordListWrap
 			if (count == 3 && TypeChecker.CheckTypes<List<DataShopRecord>, JSONObject>(L, 2))
 			{
 				DataShopRecordList obj = (DataShopRecordList)ToLua.CheckObject<DataShopRecordList>(L, 1);
-				List<DataShopRecord> para1 = (List<DataShopRecord>)ToLua.ToObject(L, 2);
-				JSONObject para2 = (JSONObject)ToLua.ToObject(L, 3);
-				obj.DP_Save(para1, para2);
+				List<DataShopRecord> arg0 = (List<DataShopRecord>)ToLua.ToObject(L, 2);
+				JSONObject arg1 = (JSONObject)ToLua.ToObject(L, 3);
+				obj.DP_Save(arg0, arg1);
 				return 0;
 			}
 			else if (count == 3 && TypeChecker.CheckTypes<DataShopRecord, JSONObject>(L, 2))
 			{
 				DataShopRecordList obj = (DataShopRecordList)ToLua.CheckObject<DataShopRecordList>(L, 1);
-				DataShopRecord para1 = (DataShopRecord)ToLua.ToObject(L, 2);
-				JSONObject para2 = (JSONObject)ToLua.ToObject(L, 3);
-				obj.DP_Save(para1, para2);
+				DataShopRecord arg0 = (DataShopRecord)ToLua.ToObject(L, 2);
+				JSONObject arg1 = (JSONObject)ToLua.ToObject(L, 3);
+				obj.DP_Save(arg0, arg1);
 				return 0;
 			}
 			else
@@ -153,10 +153,10 @@ public class DataShopRecordListWrap
 		{
 			ToLua.CheckArgsCount(L, 4);
 			DataShopRecordList obj = (DataShopRecordList)ToLua.CheckObject<DataShopRecordList>(L, 1);
-			string para1 = ToLua.CheckString(L, 2);
-			bool para2 = LuaDLL.luaL_checkboolean(L, 3);
-			int para3 = (int)LuaDLL.luaL_checknumber(L, 4);
-			DataShopRecord o = obj.Get(para1, para2, para3);
+			string arg0 = ToLua.CheckString(L, 2);
+			bool arg1 = LuaDLL.luaL_checkboolean(L, 3);
+			int arg2 = (int)LuaDLL.luaL_checknumber(L, 4);
+			DataShopRecord o = obj.Get(arg0, arg1, arg2);
 			ToLua.PushObject(L, o);
 			return 1;
 		}

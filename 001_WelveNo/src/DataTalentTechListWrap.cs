@@ -76,8 +76,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			DataPlayerBase para1 = (DataPlayerBase)ToLua.CheckObject<DataPlayerBase>(L, 2);
-			obj.Check(para1);
+			DataPlayerBase arg0 = (DataPlayerBase)ToLua.CheckObject<DataPlayerBase>(L, 2);
+			obj.Check(arg0);
 			return 0;
 		}
 		catch(Exception e)
@@ -96,15 +96,15 @@ public class DataTalentTechListWrap
 			if (count == 2 && TypeChecker.CheckTypes<WelveNo.CibaRequest>(L, 2))
 			{
 				DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-				WelveNo.CibaRequest para1 = (WelveNo.CibaRequest)ToLua.ToObject(L, 2);
-				obj.FillData(para1);
+				WelveNo.CibaRequest arg0 = (WelveNo.CibaRequest)ToLua.ToObject(L, 2);
+				obj.FillData(arg0);
 				return 0;
 			}
 			else if (count == 2 && TypeChecker.CheckTypes<JSONObject>(L, 2))
 			{
 				DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-				JSONObject para1 = (JSONObject)ToLua.ToObject(L, 2);
-				obj.FillData(para1);
+				JSONObject arg0 = (JSONObject)ToLua.ToObject(L, 2);
+				obj.FillData(arg0);
 				return 0;
 			}
 			else
@@ -125,8 +125,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			WelveNo.CibaRequest para1 = (WelveNo.CibaRequest)ToLua.CheckObject<WelveNo.CibaRequest>(L, 2);
-			obj.CheckData(para1);
+			WelveNo.CibaRequest arg0 = (WelveNo.CibaRequest)ToLua.CheckObject<WelveNo.CibaRequest>(L, 2);
+			obj.CheckData(arg0);
 			return 0;
 		}
 		catch(Exception e)
@@ -158,8 +158,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			JSONObject para1 = (JSONObject)ToLua.CheckObject<JSONObject>(L, 2);
-			obj.DP_Save(para1);
+			JSONObject arg0 = (JSONObject)ToLua.CheckObject<JSONObject>(L, 2);
+			obj.DP_Save(arg0);
 			return 0;
 		}
 		catch(Exception e)
@@ -175,8 +175,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			VSTalentTechType para1 = (VSTalentTechType)ToLua.CheckObject(L, 2, typeof(VSTalentTechType));
-			obj.LevelUpTech(para1);
+			VSTalentTechType arg0 = (VSTalentTechType)ToLua.CheckObject(L, 2, typeof(VSTalentTechType));
+			obj.LevelUpTech(arg0);
 			return 0;
 		}
 		catch(Exception e)
@@ -192,8 +192,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			JSONObject para1 = (JSONObject)ToLua.CheckObject<JSONObject>(L, 2);
-			obj.AS_Reset(para1);
+			JSONObject arg0 = (JSONObject)ToLua.CheckObject<JSONObject>(L, 2);
+			obj.AS_Reset(arg0);
 			return 0;
 		}
 		catch(Exception e)
@@ -209,8 +209,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			VSTalentTechType para1 = (VSTalentTechType)ToLua.CheckObject(L, 2, typeof(VSTalentTechType));
-			int ret = obj.GetTech(para1);
+			VSTalentTechType arg0 = (VSTalentTechType)ToLua.CheckObject(L, 2, typeof(VSTalentTechType));
+			int ret = obj.GetTech(arg0);
 			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
@@ -244,8 +244,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			VSTalentTechType para1 = (VSTalentTechType)ToLua.CheckObject(L, 2, typeof(VSTalentTechType));
-			bool o = obj.IsTechEnable(para1);
+			VSTalentTechType arg0 = (VSTalentTechType)ToLua.CheckObject(L, 2, typeof(VSTalentTechType));
+			bool o = obj.IsTechEnable(arg0);
 			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
@@ -262,8 +262,8 @@ public class DataTalentTechListWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			DataTalentTechList obj = (DataTalentTechList)ToLua.CheckObject<DataTalentTechList>(L, 1);
-			PlayerGlobalChars para1 = (PlayerGlobalChars)ToLua.CheckObject<PlayerGlobalChars>(L, 2);
-			obj.SetGlobal(para1);
+			PlayerGlobalChars arg0 = (PlayerGlobalChars)ToLua.CheckObject<PlayerGlobalChars>(L, 2);
+			obj.SetGlobal(arg0);
 			return 0;
 		}
 		catch(Exception e)
