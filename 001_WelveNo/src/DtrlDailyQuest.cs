@@ -25,10 +25,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
-        if (num > 0)
+        int progressAdd = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
@@ -47,10 +47,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.ShopPurchaseCheck(name, count);
-        if (num > 0)
+        int progressAdd = data.info.ShopPurchaseCheck(name, count);
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
@@ -69,10 +69,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.AccountUseCheck(name, count);
-        if (num > 0)
+        int progressAdd = data.info.AccountUseCheck(name, count);
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
@@ -91,10 +91,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.FuelUseCheck(count);
-        if (num > 0)
+        int progressAdd = data.info.FuelUseCheck(count);
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
@@ -113,10 +113,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.PlayerItemUseCheck(name, count);
-        if (num > 0)
+        int progressAdd = data.info.PlayerItemUseCheck(name, count);
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
@@ -135,10 +135,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.PlayerItemGetCheck(name, count);
-        if (num > 0)
+        int progressAdd = data.info.PlayerItemGetCheck(name, count);
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
@@ -157,10 +157,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.DriverCreateCheck(name, count);
-        if (num > 0)
+        int progressAdd = data.info.DriverCreateCheck(name, count);
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
@@ -199,10 +199,10 @@ public class DtrlDailyQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.MissionPassCheck();
-        if (num > 0)
+        int progressAdd = data.info.MissionPassCheck();
+        if (progressAdd > 0)
         {
-            int val = num + data.progress;
+            int val = progressAdd + data.progress;
             if (val > data.info.count)
             {
                 val = data.info.count;
