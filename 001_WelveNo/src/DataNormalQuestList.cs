@@ -15,10 +15,10 @@ public class DataNormalQuestList
     public bool OnDataLoaded()
     {
         randomList = VSWorldData.randomQuests;
-        bool flag = true;
-        flag &= majorMission.LoadFromState();
-        flag &= majorBaseLevel.LoadFromState();
-        return flag;
+        bool loaded = true;
+        loaded &= majorMission.LoadFromState();
+        loaded &= majorBaseLevel.LoadFromState();
+        return loaded;
     }
 
     public void OnGameWin(VSGameMode gameMode, int diffcult, int missionId, int star, int winCount, List<IReward> loots)
@@ -124,26 +124,25 @@ public class DataNormalQuestList
         });
 
         __allQuests.Sort(delegate(DataQuestBase a, DataQuestBase b) {
-            int num = 0;
+            int rankA = 0;
             if (a.isComplete)
             {
-                num -= 2;
+                rankA -= 2;
             }
             if (a.isMajor)
             {
-                num -= 1;
+                rankA -= 1;
             }
-            int num2 = 0;
+            int rankB = 0;
             if (b.isComplete)
             {
-                num2 -= 2;
+                rankB -= 2;
             }
             if (b.isMajor)
             {
-                num2 -= 1;
+                rankB -= 1;
             }
-            int num3 = num.CompareTo(num2);
-            return num3;
+            return rankA.CompareTo(rankB);
         });
 
         return __allQuests;

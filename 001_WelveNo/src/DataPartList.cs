@@ -35,16 +35,16 @@ public class DataPartList : ICibaTPCheckable
     {
         get
         {
-            int num = 0;
+            int storedCount = 0;
             foreach (var kv in _dict)
             {
                 if (kv.Value.installOn == 0)
                 {
-                    num++;
+                    storedCount++;
                 }
             }
 
-            return num;
+            return storedCount;
         }
     }
 

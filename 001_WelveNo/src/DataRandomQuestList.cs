@@ -17,15 +17,15 @@ public class DataRandomQuestList
     {
         get
         {
-            int num = 0;
+            int validQuestCount = 0;
             for (int i = 0; i < list.Count; i++)
             {
                 if (list[i].isValid)
                 {
-                    num++;
+                    validQuestCount++;
                 }
             }
-            return num;
+            return validQuestCount;
         }
     }
 
