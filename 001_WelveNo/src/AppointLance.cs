@@ -316,10 +316,10 @@ public class AppointLance : MonoBehaviour, IBullet {
         }
 
         var layer = LayerManager.GetLayer(target);
-        int num = Physics2D.RaycastNonAlloc(transform.position, v, __tempHits, distance, layer.unitMask);
+        int hitCount = Physics2D.RaycastNonAlloc(transform.position, v, __tempHits, distance, layer.unitMask);
 
         _targetPick.Clear();
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < hitCount; i++) {
             if (__tempHits[i].collider.tag == "Shield" && _targetPick.From(ref __tempHits[i]) && _targetPick.shield != null && _targetPick.shield.IsWork()) {
                 break;
             }

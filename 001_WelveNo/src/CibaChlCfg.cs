@@ -120,26 +120,26 @@ public class CibaChlCfg {
     if (appConfig.ContainsKey(name)) {
       string valFlag = appConfig[name];
       if (defaultFlag.Length > valFlag.Length) {
-        bool[] flag = new bool[defaultFlag.Length];
+        bool[] flags = new bool[defaultFlag.Length];
         int i = 0;
         foreach (char c in valFlag.ToCharArray()) {
-          flag[i] = (c == '1');
+          flags[i] = (c == '1');
           ++i;
         }
         char[] defaultChars = defaultFlag.ToCharArray();
         for (; i < defaultChars.Length; ++i) {
-          flag[i] = (defaultChars[i] == '1');
+          flags[i] = (defaultChars[i] == '1');
         }
-        return flag;
+        return flags;
       }
       else {
-        bool[] flag = new bool[valFlag.Length];
+        bool[] flags = new bool[valFlag.Length];
         int i = 0;
         foreach (char c in valFlag.ToCharArray()) {
-          flag[i] = (c == '1');
+          flags[i] = (c == '1');
           ++i;
         }
-        return flag;
+        return flags;
       }
     }
     // Name absent: the result is defaultFlag decoded alone.

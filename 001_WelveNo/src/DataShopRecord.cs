@@ -151,8 +151,8 @@ public class DataShopRecordList
 	
 	public void DP_Save (List<DataShopRecord> records, JSONObject reqData)
 	{
-		var array = JSONObject.arr;
-		reqData.AddField(dataTarget, array);
+		var recordsJson = JSONObject.arr;
+		reqData.AddField(dataTarget, recordsJson);
 		for (int i=0; i<records.Count; i++)
 		{
 			var record = records[i];
@@ -160,7 +160,7 @@ public class DataShopRecordList
 			{
 				continue;
 			}
-			array.Add(record.ToJsonObject());
+			recordsJson.Add(record.ToJsonObject());
 			record.dirty = false;
 		}
 	}
