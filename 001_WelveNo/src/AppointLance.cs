@@ -346,7 +346,7 @@ public class AppointLance : MonoBehaviour, IBullet {
         // 没采中目标，应当结束。
         return false;
     }
-    private static RaycastHit2D[] __tempHits = new RaycastHit2D[256];
+    private static RaycastHit2D[] __tempHits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
 
     protected virtual void OnDestroy() {
         if (m_HitEffect != null) {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class AppointLanceTexSplash : AppointLanceTex {
-    private static RaycastHit2D[] _hits = new RaycastHit2D[256];
+    private static RaycastHit2D[] _hits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
     public GameObject subType;
     private readonly AttackUtils.AttackRangeFilter m_Filter = new AttackUtils.AttackRangeFilter();
     private AttackInfo subAttackInfo;

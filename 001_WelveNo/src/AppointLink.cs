@@ -206,7 +206,7 @@ public class AppointLink : MonoBehaviour, IBullet {
         return true;
     }
 
-    private readonly RaycastHit2D[] __tempHits = new RaycastHit2D[256];
+    private readonly RaycastHit2D[] __tempHits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
 
     public bool _TakeLink(bool testOnly = false) {
         var diff = target.position - m_myUnit.position;

@@ -14,7 +14,7 @@ public class BulletIon : Bullet {
 		
 		protected float m_DestroyTimer = 0;
 		float m_AttackCDTimer = 0;
-		static RaycastHit2D[] _hits = new RaycastHit2D[256];
+		static RaycastHit2D[] _hits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
 		SpriteRenderer sprite;
 		ParticleSystem ps;
 
