@@ -20,7 +20,7 @@ public class BuffGreed : Buff
 
 	public override void OnAttackOn(TargetPick pick, Vector3 attackFromPos, AttackInfo orignInfo, AttackInfo aeInfo, IDamageSource damageSource)
 	{
-		if (this.unitOn != null && this.unitOn.isValid && this.unitOn.playerId == 0 && UnityEngine.Random.Range(0f, 100f) < this.prob)
+		if (this.unitOn != null && this.unitOn.isValid && this.unitOn.playerId == Const.PLAYERID_MAIN_PLAYER && UnityEngine.Random.Range(0f, 100f) < this.prob)
 		{
 			VSBattle.loot.moneyBattleGet += this.money;
 			string t = CibaLocalization.FormatScene("ItemMoney", new object[]
