@@ -296,13 +296,13 @@ public class AttackInfoWrap
 			if (count == 5)
 			{
 				AttackInfo obj = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 1);
-				TargetPick _tp = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
-				Vector3 _position = ToLua.ToVector3(L, 3);
-				Unit _unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
+				TargetPick arg0 = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
+				Vector3 arg1 = ToLua.ToVector3(L, 3);
+				Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
 				// The cast truncates toward zero, so a Lua value of 12.9 passes 12 and -3.7 passes
 				// -3.
-				int _dsp = (int)LuaDLL.luaL_checknumber(L, 5);
-				obj.AttackOn(_tp, _position, _unit, _dsp);
+				int arg3 = (int)LuaDLL.luaL_checknumber(L, 5);
+				obj.AttackOn(arg0, arg1, arg2, arg3);
 				return 0;
 			}
 			else if (count == 6 && TypeChecker.CheckTypes<string, int>(L, 5))
@@ -311,14 +311,14 @@ public class AttackInfoWrap
 				// so a call that satisfies both tests is always routed here rather than to the
 				// damage-source overload.
 				AttackInfo obj = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 1);
-				TargetPick _tp = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
-				Vector3 _position = ToLua.ToVector3(L, 3);
-				Unit _unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
-				string _deathType = ToLua.ToString(L, 5);
+				TargetPick arg0 = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
+				Vector3 arg1 = ToLua.ToVector3(L, 3);
+				Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
+				string arg3 = ToLua.ToString(L, 5);
 				// lua_tonumber is used without a check because CheckTypes has already verified
 				// slot 6 as a number for this branch.
-				int _dsp = (int)LuaDLL.lua_tonumber(L, 6);
-				obj.AttackOn(_tp, _position, _unit, _deathType, _dsp);
+				int arg4 = (int)LuaDLL.lua_tonumber(L, 6);
+				obj.AttackOn(arg0, arg1, arg2, arg3, arg4);
 				return 0;
 			}
 			else if (count == 6 && TypeChecker.CheckTypes<int, IDamageSource>(L, 5))
@@ -326,12 +326,12 @@ public class AttackInfoWrap
 				// Slot 5 is the numeric value and slot 6 the damage source, the reverse of where
 				// the string sits in the previous branch.
 				AttackInfo obj = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 1);
-				TargetPick _tp = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
-				Vector3 _position = ToLua.ToVector3(L, 3);
-				Unit _unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
-				int _dsp = (int)LuaDLL.lua_tonumber(L, 5);
-				IDamageSource srcDamageSource = (IDamageSource)ToLua.ToObject(L, 6);
-				obj.AttackOn(_tp, _position, _unit, _dsp, srcDamageSource);
+				TargetPick arg0 = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
+				Vector3 arg1 = ToLua.ToVector3(L, 3);
+				Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
+				int arg3 = (int)LuaDLL.lua_tonumber(L, 5);
+				IDamageSource arg4 = (IDamageSource)ToLua.ToObject(L, 6);
+				obj.AttackOn(arg0, arg1, arg2, arg3, arg4);
 				return 0;
 			}
 			else if (count == 7 && TypeChecker.CheckTypes<Color>(L, 7))
@@ -339,15 +339,15 @@ public class AttackInfoWrap
 				// Two branches share count 7 and differ only in the type of slot 7. A Color there
 				// selects the hit-colour overload, which is tested first.
 				AttackInfo obj = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 1);
-				TargetPick _tp = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
-				Vector3 _position = ToLua.ToVector3(L, 3);
-				Unit _unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
+				TargetPick arg0 = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
+				Vector3 arg1 = ToLua.ToVector3(L, 3);
+				Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
 				// Slots 5 and 6 are not covered by the type pre-check in this branch, so they are
 				// validated here by CheckString and luaL_checknumber.
-				string _deathType = ToLua.CheckString(L, 5);
-				int _dsp = (int)LuaDLL.luaL_checknumber(L, 6);
-				Color hitColor = ToLua.ToColor(L, 7);
-				obj.AttackOn(_tp, _position, _unit, _deathType, _dsp, hitColor);
+				string arg3 = ToLua.CheckString(L, 5);
+				int arg4 = (int)LuaDLL.luaL_checknumber(L, 6);
+				Color arg5 = ToLua.ToColor(L, 7);
+				obj.AttackOn(arg0, arg1, arg2, arg3, arg4, arg5);
 				return 0;
 			}
 			else if (count == 7 && TypeChecker.CheckTypes<IDamageSource>(L, 7))
@@ -355,13 +355,13 @@ public class AttackInfoWrap
 				// Same argument layout as the Color branch, but slot 7 carries a damage source
 				// instead of a colour.
 				AttackInfo obj = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 1);
-				TargetPick _tp = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
-				Vector3 _position = ToLua.ToVector3(L, 3);
-				Unit _unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
-				string _deathType = ToLua.CheckString(L, 5);
-				int _dsp = (int)LuaDLL.luaL_checknumber(L, 6);
-				IDamageSource srcDamageSource = (IDamageSource)ToLua.ToObject(L, 7);
-				obj.AttackOn(_tp, _position, _unit, _deathType, _dsp, srcDamageSource);
+				TargetPick arg0 = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
+				Vector3 arg1 = ToLua.ToVector3(L, 3);
+				Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
+				string arg3 = ToLua.CheckString(L, 5);
+				int arg4 = (int)LuaDLL.luaL_checknumber(L, 6);
+				IDamageSource arg5 = (IDamageSource)ToLua.ToObject(L, 7);
+				obj.AttackOn(arg0, arg1, arg2, arg3, arg4, arg5);
 				return 0;
 			}
 			else if (count == 8)
@@ -370,14 +370,14 @@ public class AttackInfoWrap
 				// the damage source. Slot 8 is validated by CheckObject, while the colour in slot
 				// 7 is only converted with ToColor.
 				AttackInfo obj = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 1);
-				TargetPick _tp = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
-				Vector3 _position = ToLua.ToVector3(L, 3);
-				Unit _unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
-				string _deathType = ToLua.CheckString(L, 5);
-				int _dsp = (int)LuaDLL.luaL_checknumber(L, 6);
-				Color hitColor = ToLua.ToColor(L, 7);
-				IDamageSource srcDamageSource = (IDamageSource)ToLua.CheckObject<IDamageSource>(L, 8);
-				obj.AttackOn(_tp, _position, _unit, _deathType, _dsp, hitColor, srcDamageSource);
+				TargetPick arg0 = (TargetPick)ToLua.CheckObject<TargetPick>(L, 2);
+				Vector3 arg1 = ToLua.ToVector3(L, 3);
+				Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
+				string arg3 = ToLua.CheckString(L, 5);
+				int arg4 = (int)LuaDLL.luaL_checknumber(L, 6);
+				Color arg5 = ToLua.ToColor(L, 7);
+				IDamageSource arg6 = (IDamageSource)ToLua.CheckObject<IDamageSource>(L, 8);
+				obj.AttackOn(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 				return 0;
 			}
 			else
