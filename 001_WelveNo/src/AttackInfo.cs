@@ -147,7 +147,7 @@ public class AttackInfo
 
     public void AttackOn(TargetPick pick, Vector3 attackFromPos,Unit fromUnit, int fromFaction, IDamageSource damageSource = null)
     {
-        AttackOn(pick, attackFromPos, fromUnit, "NONE", fromFaction, new Color(0, 0, 0, 0),damageSource);
+        AttackOn(pick, attackFromPos, fromUnit, Const.NONE_EFFECT, fromFaction, new Color(0, 0, 0, 0),damageSource);
     }
 
     public void AttackOn(TargetPick pick, Vector3 attackFromPos, Unit fromUnit, string hitEffectName, int fromFaction, IDamageSource damageSource = null)
