@@ -23,11 +23,11 @@ public class BuffGreed : Buff
 		if (this.unitOn != null && this.unitOn.isValid && this.unitOn.playerId == Const.PLAYERID_MAIN_PLAYER && UnityEngine.Random.Range(0f, 100f) < this.prob)
 		{
 			VSBattle.loot.moneyBattleGet += this.money;
-			string t = CibaLocalization.FormatScene("ItemMoney", new object[]
+			string text = CibaLocalization.FormatScene("ItemMoney", new object[]
 			{
 				this.money
 			});
-			BattleTextPopManager.Draw(t, Color.white, pick.point, true, pick.ownUnit.boundRadius);
+			BattleTextPopManager.Draw(text, Color.white, pick.point, true, pick.ownUnit.boundRadius);
 		}
 	}
 }
