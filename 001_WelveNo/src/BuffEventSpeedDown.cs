@@ -13,13 +13,11 @@ public class BuffEventSpeedDown : Buff
 
 	public override void OnCancel()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd += this.speed;
+		this.unitOn.engine.moveSpeedBuffAdd += this.speed;
 	}
 
 	public override void OnStart()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd -= this.speed;
+		this.unitOn.engine.moveSpeedBuffAdd -= this.speed;
 	}
 }

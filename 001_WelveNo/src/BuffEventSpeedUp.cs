@@ -14,13 +14,11 @@ public class BuffEventSpeedUp : Buff
 
 	public override void OnCancel()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd -= this.speed;
+		this.unitOn.engine.moveSpeedBuffAdd -= this.speed;
 	}
 
 	public override void OnStart()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd += this.speed;
+		this.unitOn.engine.moveSpeedBuffAdd += this.speed;
 	}
 }

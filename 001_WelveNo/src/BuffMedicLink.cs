@@ -20,8 +20,7 @@ public class BuffMedicLink : Buff
 		if (this.unitOn.engine.moveSpeedBuffed < this.medicUnit.engine.moveSpeedBuffed)
 		{
 			this.speedAdd = this.medicUnit.engine.moveSpeedBuffed - this.unitOn.engine.moveSpeedBuffed;
-			Engine engine = this.unitOn.engine;
-			engine.moveSpeedBuffAdd += this.speedAdd;
+			this.unitOn.engine.moveSpeedBuffAdd += this.speedAdd;
 		}
 		else
 		{

@@ -10,8 +10,7 @@ public class BuffRanger : Buff
 
 	public override void OnCancel()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd -= ((SkillRanger)this.srcSkill).speedAdd;
+		this.unitOn.engine.moveSpeedBuffAdd -= ((SkillRanger)this.srcSkill).speedAdd;
 		this.unitOn.dodge -= this.srcSkill.attr.Get("dodge", 0f);
 		this.unitOn.mainFrame.flameCtrl.StopSprint(0);
 		this._inCast = false;
@@ -19,8 +18,7 @@ public class BuffRanger : Buff
 
 	public override void OnStart()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd += ((SkillRanger)this.srcSkill).speedAdd;
+		this.unitOn.engine.moveSpeedBuffAdd += ((SkillRanger)this.srcSkill).speedAdd;
 		this.unitOn.dodge += this.srcSkill.attr.Get("dodge", 0f);
 		this._inCast = true;
 	}

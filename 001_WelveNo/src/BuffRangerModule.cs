@@ -10,16 +10,14 @@ public class BuffRangerModule : Buff
 
 	public override void OnCancel()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd -= ((SkillPartRangerModule)this.srcSkill).speedAdd;
+		this.unitOn.engine.moveSpeedBuffAdd -= ((SkillPartRangerModule)this.srcSkill).speedAdd;
 		this.unitOn.mainFrame.flameCtrl.StopSprint(0);
 		this._inCast = false;
 	}
 
 	public override void OnStart()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd += ((SkillPartRangerModule)this.srcSkill).speedAdd;
+		this.unitOn.engine.moveSpeedBuffAdd += ((SkillPartRangerModule)this.srcSkill).speedAdd;
 		this._inCast = true;
 	}
 

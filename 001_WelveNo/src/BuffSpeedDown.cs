@@ -17,14 +17,12 @@ public class BuffSpeedDown : Buff
 
 	public override void OnCancel()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd += this.speedDown;
+		this.unitOn.engine.moveSpeedBuffAdd += this.speedDown;
 	}
 
 	public override void OnStart()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd -= this.speedDown;
+		this.unitOn.engine.moveSpeedBuffAdd -= this.speedDown;
 		BattleTextPopManager.DrawBadState(CibaLocalization.GetScene("SpeedDown"), this.unitOn.faction, this.unitOn.transform.position + new Vector3(0f, this.unitOn.boundRadius * 2f, 0f), true, this.unitOn.boundRadius);
 	}
 }
