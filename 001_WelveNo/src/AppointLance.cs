@@ -316,10 +316,10 @@ public class AppointLance : MonoBehaviour, IBullet {
         }
 
         var layer = LayerManager.GetLayer(target);
-        int num = Physics2D.RaycastNonAlloc(transform.position, v, __tempHits, distance, layer.unitMask);
+        int hitCount = Physics2D.RaycastNonAlloc(transform.position, v, __tempHits, distance, layer.unitMask);
 
         _targetPick.Clear();
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < hitCount; i++) {
             if (__tempHits[i].collider.tag == "Shield" && _targetPick.From(ref __tempHits[i]) && _targetPick.shield != null && _targetPick.shield.IsWork()) {
                 break;
             }
@@ -346,7 +346,7 @@ public class AppointLance : MonoBehaviour, IBullet {
         // 没采中目标，应当结束。
         return false;
     }
-    private static RaycastHit2D[] __tempHits = new RaycastHit2D[256];
+    private static RaycastHit2D[] __tempHits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
 
     protected virtual void OnDestroy() {
         if (m_HitEffect != null) {

@@ -10,21 +10,19 @@ public class BuffSpeedDown : Buff
 
 	public override void OnInit()
 	{
-		float num = this.srcSkill.attr.Get("speedDownPercent", 0f);
+		float speedDownPercent = this.srcSkill.attr.Get("speedDownPercent", 0f);
 		this.duration = this.srcSkill.attr.Get("effectTime", 0f);
-		this.speedDown = (int)((float)this.unitOn.engine.moveSpeed * num / 100f);
+		this.speedDown = (int)((float)this.unitOn.engine.moveSpeed * speedDownPercent / 100f);
 	}
 
 	public override void OnCancel()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd += this.speedDown;
+		this.unitOn.engine.moveSpeedBuffAdd += this.speedDown;
 	}
 
 	public override void OnStart()
 	{
-		Engine engine = this.unitOn.engine;
-		engine.moveSpeedBuffAdd -= this.speedDown;
+		this.unitOn.engine.moveSpeedBuffAdd -= this.speedDown;
 		BattleTextPopManager.DrawBadState(CibaLocalization.GetScene("SpeedDown"), this.unitOn.faction, this.unitOn.transform.position + new Vector3(0f, this.unitOn.boundRadius * 2f, 0f), true, this.unitOn.boundRadius);
 	}
 }
