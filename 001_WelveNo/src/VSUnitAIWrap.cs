@@ -84,27 +84,27 @@ public class VSUnitAIWrap
 		{
 			// lua_gettop counts every argument including the instance slot, so Create(unit, x)
 			// gives 2.
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// The Type form is tested before the string form. A System.Type in slot 2 takes this
 			// branch, while a Lua string such as "X" fails this check and takes the next one.
-			if (num == 2 && TypeChecker.CheckTypes<Type>(L, 2))
+			if (count == 2 && TypeChecker.CheckTypes<Type>(L, 2))
 			{
 				// CheckObject raises a Lua error if slot 1 is not a Unit, and that error is
 				// reported through the catch block.
-				Unit arg = (Unit)ToLua.CheckObject<Unit>(L, 1);
-				Type arg2 = (Type)ToLua.ToObject(L, 2);
-				VSUnitAI o = VSUnitAI.Create(arg, arg2);
+				Unit arg0 = (Unit)ToLua.CheckObject<Unit>(L, 1);
+				Type arg1 = (Type)ToLua.ToObject(L, 2);
+				VSUnitAI o = VSUnitAI.Create(arg0, arg1);
 				// The new AI is pushed as a single return value, which is why the callback returns
 				// 1.
 				ToLua.Push(L, o);
 				return 1;
 			}
-			if (num == 2 && TypeChecker.CheckTypes<string>(L, 2))
+			if (count == 2 && TypeChecker.CheckTypes<string>(L, 2))
 			{
-				Unit arg3 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-				string arg4 = ToLua.ToString(L, 2);
-				VSUnitAI o2 = VSUnitAI.Create(arg3, arg4);
-				ToLua.Push(L, o2);
+				Unit arg0 = (Unit)ToLua.CheckObject<Unit>(L, 1);
+				string arg1 = ToLua.ToString(L, 2);
+				VSUnitAI o = VSUnitAI.Create(arg0, arg1);
+				ToLua.Push(L, o);
 				return 1;
 			}
 			// Any other argument count or slot 2 type ends here with a Lua error naming the
@@ -127,13 +127,13 @@ public class VSUnitAIWrap
 			// Exactly five values are required: the instance, the target unit, two numbers and the
 			// summoner unit.
 			ToLua.CheckArgsCount(L, 5);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-			Unit pTargetUnit = (Unit)ToLua.CheckObject<Unit>(L, 2);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			Unit arg0 = (Unit)ToLua.CheckObject<Unit>(L, 2);
 			// The cast truncates toward zero, so 2.9 becomes 2 and -1.5 becomes -1.
-			int pItemIndex = (int)LuaDLL.luaL_checknumber(L, 3);
-			int pTargetPlayer = (int)LuaDLL.luaL_checknumber(L, 4);
-			Unit summonerUnit = (Unit)ToLua.CheckObject<Unit>(L, 5);
-			vSUnitAI.Init(pTargetUnit, pItemIndex, pTargetPlayer, summonerUnit);
+			int arg1 = (int)LuaDLL.luaL_checknumber(L, 3);
+			int arg2 = (int)LuaDLL.luaL_checknumber(L, 4);
+			Unit arg3 = (Unit)ToLua.CheckObject<Unit>(L, 5);
+			obj.Init(arg0, arg1, arg2, arg3);
 			return 0;
 		}
 		catch (Exception e)
@@ -148,8 +148,8 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-			vSUnitAI.ClearCmd();
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			obj.ClearCmd();
 			return 0;
 		}
 		catch (Exception e)
@@ -165,52 +165,52 @@ public class VSUnitAIWrap
 		{
 			// The overload is chosen from the argument count first and then from the type of slot
 			// 3.
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// With only the instance and a command, the parameterless PushCmd overload is called.
-			if (num == 2)
+			if (count == 2)
 			{
-				VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				int cmd = (int)LuaDLL.luaL_checknumber(L, 2);
-				vSUnitAI.PushCmd(cmd);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+				obj.PushCmd(arg0);
 				return 0;
 			}
 			// Slot 3 is tested as a Vector3 first, then as a Unit, then as a float. A plain Lua
 			// number fails the first two checks and lands on the float branch.
-			if (num == 3 && TypeChecker.CheckTypes<UnityEngine.Vector3>(L, 3))
+			if (count == 3 && TypeChecker.CheckTypes<UnityEngine.Vector3>(L, 3))
 			{
-				VSUnitAI vSUnitAI2 = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				int cmd2 = (int)LuaDLL.luaL_checknumber(L, 2);
-				UnityEngine.Vector3 para = ToLua.ToVector3(L, 3);
-				vSUnitAI2.PushCmd(cmd2, para);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+				UnityEngine.Vector3 arg1 = ToLua.ToVector3(L, 3);
+				obj.PushCmd(arg0, arg1);
 				return 0;
 			}
-			if (num == 3 && TypeChecker.CheckTypes<Unit>(L, 3))
+			if (count == 3 && TypeChecker.CheckTypes<Unit>(L, 3))
 			{
-				VSUnitAI vSUnitAI3 = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				int cmd3 = (int)LuaDLL.luaL_checknumber(L, 2);
-				Unit invoker = (Unit)ToLua.ToObject(L, 3);
-				vSUnitAI3.PushCmd(cmd3, invoker);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+				Unit arg1 = (Unit)ToLua.ToObject(L, 3);
+				obj.PushCmd(arg0, arg1);
 				return 0;
 			}
-			if (num == 3 && TypeChecker.CheckTypes<float>(L, 3))
+			if (count == 3 && TypeChecker.CheckTypes<float>(L, 3))
 			{
-				VSUnitAI vSUnitAI4 = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				int cmd4 = (int)LuaDLL.luaL_checknumber(L, 2);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
 				// lua_tonumber is enough here because CheckTypes<float> has already confirmed that
 				// slot 3 is a number.
-				float para2 = (float)LuaDLL.lua_tonumber(L, 3);
-				vSUnitAI4.PushCmd(cmd4, para2);
+				float arg1 = (float)LuaDLL.lua_tonumber(L, 3);
+				obj.PushCmd(arg0, arg1);
 				return 0;
 			}
 			// The four-argument form is picked by count alone. Slot 3 is read as a Vector3 and
 			// slot 4 must be a number, otherwise luaL_checknumber raises a Lua error.
-			if (num == 4)
+			if (count == 4)
 			{
-				VSUnitAI vSUnitAI5 = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				int cmd5 = (int)LuaDLL.luaL_checknumber(L, 2);
-				UnityEngine.Vector3 para3 = ToLua.ToVector3(L, 3);
-				float para4 = (float)LuaDLL.luaL_checknumber(L, 4);
-				vSUnitAI5.PushCmd(cmd5, para3, para4);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+				UnityEngine.Vector3 arg1 = ToLua.ToVector3(L, 3);
+				float arg2 = (float)LuaDLL.luaL_checknumber(L, 4);
+				obj.PushCmd(arg0, arg1, arg2);
 				return 0;
 			}
 			// Counts other than 2, 3 or 4, or a slot 3 of another type, reach this error.
@@ -230,8 +230,8 @@ public class VSUnitAIWrap
 			// ClearCmd and EndCmd take only the instance, so any extra argument is rejected by the
 			// count check.
 			ToLua.CheckArgsCount(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-			vSUnitAI.EndCmd();
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			obj.EndCmd();
 			return 0;
 		}
 		catch (Exception e)
@@ -246,11 +246,11 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
 			// The command is returned as a Lua integer, so scripts can compare it directly with
 			// constants such as ai.Hold.
-			int d = vSUnitAI.PeekCmd();
-			LuaDLL.lua_pushinteger(L, d);
+			int o = obj.PeekCmd();
+			LuaDLL.lua_pushinteger(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -265,12 +265,12 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
 			// Slot 2 must hold a C# List<SubChlUse> object, and CheckObject with an explicit type
 			// raises a Lua error for other types. CalcSubChlUse returns nothing to Lua, so any
 			// result stays in the list or the instance.
-			System.Collections.Generic.List<SubChlUse> subCnl = (System.Collections.Generic.List<SubChlUse>)ToLua.CheckObject(L, 2, typeof(System.Collections.Generic.List<SubChlUse>));
-			vSUnitAI.CalcSubChlUse(subCnl);
+			System.Collections.Generic.List<SubChlUse> arg0 = (System.Collections.Generic.List<SubChlUse>)ToLua.CheckObject(L, 2, typeof(System.Collections.Generic.List<SubChlUse>));
+			obj.CalcSubChlUse(arg0);
 			return 0;
 		}
 		catch (Exception e)
@@ -285,12 +285,12 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
 			// The distance is a Lua number narrowed to float.
-			float pDistance = (float)LuaDLL.luaL_checknumber(L, 2);
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
 			// Despite its name, this call returns a Unit rather than a bool, and Lua receives that
 			// object.
-			Unit o = vSUnitAI.IsEnemyBaseInRange(pDistance);
+			Unit o = obj.IsEnemyBaseInRange(arg0);
 			ToLua.Push(L, o);
 			return 1;
 		}
@@ -306,10 +306,10 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-			float pDistance = (float)LuaDLL.luaL_checknumber(L, 2);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
 			// Like IsEnemyBaseInRange, this hands Lua the Unit returned by IsEnemyTurretInRange.
-			Unit o = vSUnitAI.IsEnemyTurretInRange(pDistance);
+			Unit o = obj.IsEnemyTurretInRange(arg0);
 			ToLua.Push(L, o);
 			return 1;
 		}
@@ -326,24 +326,24 @@ public class VSUnitAIWrap
 		{
 			// IsFrontOf takes two forms: distance only, or distance plus a move angle as the third
 			// argument.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
-				VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				float needDis = (float)LuaDLL.luaL_checknumber(L, 2);
-				bool b = vSUnitAI.IsFrontOf(needDis);
-				LuaDLL.lua_pushboolean(L, b);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+				bool o = obj.IsFrontOf(arg0);
+				LuaDLL.lua_pushboolean(L, o);
 				return 1;
 			}
-			if (num == 3)
+			if (count == 3)
 			{
-				VSUnitAI vSUnitAI2 = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				float needDis2 = (float)LuaDLL.luaL_checknumber(L, 2);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
 				// The angle is passed on exactly as read, with no unit conversion in this
 				// callback.
-				float moveangle = (float)LuaDLL.luaL_checknumber(L, 3);
-				bool b2 = vSUnitAI2.IsFrontOf(needDis2, moveangle);
-				LuaDLL.lua_pushboolean(L, b2);
+				float arg1 = (float)LuaDLL.luaL_checknumber(L, 3);
+				bool o = obj.IsFrontOf(arg0, arg1);
+				LuaDLL.lua_pushboolean(L, o);
 				return 1;
 			}
 			return LuaDLL.luaL_throw(L, "invalid arguments to method: VSUnitAI.IsFrontOf");
@@ -361,22 +361,22 @@ public class VSUnitAIWrap
 		{
 			// IsBackOf mirrors IsFrontOf: two arguments call the distance-only overload and three
 			// add the move angle.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
-				VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				float needDis = (float)LuaDLL.luaL_checknumber(L, 2);
-				bool b = vSUnitAI.IsBackOf(needDis);
-				LuaDLL.lua_pushboolean(L, b);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+				bool o = obj.IsBackOf(arg0);
+				LuaDLL.lua_pushboolean(L, o);
 				return 1;
 			}
-			if (num == 3)
+			if (count == 3)
 			{
-				VSUnitAI vSUnitAI2 = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-				float needDis2 = (float)LuaDLL.luaL_checknumber(L, 2);
-				float moveangle = (float)LuaDLL.luaL_checknumber(L, 3);
-				bool b2 = vSUnitAI2.IsBackOf(needDis2, moveangle);
-				LuaDLL.lua_pushboolean(L, b2);
+				VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+				float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+				float arg1 = (float)LuaDLL.luaL_checknumber(L, 3);
+				bool o = obj.IsBackOf(arg0, arg1);
+				LuaDLL.lua_pushboolean(L, o);
 				return 1;
 			}
 			return LuaDLL.luaL_throw(L, "invalid arguments to method: VSUnitAI.IsBackOf");
@@ -395,10 +395,10 @@ public class VSUnitAIWrap
 			// The relative-distance checks have a single overload, so the count check fixes them
 			// at the instance plus one number.
 			ToLua.CheckArgsCount(L, 2);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-			float needDis = (float)LuaDLL.luaL_checknumber(L, 2);
-			bool b = vSUnitAI.IsBackOfRelativeDistance(needDis);
-			LuaDLL.lua_pushboolean(L, b);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			bool o = obj.IsBackOfRelativeDistance(arg0);
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -413,10 +413,10 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
-			float needDis = (float)LuaDLL.luaL_checknumber(L, 2);
-			bool b = vSUnitAI.IsFrontOfRelativeDistance(needDis);
-			LuaDLL.lua_pushboolean(L, b);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			bool o = obj.IsFrontOfRelativeDistance(arg0);
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -431,11 +431,11 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
 			// This query takes only the instance and returns the bool from
 			// IsStartCruiseModeFreeAttack.
-			bool b = vSUnitAI.IsStartCruiseModeFreeAttack();
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = obj.IsStartCruiseModeFreeAttack();
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -450,11 +450,11 @@ public class VSUnitAIWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			VSUnitAI vSUnitAI = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
+			VSUnitAI obj = (VSUnitAI)ToLua.CheckObject<VSUnitAI>(L, 1);
 			// The search distance is narrowed to float before it is passed to FindTargetUnit.
-			float pDis = (float)LuaDLL.luaL_checknumber(L, 2);
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
 			// Lua receives whatever Unit FindTargetUnit returns.
-			Unit o = vSUnitAI.FindTargetUnit(pDis);
+			Unit o = obj.FindTargetUnit(arg0);
 			ToLua.Push(L, o);
 			return 1;
 		}
@@ -472,12 +472,12 @@ public class VSUnitAIWrap
 			ToLua.CheckArgsCount(L, 2);
 			// Neither slot is type-checked here. A value that is not a UnityEngine.Object makes
 			// the cast throw, and the catch block reports that as a Lua error.
-			UnityEngine.Object lhs = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object rhs = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// This uses Unity's overloaded ==, so a destroyed object compares equal to null, not
 			// by reference alone.
-			bool b = lhs == rhs;
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -489,401 +489,401 @@ public class VSUnitAIWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_unit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			// Slot 1 is the instance being indexed. If it is nil, obj stays null, the member
+			// Slot 1 is the instance being indexed. If it is nil, o stays null, the member
 			// access throws, and the catch block reports the nil-index message.
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			Unit o = vSUnitAI.unit;
-			ToLua.Push(L, o);
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			Unit ret = obj.unit;
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			// Passing obj lets toluaL_exception tell a nil instance apart from other failures when
+			// Passing o lets toluaL_exception tell a nil instance apart from other failures when
 			// it picks the message.
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index unit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index unit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_channel(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			int channel = vSUnitAI.channel;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			int ret = obj.channel;
 			// channel, subChl and player are pushed as Lua integers.
-			LuaDLL.lua_pushinteger(L, channel);
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index channel on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index channel on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_isOtherUnit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			bool isOtherUnit = vSUnitAI.isOtherUnit;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			bool ret = obj.isOtherUnit;
 			// Bool fields are pushed as Lua booleans, not numbers.
-			LuaDLL.lua_pushboolean(L, isOtherUnit);
+			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isOtherUnit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isOtherUnit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_subChl(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			int subChl = vSUnitAI.subChl;
-			LuaDLL.lua_pushinteger(L, subChl);
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			int ret = obj.subChl;
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index subChl on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index subChl on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_player(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			int player = vSUnitAI.player;
-			LuaDLL.lua_pushinteger(L, player);
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			int ret = obj.player;
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index player on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index player on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_isEntered(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			bool isEntered = vSUnitAI.isEntered;
-			LuaDLL.lua_pushboolean(L, isEntered);
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			bool ret = obj.isEntered;
+			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isEntered on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isEntered on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_summonerUnit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			Unit o = vSUnitAI.summonerUnit;
-			ToLua.Push(L, o);
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			Unit ret = obj.summonerUnit;
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index summonerUnit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index summonerUnit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_specialMoveMode(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			bool specialMoveMode = vSUnitAI.specialMoveMode;
-			LuaDLL.lua_pushboolean(L, specialMoveMode);
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			bool ret = obj.specialMoveMode;
+			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index specialMoveMode on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index specialMoveMode on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_isMiniUnit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			bool isMiniUnit = vSUnitAI.isMiniUnit;
-			LuaDLL.lua_pushboolean(L, isMiniUnit);
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			bool ret = obj.isMiniUnit;
+			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isMiniUnit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isMiniUnit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_cruiseMoveEnd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
-			float cruiseMoveEnd = vSUnitAI.cruiseMoveEnd;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
+			float ret = obj.cruiseMoveEnd;
 			// cruiseMoveEnd is pushed as a Lua number, keeping its fractional part.
-			LuaDLL.lua_pushnumber(L, cruiseMoveEnd);
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index cruiseMoveEnd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index cruiseMoveEnd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_attackTargetUnit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// This is the only getter without a matching setter, because Register passes null for
 			// it.
-			Unit o = vSUnitAI.attackTargetUnit;
-			ToLua.Push(L, o);
+			Unit ret = obj.attackTargetUnit;
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index attackTargetUnit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index attackTargetUnit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_unit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// CheckObject raises a Lua error if the assigned value is not a Unit, so a wrong type
 			// never reaches the field.
-			Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 2);
-			vSUnitAI.unit = unit;
+			Unit arg0 = (Unit)ToLua.CheckObject<Unit>(L, 2);
+			obj.unit = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index unit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index unit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_channel(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// Assigned numbers are truncated toward zero before they are stored, so ai.channel =
 			// 3.7 stores 3.
-			int channel = (int)LuaDLL.luaL_checknumber(L, 2);
-			vSUnitAI.channel = channel;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			obj.channel = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index channel on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index channel on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_isOtherUnit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// luaL_checkboolean takes only a Lua boolean, and anything else raises an error before
 			// the field changes.
-			bool isOtherUnit = LuaDLL.luaL_checkboolean(L, 2);
-			vSUnitAI.isOtherUnit = isOtherUnit;
+			bool arg0 = LuaDLL.luaL_checkboolean(L, 2);
+			obj.isOtherUnit = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isOtherUnit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isOtherUnit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_subChl(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// subChl follows the same truncation as channel, so 1.9 is stored as 1.
-			int subChl = (int)LuaDLL.luaL_checknumber(L, 2);
-			vSUnitAI.subChl = subChl;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			obj.subChl = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index subChl on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index subChl on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_player(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// player follows the same truncation, so 2.5 is stored as 2.
-			int player = (int)LuaDLL.luaL_checknumber(L, 2);
-			vSUnitAI.player = player;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			obj.player = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index player on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index player on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_isEntered(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// isEntered accepts only a boolean, and any other value leaves the field unchanged.
-			bool isEntered = LuaDLL.luaL_checkboolean(L, 2);
-			vSUnitAI.isEntered = isEntered;
+			bool arg0 = LuaDLL.luaL_checkboolean(L, 2);
+			obj.isEntered = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isEntered on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isEntered on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_summonerUnit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// summonerUnit is checked as a Unit in the same way as unit.
-			Unit summonerUnit = (Unit)ToLua.CheckObject<Unit>(L, 2);
-			vSUnitAI.summonerUnit = summonerUnit;
+			Unit arg0 = (Unit)ToLua.CheckObject<Unit>(L, 2);
+			obj.summonerUnit = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index summonerUnit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index summonerUnit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_specialMoveMode(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// specialMoveMode accepts only a Lua boolean.
-			bool specialMoveMode = LuaDLL.luaL_checkboolean(L, 2);
-			vSUnitAI.specialMoveMode = specialMoveMode;
+			bool arg0 = LuaDLL.luaL_checkboolean(L, 2);
+			obj.specialMoveMode = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index specialMoveMode on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index specialMoveMode on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_isMiniUnit(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// isMiniUnit accepts only a Lua boolean.
-			bool isMiniUnit = LuaDLL.luaL_checkboolean(L, 2);
-			vSUnitAI.isMiniUnit = isMiniUnit;
+			bool arg0 = LuaDLL.luaL_checkboolean(L, 2);
+			obj.isMiniUnit = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isMiniUnit on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isMiniUnit on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_cruiseMoveEnd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			VSUnitAI vSUnitAI = (VSUnitAI)obj;
+			o = ToLua.ToObject(L, 1);
+			VSUnitAI obj = (VSUnitAI)o;
 			// cruiseMoveEnd keeps fractions, but the Lua double is narrowed to float, so precision
 			// beyond float is lost.
-			float cruiseMoveEnd = (float)LuaDLL.luaL_checknumber(L, 2);
-			vSUnitAI.cruiseMoveEnd = cruiseMoveEnd;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.cruiseMoveEnd = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index cruiseMoveEnd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index cruiseMoveEnd on a nil value");
 		}
 	}
 }

@@ -154,18 +154,18 @@ public class WeaponWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
-				Weapon weapon = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
-				weapon.FireRotateStopCD();
+				Weapon obj = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
+				obj.FireRotateStopCD();
 				return 0;
 			}
-			if (num == 2)
+			if (count == 2)
 			{
-				Weapon weapon2 = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
-				float time = (float)LuaDLL.luaL_checknumber(L, 2);
-				weapon2.FireRotateStopCD(time);
+				Weapon obj = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
+				float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+				obj.FireRotateStopCD(arg0);
 				return 0;
 			}
 			return LuaDLL.luaL_throw(L, "invalid arguments to method: Weapon.FireRotateStopCD");
@@ -182,8 +182,8 @@ public class WeaponWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			Weapon weapon = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
-			weapon.LoadWeaponInfo();
+			Weapon obj = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
+			obj.LoadWeaponInfo();
 			return 0;
 		}
 		catch (Exception e)
@@ -198,9 +198,9 @@ public class WeaponWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			Weapon weapon = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
-			System.Xml.XmlDocument xmlDoc = (System.Xml.XmlDocument)ToLua.CheckObject<System.Xml.XmlDocument>(L, 2);
-			weapon.LoadWeaponInfoSimpleUnit(xmlDoc);
+			Weapon obj = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
+			System.Xml.XmlDocument arg0 = (System.Xml.XmlDocument)ToLua.CheckObject<System.Xml.XmlDocument>(L, 2);
+			obj.LoadWeaponInfoSimpleUnit(arg0);
 			return 0;
 		}
 		catch (Exception e)
@@ -215,9 +215,9 @@ public class WeaponWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			Weapon weapon = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
-			FireControl owner = (FireControl)ToLua.CheckObject(L, 2, typeof(FireControl));
-			weapon.Fire(owner);
+			Weapon obj = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
+			FireControl arg0 = (FireControl)ToLua.CheckObject(L, 2, typeof(FireControl));
+			obj.Fire(arg0);
 			return 0;
 		}
 		catch (Exception e)
@@ -232,9 +232,9 @@ public class WeaponWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			Weapon weapon = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
-			Vector3 direction = ToLua.ToVector3(L, 2);
-			weapon.AimTo(direction);
+			Weapon obj = (Weapon)ToLua.CheckObject<Weapon>(L, 1);
+			Vector3 arg0 = ToLua.ToVector3(L, 2);
+			obj.AimTo(arg0);
 			return 0;
 		}
 		catch (Exception e)
@@ -249,10 +249,10 @@ public class WeaponWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool b = obj == obj2;
-			LuaDLL.lua_pushboolean(L, b);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -264,792 +264,792 @@ public class WeaponWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_bulletType(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			string str = weapon.bulletType;
-			LuaDLL.lua_pushstring(L, str);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			string ret = obj.bulletType;
+			LuaDLL.lua_pushstring(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index bulletType on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index bulletType on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireDistance(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.fireDistance;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.fireDistance;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireDistance on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireDistance on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_cooldown(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.cooldown;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.cooldown;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index cooldown on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index cooldown on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_duration(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.duration;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.duration;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index duration on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index duration on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireRate(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.fireRate;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.fireRate;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireRate on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireRate on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_infoAttackCount(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			int n = weapon.infoAttackCount;
-			LuaDLL.lua_pushinteger(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			int ret = obj.infoAttackCount;
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index infoAttackCount on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index infoAttackCount on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireDistanceBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.fireDistanceBuffAdd;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.fireDistanceBuffAdd;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireDistanceBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireDistanceBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_cooldownBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.cooldownBuffAdd;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.cooldownBuffAdd;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index cooldownBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index cooldownBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_durationBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.durationBuffAdd;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.durationBuffAdd;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index durationBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index durationBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireRateBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.fireRateBuffAdd;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.fireRateBuffAdd;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireRateBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireRateBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_rotateSpeed(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.rotateSpeed;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.rotateSpeed;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index rotateSpeed on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index rotateSpeed on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireRotateStopCD(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.fireRotateStopCD;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.fireRotateStopCD;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireRotateStopCD on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireRotateStopCD on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireEffect(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			string str = weapon.fireEffect;
-			LuaDLL.lua_pushstring(L, str);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			string ret = obj.fireEffect;
+			LuaDLL.lua_pushstring(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireEffect on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireEffect on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireGuidingEffect(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			string str = weapon.fireGuidingEffect;
-			LuaDLL.lua_pushstring(L, str);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			string ret = obj.fireGuidingEffect;
+			LuaDLL.lua_pushstring(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireGuidingEffect on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireGuidingEffect on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireDistanceBuffed(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.fireDistanceBuffed;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.fireDistanceBuffed;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireDistanceBuffed on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireDistanceBuffed on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_cooldownBuffed(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.cooldownBuffed;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.cooldownBuffed;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index cooldownBuffed on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index cooldownBuffed on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_durationBuffed(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.durationBuffed;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.durationBuffed;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index durationBuffed on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index durationBuffed on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_fireRateBuffed(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float n = weapon.fireRateBuffed;
-			LuaDLL.lua_pushnumber(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float ret = obj.fireRateBuffed;
+			LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireRateBuffed on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireRateBuffed on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_isFireReady(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			bool b = weapon.isFireReady;
-			LuaDLL.lua_pushboolean(L, b);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			bool ret = obj.isFireReady;
+			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isFireReady on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isFireReady on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_isInAttacking(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			bool b = weapon.isInAttacking;
-			LuaDLL.lua_pushboolean(L, b);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			bool ret = obj.isInAttacking;
+			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index isInAttacking on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index isInAttacking on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_attackCount(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			int n = weapon.attackCount;
-			LuaDLL.lua_pushinteger(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			int ret = obj.attackCount;
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index attackCount on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index attackCount on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_attackCountChar(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			int n = weapon.attackCountChar;
-			LuaDLL.lua_pushinteger(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			int ret = obj.attackCountChar;
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index attackCountChar on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index attackCountChar on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_attackMode(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			AttackMode attackMode = weapon.attackMode;
-			ToLua.Push(L, attackMode);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			AttackMode ret = obj.attackMode;
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index attackMode on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index attackMode on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_defaulDamageMode(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			DamageMode defaulDamageMode = weapon.defaulDamageMode;
-			ToLua.Push(L, defaulDamageMode);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			DamageMode ret = obj.defaulDamageMode;
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index defaulDamageMode on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index defaulDamageMode on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_part(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			Part part = weapon.part;
-			ToLua.Push(L, part);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			Part ret = obj.part;
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index part on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index part on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_attackInfo(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			AttackInfo attackInfo = weapon.attackInfo;
-			ToLua.PushObject(L, attackInfo);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			AttackInfo ret = obj.attackInfo;
+			ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index attackInfo on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index attackInfo on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_attackInfoBuffed(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			AttackInfo attackInfoBuffed = weapon.attackInfoBuffed;
-			ToLua.PushObject(L, attackInfoBuffed);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			AttackInfo ret = obj.attackInfoBuffed;
+			ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index attackInfoBuffed on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index attackInfoBuffed on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_weaponInfo(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			WeaponInfo weaponInfo = weapon.weaponInfo;
-			ToLua.PushObject(L, weaponInfo);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			WeaponInfo ret = obj.weaponInfo;
+			ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index weaponInfo on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index weaponInfo on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_dps(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			int n = weapon.dps;
-			LuaDLL.lua_pushinteger(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			int ret = obj.dps;
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index dps on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index dps on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_dph(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			int n = weapon.dph;
-			LuaDLL.lua_pushinteger(L, n);
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			int ret = obj.dph;
+			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index dph on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index dph on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_bulletType(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			string bulletType = ToLua.CheckString(L, 2);
-			weapon.bulletType = bulletType;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			string arg0 = ToLua.CheckString(L, 2);
+			obj.bulletType = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index bulletType on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index bulletType on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_fireDistance(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float fireDistance = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.fireDistance = fireDistance;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.fireDistance = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireDistance on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireDistance on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_cooldown(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float cooldown = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.cooldown = cooldown;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.cooldown = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index cooldown on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index cooldown on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_duration(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float duration = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.duration = duration;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.duration = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index duration on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index duration on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_fireRate(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float fireRate = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.fireRate = fireRate;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.fireRate = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireRate on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireRate on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_infoAttackCount(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			int infoAttackCount = (int)LuaDLL.luaL_checknumber(L, 2);
-			weapon.infoAttackCount = infoAttackCount;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			obj.infoAttackCount = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index infoAttackCount on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index infoAttackCount on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_fireDistanceBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float fireDistanceBuffAdd = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.fireDistanceBuffAdd = fireDistanceBuffAdd;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.fireDistanceBuffAdd = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireDistanceBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireDistanceBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_cooldownBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float cooldownBuffAdd = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.cooldownBuffAdd = cooldownBuffAdd;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.cooldownBuffAdd = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index cooldownBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index cooldownBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_durationBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float durationBuffAdd = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.durationBuffAdd = durationBuffAdd;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.durationBuffAdd = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index durationBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index durationBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_fireRateBuffAdd(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float fireRateBuffAdd = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.fireRateBuffAdd = fireRateBuffAdd;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.fireRateBuffAdd = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireRateBuffAdd on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireRateBuffAdd on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_rotateSpeed(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float rotateSpeed = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.rotateSpeed = rotateSpeed;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.rotateSpeed = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index rotateSpeed on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index rotateSpeed on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_fireRotateStopCD(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			float fireRotateStopCD = (float)LuaDLL.luaL_checknumber(L, 2);
-			weapon.fireRotateStopCD = fireRotateStopCD;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.fireRotateStopCD = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireRotateStopCD on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireRotateStopCD on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_fireEffect(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			string fireEffect = ToLua.CheckString(L, 2);
-			weapon.fireEffect = fireEffect;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			string arg0 = ToLua.CheckString(L, 2);
+			obj.fireEffect = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireEffect on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireEffect on a nil value");
 		}
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_fireGuidingEffect(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Weapon weapon = (Weapon)obj;
-			string fireGuidingEffect = ToLua.CheckString(L, 2);
-			weapon.fireGuidingEffect = fireGuidingEffect;
+			o = ToLua.ToObject(L, 1);
+			Weapon obj = (Weapon)o;
+			string arg0 = ToLua.CheckString(L, 2);
+			obj.fireGuidingEffect = arg0;
 			return 0;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj, "attempt to index fireGuidingEffect on a nil value");
+			return LuaDLL.toluaL_exception(L, e, o, "attempt to index fireGuidingEffect on a nil value");
 		}
 	}
 }
