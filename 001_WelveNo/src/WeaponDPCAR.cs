@@ -10,10 +10,10 @@ public abstract class WeaponDPCAR : WeaponDPC
 		}
 		if (_fireMode != FireControl.Release && _unitTargetFinder.curTarget != null)
 		{
-			Vector3 vector = _unitTargetFinder.curTarget.position - base.transform.position;
-			float num = vector.sqrMagnitude;
-			float num2 = CibaDir2D.Angle(vector, weaponSlotRotate);
-			if (num2 > _weaponInfo.attackArc / 2f)
+			Vector3 toDir = _unitTargetFinder.curTarget.position - base.transform.position;
+			float sqrDistance = toDir.sqrMagnitude;
+			float angle = CibaDir2D.Angle(toDir, weaponSlotRotate);
+			if (angle > _weaponInfo.attackArc / 2f)
 			{
 				_fireMode = FireControl.Release;
 			}

@@ -31,10 +31,10 @@ public abstract class WeaponNormalAA : WeaponNormal
 		{
 			if (_fireMode != FireControl.Release && _unitTargetFinder.curTarget != null)
 			{
-				Vector3 vector = _unitTargetFinder.curTarget.position - base.transform.position;
-				float num = vector.sqrMagnitude;
-				float num2 = CibaDir2D.Angle(vector, weaponSlotRotate);
-				if (num2 > weaponSlotRotateRange / 2f)
+				Vector3 toDir = _unitTargetFinder.curTarget.position - base.transform.position;
+				float sqrDistance = toDir.sqrMagnitude;
+				float angle = CibaDir2D.Angle(toDir, weaponSlotRotate);
+				if (angle > weaponSlotRotateRange / 2f)
 				{
 					_fireMode = FireControl.Release;
 				}
@@ -50,10 +50,10 @@ public abstract class WeaponNormalAA : WeaponNormal
 		}
 		else if (_fireMode != FireControl.Release && _unitTargetFinder.curTarget != null)
 		{
-			Vector3 vector2 = _unitTargetFinder.curTarget.position - base.transform.position;
-			float num3 = vector2.sqrMagnitude;
-			float num4 = CibaDir2D.Angle(vector2, weaponSlotRotate);
-			if (num4 > weaponSlotRotateRange / 2f)
+			Vector3 toDir = _unitTargetFinder.curTarget.position - base.transform.position;
+			float sqrDistance = toDir.sqrMagnitude;
+			float angle = CibaDir2D.Angle(toDir, weaponSlotRotate);
+			if (angle > weaponSlotRotateRange / 2f)
 			{
 				_fireMode = FireControl.Release;
 			}

@@ -44,18 +44,18 @@ public abstract class WeaponNormalFA : WeaponNormal
 		{
 			if (_fireMode != FireControl.Release && _unitTargetFinder.curTarget != null)
 			{
-				bool flag = true;
+				bool noPointAimed = true;
 				for (int i = 0; i < _firePoints.Count; i++)
 				{
-					Vector3 vector = _unitTargetFinder.curTarget.position - _firePoints[i].position;
-					float num = CibaDir2D.Angle(vector, weaponSlotRotate);
-					if (num < weaponSlotRotateRange / 2f && AttackUtils.RotateToTarget(_unitTargetFinder.curTarget.position, _unitTargetFinder.targetRadius, _unitTargetFinder.targetAngleDiff, _firePointRotateSpeed, base.transform.position, ref _dirAngle[i]))
+					Vector3 toDir = _unitTargetFinder.curTarget.position - _firePoints[i].position;
+					float angle = CibaDir2D.Angle(toDir, weaponSlotRotate);
+					if (angle < weaponSlotRotateRange / 2f && AttackUtils.RotateToTarget(_unitTargetFinder.curTarget.position, _unitTargetFinder.targetRadius, _unitTargetFinder.targetAngleDiff, _firePointRotateSpeed, base.transform.position, ref _dirAngle[i]))
 					{
-						flag = false;
+						noPointAimed = false;
 						_firePoints[i].eulerAngles = new Vector3(0f, 0f, _dirAngle[i]);
 					}
 				}
-				if (flag)
+				if (noPointAimed)
 				{
 					_fireMode = FireControl.Release;
 				}
@@ -63,19 +63,19 @@ public abstract class WeaponNormalFA : WeaponNormal
 		}
 		else if (_fireMode != FireControl.Release && _unitTargetFinder.curTarget != null)
 		{
-			bool flag2 = true;
+			bool noPointAimed = true;
 			for (int j = 0; j < _firePoints.Count; j++)
 			{
-				Vector3 vector2 = _unitTargetFinder.curTarget.position - _firePoints[j].position;
-				float num2 = CibaDir2D.Angle(vector2, weaponSlotRotate);
-				if (num2 < weaponSlotRotateRange / 2f)
+				Vector3 toDir = _unitTargetFinder.curTarget.position - _firePoints[j].position;
+				float angle = CibaDir2D.Angle(toDir, weaponSlotRotate);
+				if (angle < weaponSlotRotateRange / 2f)
 				{
-					flag2 = false;
-					float num3 = (_dirAngle[j] = CibaDir2D.DirToAngle(vector2));
-					_firePoints[j].eulerAngles = new Vector3(0f, 0f, num3);
+					noPointAimed = false;
+					float dirAngle = (_dirAngle[j] = CibaDir2D.DirToAngle(toDir));
+					_firePoints[j].eulerAngles = new Vector3(0f, 0f, dirAngle);
 				}
 			}
-			if (flag2)
+			if (noPointAimed)
 			{
 				_fireMode = FireControl.Release;
 			}
