@@ -25,7 +25,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 	private void Awake()
 	{
 		base.Awake();
-		this.m_CmdList.Add(101, new VSUnitAI.CmdUpdate(this.CmdUpdate_Return));
+		this.m_CmdList.Add(Return, new VSUnitAI.CmdUpdate(this.CmdUpdate_Return));
 	}
 
 	protected override bool CmdUpdate_FreeAttack(VSUnitAI.Cmd cmd, bool firstIn)
@@ -50,7 +50,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 				if (this._summoner.attackTargetUnit == null || !this._summoner.attackTargetUnit.isValid)
 				{
 					this._arriveTop = false;
-					base.PushCmd(101, 0f);
+					base.PushCmd(Return, 0f);
 					return false;
 				}
 			}
@@ -149,7 +149,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 		bool result;
 		if (flag)
 		{
-			base.PushCmd(4, 0f);
+			base.PushCmd(FreeAttack, 0f);
 			result = false;
 		}
 		else
@@ -157,7 +157,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 			bool flag2 = this._summoner.attackTargetUnit != null && this._summoner.attackTargetUnit.isValid;
 			if (flag2)
 			{
-				base.PushCmd(0, 0f);
+				base.PushCmd(VSMove, 0f);
 				result = false;
 			}
 			else

@@ -105,7 +105,7 @@ public class VSUnitAI_Rogue : VSUnitAI
                 if (!isAssaultGuard)
                 {
                     PushCmd(SkillCast, 0f);
-                    PushCmd(0, 0f);
+                    PushCmd(VSMove, 0f);
                     skillTarget = cbl.Last.Value.unit;
                     float posY = skillTarget.transform.position.y;
                     if (moveEndPosY > 0)
