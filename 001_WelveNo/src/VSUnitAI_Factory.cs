@@ -3,10 +3,9 @@ public class VSUnitAI_Factory: VSUnitAI_Summoner
 {
 	protected override bool CmdUpdate_VSMove(VSUnitAI.Cmd cmd, bool firstIn)
 	{
-		this.m_AttackTargetUnit = this._DetectTarget(this.m_AttackTargetUnit, (float)this.attackDistance);
-		bool flag = this.m_AttackTargetUnit != null;
+		this.m_AttackTargetUnit = this._DetectTarget(this.m_AttackTargetUnit, this.attackDistance);
 		bool result;
-		if (flag)
+		if (this.m_AttackTargetUnit != null)
 		{
 			this._Summon();
 			this.unit.AimTarget(this.m_AttackTargetUnit);
@@ -16,8 +15,7 @@ public class VSUnitAI_Factory: VSUnitAI_Summoner
 		}
 		else
 		{
-			bool flag2 = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
-			if (flag2)
+			if ((this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null)
 			{
 				this._Summon();
 				this.unit.MoveTo(Vector3.zero);
@@ -26,8 +24,7 @@ public class VSUnitAI_Factory: VSUnitAI_Summoner
 			}
 			else
 			{
-				bool flag3 = (this.m_AttackTargetUnit = this._CanAttckEnemyTurret()) != null;
-				if (flag3)
+				if ((this.m_AttackTargetUnit = this._CanAttckEnemyTurret()) != null)
 				{
 					this._Summon();
 					this.unit.MoveTo(Vector3.zero);

@@ -159,7 +159,7 @@ public class VSUnitAI_Fortress : VSUnitAI
                 _hpRecoverTimer -= Time.deltaTime;
                 if (unit.curHp < unit.hp && _hpRecoverTimer <= 0f)
                 {
-					unit.curHp += (int)((float)_hpRps * 0.5f);
+					unit.curHp += (int)(_hpRps * 0.5f);
                     if (unit.curHp > unit.hp)
                     {
                         unit.curHp = unit.hp;
@@ -172,7 +172,7 @@ public class VSUnitAI_Fortress : VSUnitAI
         {
             Vector3 dirToTarget = Vector3.zero;
             unit.MoveTo(new Vector3(0, 0, -1));
-            this.m_AttackTargetUnit = this._DetectTarget(this.m_AttackTargetUnit, (float)this.attackDistance);
+            this.m_AttackTargetUnit = this._DetectTarget(this.m_AttackTargetUnit, this.attackDistance);
             if (this.m_AttackTargetUnit != null)
             {
                 dirToTarget = this.m_AttackTargetUnit.transform.position - unit.transform.position;
@@ -235,7 +235,7 @@ public class VSUnitAI_Fortress : VSUnitAI
                     _hpRecoverTimer -= Time.deltaTime;
                     if (unit.curHp < unit.hp && _hpRecoverTimer <= 0f)
                     {
-						unit.curHp += 2 * (int)((float)_hpRps * 0.5f);
+						unit.curHp += 2 * (int)(_hpRps * 0.5f);
                         if (unit.curHp > unit.hp)
                         {
                             unit.curHp = unit.hp;
