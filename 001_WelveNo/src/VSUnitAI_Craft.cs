@@ -35,9 +35,9 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 
 	protected override bool CmdUpdate_VSMove(VSUnitAI.Cmd cmd, bool firstIn)
 	{
-		bool flag = this._summoner != null && this.summonerUnit != null && this.summonerUnit.isValid;
+		bool summonerAlive = this._summoner != null && this.summonerUnit != null && this.summonerUnit.isValid;
 		bool result;
-		if (!flag)
+		if (!summonerAlive)
 		{
 			Transform transform = base.transform;
 			transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
@@ -82,10 +82,10 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 				}
 				else
 				{
-					Vector3 vector = this._summoner.attackTargetUnit.position - this.summonerUnit.position;
-					Vector3 normalized = vector.normalized;
-					float magnitude = vector.magnitude;
-					this._lastTargetPoint = (this._point = this.summonerUnit.position + (magnitude + (float)this._destYOffset) * normalized);
+					Vector3 toTarget = this._summoner.attackTargetUnit.position - this.summonerUnit.position;
+					Vector3 normalized = toTarget.normalized;
+					float magnitude = toTarget.magnitude;
+					this._lastTargetPoint = (this._point = this.summonerUnit.position + (magnitude + this._destYOffset) * normalized);
 				}
 			}
 			else if (this._summoner.attackTargetUnit == null || !this._summoner.attackTargetUnit.isValid)
@@ -94,22 +94,22 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 			}
 			else
 			{
-				Vector3 vector2 = this._summoner.attackTargetUnit.position - this.summonerUnit.position;
-				Vector3 normalized2 = vector2.normalized;
-				float magnitude2 = vector2.magnitude;
-				this._lastTargetPoint = (this._point = this.summonerUnit.position + (magnitude2 + (float)this._destYOffset) * normalized2);
+				Vector3 toTarget = this._summoner.attackTargetUnit.position - this.summonerUnit.position;
+				Vector3 normalized = toTarget.normalized;
+				float magnitude = toTarget.magnitude;
+				this._lastTargetPoint = (this._point = this.summonerUnit.position + (magnitude + this._destYOffset) * normalized);
 			}
 			this._orign = (this._point + this.summonerUnit.position) / 2f + new Vector3(this._xOffset, 0f, 0f);
-			Vector3 vector3 = base.transform.position - this._orign;
-			vector3.x *= this._r;
-			vector3.Normalize();
-			Vector3 normalized3 = Vector3.Cross(vector3, new Vector3(0f, 0f, (float)((!this.buildPosLeftOrRight) ? -1 : 1)));
-			base.transform.eulerAngles = new Vector3(0f, 0f, CibaDir2D.DirToAngle(normalized3));
+			Vector3 fromOrign = base.transform.position - this._orign;
+			fromOrign.x *= this._r;
+			fromOrign.Normalize();
+			Vector3 tangent = Vector3.Cross(fromOrign, new Vector3(0f, 0f, (float)((!this.buildPosLeftOrRight) ? -1 : 1)));
+			base.transform.eulerAngles = new Vector3(0f, 0f, CibaDir2D.DirToAngle(tangent));
 			Transform transform = base.transform;
 			transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
-			Unit unit = this._DetectTarget(this.m_AttackTargetUnit, (float)this.attackDistance);
-			this.unit.targetLocked = unit;
-			this.m_AttackTargetUnit = unit;
+			Unit target = this._DetectTarget(this.m_AttackTargetUnit, this.attackDistance);
+			this.unit.targetLocked = target;
+			this.m_AttackTargetUnit = target;
 			if (this.m_AttackTargetUnit != null)
 			{
 				this.unit.AimTarget(this.m_AttackTargetUnit);
@@ -117,9 +117,9 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 			}
 			else
 			{
-				Unit unit2 = this._CanAttckEnemyBase();
-				this.m_AttackTargetUnit = unit2;
-				if (unit2 != null)
+				Unit enemyBase = this._CanAttckEnemyBase();
+				this.m_AttackTargetUnit = enemyBase;
+				if (enemyBase != null)
 				{
 					this.unit.AimTarget(this.m_AttackTargetUnit);
 					this.unit.Fire(FireControl.Hold);
@@ -145,17 +145,16 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 		{
 			this.inReturnTimer = 0f;
 		}
-		bool flag = this._summoner == null || this._summoner.unit == null || !this.summonerUnit.isValid;
+		bool summonerGone = this._summoner == null || this._summoner.unit == null || !this.summonerUnit.isValid;
 		bool result;
-		if (flag)
+		if (summonerGone)
 		{
 			base.PushCmd(FreeAttack, 0f);
 			result = false;
 		}
 		else
 		{
-			bool flag2 = this._summoner.attackTargetUnit != null && this._summoner.attackTargetUnit.isValid;
-			if (flag2)
+			if (this._summoner.attackTargetUnit != null && this._summoner.attackTargetUnit.isValid)
 			{
 				base.PushCmd(VSMove, 0f);
 				result = false;
@@ -163,13 +162,12 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 			else
 			{
 				this.inReturnTimer += Time.deltaTime;
-				float turnRate = (this.inReturnTimer <= 15f) ? this.unit.engine.rotateSpeed : ((float)(this.unit.engine.rotateSpeed * 3));
+				float turnRate = (this.inReturnTimer <= 15f) ? this.unit.engine.rotateSpeed : (this.unit.engine.rotateSpeed * 3);
 				Vector3 position = base.transform.position;
 				Vector3 position2 = this._summoner.transform.position;
 				Vector3 dir = this._summoner.transform.position - base.transform.position;
 				dir.z = 0f;
-				bool flag3 = dir.sqrMagnitude < (float)(this._summoner.unit.boundRadius * this._summoner.unit.boundRadius);
-				if (flag3)
+				if (dir.sqrMagnitude < this._summoner.unit.boundRadius * this._summoner.unit.boundRadius)
 				{
 					this._summoner.skill.Unsummon(this.unit);
 					result = false;

@@ -29,7 +29,7 @@ public class VSUnitAI_Guard : VSUnitAI
 
 	protected override bool CmdUpdate_FreeAttack(VSUnitAI.Cmd cmd, bool firstIn)
 	{
-		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, (float)this.attackDistance);
+		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, this.attackDistance);
 		if (this.m_AttackTargetUnit != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
@@ -54,8 +54,8 @@ public class VSUnitAI_Guard : VSUnitAI
 			{
 				continue;
 			}
-			float num = searchRange + vSUnitAI.unit.boundRadius + base.unit.boundRadius;
-            if (IsFrontOf(vSUnitAI.unit.position.y, -num))
+			float range = searchRange + vSUnitAI.unit.boundRadius + base.unit.boundRadius;
+            if (IsFrontOf(vSUnitAI.unit.position.y, -range))
             {
                 return vSUnitAI.unit;
             }
@@ -68,20 +68,18 @@ public class VSUnitAI_Guard : VSUnitAI
 	{
 		this._timer -= Time.deltaTime;
 		this.iAmFirst();
-		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, (float)this.attackDistance);
+		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, this.attackDistance);
 		if (this.m_AttackTargetUnit != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
 			return true;
 		}
-		bool flag2 = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
-		if (flag2)
+		if ((this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
 			return true;
 		}
-		bool flag3 = (this.m_AttackTargetUnit = this._CanAttckEnemyTurret()) != null;
-		if (flag3)
+		if ((this.m_AttackTargetUnit = this._CanAttckEnemyTurret()) != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
 			return true;
@@ -109,7 +107,7 @@ public class VSUnitAI_Guard : VSUnitAI
 			return this._isFirst;
 		}
 		this._timer = 0.75f;
-		bool flag = false;
+		bool selfSeen = false;
 		CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[this.player][this.channel];
 		foreach (var vSUnitAI in chanUnits)
 		{
@@ -123,7 +121,7 @@ public class VSUnitAI_Guard : VSUnitAI
 			}
 			if (vSUnitAI != this && !vSUnitAI.unit.unitName.EndsWith("_Guard") && !vSUnitAI.unit.unitName.EndsWith("_ShootGuard"))
 			{
-				if (!flag)
+				if (!selfSeen)
 				{
 					this._isFirst = false;
 					return false;
@@ -140,7 +138,7 @@ public class VSUnitAI_Guard : VSUnitAI
 			{
 				if (vSUnitAI == this)
 				{
-					flag = true;
+					selfSeen = true;
 				}
 			}
 		}

@@ -5,21 +5,19 @@ public class VSUnitAI_Light : VSUnitAI
 	protected override bool CmdUpdate_VSMove(VSUnitAI.Cmd cmd, bool firstIn)
     {
 		this.m_AttackTargetUnit = this._DetectTargetLight(this.m_AttackTargetUnit);
-		bool flag = this.m_AttackTargetUnit != null;
-		if (!flag)
+		bool hasTarget = this.m_AttackTargetUnit != null;
+		if (!hasTarget)
 		{
-			bool flag3 = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
-			if (!flag3)
+			bool hasBaseTarget = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
+			if (!hasBaseTarget)
 			{
 				this.m_AttackTargetUnit = this._CanAttckEnemyTurret();
 			}
 		}
-		bool flag5 = this.m_AttackTargetUnit != null;
-		if (flag5)
+		if (this.m_AttackTargetUnit != null)
 		{
 			float sqrMagnitude = (this.m_AttackTargetUnit.position - this.unit.position).sqrMagnitude;
-			bool flag2 = sqrMagnitude > 1000000f;
-			if (flag2)
+			if (sqrMagnitude > 1000000f)
 			{
 				this.unit.MoveTo(new Vector3(this.unit.position.x, this.m_AttackTargetUnit.position.y, 0.5f));
 			}
@@ -35,9 +33,8 @@ public class VSUnitAI_Light : VSUnitAI
 
 	protected Unit _DetectTargetLight(Unit curTarget)
 	{
-		bool flag = curTarget != null && curTarget.isValid;
 		Unit result;
-		if (flag)
+		if (curTarget != null && curTarget.isValid)
 		{
 			result = curTarget;
 		}

@@ -85,10 +85,10 @@ public class VSUnitAI_Medic : VSUnitAI
         while (node != null)
         {
             VSUnitAI vSAI = node.Value;
-            Vector3 vector = unit.position - vSAI.unit.position;
+            Vector3 offset = unit.position - vSAI.unit.position;
             if (vSAI != this)
             {
-                if (vSAI.unit.shield != null && vSAI.unit.shield.hp > 0 && vSAI.unit.shield.curHp < vSAI.unit.shield.hp && vector.sqrMagnitude < _skill_range * _skill_range * 0.81f)
+                if (vSAI.unit.shield != null && vSAI.unit.shield.hp > 0 && vSAI.unit.shield.curHp < vSAI.unit.shield.hp && offset.sqrMagnitude < _skill_range * _skill_range * 0.81f)
                 {
                     skill.Cast();
                     return;

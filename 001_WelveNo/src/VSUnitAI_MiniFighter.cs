@@ -136,9 +136,9 @@ public class VSUnitAI_MiniFighter : VSUnitAI_Summoned
         }
 
         float movedis = Time.smoothDeltaTime * 5f * unit.engine.moveSpeedBuffed;
-        var vector = transform.position - _point;
+        var offset = transform.position - _point;
 
-        if (vector.sqrMagnitude < movedis * movedis)
+        if (offset.sqrMagnitude < movedis * movedis)
         {
             CalcPoint();
         }
