@@ -70,25 +70,25 @@ public class VSMissionSelectPanel : MonoBehaviour
 
     private void _ResizeGridContent()
     {
-        int num = pageSizeX * pageSizeY;
+        int pageSize = pageSizeX * pageSizeY;
 
-        float width;
-        width = content.GetComponent<GridLayoutGroup>().spacing.x;
+        float spacingX;
+        spacingX = content.GetComponent<GridLayoutGroup>().spacing.x;
 
         float leftPadding = content.GetComponent<GridLayoutGroup>().padding.left;
 
-        float height;
-        height = content.GetComponent<GridLayoutGroup>().cellSize.y;
+        float cellHeight;
+        cellHeight = content.GetComponent<GridLayoutGroup>().cellSize.y;
 
-        float width2;
-        width2 = content.GetComponent<GridLayoutGroup>().cellSize.x;
+        float cellWidth;
+        cellWidth = content.GetComponent<GridLayoutGroup>().cellSize.x;
 
         int yCount;
-        yCount = (int)(content.GetComponent<RectTransform>().sizeDelta.y / height);
+        yCount = (int)(content.GetComponent<RectTransform>().sizeDelta.y / cellHeight);
 
-        pageCount = content.transform.childCount % num != 0 ? content.transform.childCount / num + 1 : content.transform.childCount / num;
+        pageCount = content.transform.childCount % pageSize != 0 ? content.transform.childCount / pageSize + 1 : content.transform.childCount / pageSize;
 
-        content.GetComponent<RectTransform>().sizeDelta = new Vector2(pageCount * (width + width2) * pageSizeX, content.GetComponent<RectTransform>().sizeDelta.y);
+        content.GetComponent<RectTransform>().sizeDelta = new Vector2(pageCount * (spacingX + cellWidth) * pageSizeX, content.GetComponent<RectTransform>().sizeDelta.y);
         curPage = 0;
 
         scrollRect.normalizedPosition = new Vector2(0f, 1f);

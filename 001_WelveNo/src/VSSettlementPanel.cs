@@ -40,14 +40,14 @@ public class VSSettlementPanel : CibaMultiPageFrame
 
 	private void _Set()
 	{
-		int num = 0;
+		int settleIndex = 0;
 		for (int i = 0; i < nodeTable.childCount; i++)
 		{
 			if (nodeTable.GetChild(i).name.StartsWith("Record"))
 			{
 				Transform child = nodeTable.GetChild(i);
-				VSSettlementData.Settle settle = VSWorldData.settlement.settlements[num];
-				if (!VSWorldData.settlement.settlements[num].isOn)
+				VSSettlementData.Settle settle = VSWorldData.settlement.settlements[settleIndex];
+				if (!VSWorldData.settlement.settlements[settleIndex].isOn)
 				{
 					child.Find("Image").gameObject.SetActive(value: false);
 					child.Find("Name").GetComponent<Text>().text = string.Empty;
@@ -61,7 +61,7 @@ public class VSSettlementPanel : CibaMultiPageFrame
 					child.Find("Production").GetComponent<Text>().text = settle.moneyAdd + string.Empty;
 					child.Find("Amount").GetComponent<Text>().text = settle.money + ((!settle.IsMax()) ? string.Empty : CibaLocalization.GetUI("Settlement_AmountMax"));
 				}
-				num++;
+				settleIndex++;
 			}
 		}
 	}

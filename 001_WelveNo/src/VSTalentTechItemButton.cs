@@ -25,8 +25,8 @@ public class VSTalentTechItemButton : MonoBehaviour, IPointerDownHandler
 		{
 			base.gameObject.SetActive(value: false);
 		}
-		string text = techType.ToString();
-		imageIcon.sprite = CibaResourceManager.instance.LoadAsset<Sprite>("GUI/TechIcon", text);
+		string iconName = techType.ToString();
+		imageIcon.sprite = CibaResourceManager.instance.LoadAsset<Sprite>("GUI/TechIcon", iconName);
 	}
 
 	public void Show()
@@ -39,8 +39,7 @@ public class VSTalentTechItemButton : MonoBehaviour, IPointerDownHandler
 		InfoTalentTech infoTalentTech = VSTalentTechDefine.Get(techType);
 		int tech = VSWorldData.talentTech.GetTech(techType);
 		textLevel.text = tech + "/" + infoTalentTech.maxLevel;
-		bool flag = VSWorldData.talentTech.IsTechEnable(techType);
-		if (flag)
+		if (VSWorldData.talentTech.IsTechEnable(techType))
 		{
 			imageIcon.color = Color.white;
 			textLevel.color = Color.yellow;
@@ -58,10 +57,10 @@ public class VSTalentTechItemButton : MonoBehaviour, IPointerDownHandler
 		{
 			VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
 			VSAudioPlayer.PlayOneShot(VSAudio.UIUnlock);
-			bool flag = VSWorldData.talentTech.IsTechEnable(techType);
+			bool techEnabled = VSWorldData.talentTech.IsTechEnable(techType);
 			InfoTalentTech infoTalentTech = VSTalentTechDefine.Get(techType);
 			int tech = VSWorldData.talentTech.GetTech(techType);
-			if (!flag)
+			if (!techEnabled)
 			{
 				VSPopupTechInfoWindow.HideTech();
 				CibaPopupTextWindow.ShowMsgWithKey("NoReachFront", (Vector2)base.GetComponent<RectTransform>().position + new Vector2(0f, -120f - base.GetComponent<RectTransform>().sizeDelta.y / 2f), 3f);
@@ -85,14 +84,14 @@ public class VSTalentTechItemButton : MonoBehaviour, IPointerDownHandler
 		else
 		{
 			VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
-			Vector3 vector = RectTransformUtility.WorldToScreenPoint(null, base.transform.position);
-			if (vector.y < (float)Screen.height * 0.26041666f)
+			Vector3 screenPos = RectTransformUtility.WorldToScreenPoint(null, base.transform.position);
+			if (screenPos.y < (float)Screen.height * 0.26041666f)
 			{
-				VSPopupTechInfoWindow.ShowTech(techType, vector + new Vector3(0f, (float)Screen.height / 1920f * (base.GetComponent<RectTransform>().sizeDelta.y + 320f)));
+				VSPopupTechInfoWindow.ShowTech(techType, screenPos + new Vector3(0f, (float)Screen.height / 1920f * (base.GetComponent<RectTransform>().sizeDelta.y + 320f)));
 			}
 			else
 			{
-				VSPopupTechInfoWindow.ShowTech(techType, vector - new Vector3(0f, (float)Screen.height / 1920f * (base.GetComponent<RectTransform>().sizeDelta.y / 2f)));
+				VSPopupTechInfoWindow.ShowTech(techType, screenPos - new Vector3(0f, (float)Screen.height / 1920f * (base.GetComponent<RectTransform>().sizeDelta.y / 2f)));
 			}
 		}
 	}

@@ -27,25 +27,25 @@ public class VSTalentTechPanel : CibaModalDialog
 	public static VSTalentTechPanel ShowSubWindow()
 	{
 		LobbyPageManager.CurPage.ChangeSubWindow("TalentTech");
-		List<SPageLabelButtonInfo> list = new List<SPageLabelButtonInfo>();
-		list.Add(new SPageLabelButtonInfo("Close", delegate
+		List<SPageLabelButtonInfo> labelButtonInfo = new List<SPageLabelButtonInfo>();
+		labelButtonInfo.Add(new SPageLabelButtonInfo("Close", delegate
 		{
 			VSLobbyMain.pageMDManager.Exit(ModalDialogExitCode.Abort);
 		}, null));
-		LobbyPageManager.CurPage.ShowUIAuto(list, VSAccountStatePanel.State.Default, false);
+		LobbyPageManager.CurPage.ShowUIAuto(labelButtonInfo, VSAccountStatePanel.State.Default, false);
 		return VSLobbyMain.pageMDManager.Show("MessageBoxTalentTechTree").SetExitCallback(ModalDialogExitCode.Abort, LobbyPageManager.CurPage.OnSubWindowClose).Get<VSTalentTechPanel>()
 			.Init();
 	}
 
 	public static void ShowSubWindowSwitchMask(Action<VSTalentTechPanel> onShow, Action onClose)
 	{
-		List<SPageLabelButtonInfo> list = new List<SPageLabelButtonInfo>();
-		list.Add(new SPageLabelButtonInfo("Close", delegate
+		List<SPageLabelButtonInfo> labelButtonInfo = new List<SPageLabelButtonInfo>();
+		labelButtonInfo.Add(new SPageLabelButtonInfo("Close", delegate
 		{
 			VSLobbyMain.pageMDManager.Exit(ModalDialogExitCode.Abort);
 			LobbyPageManager.CurPage.OnSubWindowClose();
 		}, null));
-		LobbyPageManager.CurPage.ShowUISubWindowMode(list, VSAccountStatePanel.State.Default, showSideButtonPanel: false, delegate
+		LobbyPageManager.CurPage.ShowUISubWindowMode(labelButtonInfo, VSAccountStatePanel.State.Default, showSideButtonPanel: false, delegate
 		{
 			LobbyPageManager.CurPage.ChangeSubWindow("TalentTech");
 			VSTalentTechPanel sTechPanel = VSLobbyMain.pageMDManager.Show("MessageBoxTalentTechTree").SetExitCallback(ModalDialogExitCode.Abort, delegate
@@ -109,10 +109,10 @@ public class VSTalentTechPanel : CibaModalDialog
 	{
 		for (int i = 0; i < techNode.childCount; i++)
 		{
-			VSTalentTechItemButton component = techNode.GetChild(i).GetComponent<VSTalentTechItemButton>();
-			if (component != null)
+			VSTalentTechItemButton techButton = techNode.GetChild(i).GetComponent<VSTalentTechItemButton>();
+			if (techButton != null)
 			{
-				component.Show();
+				techButton.Show();
 			}
 		}
 		textResetCost.text = ConfigPrice._.TalentTechResetCost.ToString(CibaAmount.Format.Short, " ", true, false, AmountStringFormat.PrefixInlineIcon);

@@ -83,13 +83,13 @@ public class VSWorldMapMain : MonoBehaviour
             cibaModalDialog.GetComponent<VSMsgBoxDialog>().Init(vSDialogStage, tutorialShowPanel);
             return;
         }
-        bool flag = false;
+        bool storyShown = false;
         for (int i = 15; i <= VSMissionDefine.misssionCount; i += 15)
         {
             if (VSWorldData.missionPass.IsPass(i) && !VSWorldData.dialogPlay.IsStoryPlayed("S" + i))
             {
                 VSAudioPlayer.StopBGM();
-                flag = true;
+                storyShown = true;
                 VSWorldData.dialogPlay.AddStoryPlay("S" + i);
                 Dictionary<ModalDialogExitCode, ModalDialogExitCallback> dictionary = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
                 dictionary.Add(ModalDialogExitCode.Accept, delegate
@@ -101,7 +101,7 @@ public class VSWorldMapMain : MonoBehaviour
                 break;
             }
         }
-        if (!flag)
+        if (!storyShown)
         {
             _ShowDialog();
         }

@@ -39,8 +39,8 @@ public class VSWorldMapNebula2 : MonoBehaviour
         }
         float t = Mathf.PingPong(Time.time + r, 10f) / 10f;
         Color color = Color.Lerp(color1, color2, t);
-        float num = 0.35f + 0.35f * Mathf.PingPong(Time.time + r, 3f) / 3f;
-        color.a = alpha * num;
+        float alphaScale = 0.35f + 0.35f * Mathf.PingPong(Time.time + r, 3f) / 3f;
+        color.a = alpha * alphaScale;
         base.GetComponent<SpriteRenderer>().color = color;
     }
 }

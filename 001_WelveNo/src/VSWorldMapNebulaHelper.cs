@@ -29,9 +29,9 @@ public class VSWorldMapNebulaHelper : MonoBehaviour
         float t = Mathf.PingPong(Time.time, speed) / speed;
         float x = Mathf.Lerp(this.x, this.x + 250f, t);
         base.transform.position = new Vector3(x, base.transform.position.y, base.transform.position.z);
-        float num = baseAlpha + (1f - baseAlpha) * Mathf.PingPong(Time.time + r, cycle) / cycle;
+        float alphaScale = baseAlpha + (1f - baseAlpha) * Mathf.PingPong(Time.time + r, cycle) / cycle;
         Color color = base.GetComponent<SpriteRenderer>().color;
-        color.a = alpha * num;
+        color.a = alpha * alphaScale;
         base.GetComponent<SpriteRenderer>().color = color;
     }
 }

@@ -38,10 +38,10 @@ public class VSWorldMapPirate : MonoBehaviour, IPointerDownHandler, IPointerUpHa
         {
             goIcon.SetActive(true);
             _name.SetActive(true);
-            GameObject[] array = toChapter;
-            for (int i = 0; i < array.Length; i++)
+            GameObject[] toChapterObjects = toChapter;
+            for (int i = 0; i < toChapterObjects.Length; i++)
             {
-                array[i].SetActive(true);
+                toChapterObjects[i].SetActive(true);
             }
             GetComponent<Collider2D>().enabled = true;
         }
@@ -49,10 +49,10 @@ public class VSWorldMapPirate : MonoBehaviour, IPointerDownHandler, IPointerUpHa
         {
             goIcon.SetActive(false);
             _name.SetActive(false);
-            GameObject[] array = toChapter;
-            for (int i = 0; i < array.Length; i++)
+            GameObject[] toChapterObjects = toChapter;
+            for (int i = 0; i < toChapterObjects.Length; i++)
             {
-                array[i].SetActive(false);
+                toChapterObjects[i].SetActive(false);
             }
             GetComponent<Collider2D>().enabled = false;
         }
@@ -87,15 +87,15 @@ public class VSWorldMapPirate : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 
     public static List<SPageLabelButtonInfo> GetBattleInfoSubLabelButtonInfo()
     {
-        List<SPageLabelButtonInfo> list = new List<SPageLabelButtonInfo>();
-        list.Add(new SPageLabelButtonInfo("Fleet", delegate
+        List<SPageLabelButtonInfo> labelButtonInfo = new List<SPageLabelButtonInfo>();
+        labelButtonInfo.Add(new SPageLabelButtonInfo("Fleet", delegate
         {
             LobbyPageManager.instance.Show("Fleet");
         }));
-        list.Add(new SPageLabelButtonInfo("Close", delegate
+        labelButtonInfo.Add(new SPageLabelButtonInfo("Close", delegate
         {
             VSLobbyMain.pageMDManager.Exit("MessageBoxBattlePirateInfo", ModalDialogExitCode.ExitAll);
         }));
-        return list;
+        return labelButtonInfo;
     }
 }
