@@ -70,9 +70,9 @@ public class VSSettlementPanel : CibaMultiPageFrame
 	{
 		if (VSWorldData.settlement.HasMoneyAmount())
 		{
-			CibaNetButton cibaNetButton = button as CibaNetButton;
+			CibaNetButton netButton = button as CibaNetButton;
 			CibaRequest request = VSWorldData.settlement.CollectMoney(isDouble: true);
-			cibaNetButton.ANRequestMode(request);
+			netButton.ANRequestMode(request);
 			_Set();
 		}
 	}
@@ -92,9 +92,9 @@ public class VSSettlementPanel : CibaMultiPageFrame
 		if (VSWorldData.settlement.HasMoneyAmount())
 		{
 			VSAudioPlayer.PlayOneShot(VSAudio.UIGetItem);
-			CibaNetButton cibaNetButton = button as CibaNetButton;
+			CibaNetButton netButton = button as CibaNetButton;
 			CibaRequest request = VSWorldData.settlement.CollectMoney();
-			cibaNetButton.ANRequestMode(request);
+			netButton.ANRequestMode(request);
 			_Set();
 			buttonCollect.UpdateState();
 			buttonCollect2.UpdateState();

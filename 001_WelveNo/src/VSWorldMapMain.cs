@@ -38,18 +38,18 @@ public class VSWorldMapMain : MonoBehaviour
     private void _ShowDialog()
     {
         VSAudioPlayer.PlayBGM(5);
-        VSDialogStage vSDialogStage = null;
+        VSDialogStage dialogStage = null;
         for (int i = 0; i <= misssionCount; i++)
         {
             if (VSWorldData.missionPass.GetStarCount(i) >= 0)
             {
                 continue;
             }
-            vSDialogStage = VSDialog.Find(VSDialogCondition.WorldMapMissionUnlock, i);
-            if (vSDialogStage != null && !CibaModalDialogManager.IsWindowInShown("MessageBoxVSDialog"))
+            dialogStage = VSDialog.Find(VSDialogCondition.WorldMapMissionUnlock, i);
+            if (dialogStage != null && !CibaModalDialogManager.IsWindowInShown("MessageBoxVSDialog"))
             {
-                CibaModalDialog cibaModalDialog = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
-                cibaModalDialog.GetComponent<VSMsgBoxDialog>().Init(vSDialogStage, tutorialShowPanel);
+                CibaModalDialog dialog = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
+                dialog.GetComponent<VSMsgBoxDialog>().Init(dialogStage, tutorialShowPanel);
                 return;
             }
         }
@@ -59,11 +59,11 @@ public class VSWorldMapMain : MonoBehaviour
             {
                 continue;
             }
-            vSDialogStage = VSDialog.Find(VSDialogCondition.WorldMapMissionPass, j);
-            if (vSDialogStage != null && !CibaModalDialogManager.IsWindowInShown("MessageBoxVSDialog"))
+            dialogStage = VSDialog.Find(VSDialogCondition.WorldMapMissionPass, j);
+            if (dialogStage != null && !CibaModalDialogManager.IsWindowInShown("MessageBoxVSDialog"))
             {
-                CibaModalDialog cibaModalDialog2 = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
-                cibaModalDialog2.GetComponent<VSMsgBoxDialog>().Init(vSDialogStage, tutorialShowPanel);
+                CibaModalDialog dialog = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
+                dialog.GetComponent<VSMsgBoxDialog>().Init(dialogStage, tutorialShowPanel);
                 break;
             }
         }
@@ -76,11 +76,11 @@ public class VSWorldMapMain : MonoBehaviour
         {
             return;
         }
-        VSDialogStage vSDialogStage = VSDialog.Find(VSDialogCondition.WorldMapFirst, -1);
-        if (vSDialogStage != null)
+        VSDialogStage dialogStage = VSDialog.Find(VSDialogCondition.WorldMapFirst, -1);
+        if (dialogStage != null)
         {
-            CibaModalDialog cibaModalDialog = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
-            cibaModalDialog.GetComponent<VSMsgBoxDialog>().Init(vSDialogStage, tutorialShowPanel);
+            CibaModalDialog dialog = CibaModalDialogManager.ShowWindow("MessageBoxVSDialog");
+            dialog.GetComponent<VSMsgBoxDialog>().Init(dialogStage, tutorialShowPanel);
             return;
         }
         bool storyShown = false;
@@ -91,13 +91,13 @@ public class VSWorldMapMain : MonoBehaviour
                 VSAudioPlayer.StopBGM();
                 storyShown = true;
                 VSWorldData.dialogPlay.AddStoryPlay("S" + i);
-                Dictionary<ModalDialogExitCode, ModalDialogExitCallback> dictionary = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
-                dictionary.Add(ModalDialogExitCode.Accept, delegate
+                Dictionary<ModalDialogExitCode, ModalDialogExitCallback> callbacks = new Dictionary<ModalDialogExitCode, ModalDialogExitCallback>();
+                callbacks.Add(ModalDialogExitCode.Accept, delegate
                 {
                     _ShowDialog();
                 });
-                GameObject gameObject = CibaModalDialogManager.ShowOld("MessageBoxStory", dictionary);
-                gameObject.GetComponent<VSMsgBoxStory>().Init("S" + i);
+                GameObject storyBox = CibaModalDialogManager.ShowOld("MessageBoxStory", callbacks);
+                storyBox.GetComponent<VSMsgBoxStory>().Init("S" + i);
                 break;
             }
         }

@@ -76,8 +76,8 @@ public class VSWorldMapPirate : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 
     public static void ShowMsgBox()
     {
-        VSMsgBoxBattlePirateInfo vSMsgBoxBattlePirateInfo = VSMsgBoxBattlePirateInfo.ShowSubWindow();
-        vSMsgBoxBattlePirateInfo.SetExitCallback(ModalDialogExitCode.ExitAll, delegate
+        VSMsgBoxBattlePirateInfo msgBox = VSMsgBoxBattlePirateInfo.ShowSubWindow();
+        msgBox.SetExitCallback(ModalDialogExitCode.ExitAll, delegate
         {
             LobbyPageManager.CurPage.OnSubWindowClose();
             clickDisable = false;
