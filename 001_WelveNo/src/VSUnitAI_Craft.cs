@@ -39,8 +39,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 		bool result;
 		if (!summonerAlive)
 		{
-			Transform transform = base.transform;
-			transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
+			base.transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
 			result = true;
 		}
 		else
@@ -105,8 +104,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 			fromOrign.Normalize();
 			Vector3 tangent = Vector3.Cross(fromOrign, new Vector3(0f, 0f, (float)((!this.buildPosLeftOrRight) ? -1 : 1)));
 			base.transform.eulerAngles = new Vector3(0f, 0f, CibaDir2D.DirToAngle(tangent));
-			Transform transform = base.transform;
-			transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
+			base.transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
 			Unit target = this._DetectTarget(this.m_AttackTargetUnit, this.attackDistance);
 			this.unit.targetLocked = target;
 			this.m_AttackTargetUnit = target;
@@ -175,8 +173,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 				else
 				{
 					VSUtils.RotateToDir(dir, base.transform, turnRate);
-					Transform transform = base.transform;
-					transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
+					base.transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
 					result = true;
 				}
 			}
