@@ -44,20 +44,20 @@ public class VSUnitAI_Guard : VSUnitAI
     protected Unit _DetectTarget_Guard(Unit curTarget, float searchRange)
     {
         CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[1 - this.player][this.channel];
-        foreach (var vSUnitAI in chanUnits)
+        foreach (var enemyAI in chanUnits)
         {
-            if(!vSUnitAI.unit.isValid)
+            if(!enemyAI.unit.isValid)
 			{
                 continue;
 			}
-			if (Mathf.Abs(vSUnitAI.unit.position.y) > VSConst.battleFaraway)
+			if (Mathf.Abs(enemyAI.unit.position.y) > VSConst.battleFaraway)
 			{
 				continue;
 			}
-			float range = searchRange + vSUnitAI.unit.boundRadius + base.unit.boundRadius;
-            if (IsFrontOf(vSUnitAI.unit.position.y, -range))
+			float range = searchRange + enemyAI.unit.boundRadius + base.unit.boundRadius;
+            if (IsFrontOf(enemyAI.unit.position.y, -range))
             {
-                return vSUnitAI.unit;
+                return enemyAI.unit;
             }
         }
         return null;
@@ -109,24 +109,24 @@ public class VSUnitAI_Guard : VSUnitAI
 		this._timer = 0.75f;
 		bool selfSeen = false;
 		CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[this.player][this.channel];
-		foreach (var vSUnitAI in chanUnits)
+		foreach (var allyAI in chanUnits)
 		{
-			if(vSUnitAI == null || vSUnitAI.unit == null || !vSUnitAI.unit.isValid)
+			if(allyAI == null || allyAI.unit == null || !allyAI.unit.isValid)
 			{
 				continue;
 			}
-			if(Mathf.Abs(vSUnitAI.unit.position.y) > VSConst.battleFaraway)
+			if(Mathf.Abs(allyAI.unit.position.y) > VSConst.battleFaraway)
 			{
 				continue;
 			}
-			if (vSUnitAI != this && !vSUnitAI.unit.unitName.EndsWith("_Guard") && !vSUnitAI.unit.unitName.EndsWith("_ShootGuard"))
+			if (allyAI != this && !allyAI.unit.unitName.EndsWith("_Guard") && !allyAI.unit.unitName.EndsWith("_ShootGuard"))
 			{
 				if (!selfSeen)
 				{
 					this._isFirst = false;
 					return false;
 				}
-				if (Mathf.Abs(unit.position.y - vSUnitAI.unit.position.y) < 300)
+				if (Mathf.Abs(unit.position.y - allyAI.unit.position.y) < 300)
 				{
 					this._isFirst = false;
 					return false;
@@ -136,7 +136,7 @@ public class VSUnitAI_Guard : VSUnitAI
 			}
 			else
 			{
-				if (vSUnitAI == this)
+				if (allyAI == this)
 				{
 					selfSeen = true;
 				}

@@ -41,31 +41,31 @@ public class VSUnitAI_Light : VSUnitAI
 		else
 		{
 			CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[1 - this.player][this.channel];
-			foreach (var vSUnitAI in chanUnits)
+			foreach (var enemyAI in chanUnits)
 			{
-                if (!vSUnitAI.unit.isValid)
+                if (!enemyAI.unit.isValid)
                 {
                     continue;
                 }
-                if (Mathf.Abs(vSUnitAI.unit.position.y) > VSConst.battleFaraway)
+                if (Mathf.Abs(enemyAI.unit.position.y) > VSConst.battleFaraway)
                 {
                     continue;
                 }
 				if(this.moveEndPosY > 0f)
 				{
-                    if(vSUnitAI.unit.position.y < unit.position.y - 300)
+                    if(enemyAI.unit.position.y < unit.position.y - 300)
 					{
                         continue;
 					}
 				}
 				else
 				{
-                    if (vSUnitAI.unit.position.y > unit.position.y + 300)
+                    if (enemyAI.unit.position.y > unit.position.y + 300)
                     {
                         continue;
                     }
                 }
-				return vSUnitAI.unit;
+				return enemyAI.unit;
 			}
 			result = null;
 		}
