@@ -103,9 +103,9 @@ public static class CibaMath2D
 
     public static float DistancePointToLine(Vector2 l1, Vector2 l2, Vector2 point)
     {
-        float A = l2.y - (float)l1.y;
-        float B = (float)l1.x - l2.x;
-        float C = l2.x * (float)l1.y - (float)l1.x * l2.y;
+        float A = l2.y - l1.y;
+        float B = l1.x - l2.x;
+        float C = l2.x * l1.y - l1.x * l2.y;
 
         float distance = Mathf.Sqrt(A * A + B * B);
         return Mathf.Abs((A * point.x + B * point.y + C) / distance);

@@ -159,7 +159,7 @@ public class CibaWeightEvent<T>
     }
     public int Count {
         get {
-            return (int)events.Count;
+            return events.Count;
         }
     }
     public T Get() {
@@ -313,7 +313,7 @@ public class CibaConditionalWeightEvent<T, C>
     }
     public int Count {
         get {
-            return (int)events.Count;
+            return events.Count;
         }
     }
     public T Get() {
