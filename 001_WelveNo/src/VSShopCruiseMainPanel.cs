@@ -67,7 +67,7 @@ public class VSShopCruiseMainPanel : CibaMultiPageFrame
 
             if (data != null)//直接定位到某个商品
             {
-                var id = (string)(object)data;
+                var id = (string)data;
                 var layoutGroup = panelSub[currentSelect].transform.GetChild(0);
                 float space = layoutGroup.GetComponent<VerticalLayoutGroup>().spacing;
                 int targetId = -1;
