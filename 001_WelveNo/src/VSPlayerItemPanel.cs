@@ -32,8 +32,7 @@ public class VSPlayerItemPanel : MonoBehaviour
         {
             return;
         }
-        int t = WorldData.items[itemName];
-        _gn.Set(t);
+        _gn.Set(WorldData.items[itemName]);
         _amount.amount = Mathf.RoundToInt(_gn.Get());
         textValue.text = _amount.ToString();
         _gn.Update(Time.unscaledDeltaTime);
