@@ -85,7 +85,7 @@ public class VSEndlessPage : LobbyPagePanel
 
     void Update()
     {
-        bool b = true;
+        bool allArrived = true;
         for (int i=0;i<_units.Count;i++)
         {
             _units[i].mainFrame.flameCtrl.Start(0);
@@ -94,11 +94,11 @@ public class VSEndlessPage : LobbyPagePanel
             Vector3 p = _units[i].transform.position;
             if (p.x > _unitsDest[i].x+0.1f)
             {
-                b = false;
+                allArrived = false;
             }
         }
 
-        if (b)
+        if (allArrived)
         {
             for (int i = 0; i < _units.Count; i++)
             {

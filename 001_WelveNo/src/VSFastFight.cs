@@ -7,15 +7,15 @@ public class VSFastFight
 {
 	public static int GetFastFightCount (int maxCount)
 	{
-		int v = Mathf.Min (
+		int fightCount = Mathf.Min (
 			WorldData.playerInfo.fuel / ConfigMisc.instance.BattleFuelCost,
 			WorldData.items["FastFightToken"] / ConfigMisc.instance.BattleFastFightTokenCost
 		);
-		if(v > maxCount){
-			v = maxCount;
+		if(fightCount > maxCount){
+			fightCount = maxCount;
 		}
 
-		return v;
+		return fightCount;
 	}
 
 	//CAUTION:fastFightCount count by the gameplay rule

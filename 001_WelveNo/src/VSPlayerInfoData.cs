@@ -81,11 +81,11 @@ public class VSPlayerInfoData
         }
 
         System.DateTime now = CibaNetworkTime.time;
-        int n = Mathf.FloorToInt((float)(now - fuelPriceReduceTime).TotalMinutes / 10);
-        if (n > 0)
+        int periodCount = Mathf.FloorToInt((float)(now - fuelPriceReduceTime).TotalMinutes / 10);
+        if (periodCount > 0)
         {
-            fuelPriceReduceTime = fuelPriceReduceTime.AddMinutes(n * 10);
-            fuelPriceAdd -= n;
+            fuelPriceReduceTime = fuelPriceReduceTime.AddMinutes(periodCount * 10);
+            fuelPriceAdd -= periodCount;
             if (fuelPriceAdd <= 0)
                 fuelPriceAdd = 0;
 

@@ -15,18 +15,18 @@ public class VSProductPointPanel : MonoBehaviour
     private void Update()
     {
         _gn.Set(WorldData.account.productPoint);
-        int t = Mathf.RoundToInt(_gn.Get());
-        if (t > 10000000)
+        int shownPoint = Mathf.RoundToInt(_gn.Get());
+        if (shownPoint > 10000000)
         {
-            textValue.text = (t / (1000000)).ToString("f0") + "M";
+            textValue.text = (shownPoint / (1000000)).ToString("f0") + "M";
         }
-        else if (t > 10000)
+        else if (shownPoint > 10000)
         {
-            textValue.text = (t / 1000).ToString("f0") + "K";
+            textValue.text = (shownPoint / 1000).ToString("f0") + "K";
         }
         else
         {
-            textValue.text = t.ToString();
+            textValue.text = shownPoint.ToString();
         }
         _gn.Update(Time.unscaledDeltaTime);
 

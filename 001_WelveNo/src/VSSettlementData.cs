@@ -133,13 +133,13 @@ public class VSSettlementData
 		bool hasOn = false;
 		for(int i=0; i<settlements.Count; i++)
 		{
-			bool b = VSWorldData.missionPass.IsPass(settlements[i].missionId);
-			if(b && !settlements[i].isOn)
+			bool missionPassed = VSWorldData.missionPass.IsPass(settlements[i].missionId);
+			if(missionPassed && !settlements[i].isOn)
 			{
 				settlements[i].isOn = true;
 				save = true;
 			}
-			if(b)
+			if(missionPassed)
 			{
 				hasOn = true;
 			}
@@ -152,12 +152,12 @@ public class VSSettlementData
 		if(hasOn && !CibaDateTime.IsNoInitTime(lastMoneyAdd))
 		{
 			DateTime dtNow = CibaNetworkTime.time;
-			int n = Mathf.FloorToInt((float)dtNow.Subtract(this.lastMoneyAdd).TotalMinutes / ConfigMisc._.SettlementNextMinuts);
-			if(n > 0)
+			int periodCount = Mathf.FloorToInt((float)dtNow.Subtract(this.lastMoneyAdd).TotalMinutes / ConfigMisc._.SettlementNextMinuts);
+			if(periodCount > 0)
 			{
 				save = true;
-				lastMoneyAdd = lastMoneyAdd.AddMinutes(n*ConfigMisc._.SettlementNextMinuts);
-				float hour = n*ConfigMisc._.SettlementNextMinuts/60f;
+				lastMoneyAdd = lastMoneyAdd.AddMinutes(periodCount*ConfigMisc._.SettlementNextMinuts);
+				float hour = periodCount*ConfigMisc._.SettlementNextMinuts/60f;
 				float maxHour = ConfigMisc._.SettlementMaxHoursAccumulate;
 				for(int i=0; i<settlements.Count; i++)
 				{

@@ -134,8 +134,8 @@ public class VSUnitAI_Fortress : VSUnitAI
         }
         if (_fortressState == 0)
         {
-            Unit t = this._DetectTarget(null, attackDistance);
-            if (t != null)
+            Unit target = this._DetectTarget(null, attackDistance);
+            if (target != null)
             {
                 _fortressState = 1;
                 unit.MoveTo(Vector3.zero);
