@@ -247,11 +247,11 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void CreateRandom(int faction, int l)
+    public void CreateRandom(int faction, int playerLevel)
     {
         this.missions[0].missionSpecialName = "Pirate";
 
-        int level = l;
+        int level = playerLevel;
         int star = 0;
 
         this.missions[0].id = 0;
@@ -309,14 +309,14 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void SetRandomLevel(int l, int d = 0)
+    public void SetRandomLevel(int playerLevel, int difficult = 0)
     {
         this.missions[0].missionSpecialName = "Pirate";
 
         int[] level = { 3, 10, 25, 45, 70 };
-        int z = level[d];
+        int missionLevel = level[difficult];
 
-        this.missions[0].level = z;
+        this.missions[0].level = missionLevel;
 
         string[] units = {
                 "Human_Bomber", //1
@@ -349,9 +349,9 @@ public class VSMissionData
         {
             this.missions[0].units[index] = new DataGenericUnit()
             {
-                name = units[index + (d * 4)],
+                name = units[index + (difficult * 4)],
                 star = 0,
-                level = z
+                level = missionLevel
             };
         }
 
@@ -366,7 +366,7 @@ public class VSMissionData
             "Human_TurretFlamer",
         };
 
-        this.missions[0].turret = turret[d];
+        this.missions[0].turret = turret[difficult];
         this.missions[0].baseInfo.unitName = "Human_Base";
 
         string[] joinWaves1 = { "MEWaves_Phalanx_2,Human_Boss1/Human_Bomber,1/3,0,1,35,1,1,no,R;", 
@@ -379,9 +379,9 @@ public class VSMissionData
             "MEWaves_Phalanx_2,Human_Guard/Human_Carry,2/4,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Tank/Human_Cruiser,2/7,0,2,35,1,1,no,R;", 
             "MEWaves_Phalanx_2,Human_Flamer/Human_Factory,5/2,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Fortress/Human_Bomber,3/5,0,2,35,1,1,no,R;" };
 
-        string waves1 = joinWaves1[d];
-        string waves2 = joinWaves2[d];
-        string waves3 = joinWaves3[d];
+        string waves1 = joinWaves1[difficult];
+        string waves2 = joinWaves2[difficult];
+        string waves3 = joinWaves3[difficult];
 
         this.missions[0].eventList = "MEPirate;";
         this.missions[0].eventList += waves1;
@@ -389,22 +389,22 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void CreateLeave(int l, int d)
+    public void CreateLeave(int playerLevel, int difficult)
     {
         this.missions[0].missionSpecialName = "Leave";
 
         int[] level = { 3, 10, 25, 45, 70 };
-        int z = level[d];
+        int missionLevel = level[difficult];
 
-        this.missions[0].level = z;
+        this.missions[0].level = missionLevel;
 
         int star = 0;
 
         this.missions[0].id = 0;
         this.missions[0].faction = 0;
         this.missions[0].baseInfo.star = star;
-        this.missions[0].baseInfo.level = z;
-        this.missions[0].level = z;
+        this.missions[0].baseInfo.level = missionLevel;
+        this.missions[0].level = missionLevel;
         this.missions[0].star = star;
         this.missions[0].quest.quest1 = MissionQuestType.FiveMinutesLive;
         this.missions[0].quest.quest2 = MissionQuestType.TurretLive;
@@ -452,9 +452,9 @@ public class VSMissionData
         {
             this.missions[0].units[index] = new DataGenericUnit()
             {
-                name = units[index + (d * 4)],
+                name = units[index + (difficult * 4)],
                 star = 0,
-                level = z
+                level = missionLevel
             };
         }
 
@@ -469,7 +469,7 @@ public class VSMissionData
             "Human_TurretFlamer",
         };
 
-        this.missions[0].turret = turret[d];
+        this.missions[0].turret = turret[difficult];
         this.missions[0].baseInfo.unitName = "Human_Base";
 
         string[] joinWaves1 = { "MEWaves_Phalanx_2,Human_Boss1/Human_Bomber,1/3,0,1,35,1,1,no,R;", 
@@ -482,9 +482,9 @@ public class VSMissionData
             "MEWaves_Phalanx_2,Human_Guard/Human_Carry,2/4,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Tank/Human_Cruiser,2/7,0,2,35,1,1,no,R;", 
             "MEWaves_Phalanx_2,Human_Flamer/Human_Factory,5/2,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Fortress/Human_Bomber,3/5,0,2,35,1,1,no,R;" };
 
-        string waves1 = joinWaves1[d];
-        string waves2 = joinWaves2[d];
-        string waves3 = joinWaves3[d];
+        string waves1 = joinWaves1[difficult];
+        string waves2 = joinWaves2[difficult];
+        string waves3 = joinWaves3[difficult];
 
         this.missions[0].eventList = "MELeave;";
         this.missions[0].eventList += waves1;
@@ -492,22 +492,22 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void CreateTower(int l, int d)
+    public void CreateTower(int playerLevel, int difficult)
     {
         this.missions[0].missionSpecialName = "Tower";
 
         int[] level = { 3, 10, 25, 45, 70 };
-        int z = level[d];
+        int missionLevel = level[difficult];
 
-        this.missions[0].level = z;
+        this.missions[0].level = missionLevel;
 
         int star = 0;
 
         this.missions[0].id = 0;
         this.missions[0].faction = 0;
         this.missions[0].baseInfo.star = star;
-        this.missions[0].baseInfo.level = z;
-        this.missions[0].level = z;
+        this.missions[0].baseInfo.level = missionLevel;
+        this.missions[0].level = missionLevel;
         this.missions[0].star = star;
         this.missions[0].quest.quest1 = MissionQuestType.FiveMinutesLive;
         this.missions[0].quest.quest2 = MissionQuestType.EnemyBossKill;
@@ -555,9 +555,9 @@ public class VSMissionData
         {
             this.missions[0].units[index] = new DataGenericUnit()
             {
-                name = units[index + (d * 4)],
+                name = units[index + (difficult * 4)],
                 star = 0,
-                level = z
+                level = missionLevel
             };
         }
 
@@ -572,7 +572,7 @@ public class VSMissionData
             "Human_TurretFlamer",
         };
 
-        this.missions[0].turret = turret[d];
+        this.missions[0].turret = turret[difficult];
         this.missions[0].baseInfo.unitName = "Human_Base";
 
         string[] joinWaves1 = { "MEWaves_Phalanx_2,Human_Boss1/Human_Bomber,1/3,0,1,35,1,1,no,R;", 
@@ -591,10 +591,10 @@ public class VSMissionData
             "METower,6,Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal,-800/0/800/-800/0/800,450/250/450/800/50/800;",
             "METower,6,Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal/Alien_TowerNormal,-800/0/800/-800/0/800,450/250/450/800/50/800;" };
 
-        string waves1 = joinWaves1[d];
-        string waves2 = joinWaves2[d];
-        string waves3 = joinWaves3[d];
-        string towerA = tower[d];
+        string waves1 = joinWaves1[difficult];
+        string waves2 = joinWaves2[difficult];
+        string waves3 = joinWaves3[difficult];
+        string towerA = tower[difficult];
 
         this.missions[0].eventList = towerA;
         this.missions[0].eventList += waves1;
@@ -602,22 +602,22 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void CreateMyTower(int l, int d)
+    public void CreateMyTower(int playerLevel, int difficult)
     {
         this.missions[0].missionSpecialName = "MyTower";
 
         int[] level = { 3, 10, 25, 45, 70 };
-        int z = level[d];
+        int missionLevel = level[difficult];
 
-        this.missions[0].level = z;
+        this.missions[0].level = missionLevel;
 
         int star = 0;
 
         this.missions[0].id = 0;
         this.missions[0].faction = 0;
         this.missions[0].baseInfo.star = star;
-        this.missions[0].baseInfo.level = z;
-        this.missions[0].level = z;
+        this.missions[0].baseInfo.level = missionLevel;
+        this.missions[0].level = missionLevel;
         this.missions[0].star = star;
         this.missions[0].quest.quest1 = MissionQuestType.FiveMinutesLive;
         this.missions[0].quest.quest2 = MissionQuestType.EnemyBossKill;
@@ -665,9 +665,9 @@ public class VSMissionData
         {
             this.missions[0].units[index] = new DataGenericUnit()
             {
-                name = units[index + (d * 4)],
+                name = units[index + (difficult * 4)],
                 star = 0,
-                level = z
+                level = missionLevel
             };
         }
 
@@ -682,7 +682,7 @@ public class VSMissionData
             "Human_TurretFlamer",
         };
 
-        this.missions[0].turret = turret[d];
+        this.missions[0].turret = turret[difficult];
         this.missions[0].baseInfo.unitName = "Human_Base";
 
         string[] joinWaves1 = { "MEWaves_Phalanx_2,Human_Boss1/Human_Bomber,1/3,0,1,35,1,1,no,R;", 
@@ -700,10 +700,10 @@ public class VSMissionData
             "MEMyTower,6,Human_TowerNormal/Human_TowerNormal/Human_TowerNormal/Human_TowerNormal/Human_TowerNormal/Human_TowerNormal,-800/0/800/-800/0/800,-250/-250/-250/-650/-650/-650;", 
             "MEMyTower,6,Human_TowerNormal/Human_TowerNormal/Human_TowerNormal/Human_TowerNormal/Human_TowerNormal/Human_TowerNormal,-800/0/800/-800/0/800,-250/-250/-250/-650/-650/-650;" };
 
-        string waves1 = joinWaves1[d];
-        string waves2 = joinWaves2[d];
-        string waves3 = joinWaves3[d];
-        string towerA = tower[d];
+        string waves1 = joinWaves1[difficult];
+        string waves2 = joinWaves2[difficult];
+        string waves3 = joinWaves3[difficult];
+        string towerA = tower[difficult];
 
         this.missions[0].eventList = towerA;
         this.missions[0].eventList += waves1;
@@ -711,22 +711,22 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void CreateMerchant(int l, int d)
+    public void CreateMerchant(int playerLevel, int difficult)
     {
         this.missions[0].missionSpecialName = "Merchant";
 
         int[] level = { 3, 10, 25, 45, 70 };
-        int z = level[d];
+        int missionLevel = level[difficult];
 
-        this.missions[0].level = z;
+        this.missions[0].level = missionLevel;
 
         int star = 0;
 
         this.missions[0].id = 0;
         this.missions[0].faction = 0;
         this.missions[0].baseInfo.star = star;
-        this.missions[0].baseInfo.level = z;
-        this.missions[0].level = z;
+        this.missions[0].baseInfo.level = missionLevel;
+        this.missions[0].level = missionLevel;
         this.missions[0].star = star;
         this.missions[0].quest.quest1 = MissionQuestType.MerchantNoPass;
         this.missions[0].quest.quest2 = MissionQuestType.EnemyBossKill;
@@ -774,9 +774,9 @@ public class VSMissionData
         {
             this.missions[0].units[index] = new DataGenericUnit()
             {
-                name = units[index + (d * 4)],
+                name = units[index + (difficult * 4)],
                 star = 0,
-                level = z
+                level = missionLevel
             };
         }
 
@@ -791,7 +791,7 @@ public class VSMissionData
             "Human_TurretFlamer",
         };
 
-        this.missions[0].turret = turret[d];
+        this.missions[0].turret = turret[difficult];
         this.missions[0].baseInfo.unitName = "Human_Base";
 
         string[] joinWaves1 = { "MEWaves_Phalanx_2,Human_Boss1/Human_Bomber,1/3,0,1,35,1,1,no,R;", 
@@ -804,9 +804,9 @@ public class VSMissionData
             "MEWaves_Phalanx_2,Human_Guard/Human_Carry,2/4,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Tank/Human_Cruiser,2/7,0,2,35,1,1,no,R;", 
             "MEWaves_Phalanx_2,Human_Flamer/Human_Factory,5/2,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Fortress/Human_Bomber,3/5,0,2,35,1,1,no,R;" };
 
-        string waves1 = joinWaves1[d];
-        string waves2 = joinWaves2[d];
-        string waves3 = joinWaves3[d];
+        string waves1 = joinWaves1[difficult];
+        string waves2 = joinWaves2[difficult];
+        string waves3 = joinWaves3[difficult];
 
         this.missions[0].eventList = "MELeave;";
         this.missions[0].eventList += waves1;
@@ -814,22 +814,22 @@ public class VSMissionData
         this.missions[0].eventList += waves3;
     }
 
-    public void CreateMyMerchant(int l, int d)
+    public void CreateMyMerchant(int playerLevel, int difficult)
     {
         this.missions[0].missionSpecialName = "MyMerchant";
 
         int[] level = { 3, 10, 25, 45, 70 };
-        int z = level[d];
+        int missionLevel = level[difficult];
 
-        this.missions[0].level = z;
+        this.missions[0].level = missionLevel;
 
         int star = 0;
 
         this.missions[0].id = 0;
         this.missions[0].faction = 0;
         this.missions[0].baseInfo.star = star;
-        this.missions[0].baseInfo.level = z;
-        this.missions[0].level = z;
+        this.missions[0].baseInfo.level = missionLevel;
+        this.missions[0].level = missionLevel;
         this.missions[0].star = star;
         this.missions[0].quest.quest1 = MissionQuestType.MerchantPass;
         this.missions[0].quest.quest2 = MissionQuestType.EnemyBossKill;
@@ -877,9 +877,9 @@ public class VSMissionData
         {
             this.missions[0].units[index] = new DataGenericUnit()
             {
-                name = units[index + (d * 4)],
+                name = units[index + (difficult * 4)],
                 star = 0,
-                level = z
+                level = missionLevel
             };
         }
 
@@ -894,7 +894,7 @@ public class VSMissionData
             "Human_TurretFlamer",
         };
 
-        this.missions[0].turret = turret[d];
+        this.missions[0].turret = turret[difficult];
         this.missions[0].baseInfo.unitName = "Human_Base";
 
         string[] joinWaves1 = { "MEWaves_Phalanx_2,Human_Boss1/Human_Bomber,1/3,0,1,35,1,1,no,R;", 
@@ -907,9 +907,9 @@ public class VSMissionData
             "MEWaves_Phalanx_2,Human_Guard/Human_Carry,2/4,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Tank/Human_Cruiser,2/7,0,2,35,1,1,no,R;", 
             "MEWaves_Phalanx_2,Human_Flamer/Human_Factory,5/2,0,2,35,1,1,no,R;", "MEWaves_Phalanx_2,Human_Fortress/Human_Bomber,3/5,0,2,35,1,1,no,R;" };
         
-        string waves1 = joinWaves1[d];
-        string waves2 = joinWaves2[d];
-        string waves3 = joinWaves3[d];
+        string waves1 = joinWaves1[difficult];
+        string waves2 = joinWaves2[difficult];
+        string waves3 = joinWaves3[difficult];
 
         this.missions[0].eventList = "MEMyMerchant,-300,15,15,-1;"; 
         this.missions[0].eventList += waves1;
