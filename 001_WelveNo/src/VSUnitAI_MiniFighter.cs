@@ -94,7 +94,7 @@ public class VSUnitAI_MiniFighter : VSUnitAI_Summoned
 
             _point = new Vector3(VSConst.battleVSmoveChannelPosX[channel] + Random.Range(-300f, 300f),
                Random.Range(minY, maxY), 0);
-            transform.up = _dir = _point - (Vector3)unit.position;
+            transform.up = _dir = _point - unit.position;
             _dir.Normalize();
         }
         else
@@ -109,7 +109,7 @@ public class VSUnitAI_MiniFighter : VSUnitAI_Summoned
             }
             else
             {
-                v = m_AttackTargetUnit.position - (Vector3)unit.position;
+                v = m_AttackTargetUnit.position - unit.position;
 
                 float d = v.magnitude;
                 if (d < (600f))
@@ -123,7 +123,7 @@ public class VSUnitAI_MiniFighter : VSUnitAI_Summoned
             Vector3 a = Vector3.Cross(v, new Vector3(0f, 0f, Random.Range(0, 2) == 1 ? 1 : -1));
             _point = v * Random.Range(minDis, maxDis) + a * Random.Range(100, 300) + unit.position;
 
-            transform.up = _dir = _point - (Vector3)unit.position;
+            transform.up = _dir = _point - unit.position;
             _dir.Normalize();
         }
     }
