@@ -102,26 +102,26 @@ public class VSUnitAI_MiniFighter : VSUnitAI_Summoned
             m_AttackTargetUnit = _DetectTarget(m_AttackTargetUnit, VSConst.battleAllSearchDis);
             float minDis = 300f;
             float maxDis = 600f;
-            Vector3 v;
+            Vector3 dir;
             if (m_AttackTargetUnit == null)
             {
-                v = unit.up;
+                dir = unit.up;
             }
             else
             {
-                v = m_AttackTargetUnit.position - unit.position;
+                dir = m_AttackTargetUnit.position - unit.position;
 
-                float d = v.magnitude;
-                if (d < (600f))
+                float distance = dir.magnitude;
+                if (distance < (600f))
                 {
-                    minDis = d - 600f;
-                    maxDis = d - 400f;
+                    minDis = distance - 600f;
+                    maxDis = distance - 400f;
 
                 }
-                v.Normalize();
+                dir.Normalize();
             }
-            Vector3 a = Vector3.Cross(v, new Vector3(0f, 0f, Random.Range(0, 2) == 1 ? 1 : -1));
-            _point = v * Random.Range(minDis, maxDis) + a * Random.Range(100, 300) + unit.position;
+            Vector3 side = Vector3.Cross(dir, new Vector3(0f, 0f, Random.Range(0, 2) == 1 ? 1 : -1));
+            _point = dir * Random.Range(minDis, maxDis) + side * Random.Range(100, 300) + unit.position;
 
             transform.up = _dir = _point - unit.position;
             _dir.Normalize();
