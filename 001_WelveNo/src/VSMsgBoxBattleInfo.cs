@@ -91,17 +91,16 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
     _enterBattle = false;
     _enterInfo = data;
     var cfg = VSMissionDefine.missionData.Get(_enterInfo.mode, _enterInfo.id, _enterInfo.diffcult);
-    int i = _enterInfo.id;
+    int missionId = _enterInfo.id;
 
-    textTitle.text = VSUtils.GetMissionIdDesc(_enterInfo.diffcult, i, false) + " " +
-      CibaLocalization.Get(3, "VSLobby", "M" + Mathf.CeilToInt(i / 3f));
+    textTitle.text = VSUtils.GetMissionIdDesc(_enterInfo.diffcult, missionId, false) + " " +
+      CibaLocalization.Get(3, "VSLobby", "M" + Mathf.CeilToInt(missionId / 3f));
     textRecommend.text = CibaLocalization.Get(1, "VSLobby", "Recommend") + cfg.Recommend;
     textHelp.text = CibaLocalization.Get(3, "VSLobby", cfg.quest.missionMode);
     string[] missionEvents = cfg.eventList.Split(new char[] { ';' });
     foreach (string e in missionEvents) {
       if (e != string.Empty) {
-        string eTemp = e;
-        string[] arg = eTemp.Split(new char[] { ',' });
+        string[] arg = e.Split(new char[] { ',' });
         if (arg[0].StartsWith("MEEn") && arg != null) {
           textHelp.text += CibaLocalization.Get(3, "VSLobby", arg[0]);
           
@@ -125,7 +124,7 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
    
 
     textQuest[0].text = CibaLocalization.Format(0, "QuestType", cfg.quest.quest1.ToString(), cfg.quest.questParam1);
-    if (_enterInfo.mode == VSGameMode.Mission && VSUtils.IsPreludeMission(i))
+    if (_enterInfo.mode == VSGameMode.Mission && VSUtils.IsPreludeMission(missionId))
     {
       //手写固定新手任务不需要显示1\2号任务
       textQuest[1].gameObject.SetActive(false);
@@ -155,9 +154,9 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
       textQuest[4].gameObject.SetActive(false);
     }
 
-    textStage.text = VSUtils.GetStageName(i);
+    textStage.text = VSUtils.GetStageName(missionId);
     //测试得出颜色
-    if (i % 3 == 1)
+    if (missionId % 3 == 1)
     {
 
       imageStage[0].color = new Color(1f, 0, 0);
@@ -169,7 +168,7 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
 
 
     }
-    if (i % 3 == 2)
+    if (missionId % 3 == 2)
     {
       imageStage[0].color = new Color(0, 1f, 1f);
       imageStage[1].color = new Color(1f, 0, 0);
@@ -180,9 +179,9 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
 
 
     }
-    if (i % 3 == 0 )
+    if (missionId % 3 == 0 )
     {
-      if (VSWorldData.missionPass.IsPass(i,-1))
+      if (VSWorldData.missionPass.IsPass(missionId,-1))
       {
         imageStage[0].color = new Color(0, 1f, 1f);
         imageStage[1].color = new Color(0, 1f, 1f);
@@ -205,7 +204,7 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
     }
     for (int j = 0; j < commonUnitIcon.Length; j++)
     {
-      commonUnitIcon[j].InitFromMission(i, j);
+      commonUnitIcon[j].InitFromMission(missionId, j);
     }
     int rewardBase = ConfigBattleDrop.GetMoneyRewardBase(data.mode, data.diffcult, data.id);
     int baseExp = (int)ConfigBattleDrop._.BaseExpReward;
