@@ -497,11 +497,11 @@ public class VSEndlessData
             string unitName = prefix + i;
             var doc = SimpleUnitDefine.GetUnitDoc(unitName);
             var type = SimpleUnitDefine.GetDefenceType(doc);
-            int n = UnitTypeNumber.Get(type);
-            if (n < 0 || n > 2)
+            int typeIndex = UnitTypeNumber.Get(type);
+            if (typeIndex < 0 || typeIndex > 2)
                 continue;
 
-            arr[n].Add(unitName);
+            arr[typeIndex].Add(unitName);
         }
 
         //随机
@@ -519,10 +519,10 @@ public class VSEndlessData
         int choice = Random.Range(0, 5);
         for (int i = 0; i < 3; i++)
         {
-            int c = defence[choice, i];
-            int rnd = Random.Range(0, arr[c].Count);
-            selUnitName[i] = arr[c][rnd];
-            arr[c].RemoveAt(rnd);
+            int defenceIndex = defence[choice, i];
+            int rnd = Random.Range(0, arr[defenceIndex].Count);
+            selUnitName[i] = arr[defenceIndex][rnd];
+            arr[defenceIndex].RemoveAt(rnd);
         }
 
         //乱序

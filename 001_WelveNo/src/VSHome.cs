@@ -21,8 +21,8 @@ public class VSHome : MonoBehaviour {
 			yield return new WaitForSeconds (Random.Range (0.5f, 2f));
 			var info = new AttackInfo ();
 			info.aoeRadius = Random.Range (175, 225);
-			Vector3 v = transform.position + Random.insideUnitSphere * GetComponent<CircleCollider2D>().radius + new Vector3(0, 100f, 0);
-			BulletManager.CreateAOE ("AOE", v.Z0 (), info, GetComponent<Unit>(), GetComponent<Unit>().faction, GetComponent<Unit>().playerId);
+			Vector3 position = transform.position + Random.insideUnitSphere * GetComponent<CircleCollider2D>().radius + new Vector3(0, 100f, 0);
+			BulletManager.CreateAOE ("AOE", position.Z0 (), info, GetComponent<Unit>(), GetComponent<Unit>().faction, GetComponent<Unit>().playerId);
 		}
 	}
 }
