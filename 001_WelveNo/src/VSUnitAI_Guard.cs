@@ -29,7 +29,7 @@ public class VSUnitAI_Guard : VSUnitAI
 
 	protected override bool CmdUpdate_FreeAttack(VSUnitAI.Cmd cmd, bool firstIn)
 	{
-		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, (float)this.attackDistance);
+		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, this.attackDistance);
 		if (this.m_AttackTargetUnit != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
@@ -44,20 +44,20 @@ public class VSUnitAI_Guard : VSUnitAI
     protected Unit _DetectTarget_Guard(Unit curTarget, float searchRange)
     {
         CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[1 - this.player][this.channel];
-        foreach (var vSUnitAI in chanUnits)
+        foreach (var enemyAI in chanUnits)
         {
-            if(!vSUnitAI.unit.isValid)
+            if(!enemyAI.unit.isValid)
 			{
                 continue;
 			}
-			if (Mathf.Abs(vSUnitAI.unit.position.y) > VSConst.battleFaraway)
+			if (Mathf.Abs(enemyAI.unit.position.y) > VSConst.battleFaraway)
 			{
 				continue;
 			}
-			float num = searchRange + vSUnitAI.unit.boundRadius + base.unit.boundRadius;
-            if (IsFrontOf(vSUnitAI.unit.position.y, -num))
+			float range = searchRange + enemyAI.unit.boundRadius + base.unit.boundRadius;
+            if (IsFrontOf(enemyAI.unit.position.y, -range))
             {
-                return vSUnitAI.unit;
+                return enemyAI.unit;
             }
         }
         return null;
@@ -68,20 +68,18 @@ public class VSUnitAI_Guard : VSUnitAI
 	{
 		this._timer -= Time.deltaTime;
 		this.iAmFirst();
-		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, (float)this.attackDistance);
+		this.m_AttackTargetUnit = this._DetectTarget_Guard(this.m_AttackTargetUnit, this.attackDistance);
 		if (this.m_AttackTargetUnit != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
 			return true;
 		}
-		bool flag2 = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
-		if (flag2)
+		if ((this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
 			return true;
 		}
-		bool flag3 = (this.m_AttackTargetUnit = this._CanAttckEnemyTurret()) != null;
-		if (flag3)
+		if ((this.m_AttackTargetUnit = this._CanAttckEnemyTurret()) != null)
 		{
 			this.unit.MoveTo(Vector3.zero);
 			return true;
@@ -109,26 +107,26 @@ public class VSUnitAI_Guard : VSUnitAI
 			return this._isFirst;
 		}
 		this._timer = 0.75f;
-		bool flag = false;
+		bool selfSeen = false;
 		CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[this.player][this.channel];
-		foreach (var vSUnitAI in chanUnits)
+		foreach (var allyAI in chanUnits)
 		{
-			if(vSUnitAI == null || vSUnitAI.unit == null || !vSUnitAI.unit.isValid)
+			if(allyAI == null || allyAI.unit == null || !allyAI.unit.isValid)
 			{
 				continue;
 			}
-			if(Mathf.Abs(vSUnitAI.unit.position.y) > VSConst.battleFaraway)
+			if(Mathf.Abs(allyAI.unit.position.y) > VSConst.battleFaraway)
 			{
 				continue;
 			}
-			if (vSUnitAI != this && !vSUnitAI.unit.unitName.EndsWith("_Guard") && !vSUnitAI.unit.unitName.EndsWith("_ShootGuard"))
+			if (allyAI != this && !allyAI.unit.unitName.EndsWith("_Guard") && !allyAI.unit.unitName.EndsWith("_ShootGuard"))
 			{
-				if (!flag)
+				if (!selfSeen)
 				{
 					this._isFirst = false;
 					return false;
 				}
-				if (Mathf.Abs(unit.position.y - vSUnitAI.unit.position.y) < 300)
+				if (Mathf.Abs(unit.position.y - allyAI.unit.position.y) < 300)
 				{
 					this._isFirst = false;
 					return false;
@@ -138,9 +136,9 @@ public class VSUnitAI_Guard : VSUnitAI
 			}
 			else
 			{
-				if (vSUnitAI == this)
+				if (allyAI == this)
 				{
-					flag = true;
+					selfSeen = true;
 				}
 			}
 		}

@@ -5,21 +5,19 @@ public class VSUnitAI_Light : VSUnitAI
 	protected override bool CmdUpdate_VSMove(VSUnitAI.Cmd cmd, bool firstIn)
     {
 		this.m_AttackTargetUnit = this._DetectTargetLight(this.m_AttackTargetUnit);
-		bool flag = this.m_AttackTargetUnit != null;
-		if (!flag)
+		bool hasTarget = this.m_AttackTargetUnit != null;
+		if (!hasTarget)
 		{
-			bool flag3 = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
-			if (!flag3)
+			bool hasBaseTarget = (this.m_AttackTargetUnit = this._CanAttckEnemyBase()) != null;
+			if (!hasBaseTarget)
 			{
 				this.m_AttackTargetUnit = this._CanAttckEnemyTurret();
 			}
 		}
-		bool flag5 = this.m_AttackTargetUnit != null;
-		if (flag5)
+		if (this.m_AttackTargetUnit != null)
 		{
 			float sqrMagnitude = (this.m_AttackTargetUnit.position - this.unit.position).sqrMagnitude;
-			bool flag2 = sqrMagnitude > 1000000f;
-			if (flag2)
+			if (sqrMagnitude > 1000000f)
 			{
 				this.unit.MoveTo(new Vector3(this.unit.position.x, this.m_AttackTargetUnit.position.y, 0.5f));
 			}
@@ -35,40 +33,39 @@ public class VSUnitAI_Light : VSUnitAI
 
 	protected Unit _DetectTargetLight(Unit curTarget)
 	{
-		bool flag = curTarget != null && curTarget.isValid;
 		Unit result;
-		if (flag)
+		if (curTarget != null && curTarget.isValid)
 		{
 			result = curTarget;
 		}
 		else
 		{
 			CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[1 - this.player][this.channel];
-			foreach (var vSUnitAI in chanUnits)
+			foreach (var enemyAI in chanUnits)
 			{
-                if (!vSUnitAI.unit.isValid)
+                if (!enemyAI.unit.isValid)
                 {
                     continue;
                 }
-                if (Mathf.Abs(vSUnitAI.unit.position.y) > VSConst.battleFaraway)
+                if (Mathf.Abs(enemyAI.unit.position.y) > VSConst.battleFaraway)
                 {
                     continue;
                 }
 				if(this.moveEndPosY > 0f)
 				{
-                    if(vSUnitAI.unit.position.y < unit.position.y - 300)
+                    if(enemyAI.unit.position.y < unit.position.y - 300)
 					{
                         continue;
 					}
 				}
 				else
 				{
-                    if (vSUnitAI.unit.position.y > unit.position.y + 300)
+                    if (enemyAI.unit.position.y > unit.position.y + 300)
                     {
                         continue;
                     }
                 }
-				return vSUnitAI.unit;
+				return enemyAI.unit;
 			}
 			result = null;
 		}
