@@ -17,11 +17,11 @@ public class MedicLinkTexCrossWrap
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 4);
-			MedicLinkTexCross medicLinkTexCross = (MedicLinkTexCross)LuaInterface.ToLua.CheckObject<MedicLinkTexCross>(L, 1);
-			Model m = (Model)LuaInterface.ToLua.CheckObject<Model>(L, 2);
-			InfoBullet bulletInfo = (InfoBullet)LuaInterface.ToLua.CheckObject<InfoBullet>(L, 3);
-			int shootAngle = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 4);
-			medicLinkTexCross.OnNew(m, bulletInfo, shootAngle);
+			MedicLinkTexCross obj = (MedicLinkTexCross)LuaInterface.ToLua.CheckObject<MedicLinkTexCross>(L, 1);
+			Model arg0 = (Model)LuaInterface.ToLua.CheckObject<Model>(L, 2);
+			InfoBullet arg1 = (InfoBullet)LuaInterface.ToLua.CheckObject<InfoBullet>(L, 3);
+			int arg2 = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 4);
+			obj.OnNew(arg0, arg1, arg2);
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -38,10 +38,10 @@ public class MedicLinkTexCrossWrap
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object x = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
-			UnityEngine.Object y = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
-			bool b = x == y;
-			LuaInterface.LuaDLL.lua_pushboolean(L, b);
+			UnityEngine.Object arg0 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (System.Exception e)
@@ -54,19 +54,19 @@ public class MedicLinkTexCrossWrap
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_m_UV2(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		int result;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MedicLinkTexCross medicLinkTexCross = (MedicLinkTexCross)obj;
-			UnityEngine.Vector2[] uv2 = medicLinkTexCross.m_UV2;
-			LuaInterface.ToLua.Push(L, uv2);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MedicLinkTexCross obj = (MedicLinkTexCross)o;
+			UnityEngine.Vector2[] ret = obj.m_UV2;
+			LuaInterface.ToLua.Push(L, ret);
 			result = 1;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index m_UV2 on a nil value");
+			result = LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index m_UV2 on a nil value");
 		}
 		return result;
 	}
@@ -74,19 +74,19 @@ public class MedicLinkTexCrossWrap
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_m_UV2(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		int result;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MedicLinkTexCross medicLinkTexCross = (MedicLinkTexCross)obj;
-			UnityEngine.Vector2[] array = LuaInterface.ToLua.CheckStructArray<UnityEngine.Vector2>(L, 2);
-			medicLinkTexCross.m_UV2 = array;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MedicLinkTexCross obj = (MedicLinkTexCross)o;
+			UnityEngine.Vector2[] arg0 = LuaInterface.ToLua.CheckStructArray<UnityEngine.Vector2>(L, 2);
+			obj.m_UV2 = arg0;
 			result = 0;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index m_UV2 on a nil value");
+			result = LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index m_UV2 on a nil value");
 		}
 		return result;
 	}

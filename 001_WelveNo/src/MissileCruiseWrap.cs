@@ -20,13 +20,13 @@ public class MissileCruiseWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 6);
-			MissileCruise missileCruise = (MissileCruise)ToLua.CheckObject<MissileCruise>(L, 1);
-			UnityEngine.Vector3 position = ToLua.ToVector3(L, 2);
-			UnityEngine.Vector3 outPosition = ToLua.ToVector3(L, 3);
-			Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
-			int drag = (int)LuaDLL.luaL_checknumber(L, 5);
-			AttackInfo info = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 6);
-			missileCruise.OnInit(position, outPosition, unit, drag, info);
+			MissileCruise obj = (MissileCruise)ToLua.CheckObject<MissileCruise>(L, 1);
+			UnityEngine.Vector3 arg0 = ToLua.ToVector3(L, 2);
+			UnityEngine.Vector3 arg1 = ToLua.ToVector3(L, 3);
+			Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
+			int arg3 = (int)LuaDLL.luaL_checknumber(L, 5);
+			AttackInfo arg4 = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 6);
+			obj.OnInit(arg0, arg1, arg2, arg3, arg4);
 			result = 0;
 		}
 		catch (Exception e)
@@ -43,11 +43,11 @@ public class MissileCruiseWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 4);
-			MissileCruise missileCruise = (MissileCruise)ToLua.CheckObject<MissileCruise>(L, 1);
-			Model model = (Model)ToLua.CheckObject<Model>(L, 2);
-			InfoBullet info = (InfoBullet)ToLua.CheckObject<InfoBullet>(L, 3);
-			int actorId = (int)LuaDLL.luaL_checknumber(L, 4);
-			missileCruise.OnNew(model, info, actorId);
+			MissileCruise obj = (MissileCruise)ToLua.CheckObject<MissileCruise>(L, 1);
+			Model arg0 = (Model)ToLua.CheckObject<Model>(L, 2);
+			InfoBullet arg1 = (InfoBullet)ToLua.CheckObject<InfoBullet>(L, 3);
+			int arg2 = (int)LuaDLL.luaL_checknumber(L, 4);
+			obj.OnNew(arg0, arg1, arg2);
 			result = 0;
 		}
 		catch (Exception e)
@@ -64,10 +64,10 @@ public class MissileCruiseWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool flag = obj == obj2;
-			LuaDLL.lua_pushboolean(L, flag);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)

@@ -19,13 +19,13 @@ public class MissileDelayWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 6);
-			MissileDelay missileDelay = (MissileDelay)ToLua.CheckObject<MissileDelay>(L, 1);
-			UnityEngine.Vector3 position = ToLua.ToVector3(L, 2);
-			UnityEngine.Vector3 outPosition = ToLua.ToVector3(L, 3);
-			Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
-			int drag = (int)LuaDLL.luaL_checknumber(L, 5);
-			AttackInfo info = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 6);
-			missileDelay.OnInit(position, outPosition, unit, drag, info);
+			MissileDelay obj = (MissileDelay)ToLua.CheckObject<MissileDelay>(L, 1);
+			UnityEngine.Vector3 arg0 = ToLua.ToVector3(L, 2);
+			UnityEngine.Vector3 arg1 = ToLua.ToVector3(L, 3);
+			Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
+			int arg3 = (int)LuaDLL.luaL_checknumber(L, 5);
+			AttackInfo arg4 = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 6);
+			obj.OnInit(arg0, arg1, arg2, arg3, arg4);
 			result = 0;
 		}
 		catch (Exception e)
@@ -42,10 +42,10 @@ public class MissileDelayWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool flag = obj == obj2;
-			LuaDLL.lua_pushboolean(L, flag);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)

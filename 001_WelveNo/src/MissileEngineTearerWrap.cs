@@ -20,9 +20,9 @@ public class MissileEngineTearerWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			MissileEngineTearer missileEngineTearer = (MissileEngineTearer)ToLua.CheckObject<MissileEngineTearer>(L, 1);
-			UnityEngine.Vector3 pos = ToLua.ToVector3(L, 2);
-			missileEngineTearer._MakeEffect(pos);
+			MissileEngineTearer obj = (MissileEngineTearer)ToLua.CheckObject<MissileEngineTearer>(L, 1);
+			UnityEngine.Vector3 arg0 = ToLua.ToVector3(L, 2);
+			obj._MakeEffect(arg0);
 			result = 0;
 		}
 		catch (Exception e)
@@ -39,10 +39,10 @@ public class MissileEngineTearerWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool flag = obj == obj2;
-			LuaDLL.lua_pushboolean(L, flag);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -55,19 +55,19 @@ public class MissileEngineTearerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_skill(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		int result;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			MissileEngineTearer missileEngineTearer = (MissileEngineTearer)obj;
-			SkillEngineTearer skill = missileEngineTearer.skill;
-			ToLua.PushObject(L, skill);
+			o = ToLua.ToObject(L, 1);
+			MissileEngineTearer obj = (MissileEngineTearer)o;
+			SkillEngineTearer ret = obj.skill;
+			ToLua.PushObject(L, ret);
 			result = 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index skill on a nil value");
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index skill on a nil value");
 		}
 		return result;
 	}
@@ -75,19 +75,19 @@ public class MissileEngineTearerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_skill(IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		int result;
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			MissileEngineTearer missileEngineTearer = (MissileEngineTearer)obj;
-			SkillEngineTearer skill = (SkillEngineTearer)ToLua.CheckObject<SkillEngineTearer>(L, 2);
-			missileEngineTearer.skill = skill;
+			o = ToLua.ToObject(L, 1);
+			MissileEngineTearer obj = (MissileEngineTearer)o;
+			SkillEngineTearer arg0 = (SkillEngineTearer)ToLua.CheckObject<SkillEngineTearer>(L, 2);
+			obj.skill = arg0;
 			result = 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, obj, "attempt to index skill on a nil value");
+			result = LuaDLL.toluaL_exception(L, e, o, "attempt to index skill on a nil value");
 		}
 		return result;
 	}

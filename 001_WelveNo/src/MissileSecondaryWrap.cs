@@ -23,8 +23,8 @@ public class MissileSecondaryWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)ToLua.CheckObject<MissileSecondary>(L, 1);
-			missileSecondary.SelfDestory();
+			MissileSecondary obj = (MissileSecondary)ToLua.CheckObject<MissileSecondary>(L, 1);
+			obj.SelfDestory();
 			result = 0;
 		}
 		catch (Exception e)
@@ -40,10 +40,10 @@ public class MissileSecondaryWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object left = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object right = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool equal = left == right;
-			LuaDLL.lua_pushboolean(L, equal);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -60,9 +60,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			float speed = missileSecondary.speed2;
-			LuaDLL.lua_pushnumber(L, (double)speed);
+			MissileSecondary obj = (MissileSecondary)o;
+			float ret = obj.speed2;
+			LuaDLL.lua_pushnumber(L, (double)ret);
 			result = 1;
 		}
 		catch (Exception e)
@@ -79,9 +79,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			float attack2scale = missileSecondary.attack2scale;
-			LuaDLL.lua_pushnumber(L, (double)attack2scale);
+			MissileSecondary obj = (MissileSecondary)o;
+			float ret = obj.attack2scale;
+			LuaDLL.lua_pushnumber(L, (double)ret);
 			result = 1;
 		}
 		catch (Exception e)
@@ -98,9 +98,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			string flyerTypeName = missileSecondary.flyerTypeName;
-			LuaDLL.lua_pushstring(L, flyerTypeName);
+			MissileSecondary obj = (MissileSecondary)o;
+			string ret = obj.flyerTypeName;
+			LuaDLL.lua_pushstring(L, ret);
 			result = 1;
 		}
 		catch (Exception e)
@@ -117,9 +117,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			float attackDistance = missileSecondary.attackDistance2;
-			LuaDLL.lua_pushnumber(L, (double)attackDistance);
+			MissileSecondary obj = (MissileSecondary)o;
+			float ret = obj.attackDistance2;
+			LuaDLL.lua_pushnumber(L, (double)ret);
 			result = 1;
 		}
 		catch (Exception e)
@@ -136,9 +136,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			int attackCount = missileSecondary.attackCount;
-			LuaDLL.lua_pushinteger(L, attackCount);
+			MissileSecondary obj = (MissileSecondary)o;
+			int ret = obj.attackCount;
+			LuaDLL.lua_pushinteger(L, ret);
 			result = 1;
 		}
 		catch (Exception e)
@@ -155,9 +155,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			float speed = (float)LuaDLL.luaL_checknumber(L, 2);
-			missileSecondary.speed2 = speed;
+			MissileSecondary obj = (MissileSecondary)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.speed2 = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -174,9 +174,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			float attack2scale = (float)LuaDLL.luaL_checknumber(L, 2);
-			missileSecondary.attack2scale = attack2scale;
+			MissileSecondary obj = (MissileSecondary)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.attack2scale = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -193,9 +193,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			string flyerTypeName = ToLua.CheckString(L, 2);
-			missileSecondary.flyerTypeName = flyerTypeName;
+			MissileSecondary obj = (MissileSecondary)o;
+			string arg0 = ToLua.CheckString(L, 2);
+			obj.flyerTypeName = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -212,9 +212,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			float attackDistance = (float)LuaDLL.luaL_checknumber(L, 2);
-			missileSecondary.attackDistance2 = attackDistance;
+			MissileSecondary obj = (MissileSecondary)o;
+			float arg0 = (float)LuaDLL.luaL_checknumber(L, 2);
+			obj.attackDistance2 = arg0;
 			result = 0;
 		}
 		catch (Exception e)
@@ -231,9 +231,9 @@ public class MissileSecondaryWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			MissileSecondary missileSecondary = (MissileSecondary)o;
-			int attackCount = (int)LuaDLL.luaL_checknumber(L, 2);
-			missileSecondary.attackCount = attackCount;
+			MissileSecondary obj = (MissileSecondary)o;
+			int arg0 = (int)LuaDLL.luaL_checknumber(L, 2);
+			obj.attackCount = arg0;
 			result = 0;
 		}
 		catch (Exception e)

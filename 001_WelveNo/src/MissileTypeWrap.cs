@@ -57,9 +57,9 @@ public class MissileTypeWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int IntToEnum(IntPtr L)
 	{
-		int value = (int)LuaDLL.lua_tonumber(L, 1);
-		MissileType missileType = (MissileType)value;
-		ToLua.Push(L, missileType);
+		int arg0 = (int)LuaDLL.lua_tonumber(L, 1);
+		MissileType o = (MissileType)arg0;
+		ToLua.Push(L, o);
 		return 1;
 	}
 }

@@ -21,11 +21,11 @@ public class MissileViewOnlyWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 4);
-			MissileViewOnly missileViewOnly = (MissileViewOnly)ToLua.CheckObject<MissileViewOnly>(L, 1);
-			Model model = (Model)ToLua.CheckObject<Model>(L, 2);
-			InfoBullet info = (InfoBullet)ToLua.CheckObject<InfoBullet>(L, 3);
-			int objectId = (int)LuaDLL.luaL_checknumber(L, 4);
-			missileViewOnly.OnNew(model, info, objectId);
+			MissileViewOnly obj = (MissileViewOnly)ToLua.CheckObject<MissileViewOnly>(L, 1);
+			Model arg0 = (Model)ToLua.CheckObject<Model>(L, 2);
+			InfoBullet arg1 = (InfoBullet)ToLua.CheckObject<InfoBullet>(L, 3);
+			int arg2 = (int)LuaDLL.luaL_checknumber(L, 4);
+			obj.OnNew(arg0, arg1, arg2);
 			result = 0;
 		}
 		catch (Exception e)
@@ -41,13 +41,13 @@ public class MissileViewOnlyWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 6);
-			MissileViewOnly missileViewOnly = (MissileViewOnly)ToLua.CheckObject<MissileViewOnly>(L, 1);
-			Vector3 fromPos = ToLua.ToVector3(L, 2);
-			Vector3 endPos = ToLua.ToVector3(L, 3);
-			Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 4);
-			int targetHeight = (int)LuaDLL.luaL_checknumber(L, 5);
-			AttackInfo attackInfo = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 6);
-			missileViewOnly.OnInit(fromPos, endPos, unit, targetHeight, attackInfo);
+			MissileViewOnly obj = (MissileViewOnly)ToLua.CheckObject<MissileViewOnly>(L, 1);
+			Vector3 arg0 = ToLua.ToVector3(L, 2);
+			Vector3 arg1 = ToLua.ToVector3(L, 3);
+			Unit arg2 = (Unit)ToLua.CheckObject<Unit>(L, 4);
+			int arg3 = (int)LuaDLL.luaL_checknumber(L, 5);
+			AttackInfo arg4 = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 6);
+			obj.OnInit(arg0, arg1, arg2, arg3, arg4);
 			result = 0;
 		}
 		catch (Exception e)
@@ -63,8 +63,8 @@ public class MissileViewOnlyWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			MissileViewOnly missileViewOnly = (MissileViewOnly)ToLua.CheckObject<MissileViewOnly>(L, 1);
-			missileViewOnly.SelfDestory();
+			MissileViewOnly obj = (MissileViewOnly)ToLua.CheckObject<MissileViewOnly>(L, 1);
+			obj.SelfDestory();
 			result = 0;
 		}
 		catch (Exception e)
@@ -80,10 +80,10 @@ public class MissileViewOnlyWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object left = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object right = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool equal = left == right;
-			LuaDLL.lua_pushboolean(L, equal);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
