@@ -22,11 +22,11 @@ public class InfoBulletWrap
 	{
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
-				InfoBullet o = new InfoBullet();
-				LuaInterface.ToLua.PushObject(L, o);
+				InfoBullet obj = new InfoBullet();
+				LuaInterface.ToLua.PushObject(L, obj);
 				return 1;
 			}
 			return LuaInterface.LuaDLL.luaL_throw(L, "invalid arguments to ctor method: InfoBullet.New");
@@ -43,8 +43,8 @@ public class InfoBulletWrap
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			bool b = InfoBullet.Init();
-			LuaInterface.LuaDLL.lua_pushboolean(L, b);
+			bool o = InfoBullet.Init();
+			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (System.Exception e)
@@ -59,9 +59,9 @@ public class InfoBulletWrap
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			string str = LuaInterface.ToLua.CheckString(L, 1);
-			InfoBullet infoBullet = InfoBullet.Get(str);
-			LuaInterface.ToLua.PushObject(L, infoBullet);
+			string arg0 = LuaInterface.ToLua.CheckString(L, 1);
+			InfoBullet o = InfoBullet.Get(arg0);
+			LuaInterface.ToLua.PushObject(L, o);
 			return 1;
 		}
 		catch (System.Exception e)
@@ -73,108 +73,108 @@ public class InfoBulletWrap
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_name(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			string str = infoBullet.name;
-			LuaInterface.LuaDLL.lua_pushstring(L, str);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			string ret = obj.name;
+			LuaInterface.LuaDLL.lua_pushstring(L, ret);
 			return 1;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index name on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index name on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_modelRef(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoModelRef infoModelRef = infoBullet.modelRef;
-			LuaInterface.ToLua.PushObject(L, infoModelRef);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoModelRef ret = obj.modelRef;
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index modelRef on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index modelRef on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_modelStyleRef(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoModelStyleRef infoModelStyleRef = infoBullet.modelStyleRef;
-			LuaInterface.ToLua.PushObject(L, infoModelStyleRef);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoModelStyleRef ret = obj.modelStyleRef;
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index modelStyleRef on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index modelStyleRef on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_infoController(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoController infoController = infoBullet.infoController;
-			LuaInterface.ToLua.PushObject(L, infoController);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoController ret = obj.infoController;
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index infoController on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index infoController on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_infoEffectList(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoEffectList infoEffectList = infoBullet.infoEffectList;
-			LuaInterface.ToLua.PushObject(L, infoEffectList);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoEffectList ret = obj.infoEffectList;
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index infoEffectList on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index infoEffectList on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_param(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			Param param = infoBullet.param;
-			LuaInterface.ToLua.PushObject(L, param);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			Param ret = obj.param;
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index param on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index param on a nil value");
 		}
 	}
 
@@ -195,108 +195,108 @@ public class InfoBulletWrap
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_name(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			string text = LuaInterface.ToLua.CheckString(L, 2);
-			infoBullet.name = text;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			string arg0 = LuaInterface.ToLua.CheckString(L, 2);
+			obj.name = arg0;
 			return 0;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index name on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index name on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_modelRef(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoModelRef infoModelRef = (InfoModelRef)LuaInterface.ToLua.CheckObject<InfoModelRef>(L, 2);
-			infoBullet.modelRef = infoModelRef;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoModelRef arg0 = (InfoModelRef)LuaInterface.ToLua.CheckObject<InfoModelRef>(L, 2);
+			obj.modelRef = arg0;
 			return 0;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index modelRef on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index modelRef on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_modelStyleRef(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoModelStyleRef infoModelStyleRef = (InfoModelStyleRef)LuaInterface.ToLua.CheckObject<InfoModelStyleRef>(L, 2);
-			infoBullet.modelStyleRef = infoModelStyleRef;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoModelStyleRef arg0 = (InfoModelStyleRef)LuaInterface.ToLua.CheckObject<InfoModelStyleRef>(L, 2);
+			obj.modelStyleRef = arg0;
 			return 0;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index modelStyleRef on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index modelStyleRef on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_infoController(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoController infoController = (InfoController)LuaInterface.ToLua.CheckObject<InfoController>(L, 2);
-			infoBullet.infoController = infoController;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoController arg0 = (InfoController)LuaInterface.ToLua.CheckObject<InfoController>(L, 2);
+			obj.infoController = arg0;
 			return 0;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index infoController on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index infoController on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_infoEffectList(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			InfoEffectList infoEffectList = (InfoEffectList)LuaInterface.ToLua.CheckObject<InfoEffectList>(L, 2);
-			infoBullet.infoEffectList = infoEffectList;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			InfoEffectList arg0 = (InfoEffectList)LuaInterface.ToLua.CheckObject<InfoEffectList>(L, 2);
+			obj.infoEffectList = arg0;
 			return 0;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index infoEffectList on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index infoEffectList on a nil value");
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_param(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 		try
 		{
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			InfoBullet infoBullet = (InfoBullet)obj;
-			Param param = (Param)LuaInterface.ToLua.CheckObject<Param>(L, 2);
-			infoBullet.param = param;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			InfoBullet obj = (InfoBullet)o;
+			Param arg0 = (Param)LuaInterface.ToLua.CheckObject<Param>(L, 2);
+			obj.param = arg0;
 			return 0;
 		}
 		catch (System.Exception e)
 		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index param on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index param on a nil value");
 		}
 	}
 
@@ -305,8 +305,8 @@ public class InfoBulletWrap
 	{
 		try
 		{
-			System.Collections.Generic.List<string> list = (System.Collections.Generic.List<string>)LuaInterface.ToLua.CheckObject(L, 2, typeof(System.Collections.Generic.List<string>));
-			InfoBullet.types = list;
+			System.Collections.Generic.List<string> arg0 = (System.Collections.Generic.List<string>)LuaInterface.ToLua.CheckObject(L, 2, typeof(System.Collections.Generic.List<string>));
+			InfoBullet.types = arg0;
 			return 0;
 		}
 		catch (System.Exception e)

@@ -141,11 +141,11 @@ public class MainFrameWrap {
 			// Rejects the call unless exactly two values are on the stack, the frame and the
 			// cooldown. The exception this throws is caught below and raised as a Lua error.
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
 			// luaL_checknumber returns a double, so a cooldown such as 0.1 is narrowed to the
 			// nearest float before it reaches the frame. A non-number argument is rejected here.
-			float cd = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
-			frame.SetRotateCDCall(cd);
+			float arg0 = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
+			obj.SetRotateCDCall(arg0);
 			return 0;
 		} catch (System.Exception e) {
 			// Converts the caught exception and returns its result, so the failure reaches the
@@ -158,8 +158,8 @@ public class MainFrameWrap {
 		try {
 			// Only the frame itself is passed. Nothing else is read from the stack or pushed back.
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
-			frame.MC_CalAttributeAtPart();
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			obj.MC_CalAttributeAtPart();
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -169,11 +169,11 @@ public class MainFrameWrap {
 	private static int MC_CalAttributeAtUnit(System.IntPtr L) {
 		try {
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
 			// The second argument must be an XmlDocument object that has already been pushed into
 			// Lua. CheckObject rejects values of any other type, such as a plain string or table.
-			System.Xml.XmlDocument doc = (System.Xml.XmlDocument)LuaInterface.ToLua.CheckObject<System.Xml.XmlDocument>(L, 2);
-			frame.MC_CalAttributeAtUnit(doc);
+			System.Xml.XmlDocument arg0 = (System.Xml.XmlDocument)LuaInterface.ToLua.CheckObject<System.Xml.XmlDocument>(L, 2);
+			obj.MC_CalAttributeAtUnit(arg0);
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -183,11 +183,11 @@ public class MainFrameWrap {
 	private static int MC_WriteInfoText(System.IntPtr L) {
 		try {
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
 			// Follows the same pattern as above. The collector is checked as a PartInfoCollector
 			// before it is handed to the frame.
-			PartInfoCollector collector = (PartInfoCollector)LuaInterface.ToLua.CheckObject<PartInfoCollector>(L, 2);
-			frame.MC_WriteInfoText(collector);
+			PartInfoCollector arg0 = (PartInfoCollector)LuaInterface.ToLua.CheckObject<PartInfoCollector>(L, 2);
+			obj.MC_WriteInfoText(arg0);
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -199,10 +199,10 @@ public class MainFrameWrap {
 			// Expects three stack values: the frame, then two Vector3 values. The vectors are
 			// passed to EndTeleport in the order they appear in the script call.
 			LuaInterface.ToLua.CheckArgsCount(L, 3);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
-			UnityEngine.Vector3 first = LuaInterface.ToLua.ToVector3(L, 2);
-			UnityEngine.Vector3 second = LuaInterface.ToLua.ToVector3(L, 3);
-			frame.EndTeleport(first, second);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			UnityEngine.Vector3 arg0 = LuaInterface.ToLua.ToVector3(L, 2);
+			UnityEngine.Vector3 arg1 = LuaInterface.ToLua.ToVector3(L, 3);
+			obj.EndTeleport(arg0, arg1);
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -212,12 +212,12 @@ public class MainFrameWrap {
 	private static int Reset(System.IntPtr L) {
 		try {
 			LuaInterface.ToLua.CheckArgsCount(L, 3);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
-			UnityEngine.Vector3 position = LuaInterface.ToLua.ToVector3(L, 2);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			UnityEngine.Vector3 arg0 = LuaInterface.ToLua.ToVector3(L, 2);
 			// Slot 2 is the position, and slot 3 is a number narrowed from double to float. They
 			// match Reset's two parameters in order.
-			float value = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 3);
-			frame.Reset(position,value);
+			float arg1 = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 3);
+			obj.Reset(arg0,arg1);
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -229,8 +229,8 @@ public class MainFrameWrap {
 			// StartTeleport takes only the frame, so a script call with any extra argument fails
 			// the count check.
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
-			frame.StartTeleport();
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			obj.StartTeleport();
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -240,9 +240,9 @@ public class MainFrameWrap {
 	private static int IsBlockEnable(System.IntPtr L) {
 		try {
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
-			bool result = frame.IsBlockEnable();
-			LuaInterface.LuaDLL.lua_pushboolean(L, result);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			bool o = obj.IsBlockEnable();
+			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			// Returns 1 because exactly one boolean was pushed. Lua takes that many values from
 			// the top of the stack as the call's results.
 			return 1;
@@ -254,11 +254,11 @@ public class MainFrameWrap {
 	private static int BlockEnable(System.IntPtr L) {
 		try {
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
 			// luaL_checkboolean requires a boolean in slot 2, so scripts pass true or false here
 			// rather than nil or a number.
-			bool enable = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
-			frame.BlockEnable(enable);
+			bool arg0 = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
+			obj.BlockEnable(arg0);
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -268,11 +268,11 @@ public class MainFrameWrap {
 	private static int TurnEnable(System.IntPtr L) {
 		try {
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			MainFrame frame = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
+			MainFrame obj = (MainFrame)LuaInterface.ToLua.CheckObject<MainFrame>(L, 1);
 			// Uses the same argument shape as BlockEnable; only the frame method that is called
 			// differs.
-			bool enable = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
-			frame.TurnEnable(enable);
+			bool arg0 = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
+			obj.TurnEnable(arg0);
 			return 0;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -285,12 +285,12 @@ public class MainFrameWrap {
 			// ToObject does no type check, so both operands are cast here. A value that is not a
 			// UnityEngine.Object throws InvalidCastException, which is reported as a Lua error,
 			// while nil becomes null.
-			UnityEngine.Object left = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
-			UnityEngine.Object right = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
 			// Uses UnityEngine.Object's overloaded ==. Under it, an object that has been destroyed
 			// compares equal to null, and two references to the same object compare true.
-			bool result = left == right;
-			LuaInterface.LuaDLL.lua_pushboolean(L, result);
+			bool o = arg0 == arg1;
+			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		} catch (System.Exception e) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, e);
@@ -300,120 +300,120 @@ public class MainFrameWrap {
 	private static int get_unitTargetFinder(System.IntPtr L) {
 		// Declared outside the try so the catch can pass the object it read to toluaL_exception,
 		// along with the nil-index message.
-		object obj = null;
+		object o = null;
 		try {
 			// Slot 1 holds the frame when a script reads frame.unitTargetFinder. If it is nil, the
 			// cast yields null, and the field read below throws NullReferenceException, which the
 			// catch reports with the message given there.
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
-			TargetFinder_Unit2Enemy value = frame.unitTargetFinder;
-			LuaInterface.ToLua.PushObject(L, value);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
+			TargetFinder_Unit2Enemy ret = obj.unitTargetFinder;
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index unitTargetFinder on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index unitTargetFinder on a nil value");
 		}
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_inMoving(System.IntPtr L) {
-		object obj = null;
+		object o = null;
 		try {
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
-			bool value = frame.inMoving;
-			LuaInterface.LuaDLL.lua_pushboolean(L, value);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
+			bool ret = obj.inMoving;
+			LuaInterface.LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index inMoving on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index inMoving on a nil value");
 		}
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_isBlocked(System.IntPtr L) {
-		object obj = null;
+		object o = null;
 		try {
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
-			bool value = frame.isBlocked;
-			LuaInterface.LuaDLL.lua_pushboolean(L, value);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
+			bool ret = obj.isBlocked;
+			LuaInterface.LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index isBlocked on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index isBlocked on a nil value");
 		}
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_velocity(System.IntPtr L) {
-		object obj = null;
+		object o = null;
 		try {
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
 			// The vector goes through the Vector3 overload of ToLua.Push. The object references
 			// below go through PushObject instead.
-			UnityEngine.Vector3 value = frame.velocity;
-			LuaInterface.ToLua.Push(L, value);
+			UnityEngine.Vector3 ret = obj.velocity;
+			LuaInterface.ToLua.Push(L, ret);
 			return 1;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index velocity on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index velocity on a nil value");
 		}
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_speed(System.IntPtr L) {
-		object obj = null;
+		object o = null;
 		try {
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
-			float value = frame.speed;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
+			float ret = obj.speed;
 			// The float speed is widened to a double Lua number. That widening is exact, so no
 			// precision is lost on the way out.
-			LuaInterface.LuaDLL.lua_pushnumber(L, value);
+			LuaInterface.LuaDLL.lua_pushnumber(L, ret);
 			return 1;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index speed on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index speed on a nil value");
 		}
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_flameCtrl(System.IntPtr L) {
-		object obj = null;
+		object o = null;
 		try {
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
-			FlameCtrl value = frame.flameCtrl;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
+			FlameCtrl ret = obj.flameCtrl;
 			// PushObject wraps the reference as userdata for the script, and a null flameCtrl
 			// reaches the script as nil.
-			LuaInterface.ToLua.PushObject(L, value);
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index flameCtrl on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index flameCtrl on a nil value");
 		}
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_engine(System.IntPtr L) {
-		object obj = null;
+		object o = null;
 		try {
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
-			Engine value = frame.engine;
-			LuaInterface.ToLua.PushObject(L, value);
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
+			Engine ret = obj.engine;
+			LuaInterface.ToLua.PushObject(L, ret);
 			return 1;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index engine on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index engine on a nil value");
 		}
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int set_unitTargetFinder(System.IntPtr L) {
-		object obj = null;
+		object o = null;
 		try {
-			obj = LuaInterface.ToLua.ToObject(L, 1);
-			MainFrame frame = (MainFrame)obj;
+			o = LuaInterface.ToLua.ToObject(L, 1);
+			MainFrame obj = (MainFrame)o;
 			// Slot 2 holds the value assigned in frame.unitTargetFinder = x. CheckObject rejects
 			// anything that is not a TargetFinder_Unit2Enemy before the field is touched, so a
 			// wrong type leaves the current finder in place.
-			TargetFinder_Unit2Enemy value = (TargetFinder_Unit2Enemy)LuaInterface.ToLua.CheckObject<TargetFinder_Unit2Enemy>(L, 2);
+			TargetFinder_Unit2Enemy arg0 = (TargetFinder_Unit2Enemy)LuaInterface.ToLua.CheckObject<TargetFinder_Unit2Enemy>(L, 2);
 			// Assigns the field directly on the frame. Nothing is pushed back, so the method
 			// returns 0.
-			frame.unitTargetFinder = value;
+			obj.unitTargetFinder = arg0;
 			return 0;
 		} catch (System.Exception e) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, e, obj, "attempt to index unitTargetFinder on a nil value");
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, o, "attempt to index unitTargetFinder on a nil value");
 		}
 	}
 }
