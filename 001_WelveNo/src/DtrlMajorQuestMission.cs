@@ -19,22 +19,22 @@ public class DtrlMajorQuestMission : DtrlQuest
 
     public override bool Refresh()
     {
-        int num2;
+        int progressGain;
         string str;
         if (data.claimed)
         {
-            int num = data.info.missionId;
+            int missionId = data.info.missionId;
             int diffcult = data.info.diffcult;
-            if (VSWorldData.missionPass.GetNextMission(ref num))
+            if (VSWorldData.missionPass.GetNextMission(ref missionId))
             {
-                InfoQuest info = InfoMajorQuestList.GetMission(diffcult, num);
+                InfoQuest info = InfoMajorQuestList.GetMission(diffcult, missionId);
                 if (info != null)
                 {
                     data.claimed = false;
                     data.progress = 0;
                     data.info = info;
-                    num2 = data.info.MissionPassCheck();
-                    data.progress += num2;
+                    progressGain = data.info.MissionPassCheck();
+                    data.progress += progressGain;
                     if (data.progress > data.info.count)
                     {
                         data.progress = data.info.count;
@@ -53,13 +53,13 @@ public class DtrlMajorQuestMission : DtrlQuest
                 return false;
             }
 
-            num2 = data.info.MissionPassCheck();
-            data.progress += num2;
+            progressGain = data.info.MissionPassCheck();
+            data.progress += progressGain;
             if (data.progress > data.info.count)
             {
                 data.progress = data.info.count;
             }
-            if (num2 > 0)
+            if (progressGain > 0)
             {
                 str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
                 DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
@@ -76,14 +76,14 @@ public class DtrlMajorQuestMission : DtrlQuest
             return false;
         }
 
-        int num = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
-        data.progress += num;
+        int progressGain = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
+        data.progress += progressGain;
         if (data.progress > data.info.count)
         {
             data.progress = data.info.count;
         }
 
-        if (num > 0)
+        if (progressGain > 0)
         {
             string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
             DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
@@ -103,7 +103,7 @@ public class DtrlMajorQuestMission : DtrlQuest
         data.TP_Check();
         data.info.TP_Check(false);
         rewardsGet = new List<IReward>();
-        float num = ConfigCLevel.Get_MissionCLevel(data.info.missionId, data.info.diffcult);
+        float missionCLevel = ConfigCLevel.Get_MissionCLevel(data.info.missionId, data.info.diffcult);
         int i;
         for (i = 0; i < data.info.rewards.Count; i++)
         {
@@ -112,11 +112,11 @@ public class DtrlMajorQuestMission : DtrlQuest
 
         CheckBaseLevelUp();
 
-        int num2 = data.info.missionId;
-        int num3 = data.info.diffcult;
-        if (VSWorldData.missionPass.GetNextMission(ref num2))
+        int missionId = data.info.missionId;
+        int diffcult = data.info.diffcult;
+        if (VSWorldData.missionPass.GetNextMission(ref missionId))
         {
-            InfoQuest info = InfoMajorQuestList.GetMission(num3, num2);
+            InfoQuest info = InfoMajorQuestList.GetMission(diffcult, missionId);
             if (info != null)
             {
                 data.claimed = false;
@@ -135,8 +135,8 @@ public class DtrlMajorQuestMission : DtrlQuest
 
         if (!data.claimed)
         {
-            int num5 = data.info.MissionPassCheck();
-            data.progress += num5;
+            int progressGain = data.info.MissionPassCheck();
+            data.progress += progressGain;
             if (data.progress > data.info.count)
             {
                 data.progress = data.info.count;

@@ -25,16 +25,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
-        if (num > 0)
+        int progressGain = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
         return false;
@@ -47,16 +47,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.ShopPurchaseCheck(name, count);
-        if (num > 0)
+        int progressGain = data.info.ShopPurchaseCheck(name, count);
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
         return false;
@@ -69,16 +69,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.AccountUseCheck(name, count);
-        if (num > 0)
+        int progressGain = data.info.AccountUseCheck(name, count);
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
         return false;
@@ -91,16 +91,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.FuelUseCheck(count);
-        if (num > 0)
+        int progressGain = data.info.FuelUseCheck(count);
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
         return false;
@@ -113,16 +113,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.PlayerItemUseCheck(name, count);
-        if (num > 0)
+        int progressGain = data.info.PlayerItemUseCheck(name, count);
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
         return false;
@@ -135,16 +135,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.PlayerItemGetCheck(name, count);
-        if (num > 0)
+        int progressGain = data.info.PlayerItemGetCheck(name, count);
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
         return false;
@@ -157,16 +157,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.DriverCreateCheck(name, count);
-        if (num > 0)
+        int progressGain = data.info.DriverCreateCheck(name, count);
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
         return false;
@@ -179,16 +179,16 @@ public class DtrlRandomQuest : DtrlQuest
             return false;
         }
 
-        int num = data.info.MissionPassCheck();
-        if (num > 0)
+        int progressGain = data.info.MissionPassCheck();
+        if (progressGain > 0)
         {
-            int val = num + data.progress;
-            if (val > data.info.count)
+            int progress = progressGain + data.progress;
+            if (progress > data.info.count)
             {
-                val = data.info.count;
+                progress = data.info.count;
             }
 
-            DataAPI.RandomQuest_Progress(data, val);
+            DataAPI.RandomQuest_Progress(data, progress);
             return true;
         }
 
