@@ -58,8 +58,8 @@ public class LightBlinkEffect : Effect
 			m_TimerDir = 0f - m_TimerDir;
 		}
 		m_Timer = Mathf.Clamp(m_Timer, 0f, duration);
-		float num = Mathf.Lerp(0.8f, 0.9f, m_Timer / duration);
-		base.transform.localScale = Vector3.one * num;
+		float scale = Mathf.Lerp(0.8f, 0.9f, m_Timer / duration);
+		base.transform.localScale = Vector3.one * scale;
 		Color color = this.color;
 		color.a = Mathf.Lerp(0.2f, 1.2f, m_Timer / duration);
 		m_Renderer.color = color;

@@ -63,11 +63,11 @@ public class LightEffect : Effect
 			m_TimerDir = 0f - m_TimerDir;
 		}
 		m_Timer = Mathf.Clamp(m_Timer, 0f, duration);
-		float num = Mathf.Lerp(1f, 1.2f, m_Timer / duration);
-		base.transform.localScale = new Vector3(orginScale * num, orginScale * num, 1f);
-		float num2 = Mathf.Lerp(0.3f, 1f, m_Timer / duration);
-		glow.color = CibaColor.Alpha(glow.color, num2 * 0.25f);
-		core.color = CibaColor.Alpha(core.color, num2 * 0.75f);
+		float scale = Mathf.Lerp(1f, 1.2f, m_Timer / duration);
+		base.transform.localScale = new Vector3(orginScale * scale, orginScale * scale, 1f);
+		float alpha = Mathf.Lerp(0.3f, 1f, m_Timer / duration);
+		glow.color = CibaColor.Alpha(glow.color, alpha * 0.25f);
+		core.color = CibaColor.Alpha(core.color, alpha * 0.75f);
 	}
 
 	public override void Play()

@@ -77,15 +77,15 @@ public class LightShineEffect : Effect
 			m_TimerDir = 0f - m_TimerDir;
 		}
 		m_Timer = Mathf.Clamp(m_Timer, 0f, duration);
-		float num = m_Timer / duration;
+		float progress = m_Timer / duration;
 		if (scaleTrans)
 		{
-			float num2 = Mathf.Lerp(minScale, maxScale, num);
-			base.transform.localScale = new Vector3(orginScale * num2, orginScale * num2, 1f);
+			float scale = Mathf.Lerp(minScale, maxScale, progress);
+			base.transform.localScale = new Vector3(orginScale * scale, orginScale * scale, 1f);
 		}
-		core.color = CibaColor.Alpha(core.color, Mathf.Lerp(minCoreAlpha, maxCoreAlpha, num));
-		glow.color = CibaColor.Alpha(glow.color, Mathf.Lerp(minGlowAlpha, maxGlowAlpha, num));
-		shine.color = CibaColor.Alpha(shine.color, Mathf.Lerp(minShineAlpha, maxShineAlpha, num));
+		core.color = CibaColor.Alpha(core.color, Mathf.Lerp(minCoreAlpha, maxCoreAlpha, progress));
+		glow.color = CibaColor.Alpha(glow.color, Mathf.Lerp(minGlowAlpha, maxGlowAlpha, progress));
+		shine.color = CibaColor.Alpha(shine.color, Mathf.Lerp(minShineAlpha, maxShineAlpha, progress));
 	}
 
 	public override void Play()
