@@ -31,21 +31,21 @@ public class JsonParseTest : MonoBehaviour
 			level = (int)data["l"].n;
 			star = (int)data["s"].n;
 			blueprint = (int)data["b"].n;
-			JSONObject jSONObject = data["i"];
-			for (int i = 0; i < jSONObject.Count; i++)
+			JSONObject installJson = data["i"];
+			for (int i = 0; i < installJson.Count; i++)
 			{
-				int num = (int)jSONObject[i].n;
-				driverInstall.Add(num);
+				int install = (int)installJson[i].n;
+				driverInstall.Add(install);
 			}
-			JSONObject jSONObject2 = data["sl"];
-			for (int j = 0; j < jSONObject2.Count; j++)
+			JSONObject slotLevelJson = data["sl"];
+			for (int j = 0; j < slotLevelJson.Count; j++)
 			{
-				int item = (int)jSONObject2[j].n;
-				slotLevel.Add(item);
+				int slotLevelValue = (int)slotLevelJson[j].n;
+				slotLevel.Add(slotLevelValue);
 			}
 			_driverList.Add(null);
-			JSONObject jSONObject3 = data["d"];
-			for (int k = 0; k < jSONObject3.Count; k++)
+			JSONObject driverJson = data["d"];
+			for (int k = 0; k < driverJson.Count; k++)
 			{
 			}
 		}
@@ -68,8 +68,8 @@ public class JsonParseTest : MonoBehaviour
 
 	private IEnumerator StartTest()
 	{
-		string text = File.ReadAllText("D:\\json.txt");
-		JSONObject dataRsp = new JSONObject(text, -2, false, false);
+		string jsonText = File.ReadAllText("D:\\json.txt");
+		JSONObject dataRsp = new JSONObject(jsonText, -2, false, false);
 		for (int number = 0; number < 10000; number++)
 		{
 			FillDataFromRsp(dataRsp, number);
