@@ -17,31 +17,31 @@ public class RewardGridListPanel : MonoBehaviour
 		}
 		rewards.ForEach(delegate(IReward r)
 		{
-			GameObject gameObject = Object.Instantiate(prefabGrid);
-			gameObject.transform.SetParent(base.transform);
-			gameObject.transform.localScale = Vector3.one;
-			RewardGridPanel component = gameObject.GetComponent<RewardGridPanel>();
-			component.Show(r);
-			grids.Add(component);
+			GameObject gridObject = Object.Instantiate(prefabGrid);
+			gridObject.transform.SetParent(base.transform);
+			gridObject.transform.localScale = Vector3.one;
+			RewardGridPanel grid = gridObject.GetComponent<RewardGridPanel>();
+			grid.Show(r);
+			grids.Add(grid);
 		});
 	}
 
 	public void Add(IReward r)
 	{
-		GameObject gameObject = Object.Instantiate(prefabGrid);
-		gameObject.transform.SetParent(base.transform);
-		gameObject.transform.localScale = Vector3.one;
-		RewardGridPanel component = gameObject.GetComponent<RewardGridPanel>();
-		component.Show(r);
-		grids.Add(component);
+		GameObject gridObject = Object.Instantiate(prefabGrid);
+		gridObject.transform.SetParent(base.transform);
+		gridObject.transform.localScale = Vector3.one;
+		RewardGridPanel grid = gridObject.GetComponent<RewardGridPanel>();
+		grid.Show(r);
+		grids.Add(grid);
 	}
 
 	public void Clear()
 	{
 		grids.Clear();
-		for (int num = base.transform.childCount - 1; num >= 0; num--)
+		for (int i = base.transform.childCount - 1; i >= 0; i--)
 		{
-			Object.Destroy(base.transform.GetChild(num).gameObject);
+			Object.Destroy(base.transform.GetChild(i).gameObject);
 		}
 	}
 }

@@ -8,28 +8,28 @@ public class RewardGridListPanel_State : RewardGridListPanel
 	public void Show(List<IReward> rewards, bool state)
 	{
 		grids.Clear();
-		for (int num = base.transform.childCount - 1; num >= 0; num--)
+		for (int i = base.transform.childCount - 1; i >= 0; i--)
 		{
-			Object.Destroy(base.transform.GetChild(num).gameObject);
+			Object.Destroy(base.transform.GetChild(i).gameObject);
 		}
 		rewards.ForEach(delegate(IReward r)
 		{
-			GameObject obj = Object.Instantiate(state ? prefabGrid : prefabGridStateOff);
-			obj.transform.SetParent(base.transform);
-			obj.transform.localScale = Vector3.one;
-			RewardGridPanel component = obj.GetComponent<RewardGridPanel>();
-			component.Show(r);
-			grids.Add(component);
+			GameObject gridObject = Object.Instantiate(state ? prefabGrid : prefabGridStateOff);
+			gridObject.transform.SetParent(base.transform);
+			gridObject.transform.localScale = Vector3.one;
+			RewardGridPanel grid = gridObject.GetComponent<RewardGridPanel>();
+			grid.Show(r);
+			grids.Add(grid);
 		});
 	}
 
 	public void Add(IReward r, bool state)
 	{
-		GameObject obj = Object.Instantiate(state ? prefabGrid : prefabGridStateOff);
-		obj.transform.SetParent(base.transform);
-		obj.transform.localScale = Vector3.one;
-		RewardGridPanel component = obj.GetComponent<RewardGridPanel>();
-		component.Show(r);
-		grids.Add(component);
+		GameObject gridObject = Object.Instantiate(state ? prefabGrid : prefabGridStateOff);
+		gridObject.transform.SetParent(base.transform);
+		gridObject.transform.localScale = Vector3.one;
+		RewardGridPanel grid = gridObject.GetComponent<RewardGridPanel>();
+		grid.Show(r);
+		grids.Add(grid);
 	}
 }

@@ -44,7 +44,7 @@ public class RewardGridPanel : MonoBehaviour
 
 	public virtual void Refresh()
 	{
-		Color[] array = (reward.clazz != RewardClazz.Part) ? Common.rewardColors : Common.qualityColors;
+		Color[] colors = (reward.clazz != RewardClazz.Part) ? Common.rewardColors : Common.qualityColors;
 		if (imageIcon != null)
 		{
 			imageIcon.sprite = reward.image;
@@ -56,7 +56,7 @@ public class RewardGridPanel : MonoBehaviour
 		if (imageGlow != null)
 		{
 			imageGlow.sprite = reward.glow;
-			imageGlow.color = array[reward.quality];
+			imageGlow.color = colors[reward.quality];
 		}
 		if (imageGridBottom != null)
 		{
@@ -68,7 +68,7 @@ public class RewardGridPanel : MonoBehaviour
 		}
 		if (imageQuality != null)
 		{
-			imageQuality.color = array[reward.quality];
+			imageQuality.color = colors[reward.quality];
 		}
 		if (textAmount != null)
 		{
@@ -79,7 +79,7 @@ public class RewardGridPanel : MonoBehaviour
 			textDescShort.text = ((!reward.showDouble) ? reward.shortDesc : reward.shortDescForDouble);
 			if (useQualityColorToText)
 			{
-				textDescShort.color = array[reward.quality];
+				textDescShort.color = colors[reward.quality];
 			}
 		}
 		if (textDesc != null)
@@ -87,7 +87,7 @@ public class RewardGridPanel : MonoBehaviour
 			textDesc.text = reward.desc;
 			if (useQualityColorToText)
 			{
-				textDesc.color = array[reward.quality];
+				textDesc.color = colors[reward.quality];
 			}
 		}
 		if (textName != null)
@@ -95,7 +95,7 @@ public class RewardGridPanel : MonoBehaviour
 			textName.text = reward.nameText;
 			if (useQualityColorToText)
 			{
-				textName.color = array[reward.quality];
+				textName.color = colors[reward.quality];
 			}
 		}
 		if (textDescUser != null)
@@ -103,7 +103,7 @@ public class RewardGridPanel : MonoBehaviour
 			textDescUser.text = reward.descUser;
 			if (useQualityColorToText)
 			{
-				textDescUser.color = array[reward.quality];
+				textDescUser.color = colors[reward.quality];
 			}
 		}
 		if (textUserOther != null)
@@ -111,7 +111,7 @@ public class RewardGridPanel : MonoBehaviour
 			textUserOther.text = reward.userOtherInfo;
 			if (useQualityColorToText)
 			{
-				textUserOther.color = array[reward.quality];
+				textUserOther.color = colors[reward.quality];
 			}
 		}
 	}

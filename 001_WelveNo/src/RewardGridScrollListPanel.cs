@@ -17,18 +17,18 @@ public class RewardGridScrollListPanel : MonoBehaviour
 	public void Show(List<IReward> rewards)
 	{
 		grids.Clear();
-		for (int num = gridsNode.childCount - 1; num >= 0; num--)
+		for (int i = gridsNode.childCount - 1; i >= 0; i--)
 		{
-			Object.Destroy(gridsNode.GetChild(num).gameObject);
+			Object.Destroy(gridsNode.GetChild(i).gameObject);
 		}
 		rewards.ForEach(delegate(IReward r)
 		{
-			GameObject gameObject = Object.Instantiate(prefabGrid);
-			gameObject.transform.SetParent(gridsNode);
-			gameObject.transform.localScale = Vector3.one;
-			RewardGridPanel component = gameObject.GetComponent<RewardGridPanel>();
-			component.Show(r);
-			grids.Add(component);
+			GameObject gridObject = Object.Instantiate(prefabGrid);
+			gridObject.transform.SetParent(gridsNode);
+			gridObject.transform.localScale = Vector3.one;
+			RewardGridPanel grid = gridObject.GetComponent<RewardGridPanel>();
+			grid.Show(r);
+			grids.Add(grid);
 		});
 	}
 
@@ -57,20 +57,20 @@ public class RewardGridScrollListPanel : MonoBehaviour
 
 	public void Add(IReward r)
 	{
-		GameObject gameObject = Object.Instantiate(prefabGrid);
-		gameObject.transform.SetParent(gridsNode);
-		gameObject.transform.localScale = Vector3.one;
-		RewardGridPanel component = gameObject.GetComponent<RewardGridPanel>();
-		component.Show(r);
-		grids.Add(component);
+		GameObject gridObject = Object.Instantiate(prefabGrid);
+		gridObject.transform.SetParent(gridsNode);
+		gridObject.transform.localScale = Vector3.one;
+		RewardGridPanel grid = gridObject.GetComponent<RewardGridPanel>();
+		grid.Show(r);
+		grids.Add(grid);
 	}
 
 	public void Clear()
 	{
 		grids.Clear();
-		for (int num = gridsNode.childCount - 1; num >= 0; num--)
+		for (int i = gridsNode.childCount - 1; i >= 0; i--)
 		{
-			Object.Destroy(gridsNode.GetChild(num).gameObject);
+			Object.Destroy(gridsNode.GetChild(i).gameObject);
 		}
 	}
 }
