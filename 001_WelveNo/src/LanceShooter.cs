@@ -18,13 +18,13 @@ public class LanceShooter : WeaponDPC
 		{
 			for (int i = 0; i < _firePoints.Count; i++)
 			{
-				GameObject obj = BulletManager.CreateUnmanaged(bulletType, _myUnit);
-				AppointLance component = obj.GetComponent<AppointLance>();
-				component.transform.SetParent(_firePoints[i].transform);
-				component.transform.localPosition = new Vector3(0f, 0f, -1f);
-				component.transform.localEulerAngles = Vector3.zero;
-				component.Init(_myUnit, this, _attackInfo);
-				m_MyLance.Add(component);
+				GameObject lanceObject = BulletManager.CreateUnmanaged(bulletType, _myUnit);
+				AppointLance lance = lanceObject.GetComponent<AppointLance>();
+				lance.transform.SetParent(_firePoints[i].transform);
+				lance.transform.localPosition = new Vector3(0f, 0f, -1f);
+				lance.transform.localEulerAngles = Vector3.zero;
+				lance.Init(_myUnit, this, _attackInfo);
+				m_MyLance.Add(lance);
 			}
 		}
 		base.Start();

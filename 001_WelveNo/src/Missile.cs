@@ -716,17 +716,17 @@ public class MissilePositionAOE : Missile
         }
         else
         {
-            Vector2 vector = this.attackInfo.positionDest - (Vector2)transform.position;
-            if (vector.sqrMagnitude < 1f)
+            Vector2 toDest = this.attackInfo.positionDest - (Vector2)transform.position;
+            if (toDest.sqrMagnitude < 1f)
             {
                 this.SelfDestory();
             }
             else
             {
-                float num = speed * Time.deltaTime;
-                this.leftDistance -= num;
-                transform.up = (this.direction = vector);
-                transform.position = CibaMath.Z(Vector2.MoveTowards(transform.position, this.attackInfo.positionDest, num), transform.position.z);
+                float moveDistance = speed * Time.deltaTime;
+                this.leftDistance -= moveDistance;
+                transform.up = (this.direction = toDest);
+                transform.position = CibaMath.Z(Vector2.MoveTowards(transform.position, this.attackInfo.positionDest, moveDistance), transform.position.z);
             }
         }
     }

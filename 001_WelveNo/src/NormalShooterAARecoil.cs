@@ -38,23 +38,23 @@ public class NormalShooterAARecoil : WeaponNormalAA
 		{
 			return true;
 		}
-		bool flag = true;
+		bool recoil = true;
 		if (Time.time - lastFireTime > 4f / fireRateBuffed)
 		{
-			flag = false;
+			recoil = false;
 		}
 		lastFireTime = Time.time;
-		Vector3 vector = _attackInfoBuffed.targetLocked.position - _firePoints[_curFireIdx].transform.position;
-		vector.z = 0f;
-		if (flag)
+		Vector3 dir = _attackInfoBuffed.targetLocked.position - _firePoints[_curFireIdx].transform.position;
+		dir.z = 0f;
+		if (recoil)
 		{
 			float zCoord = Random.Range(-5, 5);
 			Quaternion rotation = Quaternion.AngleAxis(zCoord, Vector3.back);
-			vector = rotation * vector;
-			vector.Normalize();
+			dir = rotation * dir;
+			dir.Normalize();
 		}
 		VSAudioPlayer.Play(VSAudio.FireNormal);
-		BulletManager.CreateBullet(bulletType, vector, _firePoints[_curFireIdx].position, _myUnit, attackInfoBuffed);
+		BulletManager.CreateBullet(bulletType, dir, _firePoints[_curFireIdx].position, _myUnit, attackInfoBuffed);
 		if (firePointEffects[_curFireIdx] != null)
 		{
 			firePointEffects[_curFireIdx].Play();

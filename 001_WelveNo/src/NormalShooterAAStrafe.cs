@@ -41,18 +41,18 @@ public class NormalShooterAAStrafe : WeaponNormalAA
 		}
 		for (int i = 0; i < _firePoints.Count; i++)
 		{
-			Vector3 vector = _attackInfoBuffed.targetLocked.position - _firePoints[i].transform.position;
-			vector.z = 0f;
+			Vector3 dir = _attackInfoBuffed.targetLocked.position - _firePoints[i].transform.position;
+			dir.z = 0f;
 			VSAudioPlayer.Play(VSAudio.FireNormal);
 			float zCoord = (float)(-shootPointCount / 2 + _curFireIdx) * shootPointSpace;
 			Quaternion rotation = Quaternion.AngleAxis(zCoord, Vector3.back);
-			vector = rotation * vector;
-			vector.Normalize();
+			dir = rotation * dir;
+			dir.Normalize();
 			if (firePointEffects[i] != null)
 			{
 				firePointEffects[i].Play();
 			}
-			BulletManager.CreateBullet(bulletType, vector, _firePoints[i].position, _myUnit, attackInfoBuffed);
+			BulletManager.CreateBullet(bulletType, dir, _firePoints[i].position, _myUnit, attackInfoBuffed);
 		}
 		_curFireIdx += _curDir;
 		if (_curFireIdx <= 0 || _curFireIdx >= shootPointCount - 1)

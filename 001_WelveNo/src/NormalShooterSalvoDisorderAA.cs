@@ -38,11 +38,11 @@ public class NormalShooterSalvoDisorderAA : WeaponNormalAA
 		}
 		else if (_firePoints.Count > 1)
 		{
-			int[] array = CibaRandom.CreateDisorderNumberArray(_firePoints.Count);
+			int[] fireOrder = CibaRandom.CreateDisorderNumberArray(_firePoints.Count);
 			float time = shootDuration / (float)(_firePoints.Count - 1);
 			for (int i = 0; i < _firePoints.Count; i++)
 			{
-				StartCoroutine(_FireSalvoOne((float)i * time, array[i]));
+				StartCoroutine(_FireSalvoOne((float)i * time, fireOrder[i]));
 			}
 		}
 		return true;
