@@ -96,27 +96,27 @@ public class ScreenLoading : MonoBehaviour
 		{
 			return;
 		}
-		float num = 0f;
+		float loadProgress = 0f;
 		if (m_Async != null && m_Async2 != null)
 		{
-			num = m_Async.progress + m_Async2.progress;
-			num *= 0.5f;
+			loadProgress = m_Async.progress + m_Async2.progress;
+			loadProgress *= 0.5f;
 		}
 		else if (m_Async != null && m_Async2 == null)
 		{
-			num = m_Async.progress;
+			loadProgress = m_Async.progress;
 		}
 		else if (m_Async == null && m_Async2 != null)
 		{
-			num = m_Async2.progress;
+			loadProgress = m_Async2.progress;
 		}
-		if (num > 0.89f)
+		if (loadProgress > 0.89f)
 		{
-			num = 1f;
+			loadProgress = 1f;
 		}
-		float num2 = Mathf.Max(num, _simProgress);
-		textProgress.text = (num2 * 100f).ToString("f0") + "%";
-		imageProgressBar.fillAmount = num2;
-		imageBG.color = CibaColor.Alpha(imageBG.color, 0.6f + num2 * 0.4f);
+		float shownProgress = Mathf.Max(loadProgress, _simProgress);
+		textProgress.text = (shownProgress * 100f).ToString("f0") + "%";
+		imageProgressBar.fillAmount = shownProgress;
+		imageBG.color = CibaColor.Alpha(imageBG.color, 0.6f + shownProgress * 0.4f);
 	}
 }
