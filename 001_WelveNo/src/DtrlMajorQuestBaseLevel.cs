@@ -25,29 +25,29 @@ public class DtrlMajorQuestBaseLevel : DtrlQuest
 
     public override bool Refresh()
     {
-        int val;
-        string str;
+        int baseLevel;
+        string valueStr;
         if (WorldData.playerBase.level >= data.info.paramInt && data.progress == 0 && !data.claimed)
         {
             data.progress = 1;
-            str = string.Concat(new object[] { data.info.paramInt, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-            DataAPI.PlayerStates_SetStrOne("MajorQuestBaseLevel", str);
+            valueStr = string.Concat(new object[] { data.info.paramInt, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+            DataAPI.PlayerStates_SetStrOne("MajorQuestBaseLevel", valueStr);
             return true;
         }
 
         if (data.claimed)
         {
-            val = data.info.paramInt + 1;
-            if (val <= (int)ConfigCommon._.PlayerBaseMaxLevel)
+            baseLevel = data.info.paramInt + 1;
+            if (baseLevel <= (int)ConfigCommon._.PlayerBaseMaxLevel)
             {
-                InfoQuest info = InfoMajorQuestList.GetBaseLevel(val);
+                InfoQuest info = InfoMajorQuestList.GetBaseLevel(baseLevel);
                 if (info != null)
                 {
                     data.claimed = false;
                     data.progress = 0;
                     data.info = info;
-                    str = string.Concat(new object[] { data.info.paramInt, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-                    DataAPI.PlayerStates_SetStrOne("MajorQuestBaseLevel", str);
+                    valueStr = string.Concat(new object[] { data.info.paramInt, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+                    DataAPI.PlayerStates_SetStrOne("MajorQuestBaseLevel", valueStr);
                     return true;
                 }
             }
@@ -72,10 +72,10 @@ public class DtrlMajorQuestBaseLevel : DtrlQuest
         }
         CheckBaseLevelUp();
 
-        int val = data.info.paramInt + 1;
-        if (val <= (int)ConfigCommon._.PlayerBaseMaxLevel)
+        int baseLevel = data.info.paramInt + 1;
+        if (baseLevel <= (int)ConfigCommon._.PlayerBaseMaxLevel)
         {
-            InfoQuest info = InfoMajorQuestList.GetBaseLevel(val);
+            InfoQuest info = InfoMajorQuestList.GetBaseLevel(baseLevel);
             if (info != null)
             {
                 data.claimed = false;
@@ -92,8 +92,8 @@ public class DtrlMajorQuestBaseLevel : DtrlQuest
             data.claimed = true;
         }
 
-        string str = string.Concat(new object[] { data.info.paramInt, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-        DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestBaseLevel", str);
+        string valueStr = string.Concat(new object[] { data.info.paramInt, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+        DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestBaseLevel", valueStr);
         return true;
     }
 

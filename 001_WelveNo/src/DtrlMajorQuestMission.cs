@@ -20,7 +20,7 @@ public class DtrlMajorQuestMission : DtrlQuest
     public override bool Refresh()
     {
         int progressGain;
-        string str;
+        string valueStr;
         if (data.claimed)
         {
             int missionId = data.info.missionId;
@@ -40,8 +40,8 @@ public class DtrlMajorQuestMission : DtrlQuest
                         data.progress = data.info.count;
                     }
 
-                    str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-                    DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+                    valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+                    DataAPI.PlayerStates_SetStrOne("MajorQuestMission", valueStr);
                     return true;
                 }
             }
@@ -61,8 +61,8 @@ public class DtrlMajorQuestMission : DtrlQuest
             }
             if (progressGain > 0)
             {
-                str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-                DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+                valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+                DataAPI.PlayerStates_SetStrOne("MajorQuestMission", valueStr);
                 return true;
             }
         }
@@ -85,8 +85,8 @@ public class DtrlMajorQuestMission : DtrlQuest
 
         if (progressGain > 0)
         {
-            string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-            DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+            string valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+            DataAPI.PlayerStates_SetStrOne("MajorQuestMission", valueStr);
             return true;
         }
         return false;
@@ -143,8 +143,8 @@ public class DtrlMajorQuestMission : DtrlQuest
             }
         }
 
-        string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-        DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestMission", str);
+        string valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+        DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestMission", valueStr);
         return true;
     }
 
