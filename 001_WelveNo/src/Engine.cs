@@ -82,7 +82,7 @@ public class EngineMainInfo
     };
 
         moveSpeed.info = VSUtils.ReadAttrInt(infoNode, "moveSpeed");   
-        moveType = (MoveType)VSUtils.ReadAttrEnum<MoveType>(infoNode, "moveType", (MoveType)MoveType.Light);
+        moveType = VSUtils.ReadAttrEnum<MoveType>(infoNode, "moveType", MoveType.Light);
         rotateSpeed = VSUtils.ReadAttrFloat(infoNode, "rotateSpeed", d[(int)moveType, 1]);
     }
 

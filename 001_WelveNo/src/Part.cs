@@ -425,7 +425,7 @@ public class Part : MonoBehaviour, ICharProvider, IPartProperty
             return null;
         }
 
-        infoModel = (InfoModel)InfoModel.GetIfHas(modelRef);
+        infoModel = InfoModel.GetIfHas(modelRef);
         GameObject ret;
         if (infoModel == null)
         {
@@ -433,7 +433,7 @@ public class Part : MonoBehaviour, ICharProvider, IPartProperty
         }
         else
         {
-            ret = (GameObject)(infoModel.infoBasic.prefabType);
+            ret = infoModel.infoBasic.prefabType;
         }
 
         if (ret == null)

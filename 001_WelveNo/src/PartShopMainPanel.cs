@@ -58,7 +58,7 @@ public class PartShopMainPanel : MonoBehaviour
     {
 
        
-        PartWarehouseSelectMsgBox  w = (PartWarehouseSelectMsgBox)CibaModalDialogManager.ShowWindow("MessageBoxPartWarehouseSelect").SetExitCallback(ModalDialogExitCode.Normal, delegate (CibaModalDialog md)
+        PartWarehouseSelectMsgBox  w = CibaModalDialogManager.ShowWindow("MessageBoxPartWarehouseSelect").SetExitCallback(ModalDialogExitCode.Normal, delegate (CibaModalDialog md)
          {
              List<DataPart> partSelectList = md.Get<PartWarehouseSelectMsgBox>().selectList.GetList();
 

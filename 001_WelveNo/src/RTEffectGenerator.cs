@@ -23,7 +23,7 @@ public class RTEffectGenerator : MonoBehaviour {
             GameObject camera = new GameObject("RTCamera");
             camera.transform.position = new Vector3(9999999f, 9999999f, -10f);
 
-            Camera currentCamera = camera.AddComponent<Camera>() as Camera;
+            Camera currentCamera = camera.AddComponent<Camera>();
             currentCamera.clearFlags = CameraClearFlags.SolidColor;
             currentCamera.backgroundColor = Color.black;
             currentCamera.orthographic = true;

@@ -98,7 +98,7 @@ public static class RewardFactory {
                         UnityEngine.Debug.LogError("IReward.CreateFromJson Fail: pm(partMode) is invalid:" + data.ToString());
                         return null;
                     }
-                    var partMode = CibaStrReader.ReadEnum<RewardPartMode>((string)data["pm"].str, RewardPartMode._Error);
+                    var partMode = CibaStrReader.ReadEnum<RewardPartMode>(data["pm"].str, RewardPartMode._Error);
                     if (partMode == RewardPartMode._Error) {
                         UnityEngine.Debug.LogError("IReward.CreateFromJson Fail: pm(partMode) is invalid:" + data.ToString());
                         return null;
