@@ -25,10 +25,10 @@ public class ImpulseMultiShooterRandom : WeaponNormal
 			m_myImpulse = new AppointImpulse[_firePoints.Count];
 			for (int i = 0; i < _firePoints.Count; i++)
 			{
-				GameObject gameObject = BulletManager.CreateUnmanaged(bulletType, _myUnit);
-				if ((bool)gameObject)
+				GameObject impulseObject = BulletManager.CreateUnmanaged(bulletType, _myUnit);
+				if ((bool)impulseObject)
 				{
-					m_myImpulse[i] = gameObject.GetComponent<AppointImpulse>();
+					m_myImpulse[i] = impulseObject.GetComponent<AppointImpulse>();
 					m_myImpulse[i].transform.SetParent(_firePoints[i]);
 					m_myImpulse[i].transform.localPosition = new Vector3(0f, 0f, -1f);
 					m_myImpulse[i].transform.localEulerAngles = Vector3.zero;

@@ -21,10 +21,10 @@ public class RayPierceShooter : WeaponNormal
 		_attackInfo.bulletSpeed = 9999f;
 		if (_firePoints.Count > 0 && _myUnit != null)
 		{
-			GameObject gameObject = BulletManager.CreateUnmanaged(bulletType, _myUnit);
-			if ((bool)gameObject)
+			GameObject rayObject = BulletManager.CreateUnmanaged(bulletType, _myUnit);
+			if ((bool)rayObject)
 			{
-				m_MyRay = gameObject.GetComponent<RayPierce>();
+				m_MyRay = rayObject.GetComponent<RayPierce>();
 				m_MyRay.transform.SetParent(_firePoints[0]);
 				m_MyRay.transform.localPosition = Vector3.zero;
 				m_MyRay.transform.localEulerAngles = Vector3.zero;
