@@ -86,16 +86,16 @@ public class JsonParseTest : MonoBehaviour
 				return;
 			}
 			Debug.Log("第" + number + "次测试");
-			JSONObject jSONObject = dataRsp["genericUnits"];
-			for (int i = 0; i < jSONObject.Count; i++)
+			JSONObject unitsJson = dataRsp["genericUnits"];
+			for (int i = 0; i < unitsJson.Count; i++)
 			{
 				try
 				{
-					DataGenericUnitEx item = new DataGenericUnitEx(jSONObject[i]);
+					DataGenericUnitEx item = new DataGenericUnitEx(unitsJson[i]);
 				}
 				catch (Exception ex)
 				{
-					Debug.Log("错误：" + ex.Message + ";  i=" + i + ":\n" + jSONObject.ToString(true));
+					Debug.Log("错误：" + ex.Message + ";  i=" + i + ":\n" + unitsJson.ToString(true));
 				}
 			}
 		}
