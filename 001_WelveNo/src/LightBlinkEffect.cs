@@ -58,10 +58,10 @@ public class LightBlinkEffect : Effect
 			m_TimerDir = 0f - m_TimerDir;
 		}
 		m_Timer = Mathf.Clamp(m_Timer, 0f, duration);
-		float scale = Mathf.Lerp(0.8f, 0.9f, m_Timer / duration);
+		float scale = Mathf.Lerp(startScale, endScale, m_Timer / duration);
 		base.transform.localScale = Vector3.one * scale;
 		Color color = this.color;
-		color.a = Mathf.Lerp(0.2f, 1.2f, m_Timer / duration);
+		color.a = Mathf.Lerp(startAlpha, endAlpha, m_Timer / duration);
 		m_Renderer.color = color;
 	}
 
@@ -69,17 +69,17 @@ public class LightBlinkEffect : Effect
 	{
 		m_Playing = true;
 		m_Renderer.enabled = true;
-		base.transform.localScale = Vector3.one * 0.8f;
+		base.transform.localScale = Vector3.one * startScale;
 		Color color = this.color;
-		color.a = 0.2f;
+		color.a = startAlpha;
 		m_Renderer.color = color;
 		m_Timer = 0f;
 		m_TimerDir = 1f;
 		if (duration <= 0f)
 		{
-			base.transform.localScale = Vector3.one * 0.9f;
+			base.transform.localScale = Vector3.one * endScale;
 			color = this.color;
-			color.a = 1.2f;
+			color.a = endAlpha;
 			m_Renderer.color = color;
 		}
 	}

@@ -34,8 +34,8 @@ public class LightBlinkEffect2 : Effect
 
 	public override void Init(Color color)
 	{
-		glow.color = CibaColor.Alpha(color, 0.25f);
-		core.color = CibaColor.Alpha(color, 0.75f);
+		glow.color = CibaColor.Alpha(color, glowAlpha);
+		core.color = CibaColor.Alpha(color, coreAlpha);
 	}
 
 	private void Awake()
@@ -65,11 +65,11 @@ public class LightBlinkEffect2 : Effect
 			m_TimerDir = 0f - m_TimerDir;
 		}
 		m_Timer = Mathf.Clamp(m_Timer, 0f, duration);
-		float scale = Mathf.Lerp(1f, 1.2f, m_Timer / duration);
+		float scale = Mathf.Lerp(startScale, endScale, m_Timer / duration);
 		base.transform.localScale = new Vector3(orginScale * scale, orginScale * scale, 1f);
-		float alpha = Mathf.Lerp(0.3f, 1f, m_Timer / duration);
-		glow.color = CibaColor.Alpha(glow.color, alpha * 0.25f);
-		core.color = CibaColor.Alpha(core.color, alpha * 0.75f);
+		float alpha = Mathf.Lerp(startAlpha, endAlpha, m_Timer / duration);
+		glow.color = CibaColor.Alpha(glow.color, alpha * glowAlpha);
+		core.color = CibaColor.Alpha(core.color, alpha * coreAlpha);
 	}
 
 	public override void Play()
@@ -77,16 +77,16 @@ public class LightBlinkEffect2 : Effect
 		m_Playing = true;
 		glow.enabled = true;
 		core.enabled = true;
-		base.transform.localScale = Vector3.one * 1f * orginScale;
+		base.transform.localScale = Vector3.one * startScale * orginScale;
 		glow.color = CibaColor.Alpha(glow.color, 0.075f);
 		core.color = CibaColor.Alpha(core.color, 0.22500001f);
 		m_Timer = 0f;
 		m_TimerDir = 1f;
 		if (duration <= 0f)
 		{
-			base.transform.localScale = Vector3.one * 1.2f * orginScale;
-			glow.color = CibaColor.Alpha(glow.color, 0.25f);
-			core.color = CibaColor.Alpha(core.color, 0.75f);
+			base.transform.localScale = Vector3.one * endScale * orginScale;
+			glow.color = CibaColor.Alpha(glow.color, glowAlpha);
+			core.color = CibaColor.Alpha(core.color, coreAlpha);
 		}
 	}
 }
