@@ -80,7 +80,7 @@ public class FlameEffect : FlameEffectBase {
 
 				var c = color;
 				c.a = Mathf.Lerp (1f, startAlpha, m_Timer / stopDurationTime);
-				var scale = Mathf.Lerp (1f, 0.5f, m_Timer / stopDurationTime);
+				var scale = Mathf.Lerp (1f, startScale, m_Timer / stopDurationTime);
 				transform.localScale = Vector3.one * scale;
 
 				m_Renderer.color = c;

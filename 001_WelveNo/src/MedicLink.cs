@@ -292,7 +292,7 @@ public class MedicLink : MonoBehaviour,IBullet {
 				if (_dscTimer <= 0) {
 // recover target hp
 					if (target.curHp < target.hp) {
-						var v = (int) (this.hpRecoverPerSec * 0.5f);
+						var v = (int) (this.hpRecoverPerSec * dsc);
 						target.curHp += v;
 						if (target.curHp > target.hp) {
 							v -= (target.curHp - target.hp);

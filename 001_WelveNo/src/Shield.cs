@@ -319,8 +319,8 @@ public class Shield : MonoBehaviour
                 m_RTimer -= Time.deltaTime;
                 if (m_RTimer < 0)
                 {
-                    m_RTimer += 0.5f;
-                    curHp += (int)(0.5f * rpsBuffed);
+                    m_RTimer += RECOVERY_CYCLE;
+                    curHp += (int)(RECOVERY_CYCLE * rpsBuffed);
                     if (curHp > hp)
                     {
                         curHp = hp;
