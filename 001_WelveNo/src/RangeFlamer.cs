@@ -45,7 +45,7 @@ public class RangeFlamer : MonoBehaviour, IBullet
 		var c = Common.factions[faction].mainColor;
 		var m = m_PS.main;
 		var sc = m.startColor;
-		sc.color = Color.Lerp(c, Color.white, 0.5f).Alpha(sc.color.a);
+		sc.color = Color.Lerp(c, Color.white, whiteLerpWhenUseFactionColor).Alpha(sc.color.a);
 		m.startColor = sc;
 	}
 
