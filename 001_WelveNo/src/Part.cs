@@ -529,12 +529,12 @@ public class Part : MonoBehaviour, ICharProvider, IPartProperty
                 int childId = childSlots[n].id;
                 if (slotName != string.Empty && childId > 0)
                 {
-                    var toerror = go.transform.Find(slotName);
-                    if (toerror == null)
+                    var slotTransform = go.transform.Find(slotName);
+                    if (slotTransform == null)
                     {
                         continue;
                     }
-                    CreatePart(childId, null, toerror.GetComponent<Slot>(), unit);
+                    CreatePart(childId, null, slotTransform.GetComponent<Slot>(), unit);
                 }
             }
         }

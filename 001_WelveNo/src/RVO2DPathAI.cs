@@ -140,9 +140,9 @@ public class RVO2DPathAI : MonoBehaviour
                 else
                 {
                     ++currentWaypointIndex;
-                    Vector3 next1 = vectorPath[currentWaypointIndex];
-                    Vector3 next2 = (next1 - base.transform.position).normalized; next2.z = 0;
-                    controller.Move(next2 * controller.maxSpeed);
+                    Vector3 nextPoint = vectorPath[currentWaypointIndex];
+                    Vector3 nextDir = (nextPoint - base.transform.position).normalized; nextDir.z = 0;
+                    controller.Move(nextDir * controller.maxSpeed);
                 }
             }
             else

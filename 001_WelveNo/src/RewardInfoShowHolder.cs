@@ -33,8 +33,8 @@ public class RewardInfoShowHolder : MonoBehaviour, IPointerClickHandler, IEventS
 			RewardPart rewardPart = (RewardPart)grid.reward;
 			if (rewardPart.dataPart != null)
 			{
-				Vector2 popupWorldPoint2 = CibaPopupWindowHelper.GetPopupWorldPoint(base.transform as RectTransform, new Vector2(0f, 1f), 0f);
-				var cibaPopupWindow = PartInfoPopupWindow.Show(popupWorldPoint2, true);
+				Vector2 popupWorldPoint = CibaPopupWindowHelper.GetPopupWorldPoint(base.transform as RectTransform, new Vector2(0f, 1f), 0f);
+				var cibaPopupWindow = PartInfoPopupWindow.Show(popupWorldPoint, true);
 				cibaPopupWindow.Show(rewardPart.dataPart, null, _buttonInfo, PartInfoShowFlag.None);
 			}
 		}
