@@ -703,23 +703,23 @@ public class PartAttributePercentArrayAnti : PartAttributePercentArray
     public override string  ToTextString()
     {
 		//combine anti
-		Dictionary<string, int> country = new Dictionary<string, int>();
+		Dictionary<string, int> strCounts = new Dictionary<string, int>();
 		for (int i=0; i<=4; ++i)
 		{
 			string str = AttributeValueFmt.Float(GetTotal(i)) + "," + AttributeValueFmt.Float(charArray[i]);
-            if (country.ContainsKey(str))
+            if (strCounts.ContainsKey(str))
             {
-                country[str] = country[str] + 1;
+                strCounts[str] = strCounts[str] + 1;
             }
             else
             {
-                country[str] = 1;
+                strCounts[str] = 1;
             }
 		}
 
         string s0 = string.Empty;
 		int maxn = -1;
-        foreach (var item in country)
+        foreach (var item in strCounts)
         {
             if (item.Value > maxn)
             {
@@ -761,8 +761,8 @@ public class PartAttributePercentArrayAnti : PartAttributePercentArray
                 continue;
             }
 
-            var sss = AttributeValueFmt.Float(GetTotal(i)) + "," + AttributeValueFmt.Float(charArray[i]);
-            if (i <= 4 && sss == s0)
+            var str = AttributeValueFmt.Float(GetTotal(i)) + "," + AttributeValueFmt.Float(charArray[i]);
+            if (i <= 4 && str == s0)
             {
                 continue;
             }
