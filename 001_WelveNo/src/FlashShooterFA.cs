@@ -46,24 +46,24 @@ public class FlashShooterFA : WeaponNormalFA
 		var attackTarget = attackInfoBuffed.targetLocked;
 		if (attackTarget != null && attackTarget.isValid && m_myFlash != null)
 		{
-			bool f = false;
+			bool attacked = false;
 			for (int i = 0; i < m_myFlash.Length; i++)
 			{
 				if (m_myFlash[i] == null)
 				{
 					continue;
 				}
-				f |= m_myFlash[i].Attack(_myUnit, attackTarget, attackInfoBuffed);
+				attacked |= m_myFlash[i].Attack(_myUnit, attackTarget, attackInfoBuffed);
 				if (firePointEffects[i] != null)
 				{
 					firePointEffects[i].Play();
 				}
 			}
-			if (f)
+			if (attacked)
 			{
 				VSAudioPlayer.Play(VSAudio.FireFlash, 1f);
 			}
-			return f;
+			return attacked;
 		}
 		return false;
 	}
