@@ -598,9 +598,7 @@ public class PartSkillListPanel : MonoBehaviour
             go.transform.SetParent(this.transform);
             go.transform.localScale = Vector3.one;
 
-            bool b = go.GetComponent<PartSkillIcon>().Show(part, item, showCate, showLevel);
-
-            if (!b)
+            if (!go.GetComponent<PartSkillIcon>().Show(part, item, showCate, showLevel))
             {
                 _list.Add(go.transform);
             }
