@@ -19,29 +19,29 @@ public class DtrlMajorQuestMission : DtrlQuest
 
     public override bool Refresh()
     {
-        int num2;
-        string str;
+        int progressGain;
+        string valueStr;
         if (data.claimed)
         {
-            int num = data.info.missionId;
+            int missionId = data.info.missionId;
             int diffcult = data.info.diffcult;
-            if (VSWorldData.missionPass.GetNextMission(ref num))
+            if (VSWorldData.missionPass.GetNextMission(ref missionId))
             {
-                InfoQuest info = InfoMajorQuestList.GetMission(diffcult, num);
+                InfoQuest info = InfoMajorQuestList.GetMission(diffcult, missionId);
                 if (info != null)
                 {
                     data.claimed = false;
                     data.progress = 0;
                     data.info = info;
-                    num2 = data.info.MissionPassCheck();
-                    data.progress += num2;
+                    progressGain = data.info.MissionPassCheck();
+                    data.progress += progressGain;
                     if (data.progress > data.info.count)
                     {
                         data.progress = data.info.count;
                     }
 
-                    str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-                    DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+                    valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+                    DataAPI.PlayerStates_SetStrOne("MajorQuestMission", valueStr);
                     return true;
                 }
             }
@@ -53,16 +53,16 @@ public class DtrlMajorQuestMission : DtrlQuest
                 return false;
             }
 
-            num2 = data.info.MissionPassCheck();
-            data.progress += num2;
+            progressGain = data.info.MissionPassCheck();
+            data.progress += progressGain;
             if (data.progress > data.info.count)
             {
                 data.progress = data.info.count;
             }
-            if (num2 > 0)
+            if (progressGain > 0)
             {
-                str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-                DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+                valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+                DataAPI.PlayerStates_SetStrOne("MajorQuestMission", valueStr);
                 return true;
             }
         }
@@ -76,17 +76,17 @@ public class DtrlMajorQuestMission : DtrlQuest
             return false;
         }
 
-        int num = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
-        data.progress += num;
+        int progressGain = data.info.GameWinCheck(gameMode, diffcult, missionId, star, winCount, loots);
+        data.progress += progressGain;
         if (data.progress > data.info.count)
         {
             data.progress = data.info.count;
         }
 
-        if (num > 0)
+        if (progressGain > 0)
         {
-            string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-            DataAPI.PlayerStates_SetStrOne("MajorQuestMission", str);
+            string valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+            DataAPI.PlayerStates_SetStrOne("MajorQuestMission", valueStr);
             return true;
         }
         return false;
@@ -103,7 +103,7 @@ public class DtrlMajorQuestMission : DtrlQuest
         data.TP_Check();
         data.info.TP_Check(false);
         rewardsGet = new List<IReward>();
-        float num = ConfigCLevel.Get_MissionCLevel(data.info.missionId, data.info.diffcult);
+        float missionCLevel = ConfigCLevel.Get_MissionCLevel(data.info.missionId, data.info.diffcult);
         int i;
         for (i = 0; i < data.info.rewards.Count; i++)
         {
@@ -112,11 +112,11 @@ public class DtrlMajorQuestMission : DtrlQuest
 
         CheckBaseLevelUp();
 
-        int num2 = data.info.missionId;
-        int num3 = data.info.diffcult;
-        if (VSWorldData.missionPass.GetNextMission(ref num2))
+        int missionId = data.info.missionId;
+        int diffcult = data.info.diffcult;
+        if (VSWorldData.missionPass.GetNextMission(ref missionId))
         {
-            InfoQuest info = InfoMajorQuestList.GetMission(num3, num2);
+            InfoQuest info = InfoMajorQuestList.GetMission(diffcult, missionId);
             if (info != null)
             {
                 data.claimed = false;
@@ -135,16 +135,16 @@ public class DtrlMajorQuestMission : DtrlQuest
 
         if (!data.claimed)
         {
-            int num5 = data.info.MissionPassCheck();
-            data.progress += num5;
+            int progressGain = data.info.MissionPassCheck();
+            data.progress += progressGain;
             if (data.progress > data.info.count)
             {
                 data.progress = data.info.count;
             }
         }
 
-        string str = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
-        DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestMission", str);
+        string valueStr = string.Concat(new object[] { data.info.diffcult, ",", data.info.missionId, ",", data.progress, ",", !data.claimed ? "0" : "1" });
+        DataAPI.Quest_ClaimMajor(rewardsGet, "MajorQuestMission", valueStr);
         return true;
     }
 

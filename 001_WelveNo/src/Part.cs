@@ -425,7 +425,7 @@ public class Part : MonoBehaviour, ICharProvider, IPartProperty
             return null;
         }
 
-        infoModel = (InfoModel)InfoModel.GetIfHas(modelRef);
+        infoModel = InfoModel.GetIfHas(modelRef);
         GameObject ret;
         if (infoModel == null)
         {
@@ -433,7 +433,7 @@ public class Part : MonoBehaviour, ICharProvider, IPartProperty
         }
         else
         {
-            ret = (GameObject)(infoModel.infoBasic.prefabType);
+            ret = infoModel.infoBasic.prefabType;
         }
 
         if (ret == null)
@@ -529,12 +529,12 @@ public class Part : MonoBehaviour, ICharProvider, IPartProperty
                 int childId = childSlots[n].id;
                 if (slotName != string.Empty && childId > 0)
                 {
-                    var toerror = go.transform.Find(slotName);
-                    if (toerror == null)
+                    var slotTransform = go.transform.Find(slotName);
+                    if (slotTransform == null)
                     {
                         continue;
                     }
-                    CreatePart(childId, null, toerror.GetComponent<Slot>(), unit);
+                    CreatePart(childId, null, slotTransform.GetComponent<Slot>(), unit);
                 }
             }
         }
