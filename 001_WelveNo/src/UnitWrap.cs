@@ -163,8 +163,8 @@ public class UnitWrap
 			// The enum goes through the non-generic CheckObject overload that takes a Type. This
 			// file uses that overload for every enum-typed value.
 			UnitType unitType = (UnitType)ToLua.CheckObject(L, 2, typeof(UnitType));
-			bool b = unit.IsTypeUnit(unitType);
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = unit.IsTypeUnit(unitType);
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -212,8 +212,8 @@ public class UnitWrap
 		{
 			// lua_gettop is the number of values on the stack, self included, so unit:SetLevel(5,
 			// 1) gives 3.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 3)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 3)
 			{
 				Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
 				// The cast to int drops the fraction toward zero, so a level of 2.9 becomes 2 and
@@ -225,15 +225,15 @@ public class UnitWrap
 			}
 			else
 			{
-				if (num == 4)
+				if (count == 4)
 				{
-					Unit unit2 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-					int level2 = (int)LuaDLL.luaL_checknumber(L, 2);
-					int levelType2 = (int)LuaDLL.luaL_checknumber(L, 3);
+					Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
+					int level = (int)LuaDLL.luaL_checknumber(L, 2);
+					int levelType = (int)LuaDLL.luaL_checknumber(L, 3);
 					// luaL_checkboolean requires a boolean in slot 4. A number or string there
 					// raises a Lua error rather than being coerced.
 					bool doEvent = LuaDLL.luaL_checkboolean(L, 4);
-					unit2.SetLevel(level2, levelType2, doEvent);
+					unit.SetLevel(level, levelType, doEvent);
 					result = 0;
 				}
 				else
@@ -262,8 +262,8 @@ public class UnitWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
-			bool b = unit.Fluxable();
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = unit.Fluxable();
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -284,8 +284,8 @@ public class UnitWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
-			bool b = unit.IsOverload();
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = unit.IsOverload();
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -396,8 +396,8 @@ public class UnitWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
 				// CheckDelegate wraps the Lua function in slot 2 as a UnitFireDelegate, so Unit
@@ -408,12 +408,12 @@ public class UnitWrap
 			}
 			else
 			{
-				if (num == 3)
+				if (count == 3)
 				{
-					Unit unit2 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-					UnitFireDelegate fire2 = (UnitFireDelegate)ToLua.CheckDelegate<UnitFireDelegate>(L, 2);
+					Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
+					UnitFireDelegate fire = (UnitFireDelegate)ToLua.CheckDelegate<UnitFireDelegate>(L, 2);
 					bool last = LuaDLL.luaL_checkboolean(L, 3);
-					unit2.RegFire(fire2, last);
+					unit.RegFire(fire, last);
 					result = 0;
 				}
 				else
@@ -441,8 +441,8 @@ public class UnitWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
 				// Slot 2 must be something ToLua can turn into a UnitMoveDelegate; anything else
@@ -453,12 +453,12 @@ public class UnitWrap
 			}
 			else
 			{
-				if (num == 3)
+				if (count == 3)
 				{
-					Unit unit2 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-					UnitMoveDelegate move2 = (UnitMoveDelegate)ToLua.CheckDelegate<UnitMoveDelegate>(L, 2);
+					Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
+					UnitMoveDelegate move = (UnitMoveDelegate)ToLua.CheckDelegate<UnitMoveDelegate>(L, 2);
 					bool last = LuaDLL.luaL_checkboolean(L, 3);
-					unit2.RegMove(move2, last);
+					unit.RegMove(move, last);
 					result = 0;
 				}
 				else
@@ -484,8 +484,8 @@ public class UnitWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
 				// The Lua function becomes a UnitFaceToDelegate held by Unit, so it can run later
@@ -496,12 +496,12 @@ public class UnitWrap
 			}
 			else
 			{
-				if (num == 3)
+				if (count == 3)
 				{
-					Unit unit2 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-					UnitFaceToDelegate faceTo2 = (UnitFaceToDelegate)ToLua.CheckDelegate<UnitFaceToDelegate>(L, 2);
+					Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
+					UnitFaceToDelegate faceTo = (UnitFaceToDelegate)ToLua.CheckDelegate<UnitFaceToDelegate>(L, 2);
 					bool last = LuaDLL.luaL_checkboolean(L, 3);
-					unit2.RegFaceTo(faceTo2, last);
+					unit.RegFaceTo(faceTo, last);
 					result = 0;
 				}
 				else
@@ -527,8 +527,8 @@ public class UnitWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
 				// Slot 2 is converted to UnitAimToDelegate; a wrong type raises a Lua error from
@@ -539,12 +539,12 @@ public class UnitWrap
 			}
 			else
 			{
-				if (num == 3)
+				if (count == 3)
 				{
-					Unit unit2 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-					UnitAimToDelegate aimTo2 = (UnitAimToDelegate)ToLua.CheckDelegate<UnitAimToDelegate>(L, 2);
+					Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
+					UnitAimToDelegate aimTo = (UnitAimToDelegate)ToLua.CheckDelegate<UnitAimToDelegate>(L, 2);
 					bool last = LuaDLL.luaL_checkboolean(L, 3);
-					unit2.RegAimTo(aimTo2, last);
+					unit.RegAimTo(aimTo, last);
 					result = 0;
 				}
 				else
@@ -570,8 +570,8 @@ public class UnitWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
 				UnitAimTargetDelegate aimTarget = (UnitAimTargetDelegate)ToLua.CheckDelegate<UnitAimTargetDelegate>(L, 2);
@@ -580,12 +580,12 @@ public class UnitWrap
 			}
 			else
 			{
-				if (num == 3)
+				if (count == 3)
 				{
-					Unit unit2 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-					UnitAimTargetDelegate aimTarget2 = (UnitAimTargetDelegate)ToLua.CheckDelegate<UnitAimTargetDelegate>(L, 2);
+					Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
+					UnitAimTargetDelegate aimTarget = (UnitAimTargetDelegate)ToLua.CheckDelegate<UnitAimTargetDelegate>(L, 2);
 					bool last = LuaDLL.luaL_checkboolean(L, 3);
-					unit2.RegAimTarget(aimTarget2, last);
+					unit.RegAimTarget(aimTarget, last);
 					result = 0;
 				}
 				else
@@ -611,8 +611,8 @@ public class UnitWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
 				// CheckDelegate builds a UnitMoveToDelegate from the Lua function, which Unit
@@ -623,12 +623,12 @@ public class UnitWrap
 			}
 			else
 			{
-				if (num == 3)
+				if (count == 3)
 				{
-					Unit unit2 = (Unit)ToLua.CheckObject<Unit>(L, 1);
-					UnitMoveToDelegate moveTo2 = (UnitMoveToDelegate)ToLua.CheckDelegate<UnitMoveToDelegate>(L, 2);
+					Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
+					UnitMoveToDelegate moveTo = (UnitMoveToDelegate)ToLua.CheckDelegate<UnitMoveToDelegate>(L, 2);
 					bool last = LuaDLL.luaL_checkboolean(L, 3);
-					unit2.RegMoveTo(moveTo2, last);
+					unit.RegMoveTo(moveTo, last);
 					result = 0;
 				}
 				else
@@ -666,12 +666,12 @@ public class UnitWrap
 			bool isCritical = LuaDLL.luaL_checkboolean(L, 6);
 			// Both damage numbers are truncated to int before the call, so 49.9 becomes 49.
 			int baseDamage = (int)LuaDLL.luaL_checknumber(L, 7);
-			int num = (int)LuaDLL.luaL_checknumber(L, 8);
+			int damage = (int)LuaDLL.luaL_checknumber(L, 8);
 			IDamageSource source = (IDamageSource)ToLua.CheckObject<IDamageSource>(L, 9);
-			unit.OnDamageBy(attacker, targetPick, hitPoint, ai, isCritical, baseDamage, ref num, source);
+			unit.OnDamageBy(attacker, targetPick, hitPoint, ai, isCritical, baseDamage, ref damage, source);
 			// Pushing the adjusted damage as an integer is the only way Lua sees the change,
 			// because Lua numbers are passed by value.
-			LuaDLL.lua_pushinteger(L, num);
+			LuaDLL.lua_pushinteger(L, damage);
 			result = 1;
 		}
 		catch (Exception e)
@@ -699,12 +699,12 @@ public class UnitWrap
 			AttackInfo ai = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 5);
 			bool isCritical = LuaDLL.luaL_checkboolean(L, 6);
 			int baseDamage = (int)LuaDLL.luaL_checknumber(L, 7);
-			int num = (int)LuaDLL.luaL_checknumber(L, 8);
+			int damage = (int)LuaDLL.luaL_checknumber(L, 8);
 			IDamageSource source = (IDamageSource)ToLua.CheckObject<IDamageSource>(L, 9);
-			// Whatever OnShieldDamageBy leaves in num (for example 40 in, 0 out) is the value
+			// Whatever OnShieldDamageBy leaves in damage (for example 40 in, 0 out) is the value
 			// pushed back on the next line.
-			unit.OnShieldDamageBy(attacker, targetPick, hitPoint, ai, isCritical, baseDamage, ref num, source);
-			LuaDLL.lua_pushinteger(L, num);
+			unit.OnShieldDamageBy(attacker, targetPick, hitPoint, ai, isCritical, baseDamage, ref damage, source);
+			LuaDLL.lua_pushinteger(L, damage);
 			result = 1;
 		}
 		catch (Exception e)
@@ -732,12 +732,12 @@ public class UnitWrap
 			AttackInfo ai = (AttackInfo)ToLua.CheckObject<AttackInfo>(L, 5);
 			bool isCritical = LuaDLL.luaL_checkboolean(L, 6);
 			int baseDamage = (int)LuaDLL.luaL_checknumber(L, 7);
-			int num = (int)LuaDLL.luaL_checknumber(L, 8);
+			int damage = (int)LuaDLL.luaL_checknumber(L, 8);
 			IDamageSource source = (IDamageSource)ToLua.CheckObject<IDamageSource>(L, 9);
 			// The ref parameter lets the armor step rewrite the incoming damage; the rewritten
 			// value, not slot 8's original, is returned.
-			unit.OnArmorDamageBy(attacker, targetPick, hitPoint, ai, isCritical, baseDamage, ref num, source);
-			LuaDLL.lua_pushinteger(L, num);
+			unit.OnArmorDamageBy(attacker, targetPick, hitPoint, ai, isCritical, baseDamage, ref damage, source);
+			LuaDLL.lua_pushinteger(L, damage);
 			result = 1;
 		}
 		catch (Exception e)
@@ -858,8 +858,8 @@ public class UnitWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			Unit unit = (Unit)ToLua.CheckObject<Unit>(L, 1);
-			bool b = unit.IsProjectByOtherShield();
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = unit.IsProjectByOtherShield();
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -1218,8 +1218,8 @@ public class UnitWrap
 			UnityEngine.Object y = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// Unity's overloaded == also treats a destroyed object as equal to null, so a Lua
 			// reference to a destroyed unit compares equal to nil-backed values.
-			bool b = x == y;
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = x == y;
+			LuaDLL.lua_pushboolean(L, o);
 			result = 1;
 		}
 		catch (Exception e)
@@ -1434,8 +1434,8 @@ public class UnitWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			Unit unit = (Unit)obj;
-			int num = unit.hp;
-			LuaDLL.lua_pushinteger(L, num);
+			int hp = unit.hp;
+			LuaDLL.lua_pushinteger(L, hp);
 			result = 1;
 		}
 		catch (Exception e)
@@ -2343,8 +2343,8 @@ public class UnitWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			Unit unit = (Unit)obj;
-			int num = unit.powerSupply;
-			LuaDLL.lua_pushinteger(L, num);
+			int powerSupply = unit.powerSupply;
+			LuaDLL.lua_pushinteger(L, powerSupply);
 			result = 1;
 		}
 		catch (Exception e)
@@ -2881,8 +2881,8 @@ public class UnitWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			Unit unit = (Unit)obj;
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			unit.hp = num;
+			int hp = (int)LuaDLL.luaL_checknumber(L, 2);
+			unit.hp = hp;
 			result = 0;
 		}
 		catch (Exception e)
@@ -3599,8 +3599,8 @@ public class UnitWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			Unit unit = (Unit)obj;
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			unit.powerSupply = num;
+			int powerSupply = (int)LuaDLL.luaL_checknumber(L, 2);
+			unit.powerSupply = powerSupply;
 			result = 0;
 		}
 		catch (Exception e)
