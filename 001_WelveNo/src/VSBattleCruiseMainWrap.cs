@@ -24,7 +24,7 @@ public class VSBattleCruiseMainWrap
 			// Exactly five stack slots are required: self plus seat, defenderPos, dataID and
 			// position. Any other count raises a Lua error before a unit is created.
 			ToLua.CheckArgsCount(L, 5);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 			// luaL_checknumber returns a double and raises a Lua error for non-numbers; the int
 			// cast truncates toward zero, so 2.7 becomes seat 2.
 			int seat = (int)LuaDLL.luaL_checknumber(L, 2);
@@ -32,7 +32,7 @@ public class VSBattleCruiseMainWrap
 			int dataID = (int)LuaDLL.luaL_checknumber(L, 4);
 			// Slot 5 is read as a Lua Vector3 value and converted to a UnityEngine.Vector3 struct.
 			UnityEngine.Vector3 position = ToLua.ToVector3(L, 5);
-			CustomUnit o = vSBattleCruiseMain.CreateCustomUnit(seat, defenderPos, dataID, position);
+			CustomUnit o = obj.CreateCustomUnit(seat, defenderPos, dataID, position);
 			// Pushing the created unit and returning 1 gives the script one result; a null unit
 			// arrives in Lua as nil.
 			ToLua.Push(L, o);
@@ -52,14 +52,14 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 5);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 			int seat = (int)LuaDLL.luaL_checknumber(L, 2);
 			int defenderPos = (int)LuaDLL.luaL_checknumber(L, 3);
 			// Unlike CreateCustomUnit, which takes a numeric data id, slot 4 must hold a
 			// DataGenericUnit object; another type raises a Lua error.
 			DataGenericUnit ugdata = (DataGenericUnit)ToLua.CheckObject<DataGenericUnit>(L, 4);
 			UnityEngine.Vector3 position = ToLua.ToVector3(L, 5);
-			Unit o = vSBattleCruiseMain.CreatePrefabUnit(seat, defenderPos, ugdata, position);
+			Unit o = obj.CreatePrefabUnit(seat, defenderPos, ugdata, position);
 			ToLua.Push(L, o);
 			return 1;
 		}
@@ -75,14 +75,14 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 5);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 			int seat = (int)LuaDLL.luaL_checknumber(L, 2);
 			int defenderPos = (int)LuaDLL.luaL_checknumber(L, 3);
 			DataGenericUnit ugdata = (DataGenericUnit)ToLua.CheckObject<DataGenericUnit>(L, 4);
 			UnityEngine.Vector3 position = ToLua.ToVector3(L, 5);
 			// CreateUnit gets the same argument checks as CreatePrefabUnit and hands them to a
 			// different VSBattleCruiseMain method.
-			Unit o = vSBattleCruiseMain.CreateUnit(seat, defenderPos, ugdata, position);
+			Unit o = obj.CreateUnit(seat, defenderPos, ugdata, position);
 			ToLua.Push(L, o);
 			return 1;
 		}
@@ -99,8 +99,8 @@ public class VSBattleCruiseMainWrap
 		{
 			// Quit takes only self and returns 0 because nothing is pushed back.
 			ToLua.CheckArgsCount(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
-			vSBattleCruiseMain.Quit();
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+			obj.Quit();
 			return 0;
 		}
 		catch (Exception e)
@@ -115,9 +115,9 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 			// Lets scripts trigger the same pause path by name, with no arguments besides self.
-			vSBattleCruiseMain.OnClickPause();
+			obj.OnClickPause();
 			return 0;
 		}
 		catch (Exception e)
@@ -134,19 +134,19 @@ public class VSBattleCruiseMainWrap
 			// The C# overload is chosen from the stack size, because Lua cannot pick between
 			// overloads itself. For example, inst:GameWin() gives top 1 and wins immediately,
 			// while inst:GameWin(1.5) gives top 2 and passes delayTime 1.5f.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
-				VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
-				vSBattleCruiseMain.GameWin();
+				VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+				obj.GameWin();
 				return 0;
 			}
-			else if (num == 2)
+			else if (count == 2)
 			{
-				VSBattleCruiseMain vSBattleCruiseMain2 = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+				VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 				// The Lua double is narrowed to float for the C# parameter.
 				float delayTime = (float)LuaDLL.luaL_checknumber(L, 2);
-				vSBattleCruiseMain2.GameWin(delayTime);
+				obj.GameWin(delayTime);
 				return 0;
 			}
 			else
@@ -168,18 +168,18 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			// Same dispatch as GameWin: one slot calls GameLose() and two slots add a float delay.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
-				VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
-				vSBattleCruiseMain.GameLose();
+				VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+				obj.GameLose();
 				return 0;
 			}
-			else if (num == 2)
+			else if (count == 2)
 			{
-				VSBattleCruiseMain vSBattleCruiseMain2 = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+				VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 				float delayTime = (float)LuaDLL.luaL_checknumber(L, 2);
-				vSBattleCruiseMain2.GameLose(delayTime);
+				obj.GameLose(delayTime);
 				return 0;
 			}
 			else
@@ -201,21 +201,21 @@ public class VSBattleCruiseMainWrap
 			// Counts are shifted by one because status comes before the optional delay. For
 			// example, inst:GameEnd(1) gives top 2, and inst:GameEnd(1, 2.0) gives top 3, which
 			// passes status 1 and delayTime 2f.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
-				VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+				VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 				// status is truncated to int, so 1.9 arrives as 1.
 				int status = (int)LuaDLL.luaL_checknumber(L, 2);
-				vSBattleCruiseMain.GameEnd(status);
+				obj.GameEnd(status);
 				return 0;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
-				VSBattleCruiseMain vSBattleCruiseMain2 = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
+				VSBattleCruiseMain obj = (VSBattleCruiseMain)ToLua.CheckObject<VSBattleCruiseMain>(L, 1);
 				int status = (int)LuaDLL.luaL_checknumber(L, 2);
 				float delayTime = (float)LuaDLL.luaL_checknumber(L, 3);
-				vSBattleCruiseMain2.GameEnd(status, delayTime);
+				obj.GameEnd(status, delayTime);
 				return 0;
 			}
 			else
@@ -238,12 +238,12 @@ public class VSBattleCruiseMainWrap
 			// ToObject is used instead of a checked read, so either side may be nil. A value that
 			// is not a UnityEngine.Object fails the cast, and the catch below turns that into a
 			// Lua error.
-			UnityEngine.Object lhs = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object rhs = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object arg0 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// Both operands are typed UnityEngine.Object, so Unity's overloaded equality runs; a
 			// destroyed object compares equal to nil.
-			bool b = lhs == rhs;
-			LuaDLL.lua_pushboolean(L, b);
+			bool o = arg0 == arg1;
+			LuaDLL.lua_pushboolean(L, o);
 			return 1;
 		}
 		catch (Exception e)
@@ -278,8 +278,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			VSBattleCruisePlayUI uiPlay = vSBattleCruiseMain.uiPlay;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			VSBattleCruisePlayUI uiPlay = obj.uiPlay;
 			ToLua.Push(L, uiPlay);
 			return 1;
 		}
@@ -296,8 +296,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			VSBattleCruiseWinUI uiWin = vSBattleCruiseMain.uiWin;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			VSBattleCruiseWinUI uiWin = obj.uiWin;
 			ToLua.Push(L, uiWin);
 			return 1;
 		}
@@ -314,8 +314,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			VSBattleCruiseLoseUI uiLose = vSBattleCruiseMain.uiLose;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			VSBattleCruiseLoseUI uiLose = obj.uiLose;
 			ToLua.Push(L, uiLose);
 			return 1;
 		}
@@ -332,8 +332,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			UnityEngine.GameObject uiTutorial = vSBattleCruiseMain.uiTutorial;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			UnityEngine.GameObject uiTutorial = obj.uiTutorial;
 			// GameObject is sealed, so PushSealed can use its Lua type directly without checking
 			// the runtime type.
 			ToLua.PushSealed(L, uiTutorial);
@@ -352,8 +352,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			NetProblemGameStop netProblemGameStop = vSBattleCruiseMain.netProblemGameStop;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			NetProblemGameStop netProblemGameStop = obj.netProblemGameStop;
 			ToLua.Push(L, netProblemGameStop);
 			return 1;
 		}
@@ -370,8 +370,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			UnityEngine.UI.Image imagePlayMask = vSBattleCruiseMain.imagePlayMask;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			UnityEngine.UI.Image imagePlayMask = obj.imagePlayMask;
 			ToLua.Push(L, imagePlayMask);
 			return 1;
 		}
@@ -388,8 +388,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			Unit[] baseUnits = vSBattleCruiseMain.baseUnits;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			Unit[] baseUnits = obj.baseUnits;
 			// The Unit array is pushed as a single object rather than spread over several return
 			// values.
 			ToLua.Push(L, baseUnits);
@@ -408,8 +408,8 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
-			bool initBattleOK = vSBattleCruiseMain.initBattleOK;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
+			bool initBattleOK = obj.initBattleOK;
 			// The field is pushed as a Lua boolean; initBattleOK has no setter in Register.
 			LuaDLL.lua_pushboolean(L, initBattleOK);
 			return 1;
@@ -444,11 +444,11 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
 			// Slot 2 must be a VSBattleCruisePlayUI. On a type mismatch the error is raised before
 			// the assignment, so the field keeps its old value.
 			VSBattleCruisePlayUI uiPlay = (VSBattleCruisePlayUI)ToLua.CheckObject<VSBattleCruisePlayUI>(L, 2);
-			vSBattleCruiseMain.uiPlay = uiPlay;
+			obj.uiPlay = uiPlay;
 			return 0;
 		}
 		catch (Exception e)
@@ -464,9 +464,9 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
 			VSBattleCruiseWinUI uiWin = (VSBattleCruiseWinUI)ToLua.CheckObject<VSBattleCruiseWinUI>(L, 2);
-			vSBattleCruiseMain.uiWin = uiWin;
+			obj.uiWin = uiWin;
 			return 0;
 		}
 		catch (Exception e)
@@ -482,9 +482,9 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
 			VSBattleCruiseLoseUI uiLose = (VSBattleCruiseLoseUI)ToLua.CheckObject<VSBattleCruiseLoseUI>(L, 2);
-			vSBattleCruiseMain.uiLose = uiLose;
+			obj.uiLose = uiLose;
 			return 0;
 		}
 		catch (Exception e)
@@ -500,11 +500,11 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
 			// GameObject goes through the non-generic CheckObject with an explicit Type, while the
 			// other setters use the generic form.
 			UnityEngine.GameObject uiTutorial = (UnityEngine.GameObject)ToLua.CheckObject(L, 2, typeof(UnityEngine.GameObject));
-			vSBattleCruiseMain.uiTutorial = uiTutorial;
+			obj.uiTutorial = uiTutorial;
 			return 0;
 		}
 		catch (Exception e)
@@ -520,9 +520,9 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
 			NetProblemGameStop netProblemGameStop = (NetProblemGameStop)ToLua.CheckObject<NetProblemGameStop>(L, 2);
-			vSBattleCruiseMain.netProblemGameStop = netProblemGameStop;
+			obj.netProblemGameStop = netProblemGameStop;
 			return 0;
 		}
 		catch (Exception e)
@@ -538,9 +538,9 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
 			UnityEngine.UI.Image imagePlayMask = (UnityEngine.UI.Image)ToLua.CheckObject<UnityEngine.UI.Image>(L, 2);
-			vSBattleCruiseMain.imagePlayMask = imagePlayMask;
+			obj.imagePlayMask = imagePlayMask;
 			return 0;
 		}
 		catch (Exception e)
@@ -556,11 +556,11 @@ public class VSBattleCruiseMainWrap
 		try
 		{
 			o = ToLua.ToObject(L, 1);
-			VSBattleCruiseMain vSBattleCruiseMain = (VSBattleCruiseMain)o;
+			VSBattleCruiseMain obj = (VSBattleCruiseMain)o;
 			// CheckObjectArray converts the Lua value into a Unit[], and the field is replaced
 			// with that array as a whole.
 			Unit[] baseUnits = ToLua.CheckObjectArray<Unit>(L, 2);
-			vSBattleCruiseMain.baseUnits = baseUnits;
+			obj.baseUnits = baseUnits;
 			return 0;
 		}
 		catch (Exception e)
