@@ -334,9 +334,9 @@ public class SimpleUnitWrap
 			// Both operands are read untyped and cast to UnityEngine.Object, so Unity's overloaded
 			// == decides the result and a destroyed object compares equal to null. An operand of
 			// any other type makes the cast throw, which becomes a Lua error.
-			UnityEngine.Object a = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
-			UnityEngine.Object b = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
-			bool o = a == b;
+			UnityEngine.Object arg0 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
+			UnityEngine.Object arg1 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
+			bool o = arg0 == arg1;
 			// A single boolean is pushed, so the callback returns 1.
 			LuaInterface.LuaDLL.lua_pushboolean(L, o);
 			return 1;

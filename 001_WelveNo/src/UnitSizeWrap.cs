@@ -74,9 +74,9 @@ public class UnitSizeWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int IntToEnum(IntPtr L)
     {
-        int arg = (int)LuaDLL.lua_tonumber(L, 1);
-        UnitSize b = (UnitSize)arg;
-        ToLua.Push(L, b);
+        int arg0 = (int)LuaDLL.lua_tonumber(L, 1);
+        UnitSize o = (UnitSize)arg0;
+        ToLua.Push(L, o);
         return 1;
     }
 }

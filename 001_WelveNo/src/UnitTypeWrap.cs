@@ -66,9 +66,9 @@ public class UnitTypeWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int IntToEnum(IntPtr L)
     {
-        int arg = (int)LuaDLL.lua_tonumber(L, 1);
-        UnitType b = (UnitType)arg;
-        ToLua.Push(L, b);
+        int arg0 = (int)LuaDLL.lua_tonumber(L, 1);
+        UnitType o = (UnitType)arg0;
+        ToLua.Push(L, o);
         return 1;
     }
 }
