@@ -53,17 +53,17 @@ public class SkillMedicLink : Skill
 			GameObject gameObject = BulletManager.CreateUnmanaged("MedicLink", unit);
 			gameObject.transform.parent = transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, -0.1f);
-			MedicLink component = gameObject.GetComponent<MedicLink>();
-			links.Add(component);
-			component.Init(unit, hpRecoverPerSec, radius);
+			MedicLink medicLink = gameObject.GetComponent<MedicLink>();
+			links.Add(medicLink);
+			medicLink.Init(unit, hpRecoverPerSec, radius);
 		}
 	}
 
 	public override void OnUpdate()
 	{
 		base.OnUpdate();
-		VSUnitAI component = unit.GetComponent<VSUnitAI>();
-		if (component == null || !Common.isInBattle)
+		VSUnitAI ai = unit.GetComponent<VSUnitAI>();
+		if (ai == null || !Common.isInBattle)
 		{
 			return;
 		}
@@ -71,27 +71,27 @@ public class SkillMedicLink : Skill
 		if (!(timer < 0.5f))
 		{
 			timer = 0f;
-			CibaLinkedList<VSUnitAI> cibaLinkedList = VSBattle.chlUnits[component.player][component.channel];
-			int num = count;
+			CibaLinkedList<VSUnitAI> channelUnits = VSBattle.chlUnits[ai.player][ai.channel];
+			int notMedicCount = count;
 			foreach (MedicLink link in links)
 			{
 				if (link.inMedic)
 				{
-					num--;
+					notMedicCount--;
 				}
 			}
-			if (num <= 0)
+			if (notMedicCount <= 0)
 			{
 				return;
 			}
 			__tempNeedMedic.Clear();
 			__tempCanLink.Clear();
-			foreach (VSUnitAI item in cibaLinkedList)
+			foreach (VSUnitAI item in channelUnits)
 			{
 				if (!(item == null) && !(item.unit == null) && item.unit.isValid && !(Mathf.Abs(item.unit.position.y) > 2000f) && item.unit != unit)
 				{
-					Vector2 vector = item.unit.position - unit.position;
-					float sqrMagnitude = vector.sqrMagnitude;
+					Vector2 offset = item.unit.position - unit.position;
+					float sqrMagnitude = offset.sqrMagnitude;
 					if (!(sqrMagnitude >= radius * radius * 0.81f) && item.unit.buffList.Get("MedicLink") == null)
 					{
 						if (item.unit.curHp < item.unit.hp)
@@ -108,43 +108,43 @@ public class SkillMedicLink : Skill
 			if (__tempNeedMedic.Count > 0)
 			{
 				__tempNeedMedic.Sort((UnitAndDis x, UnitAndDis y) => x.dis.CompareTo(y.dis));
-				foreach (MedicLink link2 in links)
+				foreach (MedicLink link in links)
 				{
-					if (!link2.inMedic)
+					if (!link.inMedic)
 					{
-						if (link2.inLink)
+						if (link.inLink)
 						{
-							link2.EndLink();
+							link.EndLink();
 						}
-						link2.Link(__tempNeedMedic[0].unit);
+						link.Link(__tempNeedMedic[0].unit);
 						__tempNeedMedic.RemoveAt(0);
-						num--;
-						if (num == 0 || __tempNeedMedic.Count == 0)
+						notMedicCount--;
+						if (notMedicCount == 0 || __tempNeedMedic.Count == 0)
 						{
 							break;
 						}
 					}
 				}
 			}
-			int num2 = count;
-			foreach (MedicLink link3 in links)
+			int unlinkedCount = count;
+			foreach (MedicLink link in links)
 			{
-				if (link3.inLink)
+				if (link.inLink)
 				{
-					num2--;
+					unlinkedCount--;
 				}
 			}
-			if (num2 > 0 && __tempCanLink.Count > 0)
+			if (unlinkedCount > 0 && __tempCanLink.Count > 0)
 			{
 				__tempCanLink.Sort((UnitAndDis x, UnitAndDis y) => y.unit.position.y.CompareTo(x.unit.position.y));
-				foreach (MedicLink link4 in links)
+				foreach (MedicLink link in links)
 				{
-					if (!link4.inLink)
+					if (!link.inLink)
 					{
-						link4.Link(__tempCanLink[0].unit);
+						link.Link(__tempCanLink[0].unit);
 						__tempCanLink.RemoveAt(0);
-						num--;
-						if (num == 0 || __tempCanLink.Count == 0)
+						notMedicCount--;
+						if (notMedicCount == 0 || __tempCanLink.Count == 0)
 						{
 							break;
 						}
