@@ -65,9 +65,9 @@ public class SkillBossRayLance : Skill
         
         Vector3 direction = _lancePoint.up;
         // cast a ray toward the enemy direction
-        int num = Physics2D.RaycastNonAlloc( _lancePoint.position, direction, __tempHits, castDistance, LayerManager.GetLayer( unit).oppUnitMask);
+        int hitCount = Physics2D.RaycastNonAlloc( _lancePoint.position, direction, __tempHits, castDistance, LayerManager.GetLayer( unit).oppUnitMask);
         
-        for (int i = 0; i < num; ++i)
+        for (int i = 0; i < hitCount; ++i)
         {
             if (_targetPick.From( ref __tempHits[i]))
             {

@@ -113,7 +113,7 @@ public class SkillList {
 	{
 		foreach (var skillInfo in skillInfos.skillInfos)
 		{
-			bool flag = false;
+			bool hasSameOrHigher = false;
 			for (int i = skills.Count - 1; i >= 0; i--) {
 				if (skills[i].name == skillInfo.name) {
 					float cLevel = skills[i].genericLevel;
@@ -123,12 +123,12 @@ public class SkillList {
 						skills[i].Delete();
 						skills.RemoveAt(i);
 					} else {
-						flag = true;
+						hasSameOrHigher = true;
 						break;
 					}
 				}
 			}
-			if (!flag) {
+			if (!hasSameOrHigher) {
 				var skill = SkillFactory.Create(skillInfo, u, p);
 				if (skill != null) {
 					this.skills.Add(skill);

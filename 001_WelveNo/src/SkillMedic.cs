@@ -14,9 +14,9 @@ public class SkillMedic : Skill
 	{
 		foreach (Unit other in UnitManager.GetUnits(unit.playerId))
 		{
-			Vector3 vector = unit.transform.position - other.transform.position;
-			vector.z = 0f;
-			if (!(other == unit) && vector.sqrMagnitude < radius * radius)
+			Vector3 offset = unit.transform.position - other.transform.position;
+			offset.z = 0f;
+			if (!(other == unit) && offset.sqrMagnitude < radius * radius)
 			{
 				EffectManager.CreateEffect("Medic", string.Empty, Color.white, other.style, other.transform.position, null);
 				other.curHp += (int)((float)other.hp * (hpRecoverPercent / 100f));

@@ -19,21 +19,21 @@ public class SkillMedicShield : Skill
 			{
 				continue;
 			}
-			Vector3 vector = unit.position - other.position;
-			vector.z = 0f;
-			if (!(other.shield == null) && other.shield.hp > 0 && other.shield.curHp < other.shield.hp && vector.sqrMagnitude < radius * radius)
+			Vector3 offset = unit.position - other.position;
+			offset.z = 0f;
+			if (!(other.shield == null) && other.shield.hp > 0 && other.shield.curHp < other.shield.hp && offset.sqrMagnitude < radius * radius)
 			{
-				int num = (int)recover;
-				other.shield.curHp += num;
+				int shieldAdded = (int)recover;
+				other.shield.curHp += shieldAdded;
 				other.shield.Renew();
 				if (other.shield.curHp > other.shield.hp)
 				{
-					num -= other.shield.curHp - other.shield.hp;
+					shieldAdded -= other.shield.curHp - other.shield.hp;
 					other.shield.curHp = other.shield.hp;
 				}
-				if (num > 0)
+				if (shieldAdded > 0)
 				{
-					BattleTextPopManager.DrawAddShield(num, other.faction, other.transform.position + new Vector3(0f, other.boundRadius, 0f), false, other.boundRadius);
+					BattleTextPopManager.DrawAddShield(shieldAdded, other.faction, other.transform.position + new Vector3(0f, other.boundRadius, 0f), false, other.boundRadius);
 				}
 			}
 		}

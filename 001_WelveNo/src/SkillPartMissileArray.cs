@@ -15,19 +15,19 @@ public class SkillPartMissileArray : Skill
 
 	protected override void OnStartCast()
 	{
-		float num = 90f / (float)attackCount;
-		float num2 = (float)(-attackCount / 2) * num;
+		float angleStep = 90f / (float)attackCount;
+		float startAngle = (float)(-attackCount / 2) * angleStep;
 		if (base.unit.playerId == 1)
 		{
-			num2 += 180f;
+			startAngle += 180f;
 		}
 		for (int i = 0; i < attackCount; i++)
 		{
 			AttackInfo attackInfo = this.attackInfo.Copy();
 			attackInfo.bulletDistance *= Random.Range(0.8f, 1.2f);
 			attackInfo.bulletRotateSpeed *= Random.Range(0.9f, 1.1f);
-			Vector3 vector = VSUtils.AngleToDir(num2 + num * (float)i);
-			BulletManager.CreateBullet(flyerTypeName, vector, base.unit.transform.position + vector * base.unit.boundRadius * 1.5f, base.unit, attackInfo);
+			Vector3 dir = VSUtils.AngleToDir(startAngle + angleStep * (float)i);
+			BulletManager.CreateBullet(flyerTypeName, dir, base.unit.transform.position + dir * base.unit.boundRadius * 1.5f, base.unit, attackInfo);
 		}
 	}
 

@@ -27,8 +27,8 @@ public class SkillPartMissileLauncher : Skill
 
 	protected override void OnStartCast()
 	{
-		float num = ((firePointCount != 1) ? (fireRange / (float)(firePointCount - 1)) : 0f);
-		float num2 = ((attackCount > 1) ? (shootDuration / (float)(attackCount - 1)) : shootDuration);
+		float angleStep = ((firePointCount != 1) ? (fireRange / (float)(firePointCount - 1)) : 0f);
+		float shotInterval = ((attackCount > 1) ? (shootDuration / (float)(attackCount - 1)) : shootDuration);
 		for (int i = 0; i < firePointCount; i++)
 		{
 			Vector3 bulletFirDir;
@@ -38,24 +38,24 @@ public class SkillPartMissileLauncher : Skill
 			}
 			else
 			{
-				float angle = (0f - fireRange) / 2f + (float)i * num;
+				float angle = (0f - fireRange) / 2f + (float)i * angleStep;
 				bulletFirDir = Quaternion.AngleAxis(angle, Vector3.forward) * base.unit.up;
 			}
 			for (int j = 0; j < attackCount; j++)
 			{
-				Vector3 vector = bulletFirDir;
+				Vector3 fireDir = bulletFirDir;
 				if (attackAngleDelta > 0f)
 				{
 					Quaternion quaternion = Quaternion.AngleAxis(attackAngleDelta * (float)(j - attackCount / 2), ((i % 2 != 0) ? Vector3.back : Vector3.forward));
-					vector = quaternion * vector;
+					fireDir = quaternion * fireDir;
 				}
 				if (sequence)
 				{
-					VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles((float)j * num2, vector));
+					VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles((float)j * shotInterval, fireDir));
 				}
 				else
 				{
-					VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles(Random.Range(0f, shootDuration), vector));
+					VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles(Random.Range(0f, shootDuration), fireDir));
 				}
 			}
 		}

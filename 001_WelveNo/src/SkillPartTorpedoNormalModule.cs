@@ -20,14 +20,14 @@ public class SkillPartTorpedoNormalModule : Skill
 	{
 		for (int i = 0; i < firePoints.Count; i++)
 		{
-			float num = 360f / (float)attackCount;
+			float angleStep = 360f / (float)attackCount;
 			for (int j = 0; j < attackCount; j++)
 			{
 				AttackInfo attackInfo = this.attackInfo.Copy();
 				attackInfo.bulletDistance *= Random.Range(0.8f, 1.2f);
 				attackInfo.bulletRotateSpeed *= Random.Range(0.7f, 1.3f);
-				Vector3 vector = VSUtils.AngleToDir(num * (float)j);
-				BulletManager.CreateBullet(flyerTypeName, vector, firePoints[i].position + vector * 200f, base.unit, attackInfo);
+				Vector3 dir = VSUtils.AngleToDir(angleStep * (float)j);
+				BulletManager.CreateBullet(flyerTypeName, dir, firePoints[i].position + dir * 200f, base.unit, attackInfo);
 			}
 		}
 	}

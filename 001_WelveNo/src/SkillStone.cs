@@ -39,11 +39,11 @@ public class SkillStone : Skill
 				AttackInfo attackInfo = this.attackInfo.Copy();
 				Vector3 position = firePoints[i].position;
 				attackInfo.bulletDistance *= Random.Range(0.8f, 1.2f);
-				float a = attackInfo.bulletRotateSpeed * 1.2f;
-				float num = (0f - attackInfo.bulletRotateSpeed) * 0.4f / (float)firePoints.Count;
+				float startRotateSpeed = attackInfo.bulletRotateSpeed * 1.2f;
+				float rotateSpeedStep = (0f - attackInfo.bulletRotateSpeed) * 0.4f / (float)firePoints.Count;
 				if (angleDiff)
 				{
-					attackInfo.bulletRotateSpeed = a + num * (float)i;
+					attackInfo.bulletRotateSpeed = startRotateSpeed + rotateSpeedStep * (float)i;
 				}
 				BulletManager.CreateBullet(flyerTypeName, firePoints[i].up, position, base.unit, attackInfo);
 			}
@@ -64,11 +64,11 @@ public class SkillStone : Skill
 		{
 			Vector3 position = firePoints[idx].position;
 			info.bulletDistance *= Random.Range(0.8f, 1.2f);
-			float a = info.bulletRotateSpeed * 1.2f;
-			float num = (0f - info.bulletRotateSpeed) * 0.2f / (float)firePoints.Count;
+			float startRotateSpeed = info.bulletRotateSpeed * 1.2f;
+			float rotateSpeedStep = (0f - info.bulletRotateSpeed) * 0.2f / (float)firePoints.Count;
 			if (angleDiff)
 			{
-				info.bulletRotateSpeed = a + num * (float)idx;
+				info.bulletRotateSpeed = startRotateSpeed + rotateSpeedStep * (float)idx;
 			}
 			BulletManager.CreateBullet(flyerTypeName, firePoints[idx].up, position, base.unit, info);
 		}

@@ -9,25 +9,25 @@ public class SkillSummonUnitMulti : SkillSummonUnit
 		{
 			_unitSummonTimer = unitSummonDuation;
 			_unitLeftCount -= _summonPoints.Count;
-			string text = base.unit.unitName.Split('_')[0];
-			string unitName = text + "_" + unitSummonSubType;
+			string unitNamePrefix = base.unit.unitName.Split('_')[0];
+			string unitName = unitNamePrefix + "_" + unitSummonSubType;
 			for (int i = 0; i < _summonPoints.Count; i++)
 			{
 				SimpleUnit simpleUnit = UnitManager.CreateSimpleUnitSummoned(base.unit.player, unitName, base.unit.level, base.unit.GetComponent<Part>().star, base.unit);
 				simpleUnit.ResetPosition(_summonPoints[i].position.Z(-0.8f), (base.unit.playerId == 0) ? 0 : 180);
 				int channel = base.unit.GetComponent<VSUnitAI>().channel;
-				VSUnitConfig vSUnitConfig = VSUnitConfigDefine.Get(unitName);
+				VSUnitConfig unitConfig = VSUnitConfigDefine.Get(unitName);
 				string defaultAIName = "VSUnitAI_Summoned";
-				if (vSUnitConfig != null && vSUnitConfig.ai != "VSUnitAI")
+				if (unitConfig != null && unitConfig.ai != "VSUnitAI")
 				{
-					defaultAIName = vSUnitConfig.ai;
+					defaultAIName = unitConfig.ai;
 				}
-				VSUnitAI vSUnitAI = VSUnitAI.Create(simpleUnit, defaultAIName);
-				vSUnitAI.Init(VSBattle.GetBase(1 - base.unit.playerId, channel), base.unit.playerId, channel, base.unit);
-				vSUnitAI.PushCmd(CombatUnitCmdType.IDLE);
-				vSUnitAI.isEntered = true;
+				VSUnitAI ai = VSUnitAI.Create(simpleUnit, defaultAIName);
+				ai.Init(VSBattle.GetBase(1 - base.unit.playerId, channel), base.unit.playerId, channel, base.unit);
+				ai.PushCmd(CombatUnitCmdType.IDLE);
+				ai.isEntered = true;
 				simpleUnit.Valid();
-				VSBattle.AddUnitInList(base.unit.playerId, channel, vSUnitAI);
+				VSBattle.AddUnitInList(base.unit.playerId, channel, ai);
 				_units.AddLast(simpleUnit);
 			}
 			return true;
