@@ -29,10 +29,10 @@ public class ShieldOnEffect : MonoBehaviour
 
 	private void Awake()
 	{
-		MeshRenderer component = GetComponent<MeshRenderer>();
+		MeshRenderer meshRenderer = GetComponent<MeshRenderer>();
 		m_Mesh = GetComponent<MeshFilter>().mesh;
 		m_VertexColors = new Color[m_Mesh.vertexCount];
-		component.sortingOrder = 0;
+		meshRenderer.sortingOrder = 0;
 	}
 
 	public void SetColor(Color factionColor)

@@ -11,9 +11,9 @@ class VS2BattleBuildPointRecoverText : MonoBehaviour
         }
         var z = VS2BattleMain.instance.player0Building.recoverSpeed + VS2BattleMain.instance.player0Building.techSkillRecoverSpeedAdd;
         var z2 = VS2BattleMain.instance.player0Building.captureRecoverSpeedAdd + VS2BattleMain.instance.player0Building.buffRecoverSpeedAdd;
-        int num = (int)((z + z2) / 2.5f * 36);
+        int barCount = (int)((z + z2) / 2.5f * 36);
         string text = string.Empty;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < barCount; i++)
         {
             text += "|";
         }

@@ -157,10 +157,10 @@ public class VS2DriverCreateWindow : MonoBehaviour
 
     bool OnCheckRecreate(AlviTec.CibaButton button)
     {
-        string text = string.Empty;
-        if (ConfigDriver._.CreateRandomCost.BindType(_source.name).CheckBalance(ref text) == false)
+        string errorMsg = string.Empty;
+        if (ConfigDriver._.CreateRandomCost.BindType(_source.name).CheckBalance(ref errorMsg) == false)
         {
-            button.errorMsg = text;
+            button.errorMsg = errorMsg;
             return false;
         }
         return true;

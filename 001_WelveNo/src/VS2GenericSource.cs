@@ -87,7 +87,7 @@ public class VS2GenericSource
 
 	public void Refresh()
 	{
-		bool flag = this._IsInFleet();
+		bool inFleet = this._IsInFleet();
 		if (this.type == GenericType.Turret || this.type == GenericType.Unit || this.type == GenericType.Base)
 		{
 			if (this._unit != null)
@@ -95,7 +95,7 @@ public class VS2GenericSource
 				this._unit.Recalc();
 			}
 		}
-		this.isInFleet = flag;
+		this.isInFleet = inFleet;
 	}
 
 	public Unit unit
@@ -197,8 +197,8 @@ public class VS2GenericSource
 				}
 				if (this._unit == null && !this.error)
 				{
-					DataGenericUnitEx dataGenericUnitEx2 = this.player.units.Get(this.name);
-					this._unit = UnitManager.CreateSimpleUnitNoReg(this.player, dataGenericUnitEx2.name, dataGenericUnitEx2.level, dataGenericUnitEx2.star);
+					DataGenericUnitEx dataGenericUnitEx = this.player.units.Get(this.name);
+					this._unit = UnitManager.CreateSimpleUnitNoReg(this.player, dataGenericUnitEx.name, dataGenericUnitEx.level, dataGenericUnitEx.star);
 					if (this._unit == null)
 					{
 						this.error = true;
@@ -367,8 +367,8 @@ public class VS2GenericSource
 						return string.Empty;
 					}
 					{
-						Part component = this.unit.GetComponent<Part>();
-						return AttributeValueFmt.Int(component.level, component.levelAdd);
+						Part part = this.unit.GetComponent<Part>();
+						return AttributeValueFmt.Int(part.level, part.levelAdd);
 					}
 				case GenericType.BaseSkill:
 				{
@@ -790,18 +790,18 @@ public class VS2GenericSource
 
 	public static int SortOp(VS2GenericSource a, VS2GenericSource b)
 	{
-		int num = (!a.isInFleet) ? 1 : 0;
-		int num2 = (!b.isInFleet) ? 1 : 0;
-		if (num == num2)
+		int aNotInFleet = (!a.isInFleet) ? 1 : 0;
+		int bNotInFleet = (!b.isInFleet) ? 1 : 0;
+		if (aNotInFleet == bNotInFleet)
 		{
-			int num3 = (!a.player.units.Get(a.name).isReadyForUnlock) ? 1 : 0;
-			int num4 = (!b.player.units.Get(b.name).isReadyForUnlock) ? 1 : 0;
-			if (num3 != num4)
+			int aNotReady = (!a.player.units.Get(a.name).isReadyForUnlock) ? 1 : 0;
+			int bNotReady = (!b.player.units.Get(b.name).isReadyForUnlock) ? 1 : 0;
+			if (aNotReady != bNotReady)
 			{
-				return num3.CompareTo(num4);
+				return aNotReady.CompareTo(bNotReady);
 			}
 			return InfoGenericUnitResearch.Get(a.name, true).sort.CompareTo(InfoGenericUnitResearch.Get(b.name, true).sort);
 		}
-		return num.CompareTo(num2);
+		return aNotInFleet.CompareTo(bNotInFleet);
 	}
 }

@@ -12,12 +12,12 @@ public class VSChestDraw10 : MonoBehaviour
 
     public void Draw10(List<IReward> results, List<IReward> showList, CibaRequest request, System.Action onChestOpened)
     {
-        int[] array = CibaRandom.CreateDisorderNumberArray(results.Count);
+        int[] shuffledIndices = CibaRandom.CreateDisorderNumberArray(results.Count);
         int index;
         for (index = 0; index < 10; index++)
         {
             var item = gridNode.GetChild(index).GetComponent<VSChestItem>();
-            item.Show(results[array[index]]);
+            item.Show(results[shuffledIndices[index]]);
             item.gameObject.SetActive(false);
         }
 
