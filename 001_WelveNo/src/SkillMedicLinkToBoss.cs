@@ -39,8 +39,8 @@ public class SkillMedicLinkToBoss : Skill
 	public override void OnUpdate()
 	{
 		base.OnUpdate();
-		VSUnitAI component = unit.GetComponent<VSUnitAI>();
-		if (component == null || !Common.isInBattle)
+		VSUnitAI ai = unit.GetComponent<VSUnitAI>();
+		if (ai == null || !Common.isInBattle)
 		{
 			return;
 		}
