@@ -66,7 +66,7 @@ public class SkillAuraBuff : Skill
 				}
 				if (this.unitAI != null)
 				{
-					CibaLinkedList<VSUnitAI> channelUnits = VSBattle.chlUnits[this.unit.playerId][(int)this.unitAI.channel];
+					CibaLinkedList<VSUnitAI> channelUnits = VSBattle.chlUnits[this.unit.playerId][this.unitAI.channel];
 					foreach (VSUnitAI ai in channelUnits)
 					{
 						if (ai.unit.isValid)

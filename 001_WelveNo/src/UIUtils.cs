@@ -11,7 +11,7 @@ public class UIUtils
 	public static GameObject CreateItemTextButton(GameObject viewContent, XmlElement n)
 	{
 		GameObject btn = (GameObject)Resources.Load("GUI/PrefabCtrl/PrefabUnitTextButton");
-		GameObject go = (GameObject)Object.Instantiate(btn);
+		GameObject go = Object.Instantiate(btn);
 		go.transform.SetParent(viewContent.transform);
 		go.transform.localScale = new Vector3(1f, 1f, 1f);
 		Text txt = go.transform.Find("Text").GetComponent<Text>();
@@ -25,7 +25,7 @@ public class UIUtils
 	public static GameObject CreatePrefabUnitTextButtonFromUnitData(GameObject viewContent, XmlElement n)
 	{
 		GameObject btn = (GameObject)Resources.Load("GUI/PrefabCtrl/PrefabUnitTextButton");
-		GameObject go = (GameObject)Object.Instantiate(btn);
+		GameObject go = Object.Instantiate(btn);
 		go.transform.SetParent(viewContent.transform);
 		go.transform.localScale = new Vector3(1f, 1f, 1f);
 		Text txt = go.transform.Find("Text").GetComponent<Text>();
@@ -39,7 +39,7 @@ public class UIUtils
 	public static GameObject CreatePartTextButtonFromPartData(GameObject viewContent, XmlElement n)
 	{
 		GameObject btn = Resources.Load<GameObject>("GUI/PrefabCtrl/PartTextButton");
-		GameObject go = (GameObject)Object.Instantiate(btn);
+		GameObject go = Object.Instantiate(btn);
 		
 		Color[] qcolor = new Color[5];
 		
@@ -75,7 +75,7 @@ public class UIUtils
 	public static GameObject CreatePartTextButton(GameObject viewContent, Part part)
 	{
 		GameObject btn = Resources.Load<GameObject>("GUI/PrefabCtrl/PartTextButton");
-		GameObject go = (GameObject)Object.Instantiate(btn);
+		GameObject go = Object.Instantiate(btn);
 		
 		go.transform.SetParent(viewContent.transform);
 		go.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -111,7 +111,7 @@ public class UIUtils
 	public static GameObject CreatePartTextButton(GameObject viewContent, XmlElement n)
 	{
 		GameObject btn = Resources.Load<GameObject>("GUI/PrefabCtrl/PartTextButton");
-		GameObject go = (GameObject)Object.Instantiate(btn);
+		GameObject go = Object.Instantiate(btn);
 	
 		Color[] qcolor = new Color[5];
 
@@ -196,7 +196,7 @@ public class UIUtils
 	public static GameObject CreatePartButton(GameObject viewContent, XmlElement n)
 	{
 		GameObject btn = (GameObject)Resources.Load("GUI/PartButton");
-		GameObject go = (GameObject)Object.Instantiate(btn);
+		GameObject go = Object.Instantiate(btn);
 		
 		Color[] qcolor = new Color[5];
 		
@@ -267,7 +267,7 @@ public class UIUtils
 	{		
 		GameObject btn = (GameObject)Resources.Load("GUI/PartButton");
 
-		GameObject go = (GameObject)Object.Instantiate(btn);
+		GameObject go = Object.Instantiate(btn);
 		Sprite icon = Resources.Load<Sprite>("GUI/Icon/Part/Icon-"+part.partType.ToString()+"-"+part.name);
 
 		if(icon == null)

@@ -43,7 +43,7 @@ public class VS2DriverInfoWindow : MonoBehaviour
 
 		DataGenericUnitEx dataUnit = WorldData.units.Get(source.name);
 		
-		float levelCostFactor = (float)source.research.levelCostFactor;
+		float levelCostFactor = source.research.levelCostFactor;
 
 		AmountChangeList levelUpCost = 
 			ConfigDriver.instance.LevelUpCost.Get(driver.level, driver.quality)

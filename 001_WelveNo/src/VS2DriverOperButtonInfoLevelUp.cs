@@ -54,7 +54,7 @@ public class VS2DriverOperButtonInfoLevelUp : OperButtonInfo {
 
 		int i = 0;
 		
-		float levelCostFactor = (float)source.research.levelCostFactor;
+		float levelCostFactor = source.research.levelCostFactor;
 		
 		AmountChangeList levelUpCostTotal = ConfigDriver.instance.LevelUpCost.GetAmount0().BindType(source.name);
 		
@@ -109,7 +109,7 @@ public class VS2DriverOperButtonInfoLevelUp : OperButtonInfo {
 			opButton.errorMsg = CibaLocalization.GetScene("Msg","MaxLevelLimit");
 			return false;
 		}
-		float levelCostFactor = (float)source.research.levelCostFactor;
+		float levelCostFactor = source.research.levelCostFactor;
 		
 		AmountChangeList levelUpCost = ConfigDriver.instance.LevelUpCost.Get(driver.level, driver.quality)
 			.BindType(source.name)
