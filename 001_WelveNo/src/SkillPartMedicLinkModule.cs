@@ -94,8 +94,7 @@ public class SkillPartMedicLinkModule : Skill
 					float sqrMagnitude = offset.sqrMagnitude;
 					if (!(sqrMagnitude >= radius * radius * 0.81f))
 					{
-						Buff buff = item.unit.buffList.Get("MedicLink");
-						if (buff == null)
+						if (item.unit.buffList.Get("MedicLink") == null)
 						{
 							if (item.unit.curHp < item.unit.hp)
 							{
