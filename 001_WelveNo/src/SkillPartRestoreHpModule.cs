@@ -28,7 +28,7 @@ public class SkillPartRestoreHpModule : Skill
 		timer -= Time.deltaTime;
 		if (timer < 0f)
 		{
-			timer += 0.25f;
+			timer += RECOVER_CIRCLE;
 			base.unit.curHp += recoverOneCircle;
 			if (base.unit.curHp > base.unit.hp)
 			{
@@ -56,6 +56,6 @@ public class SkillPartRestoreHpModule : Skill
 	protected override void OnInit()
 	{
 		restoreHp = (int)((float)base.unit.hp * restorePercent * 0.01f);
-		recoverOneCircle = (int)((float)base.unit.hp * hpRecoverPercent * 0.01f / duration * 0.25f);
+		recoverOneCircle = (int)((float)base.unit.hp * hpRecoverPercent * 0.01f / duration * RECOVER_CIRCLE);
 	}
 }
