@@ -350,7 +350,7 @@ public class VS2BattleMain : MonoBehaviour
 
         if (VSSetting.tutorialBattle == false)
         {
-            player0Building.Init(0, 6, 0.7f, 10, 0.35f, player0Skill);
+            player0Building.Init(0, VSConst.battlePlayerInitPoint, VSConst.battlePlayerPointRecoverSpeed, 10, VSConst.battlePlayerSkillPointRecoverSpeed, player0Skill);
         }
         else
         {
@@ -369,7 +369,7 @@ public class VS2BattleMain : MonoBehaviour
         }
 
         float enemy1PointRecoverSpeed = md.build.pointRecoverSpeed;
-        float enemy1SkillPointRecoverSpeed = 0.25f;
+        float enemy1SkillPointRecoverSpeed = VSConst.battleEnemySkillPointRecoverSpeed;
 
         if (md.skill != string.Empty)
         {
@@ -414,7 +414,7 @@ public class VS2BattleMain : MonoBehaviour
         {
             subChlUses[0][i] = new List<SubChlUse>();
             subChlUses[1][i] = new List<SubChlUse>();
-            for (int j = 0; j < 11; j++)
+            for (int j = 0; j < VSConst.subChannelCount; j++)
             {
                 subChlUses[0][i].Add(new SubChlUse());
                 subChlUses[1][i].Add(new SubChlUse());

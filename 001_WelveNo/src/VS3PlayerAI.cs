@@ -86,8 +86,8 @@ public class VS3PlayerAI
 
 		if (VSSetting.IsHard())
 		{
-			building.recoverSpeed = 1.3f;
-			building.point = 12;
+			building.recoverSpeed = VSConst.battleHardModeBuildPointSpeed;
+			building.point = VSConst.battleHardModeInitBuildPoint;
 		}
 
 

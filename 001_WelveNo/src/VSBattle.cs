@@ -129,8 +129,8 @@ public static class VSBattle
 
         for (int i = 0; i < 2; ++i)
         {
-            baseUnits[i] = new Unit[3];
-            baseTurrets[i] = new SimpleUnitTurret[3];
+            baseUnits[i] = new Unit[VSConst.battleVSMoveChannelCount];
+            baseTurrets[i] = new SimpleUnitTurret[VSConst.battleVSMoveChannelCount];
             for (int j = 0; j < baseUnits[i].Length; ++j)
             {
                 baseUnits[i][j] = baseHulls[i].GetBase(j);
