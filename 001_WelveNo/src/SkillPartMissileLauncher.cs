@@ -46,8 +46,7 @@ public class SkillPartMissileLauncher : Skill
 				Vector3 fireDir = bulletFirDir;
 				if (attackAngleDelta > 0f)
 				{
-					Quaternion quaternion = Quaternion.AngleAxis(attackAngleDelta * (float)(j - attackCount / 2), ((i % 2 != 0) ? Vector3.back : Vector3.forward));
-					fireDir = quaternion * fireDir;
+					fireDir = Quaternion.AngleAxis(attackAngleDelta * (float)(j - attackCount / 2), ((i % 2 != 0) ? Vector3.back : Vector3.forward)) * fireDir;
 				}
 				if (sequence)
 				{

@@ -43,8 +43,7 @@ public class SkillSummonUnit : Skill
 		unitSummonDuation = attr.Get("unitSummonDuation", unitSummonDuation);
 		randomPoint = attr.info.GetBool("randomPoint", randomPoint);
 		buildPointCast = (int)attr.Get("buildPointCast", buildPointCast);
-		Transform[] componentsInChildren = base.unit.GetComponentsInChildren<Transform>();
-		foreach (Transform transform in componentsInChildren)
+		foreach (Transform transform in base.unit.GetComponentsInChildren<Transform>())
 		{
 			if (transform.name.StartsWith("Summon"))
 			{
