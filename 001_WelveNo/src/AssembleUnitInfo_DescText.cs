@@ -15,7 +15,7 @@ public class AssembleUnitInfo_DescText : MonoBehaviour
 
     public void MC_Show(AssembleUnit unit)
     {
-        string str = CibaLocalization.GetEmptyIfNull(2, "AssembleUnitDesc", unit.unitName);
+        string str = CibaLocalization.GetEmptyIfNull(CibaLocalization.Core, "AssembleUnitDesc", unit.unitName);
         if (string.IsNullOrEmpty(str))
         {
             if (text != null)

@@ -9,7 +9,7 @@ public class BookMainPanel : CibaMultiPageFrame
         {
             panelSub[i].GetComponent<ScrollRect>().normalizedPosition = new Vector2(1.0f, 1.0f);
         }
-        text.text = CibaLocalization.Get(3, "VSLobby", subPage);
+        text.text = CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", subPage);
     }
     protected override void OnToggleValueChange(bool b)
     {

@@ -290,7 +290,7 @@ public class InfoQuest
         else if (quest == QuestType.ShopPurchase)
         {
             string key = target != string.Empty ? quest + "_" + target : quest.ToString();
-            string shopName = CibaLocalization.Get(5, "ShopContent", target);
+            string shopName = CibaLocalization.Get(LocalizationType.Config, "ShopContent", target);
             return CibaLocalization.FormatSceneType(category, key, count, shopName);
         }
         else if (quest == QuestType.AccountUse)

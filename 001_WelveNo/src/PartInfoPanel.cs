@@ -185,7 +185,7 @@ public class PartInfoPanel : MonoBehaviour
             subTypeText += " " + CibaLocalization.Get("AttackModeDesc", mode.ToString());
         }
 
-        string subMark = CibaLocalization.GetEmptyIfNull(2, "PartSubMark", _partData.name);
+        string subMark = CibaLocalization.GetEmptyIfNull(CibaLocalization.Core, "PartSubMark", _partData.name);
         if ( !string.IsNullOrEmpty(subMark) )
         {
             subTypeText += " " + subMark;
@@ -247,7 +247,7 @@ public class PartInfoPanel : MonoBehaviour
         
         if (textDesc != null)
         {
-            string desc = CibaLocalization.GetEmptyIfNull(2, "PartDesc", _partData.name);
+            string desc = CibaLocalization.GetEmptyIfNull(CibaLocalization.Core, "PartDesc", _partData.name);
             if (!string.IsNullOrEmpty(desc))
             {
                 textDesc.gameObject.SetActive(true);
@@ -519,7 +519,7 @@ public class PartSkillIcon : MonoBehaviour
             this.imageIcon.sprite = CibaResourceManager.instance.LoadAsset<Sprite>("GUI/CommonIcon", "Unknown");
         }
 
-        string skillXinfo = CibaLocalization.GetEmptyIfNull(2, "Skill", skillInfo.name);
+        string skillXinfo = CibaLocalization.GetEmptyIfNull(CibaLocalization.Core, "Skill", skillInfo.name);
         if (string.IsNullOrEmpty(skillXinfo))
         {
             this.textName.text = CibaLocalization.GetCore("Skill", "Unknown");

@@ -81,7 +81,7 @@ public class SkillInfo {
 		}
 		sa.Load(infoSkill, level, star, attrAddPercentChar, infoSkill.generic.duration, unit);
 
-		var dict = CibaLocalization.GetFormatGainedAttrFmt(2, "SkillDesc", name);
+		var dict = CibaLocalization.GetFormatGainedAttrFmt(CibaLocalization.Core, "SkillDesc", name);
 		string cooldownStr = string.Empty; 
 		var  dict2               = new System.Collections.Generic.Dictionary<string, string>();
 
@@ -109,7 +109,7 @@ public class SkillInfo {
 			} else {
 				aakey = auraAreaType + "_NoIncludeSelf";
 			}
-			var aaDesc  = CibaLocalization.GetEmptyIfNull(0, "AuraAreaDesc", aakey);
+			var aaDesc  = CibaLocalization.GetEmptyIfNull(CibaLocalization.Common, "AuraAreaDesc", aakey);
 			if (aaDesc != null) {
 				dict2.Add("auraAreaDesc", string.Format(aaDesc, auraRadius));
 			} else {
@@ -247,7 +247,7 @@ public class SkillInfo {
 		if (showName) {
 			text += ToNameText(true, showCate, showLevel) + "\n";
 		}
-		text += CibaLocalization.FormatGainedAttr(2, "SkillDesc", name, dict2);
+		text += CibaLocalization.FormatGainedAttr(CibaLocalization.Core, "SkillDesc", name, dict2);
 		if (infoSkill.generic.duration > 0 && dict2.ContainsKey("duration")) {
 			text += "\n" + CibaLocalization.GetCore("Attribute", "Duration") + " " + CibaLocalization.FormatType("Default", "Second", dict2["duration"]);
 		}

@@ -21,7 +21,7 @@ public class VS2GenericInfo_NameText : MonoBehaviour {
 			textName.text = CibaLocalization.GetCore( "Unit", source.name );
 		}
 		else if( source.type == GenericType.CustomUnit ) {
-			string assembleUnitName = CibaLocalization.GetEmptyIfNull( 2, "AssembleUnitAgent", source.unit.unitName );
+			string assembleUnitName = CibaLocalization.GetEmptyIfNull( CibaLocalization.Core, "AssembleUnitAgent", source.unit.unitName );
 			if( assembleUnitName == string.Empty ) {
 				textName.text = CibaLocalization.GetCore( "AssembleUnit", source.name );
 			}
@@ -30,7 +30,7 @@ public class VS2GenericInfo_NameText : MonoBehaviour {
 			}
 		}
 		else if( source.type == GenericType.PrefabUnit ) {
-			string assembleUnitName = CibaLocalization.GetEmptyIfNull( 2, "AssembleUnitAgent", source.name );
+			string assembleUnitName = CibaLocalization.GetEmptyIfNull( CibaLocalization.Core, "AssembleUnitAgent", source.name );
 			if( assembleUnitName == string.Empty ) {
 				textName.text = CibaLocalization.GetCore( "AssembleUnit", source.name );
 			}
@@ -39,7 +39,7 @@ public class VS2GenericInfo_NameText : MonoBehaviour {
 			}
 		}
 		else {
-			string unitName = CibaLocalization.GetEmptyIfNull( 2, "UnitAgent", source.unit.unitName );
+			string unitName = CibaLocalization.GetEmptyIfNull( CibaLocalization.Core, "UnitAgent", source.unit.unitName );
 			if( unitName == string.Empty ) {
 				textName.text = CibaLocalization.GetCore( "Unit", source.name );
 			}

@@ -20,7 +20,7 @@ public class VS2GenericInfo_UnitSkillIcon : MonoBehaviour
             imageIcon.sprite = CibaResourceManager.instance.LoadAsset<Sprite>("GUI/CommonIcon", "Unknown");
 
         // 设置技能信息
-        string text = CibaLocalization.GetEmptyIfNull(2, "Skill", skillInfo.name);
+        string text = CibaLocalization.GetEmptyIfNull(CibaLocalization.Core, "Skill", skillInfo.name);
         if (string.IsNullOrEmpty(text))
         {
             skillInfoStr = AttributeValueFmt.Highlight3(CibaLocalization.GetCore("Skill", "Unknown")) + "\n" + CibaLocalization.GetCore("SkillDesc", "Unknown");

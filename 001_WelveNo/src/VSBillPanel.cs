@@ -34,7 +34,7 @@ public class VSBillPanel : MonoBehaviour
 
     private void OnClickInfoButton()
     {
-        string desc = CibaLocalization.Get(0, "AccountDesc", "Bill");
+        string desc = CibaLocalization.Get(CibaLocalization.Common, "AccountDesc", "Bill");
 
         Vector2 point = CibaPopupWindowHelper.GetPopupWorldPoint(this.transform as RectTransform, new Vector2Int(0, -2), 50f);
 

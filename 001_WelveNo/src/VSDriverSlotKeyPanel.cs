@@ -41,7 +41,7 @@ public class VSDriverSlotKeyPanel : MonoBehaviour
 
     private void OnClickInfoButton()
     {
-        string desc = CibaLocalization.Get(0, "DefaultDesc", "DriverSlotKey");
+        string desc = CibaLocalization.Get(CibaLocalization.Common, "DefaultDesc", "DriverSlotKey");
 
         Vector2 point = CibaPopupWindowHelper.GetPopupWorldPoint(this.transform as RectTransform, new Vector2Int(0, -2), 50f);
 

@@ -37,7 +37,7 @@ public class VSEndlessPlanetState : MonoBehaviour
                 if (s.StartsWith("MEEn"))
                 {
                     string[] arr_ = s.Split(',');
-                    textInfo.text += CibaLocalization.Get(3, "VSLobby", arr_[0]);
+                    textInfo.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", arr_[0]);
                 }
             }
 

@@ -36,7 +36,7 @@ public class VSFuelPanel : MonoBehaviour
 
     private void OnClickInfoButton()
     {
-        string desc = CibaLocalization.Get(0, "DefaultDesc", "Fuel");
+        string desc = CibaLocalization.Get(CibaLocalization.Common, "DefaultDesc", "Fuel");
 
         Vector2 point = CibaPopupWindowHelper.GetPopupWorldPoint(this.transform as RectTransform, new Vector2Int(0, -2), 50f);
 

@@ -37,7 +37,7 @@ public class VSMoneyPanel : MonoBehaviour
 
     private void OnClickInfoButton()
     {
-        string desc = CibaLocalization.Get(0, "AccountDesc", "Money");
+        string desc = CibaLocalization.Get(CibaLocalization.Common, "AccountDesc", "Money");
 
         Vector2 point = CibaPopupWindowHelper.GetPopupWorldPoint(this.transform as RectTransform, new Vector2Int(0, -2), 50f);
 

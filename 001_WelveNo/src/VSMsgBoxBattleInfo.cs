@@ -94,15 +94,15 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
     int missionId = _enterInfo.id;
 
     textTitle.text = VSUtils.GetMissionIdDesc(_enterInfo.diffcult, missionId, false) + " " +
-      CibaLocalization.Get(3, "VSLobby", "M" + Mathf.CeilToInt(missionId / 3f));
-    textRecommend.text = CibaLocalization.Get(1, "VSLobby", "Recommend") + cfg.Recommend;
-    textHelp.text = CibaLocalization.Get(3, "VSLobby", cfg.quest.missionMode);
+      CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", "M" + Mathf.CeilToInt(missionId / 3f));
+    textRecommend.text = CibaLocalization.Get(CibaLocalization.UI, "VSLobby", "Recommend") + cfg.Recommend;
+    textHelp.text = CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", cfg.quest.missionMode);
     string[] missionEvents = cfg.eventList.Split(new char[] { ';' });
     foreach (string e in missionEvents) {
       if (e != string.Empty) {
         string[] arg = e.Split(new char[] { ',' });
         if (arg[0].StartsWith("MEEn") && arg != null) {
-          textHelp.text += CibaLocalization.Get(3, "VSLobby", arg[0]);
+          textHelp.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", arg[0]);
           
         }
       }
@@ -123,7 +123,7 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
     }
    
 
-    textQuest[0].text = CibaLocalization.Format(0, "QuestType", cfg.quest.quest1.ToString(), cfg.quest.questParam1);
+    textQuest[0].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", cfg.quest.quest1.ToString(), cfg.quest.questParam1);
     if (_enterInfo.mode == VSGameMode.Mission && VSUtils.IsPreludeMission(missionId))
     {
       //手写固定新手任务不需要显示1\2号任务
@@ -135,18 +135,18 @@ public class VSMsgBoxBattleInfo : CibaModalDialog
     }
     else
     {
-      textQuest[1].text = CibaLocalization.Format(0, "QuestType", cfg.quest.quest2.ToString(), cfg.quest.questParam2);
-      textQuest[2].text = CibaLocalization.Format(0, "QuestType", cfg.quest.quest3.ToString(), cfg.quest.questParam3);
+      textQuest[1].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", cfg.quest.quest2.ToString(), cfg.quest.questParam2);
+      textQuest[2].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", cfg.quest.quest3.ToString(), cfg.quest.questParam3);
       textQuest[1].gameObject.SetActive(true);
       textQuest[2].gameObject.SetActive(true);
       imageStars[1].gameObject.SetActive(true);
       imageStars[2].gameObject.SetActive(true);
 
     }
-    textQuest[3].text = CibaLocalization.Format(0, "LoseQuestType", cfg.quest.loseQuest1.ToString(), cfg.quest.loseQuestParam1);
+    textQuest[3].text = CibaLocalization.Format(CibaLocalization.Common, "LoseQuestType", cfg.quest.loseQuest1.ToString(), cfg.quest.loseQuestParam1);
     if (cfg.quest.loseQuest2 != MissionLoseQuestType.WinInTime || cfg.quest.loseQuestParam2 != 0)
     {
-      textQuest[4].text = CibaLocalization.Format(0, "LoseQuestType", cfg.quest.loseQuest2.ToString(), cfg.quest.loseQuestParam2);
+      textQuest[4].text = CibaLocalization.Format(CibaLocalization.Common, "LoseQuestType", cfg.quest.loseQuest2.ToString(), cfg.quest.loseQuestParam2);
       textQuest[4].gameObject.SetActive(true);
     }
     else

@@ -112,8 +112,8 @@ public class VSMsgBoxBattlePirateInfo : CibaModalDialog
 
 		VSMissionData.Mission mission = VSMissionDefine.missionData.Get(_enterInfo.mode, _enterInfo.id, _enterInfo.diffcult);
 		textTitle.text = VSUtils.GetGameModeText(VSGameMode.Pirate, _enterInfo.diffcult, _enterInfo.id);
-		textHelp.text = CibaLocalization.Get(3, "VSLobby", "ME" + pirateMode);
-		textRecommend.text = CibaLocalization.Get(1, "VSLobby", "Recommend") + (int)(mission.level / 1.4f);
+		textHelp.text = CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", "ME" + pirateMode);
+		textRecommend.text = CibaLocalization.Get(CibaLocalization.UI, "VSLobby", "Recommend") + (int)(mission.level / 1.4f);
 
 		string[] eventArray = mission.eventList.Split(';');
 		foreach (string eventEquit in eventArray)
@@ -124,7 +124,7 @@ public class VSMsgBoxBattlePirateInfo : CibaModalDialog
 
 				if (temp[0].StartsWith("MEEn") && temp != null)
 				{
-					textHelp.text = textHelp.text + CibaLocalization.Get(3, "VSLobby", temp[0]);
+					textHelp.text = textHelp.text + CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", temp[0]);
 				}
 			}
 		}

@@ -103,8 +103,8 @@ public class VSMsgBoxBattleTutorialInfo : CibaModalDialog
 		VSMissionData.Mission mission = VSMissionDefine.missionData.Get(_enterInfo.mode, _enterInfo.id, _enterInfo.diffcult);
 		VSMissionDefine.missionData.CreateTutorial(tutorialId);
 
-		textTitle.text = CibaLocalization.Get(1, "VSLobby", "Tutorial");
-		textHelp.text = CibaLocalization.Get(1, "VSLobby", "Tutorial");
+		textTitle.text = CibaLocalization.Get(CibaLocalization.UI, "VSLobby", "Tutorial");
+		textHelp.text = CibaLocalization.Get(CibaLocalization.UI, "VSLobby", "Tutorial");
 
 		textHelp.GetComponent<TextKeyboardEffect>().Show(0.25f, 0.03f);
 

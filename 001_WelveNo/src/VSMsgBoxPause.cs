@@ -49,9 +49,9 @@ public class VSMsgBoxPause : CibaModalDialog {
         _gameMode = gameMode;
         
         textQuest[0].text = CibaLocalization.Format("QuestType", missionData.quest.quest1.ToString(), missionData.quest.questParam1.ToString());
-        textQuest[3].text = CibaLocalization.Format(0, "LoseQuestType", missionData.quest.loseQuest1.ToString(), missionData.quest.loseQuestParam1);
+        textQuest[3].text = CibaLocalization.Format(CibaLocalization.Common, "LoseQuestType", missionData.quest.loseQuest1.ToString(), missionData.quest.loseQuestParam1);
         if (missionData.quest.loseQuest2 != MissionLoseQuestType.WinInTime || missionData.quest.loseQuestParam2 != 0) {
-            textQuest[4].text = CibaLocalization.Format(0, "LoseQuestType", missionData.quest.loseQuest2.ToString(), missionData.quest.loseQuestParam2);
+            textQuest[4].text = CibaLocalization.Format(CibaLocalization.Common, "LoseQuestType", missionData.quest.loseQuest2.ToString(), missionData.quest.loseQuestParam2);
         }
         else {
             textQuest[4].gameObject.SetActive(false);
@@ -61,24 +61,24 @@ public class VSMsgBoxPause : CibaModalDialog {
             textQuest[2].gameObject.SetActive(false);
         }
         else if (gameMode == VSGameMode.Pirate) {
-            textQuest[1].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
-            textQuest[2].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
+            textQuest[1].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
+            textQuest[2].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
         }
         else {
-            textQuest[1].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
-            textQuest[2].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
+            textQuest[1].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
+            textQuest[2].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
         }
        
         if (gameMode == VSGameMode.Mission) {
             textTitle.text = VSUtils.GetMissionIdDesc(diffcult, missionId) + " " + CibaLocalization.GetScene("VSLobby", "M" + (Mathf.CeilToInt(missionId / 3f))) + " " + VSUtils.GetStageName(missionId);          
-            textHelp.text = CibaLocalization.Get(3, "VSLobby", missionData.quest.missionMode);
+            textHelp.text = CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", missionData.quest.missionMode);
             //特殊条件的说明
             string[] eventLists = missionData.eventList.Split(';');
             foreach (string eventInfo in eventLists) {
                 if (eventInfo != string.Empty) {
                     string[] currvaule = eventInfo.Split(',');
                     if (currvaule[0].StartsWith("MEEn") && currvaule != null) {
-                        textHelp.text += CibaLocalization.Get(3, "VSLobby", currvaule[0]);
+                        textHelp.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", currvaule[0]);
                     }
                 }
             }
@@ -86,14 +86,14 @@ public class VSMsgBoxPause : CibaModalDialog {
         }
         else if(gameMode == VSGameMode.Pirate) {
             textTitle.text = CibaLocalization.GetScene("VSLobby", "Pirate"); 
-            textHelp.text = CibaLocalization.Get(3, "VSLobby", "HelpPirate");
+            textHelp.text = CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", "HelpPirate");
             //特殊条件的说明
             string[] eventLists = missionData.eventList.Split(';');
             foreach (string eventInfo in eventLists) {
                 if (eventInfo != string.Empty) {
                     string[] currvaule = eventInfo.Split(',');
                     if (currvaule[0].StartsWith("MEEn") && currvaule != null) {
-                        textHelp.text += CibaLocalization.Get(3, "VSLobby", currvaule[0]);
+                        textHelp.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", currvaule[0]);
                     }
                 }
             }
@@ -107,7 +107,7 @@ public class VSMsgBoxPause : CibaModalDialog {
             {
                 if (msg.Trim() != string.Empty)
                 {
-                    textHelp.text += CibaLocalization.Get(1, "Endless", msg) + "\n";
+                    textHelp.text += CibaLocalization.Get(CibaLocalization.UI, "Endless", msg) + "\n";
                 }
             }
             //特殊条件的说明
@@ -115,7 +115,7 @@ public class VSMsgBoxPause : CibaModalDialog {
             foreach(string eventInfo in eventLists) {
                 if (eventInfo.StartsWith("MEEn")) {
                     string[] currvaule = eventInfo.Split(',');
-                    textHelp.text += CibaLocalization.Get(3, "VSLobby", currvaule[0]);
+                    textHelp.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", currvaule[0]);
                 }
             }
             textHelp.GetComponent<TextKeyboardEffect>().Show(1.0f / 10.0f, 1.0f / 30.0f);        

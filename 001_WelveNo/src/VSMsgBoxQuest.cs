@@ -73,9 +73,9 @@ public class VSMsgBoxQuest : CibaModalDialog {
         VSMissionData.Mission missionData = VSMissionDefine.missionData.Get(gameMode, missionId, diffcult);
 
         textQuest[0].text = CibaLocalization.Format("QuestType", missionData.quest.quest1.ToString(), missionData.quest.questParam1.ToString());
-        textQuest[3].text = CibaLocalization.Format(0, "LoseQuestType", missionData.quest.loseQuest1.ToString(), missionData.quest.loseQuestParam1);
+        textQuest[3].text = CibaLocalization.Format(CibaLocalization.Common, "LoseQuestType", missionData.quest.loseQuest1.ToString(), missionData.quest.loseQuestParam1);
         if (missionData.quest.loseQuest2 != MissionLoseQuestType.WinInTime || missionData.quest.loseQuestParam2 != 0) {
-            textQuest[4].text = CibaLocalization.Format(0, "LoseQuestType", missionData.quest.loseQuest2.ToString(), missionData.quest.loseQuestParam2);
+            textQuest[4].text = CibaLocalization.Format(CibaLocalization.Common, "LoseQuestType", missionData.quest.loseQuest2.ToString(), missionData.quest.loseQuestParam2);
         }
         else {
             textQuest[4].gameObject.SetActive(false);
@@ -83,27 +83,27 @@ public class VSMsgBoxQuest : CibaModalDialog {
         if (gameMode == VSGameMode.Mission && VSUtils.IsPreludeMission(missionId)) {
             textQuest[1].gameObject.SetActive(false);
             textQuest[2].gameObject.SetActive(false);
-            textQuest[3].text = CibaLocalization.Format(0, "LoseQuestType", missionData.quest.loseQuest1.ToString(), missionData.quest.loseQuestParam1);
+            textQuest[3].text = CibaLocalization.Format(CibaLocalization.Common, "LoseQuestType", missionData.quest.loseQuest1.ToString(), missionData.quest.loseQuestParam1);
         }
         else if(gameMode == VSGameMode.Pirate) {
-            textQuest[1].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
-            textQuest[2].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
+            textQuest[1].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
+            textQuest[2].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
         }
         else {
-            textQuest[1].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
-            textQuest[2].text = CibaLocalization.Format(0, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
+            textQuest[1].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest2.ToString(), missionData.quest.questParam2);
+            textQuest[2].text = CibaLocalization.Format(CibaLocalization.Common, "QuestType", missionData.quest.quest3.ToString(), missionData.quest.questParam3);
         }
 
         if (gameMode == VSGameMode.Mission) {              
             textTitle.text = VSUtils.GetMissionIdDesc(diffcult, missionId) + " " + CibaLocalization.GetScene("VSLobby", "M" + (Mathf.CeilToInt(missionId / 3f))) + " " + VSUtils.GetStageName(missionId);          
-            textHelp.text = CibaLocalization.Get(3, "VSLobby", missionData.quest.missionMode);
+            textHelp.text = CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", missionData.quest.missionMode);
             //特殊条件的说明
             string[] eventLists = missionData.eventList.Split(';');
             foreach (string eventInfo in eventLists) {
                 if (eventInfo != string.Empty) {
                     string[] currvaule = eventInfo.Split(',');
                     if (currvaule[0].StartsWith("MEEn") && currvaule != null) {
-                        textHelp.text += CibaLocalization.Get(3, "VSLobby", currvaule[0]);
+                        textHelp.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", currvaule[0]);
                     }
                 }
             }
@@ -111,14 +111,14 @@ public class VSMsgBoxQuest : CibaModalDialog {
         }
         else if (gameMode == VSGameMode.Pirate) {
             textTitle.text = CibaLocalization.GetScene("VSLobby", "Pirate");            
-            textHelp.text = CibaLocalization.Get(3, "VSLobby", "HelpPirate");
+            textHelp.text = CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", "HelpPirate");
             //特殊条件的说明
             string[] eventLists = missionData.eventList.Split(';');
             foreach (string eventInfo in eventLists) {
                 if (eventInfo != string.Empty) {
                     string[] currvaule = eventInfo.Split(',');
                     if (currvaule[0].StartsWith("MEEn") && currvaule != null) {
-                        textHelp.text += CibaLocalization.Get(3, "VSLobby", currvaule[0]);
+                        textHelp.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", currvaule[0]);
                     }
                 }
             }
@@ -130,7 +130,7 @@ public class VSMsgBoxQuest : CibaModalDialog {
             textHelp.text = string.Empty;
             foreach (string msg in msgs) {
                 if (msg.Trim() != string.Empty) {
-                    textHelp.text += CibaLocalization.Get(1, "Endless", msg) + "\n";
+                    textHelp.text += CibaLocalization.Get(CibaLocalization.UI, "Endless", msg) + "\n";
                 }
             }
             //特殊条件的说明
@@ -138,7 +138,7 @@ public class VSMsgBoxQuest : CibaModalDialog {
             foreach (string eventInfo in eventLists) {
                 if (eventInfo.StartsWith("MEEn")) {
                     string[] currvaule = eventInfo.Split(',');
-                    textHelp.text += CibaLocalization.Get(3, "VSLobby", currvaule[0]);
+                    textHelp.text += CibaLocalization.Get(CibaLocalization.Scene, "VSLobby", currvaule[0]);
                 }
             }
             textHelp.GetComponent<TextKeyboardEffect>().Show(1.0f / 10.0f, 1.0f / 30.0f);

@@ -41,7 +41,7 @@ public class VSPlayerItemPanel : MonoBehaviour
 
     void OnClickInfoButton()
     {
-        string msg = CibaLocalization.Get(0, "PlayerItemDesc", itemName);
+        string msg = CibaLocalization.Get(CibaLocalization.Common, "PlayerItemDesc", itemName);
         Vector2 point = CibaPopupWindowHelper.GetPopupWorldPoint(this.transform as RectTransform, new Vector2Int(0, -2), 50);
         VSAudioPlayer.PlayOneShot(VSAudio.UIButtonClick);
         CibaPopupFixWidthWindow.ShowMsg(msg, point);

@@ -86,7 +86,7 @@ public class CibaErrorCatch : MonoBehaviour {
         errorTips.SetActive(true);
         if (textErrorMsg != null)
         {
-            string errorInfo = CibaLocalization.GetEmptyIfNull(1, "Default", "BugError");
+            string errorInfo = CibaLocalization.GetEmptyIfNull(CibaLocalization.UI, "Default", "BugError");
             // Produces text like "<prefix>:Error,<message>", where the prefix is the localized
             // string from CibaLocalization.
             string text=errorInfo + ":" + type.ToString() + "," + message;

@@ -116,7 +116,7 @@ public class ShopTests : IDisposable
 	/// <summary>A message of the shop's texts.</summary>
 	static string ShopText(string key)
 	{
-		return CibaLocalization.Get(5, "Default", key);
+		return CibaLocalization.Get(LocalizationType.Config, "Default", key);
 	}
 
 	/// <summary>An analytics bridge that keeps the events it is sent, joined to the game's bridges while a test runs.</summary>
