@@ -58,7 +58,7 @@ public class EffectManager  {
 	public static Effect CreateUnmanagedEffect(string effectType, string effectSubName,
 	    Color color, Style style, 
 		Renderer mainRenderer = null, int order = 0, Transform parent = null) {
-		if(effectType == "NONE" || effectSubName == "NONE")
+		if(effectType == Const.NONE_EFFECT || effectSubName == Const.NONE_EFFECT)
 			return null;
 
 
@@ -103,7 +103,7 @@ public class EffectManager  {
 	public static Effect CreateEffect(string effectType, string effectSubName,
 	      Color effectColor, float modelScale, Style style, Vector3 position,
                   Vector3 angle, Transform parent = null) {
-		if(effectType == "NONE" || effectSubName == "NONE")
+		if(effectType == Const.NONE_EFFECT || effectSubName == Const.NONE_EFFECT)
 			return null;
 
 

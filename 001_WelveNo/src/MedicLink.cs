@@ -59,7 +59,7 @@ public class MedicLink : MonoBehaviour,IBullet {
 
 		private string infoHitEffect;
 		private Color _color;
-		private RaycastHit2D[] __tempHits = new RaycastHit2D[256];
+		private RaycastHit2D[] __tempHits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
 
 		public virtual void OnNew(Model model, InfoBullet infoBullet, int faction) {
 			_faction = faction;

@@ -25,7 +25,7 @@ public class RangeFlamer : MonoBehaviour, IBullet
 	float _detectTimer;
 	float distance;
 	float _attackBreakTimer;
-	RaycastHit2D[] _hits = new RaycastHit2D[256];
+	RaycastHit2D[] _hits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
 	bool[] _inArc = new bool[512];
 	public void OnInit(Vector3 p, Vector3 dir, Unit fromUnit, int playerId, AttackInfo info)
 	{

@@ -19,7 +19,7 @@ public class SkillBossRayLance : Skill
     private Transform               _lancePoint;
     private TargetPick              _targetPick     = new TargetPick();
     private float                   __pickTimer;
-    private static RaycastHit2D[]   __tempHits      = new RaycastHit2D[256];
+    private static RaycastHit2D[]   __tempHits      = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
     
     public override void OnUpdate()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 public class TargetPick
 {
     [LuaInterface.NoToLuaAttribute]
-    public static RaycastHit2D[] __hits = new RaycastHit2D[256];
+    public static RaycastHit2D[] __hits = new RaycastHit2D[Const.CAST_HIT_CACHE_COUNT];
 
     #region Propertiy
     public Vector2 point { get; private set; }
