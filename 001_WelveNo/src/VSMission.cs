@@ -1,2 +1,0 @@
-using UnityEngine;
-using System.Xml.Serialization;
