@@ -113,7 +113,7 @@ public class BattleTests : IDisposable
             slotGo.transform.SetParent(model.transform, false);
         }
 
-        var player = new PlayerData { faction = 1, playerId = 0, parts = new DataPartList(), customUnits = new DataCustomUnitList(), prefabUnits = new DataPrefabUnitList() };
+        var player = new PlayerData { faction = Common.playerFaction, playerId = Const.PLAYERID_MAIN_PLAYER, parts = new DataPartList(), customUnits = new DataCustomUnitList(), prefabUnits = new DataPrefabUnitList() };
         var hull = new DataPart { name = "TestHull", level = 2, quality = 1 };
         var module = new DataPart { name = "TestModule", level = 1, quality = 1 };
         var armor = new DataPart { name = "TestArmor", level = 1, quality = 1 };
