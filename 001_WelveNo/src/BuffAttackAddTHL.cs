@@ -18,9 +18,9 @@ public class BuffAttackAddTHL : Buff
         if (!(orignInfo.srcWeapon.part != srcSkill.part))
         {
             Unit ownUnit = pick.ownUnit;
-            if (ownUnit.curHp < (float)ownUnit.hp * targetHpLessPerent * 0.01f)
+            if (ownUnit.curHp < ownUnit.hp * targetHpLessPerent * 0.01f)
             {
-                aeInfo.attack = (int)((float)orignInfo.attack * (1f + attackAddPercent * 0.01f));
+                aeInfo.attack = (int)(orignInfo.attack * (1f + attackAddPercent * 0.01f));
             }
         }
     }

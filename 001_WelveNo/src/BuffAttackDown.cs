@@ -15,7 +15,7 @@ public class BuffAttackDown : Buff
 
     public override void OnCalcAttackInfo(AttackInfo orignInfo, AttackInfo buffedInfo)
     {
-        buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * (100f - downPercent) / 100f);
+        buffedInfo.attack = Mathf.CeilToInt(orignInfo.attack * (100f - downPercent) / 100f);
     }
 
     public override void OnCancel()

@@ -12,7 +12,7 @@ public class BuffAuraAttackUp : Buff
 
     public override void OnCalcAttackInfo(AttackInfo orignInfo, AttackInfo buffedInfo)
     {
-        buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * (100f + percent) / 100f);
+        buffedInfo.attack = Mathf.CeilToInt(orignInfo.attack * (100f + percent) / 100f);
     }
 
     public override void OnCancel()

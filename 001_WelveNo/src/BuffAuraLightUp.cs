@@ -13,13 +13,13 @@ public class BuffAuraLightUp : Buff
     public override void OnInit()
     {
         lightUpPercent = srcSkill.attr.Get("lightUpPercent");
-        defenceAdd = (int)((float)unitOn.defence * lightUpPercent * 0.01f);
+        defenceAdd = (int)(unitOn.defence * lightUpPercent * 0.01f);
         shieldDefenceAdd = 0;
         if (unitOn.shield != null)
         {
-            shieldDefenceAdd = (int)((float)unitOn.shield.defence * lightUpPercent * 0.01f);
+            shieldDefenceAdd = (int)(unitOn.shield.defence * lightUpPercent * 0.01f);
         }
-        speedAdd = (int)((float)unitOn.engine.moveSpeed * lightUpPercent * 0.01f);
+        speedAdd = (int)(unitOn.engine.moveSpeed * lightUpPercent * 0.01f);
         duration = 0.5f;
     }
 
@@ -28,7 +28,7 @@ public class BuffAuraLightUp : Buff
         if (unitOn.defenceType == DefenceType.Light)
         {
             float lightUpScale = 1f + lightUpPercent * 0.01f;
-            buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * lightUpScale);
+            buffedInfo.attack = Mathf.CeilToInt(orignInfo.attack * lightUpScale);
             buffedInfo.critProb = Mathf.CeilToInt(orignInfo.critProb * lightUpScale);
             buffedInfo.critAttackAddPercent = Mathf.CeilToInt(orignInfo.critAttackAddPercent * lightUpScale);
         }

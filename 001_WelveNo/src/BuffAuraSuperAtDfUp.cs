@@ -17,7 +17,7 @@ public class BuffAuraSuperAtDfUp : Buff
 
     public override void OnCalcAttackInfo(AttackInfo orignInfo, AttackInfo buffedInfo)
     {
-        buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * (100f + attackUpPercent) / 100f);
+        buffedInfo.attack = Mathf.CeilToInt(orignInfo.attack * (100f + attackUpPercent) / 100f);
     }
 
     public override void OnCancel()

@@ -13,7 +13,7 @@ public class BuffBossRestoreHp : Buff
     public override void OnStart()
     {
         SkillBossRestoreHp skillBossRestoreHp = (SkillBossRestoreHp)srcSkill;
-        float totalRecoverHp = (float)unitOn.hp * skillBossRestoreHp.hpRecoverPercent / 100f;
+        float totalRecoverHp = unitOn.hp * skillBossRestoreHp.hpRecoverPercent / 100f;
         _hpRC = totalRecoverHp / skillBossRestoreHp.duration * 0.1f;
         _timer = 0f;
     }

@@ -9,7 +9,7 @@ public class BuffDefenceDown : Buff
     {
         float defenceDownPercent = srcSkill.attr.Get("defenceDownPercent");
         duration = srcSkill.attr.Get("effectTime");
-        defenceDown = (int)((float)unitOn.defence * defenceDownPercent / 100f);
+        defenceDown = (int)(unitOn.defence * defenceDownPercent / 100f);
     }
 
     public override void OnCancel()

@@ -21,7 +21,7 @@ public class BuffEngineTearer : Buff
 
     public override void OnStart()
     {
-        speedSlowDown = (int)(speedDownPercent / 100f * (float)unitOn.engine.moveSpeed);
+        speedSlowDown = (int)(speedDownPercent / 100f * unitOn.engine.moveSpeed);
         unitOn.engine.moveSpeedBuffAdd -= speedSlowDown;
         unitOn.StartSmoke();
         BattleTextPopManager.Draw(CibaLocalization.GetScene("EngineTearer"), (unitOn.faction != 1) ? Color.cyan : Color.red, unitOn.transform.position + new Vector3(0f, unitOn.boundRadius * 2f, 0f), false, unitOn.boundRadius);

@@ -4,6 +4,6 @@ public class BuffEventAttackDown : Buff
 {
     public override void OnCalcAttackInfo(AttackInfo orignInfo, AttackInfo buffedInfo)
     {
-        buffedInfo.attack = Mathf.CeilToInt((float)orignInfo.attack * 50f / 100f);
+        buffedInfo.attack = Mathf.CeilToInt(orignInfo.attack * 50f / 100f);
     }
 }

@@ -19,7 +19,7 @@ public class BuffRestoreHp : Buff
 	public override void OnStart()
 	{
 		this.hpRecoverPercent = (int)this.srcSkill.attr.Get("hpRecoverPercent", 0f);
-		this._hpRC = (float)(this.unitOn.hp * this.hpRecoverPercent) / 1000f;
+		this._hpRC = (this.unitOn.hp * this.hpRecoverPercent) / 1000f;
 		this._timer = 0f;
 	}
 

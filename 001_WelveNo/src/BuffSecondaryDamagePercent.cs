@@ -32,7 +32,7 @@ public class BuffSecondaryDamagePercent : Buff
 			this._attackInfo.critAttackAddPercent = 0f;
 			this._attackInfo.hitStrengthAddPercent = 0f;
 		}
-		int attack = (int)(this.srcSkill.attr.Get("attackPercent", 0f) * (float)orignInfo.attack * 0.01f);
+		int attack = (int)(this.srcSkill.attr.Get("attackPercent", 0f) * orignInfo.attack * 0.01f);
 		DOVirtual.DelayedCall(0.1f, delegate
 		{
 			this._attackInfo.attack = attack;

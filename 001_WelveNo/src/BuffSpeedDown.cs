@@ -12,7 +12,7 @@ public class BuffSpeedDown : Buff
 	{
 		float speedDownPercent = this.srcSkill.attr.Get("speedDownPercent", 0f);
 		this.duration = this.srcSkill.attr.Get("effectTime", 0f);
-		this.speedDown = (int)((float)this.unitOn.engine.moveSpeed * speedDownPercent / 100f);
+		this.speedDown = (int)(this.unitOn.engine.moveSpeed * speedDownPercent / 100f);
 	}
 
 	public override void OnCancel()

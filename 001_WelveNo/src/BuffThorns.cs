@@ -20,7 +20,7 @@ public class BuffThorns : Buff
 		{
 			AttackInfo attackInfo = this.skill.attackInfo.Copy();
 			int angle = UnityEngine.Random.Range(0, 12) * 30;
-			Vector3 dir = VSUtils.AngleToDir((float)angle);
+			Vector3 dir = VSUtils.AngleToDir(angle);
 			Vector3 position = this.skill.unit.position + dir * 50f;
 			BulletManager.CreateBullet(this.skill.flyerTypeName, dir, position, this.skill.unit, attackInfo);
 		}

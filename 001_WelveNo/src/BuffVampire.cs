@@ -20,7 +20,7 @@ public class BuffVampire : Buff
 		{
 			return;
 		}
-		int healHp = Mathf.CeilToInt(this.hpVampirePercent * 0.01f * (float)realDamage);
+		int healHp = Mathf.CeilToInt(this.hpVampirePercent * 0.01f * realDamage);
 		if (this.unitOn != null && this.unitOn.isValid && this.unitOn.curHp < this.unitOn.hp)
 		{
 			this.unitOn.curHp += healHp;

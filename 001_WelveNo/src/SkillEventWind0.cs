@@ -6,7 +6,7 @@ public class SkillEventWind0 : Skill
 	{
 		if (unit.defenceType == DefenceType.Light)
 		{
-			unit.curHp -= (int)((float)unit.hp * 0.01f * 60f);
+			unit.curHp -= (int)(unit.hp * 0.01f * 60f);
 		}
 	}
 

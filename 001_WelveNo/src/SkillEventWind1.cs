@@ -6,7 +6,7 @@ public class SkillEventWind1 : Skill
 	{
 		if (unit.defenceType == DefenceType.Middle)
 		{
-			unit.curHp -= (int)((float)unit.hp * 0.01f * 60f);
+			unit.curHp -= (int)(unit.hp * 0.01f * 60f);
 		}
 	}
 

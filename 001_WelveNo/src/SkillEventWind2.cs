@@ -6,7 +6,7 @@ public class SkillEventWind2 : Skill
 	{
 		if (unit.defenceType == DefenceType.Heavy)
 		{
-			unit.curHp -= (int)((float)unit.hp * 0.01f * 60f);
+			unit.curHp -= (int)(unit.hp * 0.01f * 60f);
 		}
 	}
 

@@ -19,7 +19,7 @@ public class SkillMedic : Skill
 			if (!(other == unit) && offset.sqrMagnitude < radius * radius)
 			{
 				EffectManager.CreateEffect("Medic", string.Empty, Color.white, other.style, other.transform.position, null);
-				other.curHp += (int)((float)other.hp * (hpRecoverPercent / 100f));
+				other.curHp += (int)(other.hp * (hpRecoverPercent / 100f));
 				if (other.curHp > other.hp)
 				{
 					other.curHp = other.hp;

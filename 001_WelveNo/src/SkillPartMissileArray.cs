@@ -15,8 +15,8 @@ public class SkillPartMissileArray : Skill
 
 	protected override void OnStartCast()
 	{
-		float angleStep = 90f / (float)attackCount;
-		float startAngle = (float)(-attackCount / 2) * angleStep;
+		float angleStep = 90f / attackCount;
+		float startAngle = (-attackCount / 2) * angleStep;
 		if (base.unit.playerId == 1)
 		{
 			startAngle += 180f;
@@ -26,7 +26,7 @@ public class SkillPartMissileArray : Skill
 			AttackInfo attackInfo = this.attackInfo.Copy();
 			attackInfo.bulletDistance *= Random.Range(0.8f, 1.2f);
 			attackInfo.bulletRotateSpeed *= Random.Range(0.9f, 1.1f);
-			Vector3 dir = VSUtils.AngleToDir(startAngle + angleStep * (float)i);
+			Vector3 dir = VSUtils.AngleToDir(startAngle + angleStep * i);
 			BulletManager.CreateBullet(flyerTypeName, dir, base.unit.transform.position + dir * base.unit.boundRadius * 1.5f, base.unit, attackInfo);
 		}
 	}

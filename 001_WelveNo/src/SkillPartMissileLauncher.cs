@@ -27,8 +27,8 @@ public class SkillPartMissileLauncher : Skill
 
 	protected override void OnStartCast()
 	{
-		float angleStep = ((firePointCount != 1) ? (fireRange / (float)(firePointCount - 1)) : 0f);
-		float shotInterval = ((attackCount > 1) ? (shootDuration / (float)(attackCount - 1)) : shootDuration);
+		float angleStep = ((firePointCount != 1) ? (fireRange / (firePointCount - 1)) : 0f);
+		float shotInterval = ((attackCount > 1) ? (shootDuration / (attackCount - 1)) : shootDuration);
 		for (int i = 0; i < firePointCount; i++)
 		{
 			Vector3 bulletFirDir;
@@ -38,7 +38,7 @@ public class SkillPartMissileLauncher : Skill
 			}
 			else
 			{
-				float angle = (0f - fireRange) / 2f + (float)i * angleStep;
+				float angle = (0f - fireRange) / 2f + i * angleStep;
 				bulletFirDir = Quaternion.AngleAxis(angle, Vector3.forward) * base.unit.up;
 			}
 			for (int j = 0; j < attackCount; j++)
@@ -46,11 +46,11 @@ public class SkillPartMissileLauncher : Skill
 				Vector3 fireDir = bulletFirDir;
 				if (attackAngleDelta > 0f)
 				{
-					fireDir = Quaternion.AngleAxis(attackAngleDelta * (float)(j - attackCount / 2), ((i % 2 != 0) ? Vector3.back : Vector3.forward)) * fireDir;
+					fireDir = Quaternion.AngleAxis(attackAngleDelta * (j - attackCount / 2), ((i % 2 != 0) ? Vector3.back : Vector3.forward)) * fireDir;
 				}
 				if (sequence)
 				{
-					VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles((float)j * shotInterval, fireDir));
+					VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles(j * shotInterval, fireDir));
 				}
 				else
 				{

@@ -55,7 +55,7 @@ public class SkillPartRestoreHpModule : Skill
 
 	protected override void OnInit()
 	{
-		restoreHp = (int)((float)base.unit.hp * restorePercent * 0.01f);
-		recoverOneCircle = (int)((float)base.unit.hp * hpRecoverPercent * 0.01f / duration * RECOVER_CIRCLE);
+		restoreHp = (int)(base.unit.hp * restorePercent * 0.01f);
+		recoverOneCircle = (int)(base.unit.hp * hpRecoverPercent * 0.01f / duration * RECOVER_CIRCLE);
 	}
 }

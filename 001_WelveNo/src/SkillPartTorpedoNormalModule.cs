@@ -20,13 +20,13 @@ public class SkillPartTorpedoNormalModule : Skill
 	{
 		for (int i = 0; i < firePoints.Count; i++)
 		{
-			float angleStep = 360f / (float)attackCount;
+			float angleStep = 360f / attackCount;
 			for (int j = 0; j < attackCount; j++)
 			{
 				AttackInfo attackInfo = this.attackInfo.Copy();
 				attackInfo.bulletDistance *= Random.Range(0.8f, 1.2f);
 				attackInfo.bulletRotateSpeed *= Random.Range(0.7f, 1.3f);
-				Vector3 dir = VSUtils.AngleToDir(angleStep * (float)j);
+				Vector3 dir = VSUtils.AngleToDir(angleStep * j);
 				BulletManager.CreateBullet(flyerTypeName, dir, firePoints[i].position + dir * 200f, base.unit, attackInfo);
 			}
 		}

@@ -40,16 +40,16 @@ public class SkillStone : Skill
 				Vector3 position = firePoints[i].position;
 				attackInfo.bulletDistance *= Random.Range(0.8f, 1.2f);
 				float startRotateSpeed = attackInfo.bulletRotateSpeed * 1.2f;
-				float rotateSpeedStep = (0f - attackInfo.bulletRotateSpeed) * 0.4f / (float)firePoints.Count;
+				float rotateSpeedStep = (0f - attackInfo.bulletRotateSpeed) * 0.4f / firePoints.Count;
 				if (angleDiff)
 				{
-					attackInfo.bulletRotateSpeed = startRotateSpeed + rotateSpeedStep * (float)i;
+					attackInfo.bulletRotateSpeed = startRotateSpeed + rotateSpeedStep * i;
 				}
 				BulletManager.CreateBullet(flyerTypeName, firePoints[i].up, position, base.unit, attackInfo);
 			}
 			return;
 		}
-		float interval = this.duration / (float)Mathf.Max(1, firePoints.Count - 1);
+		float interval = this.duration / Mathf.Max(1, firePoints.Count - 1);
 		for (int j = 0; j < firePoints.Count; j++)
 		{
 			VSBattle.monoInstance.StartCoroutine(_CreateOneMissiles(interval, j));
@@ -59,16 +59,16 @@ public class SkillStone : Skill
 	private IEnumerator _CreateOneMissiles(float time, int idx)
 	{
 		AttackInfo info = attackInfo.Copy();
-		yield return new WaitForSeconds((!randomTime) ? (time * (float)idx) : Random.Range(0f, duration));
+		yield return new WaitForSeconds((!randomTime) ? (time * idx) : Random.Range(0f, duration));
 		if (!(base.unit == null))
 		{
 			Vector3 position = firePoints[idx].position;
 			info.bulletDistance *= Random.Range(0.8f, 1.2f);
 			float startRotateSpeed = info.bulletRotateSpeed * 1.2f;
-			float rotateSpeedStep = (0f - info.bulletRotateSpeed) * 0.2f / (float)firePoints.Count;
+			float rotateSpeedStep = (0f - info.bulletRotateSpeed) * 0.2f / firePoints.Count;
 			if (angleDiff)
 			{
-				info.bulletRotateSpeed = startRotateSpeed + rotateSpeedStep * (float)idx;
+				info.bulletRotateSpeed = startRotateSpeed + rotateSpeedStep * idx;
 			}
 			BulletManager.CreateBullet(flyerTypeName, firePoints[idx].up, position, base.unit, info);
 		}

@@ -393,7 +393,7 @@ public class WeaponInfo {
             {
                 dpsSingle = (int)(fireRate * dph);
 
-                float critDpsSingle = (float)dpsSingle * critAttackAddPercent * 0.01f;
+                float critDpsSingle = dpsSingle * critAttackAddPercent * 0.01f;
                 dpsSingle = dpsSingle + (int)(critProb * 0.01f * critDpsSingle);
 
                 dps = dpsSingle * attackCount;
@@ -402,7 +402,7 @@ public class WeaponInfo {
             {
                 dpsSingle = (int)(dph / dsc);
 
-                float critDpsSingle = (float)dpsSingle * critAttackAddPercent * 0.01f;
+                float critDpsSingle = dpsSingle * critAttackAddPercent * 0.01f;
                 dpsSingle = dpsSingle + (int)(critProb * 0.01f * critDpsSingle);
 
                 dps = dpsSingle * attackCount;
@@ -414,7 +414,7 @@ public class WeaponInfo {
             {
                 dpsSingle = (int)((dph / dsc) * duration / (duration + cooldown));
 
-                float critDpsSingle = (float)dpsSingle * critAttackAddPercent * 0.01f;
+                float critDpsSingle = dpsSingle * critAttackAddPercent * 0.01f;
                 dpsSingle = dpsSingle + (int)(critProb * 0.01f * critDpsSingle);
                 dps = dpsSingle * attackCount;
             }

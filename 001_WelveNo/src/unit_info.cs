@@ -259,7 +259,7 @@ public class AmountChange : IAmountChange, ICibaTPCheckable
 	{
 		if (isInstance)
 		{
-			amount = (int)((float)amount * m);
+			amount = (int)(amount * m);
 			return this;
 		}
 		else return Instantiate().Multiply(m);
