@@ -42,9 +42,9 @@ public class ImpulseMultiShooterRandom : WeaponNormal
 	protected override void _LoadInfo(XmlElement infoNode)
 	{
 		shootDuration = CibaXmlUtils.ReadAttrFloat(infoNode, "shootDuration", shootDuration);
-		if (shootDuration < 0.5f * (float)infoAttackCount)
+		if (shootDuration < 0.5f * infoAttackCount)
 		{
-			shootDuration = 0.5f * (float)infoAttackCount;
+			shootDuration = 0.5f * infoAttackCount;
 		}
 	}
 
@@ -69,7 +69,7 @@ public class ImpulseMultiShooterRandom : WeaponNormal
 	{
 		yield return new WaitForSeconds(delay);
 		int count = infoAttackCount;
-		float time = shootDuration / (float)Mathf.Max(count - 1, 1);
+		float time = shootDuration / Mathf.Max(count - 1, 1);
 		if (time < 0.7f)
 		{
 			time = 0.7f;

@@ -61,7 +61,7 @@ public class ImpulseShooterSalvoUniform : NormalShooter
 
 	private IEnumerator _FireSalvoUniform(Unit target)
 	{
-		float time = shootDuration / (float)Mathf.Max(1, _firePoints.Count - 1);
+		float time = shootDuration / Mathf.Max(1, _firePoints.Count - 1);
 		for (int i = 0; i < _firePoints.Count; i++)
 		{
 			int idx = (!_curDir) ? (_firePoints.Count - 1 - i) : i;

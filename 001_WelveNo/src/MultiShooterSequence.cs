@@ -36,21 +36,21 @@ public class MultiShooterSequence : WeaponNormal
 		{
 			return true;
 		}
-		float interval = ((_firePoints.Count > 1) ? (sequenceDuration / (float)(_firePoints.Count - 1)) : sequenceDuration);
+		float interval = ((_firePoints.Count > 1) ? (sequenceDuration / (_firePoints.Count - 1)) : sequenceDuration);
 		if (firePointOrderTurnOrder)
 		{
 			if (order)
 			{
 				for (int i = 0; i < _firePoints.Count; i++)
 				{
-					StartCoroutine(_FireSalvoUniform(interval * (float)i, i));
+					StartCoroutine(_FireSalvoUniform(interval * i, i));
 				}
 			}
 			else
 			{
 				for (int k = _firePoints.Count - 1; k >= 0; k--)
 				{
-					StartCoroutine(_FireSalvoUniform(interval * (float)(_firePoints.Count - 1 - k), k));
+					StartCoroutine(_FireSalvoUniform(interval * (_firePoints.Count - 1 - k), k));
 				}
 			}
 			order = !order;
@@ -59,7 +59,7 @@ public class MultiShooterSequence : WeaponNormal
 		{
 			for (int j = 0; j < _firePoints.Count; j++)
 			{
-				StartCoroutine(_FireSalvoUniform(interval * (float)j, j));
+				StartCoroutine(_FireSalvoUniform(interval * j, j));
 			}
 		}
 		return true;
@@ -69,18 +69,18 @@ public class MultiShooterSequence : WeaponNormal
 	{
 		yield return new WaitForSeconds(delay);
 		int count = infoAttackCount;
-		float time = ((count > 1) ? (shootDuration / (float)(count - 1)) : shootDuration);
+		float time = ((count > 1) ? (shootDuration / (count - 1)) : shootDuration);
 		for (int i = 0; i < count; i++)
 		{
 			Vector3 up = _firePoints[firePointIdx].up;
 			if (shootPointAngleSpace > 0f)
 			{
-				float angle = (float)(-count / 2 + i) * shootPointAngleSpace;
+				float angle = (-count / 2 + i) * shootPointAngleSpace;
 				Quaternion q = Quaternion.AngleAxis(angle, Vector3.back);
 				up = q * up;
 				up.Normalize();
 			}
-			float space = (float)(-count / 2 + i) * shootPointSpace;
+			float space = (-count / 2 + i) * shootPointSpace;
 			Vector3 pos = _firePoints[firePointIdx].position + base.transform.right * space;
 			if (firePointIdx == 0)
 			{

@@ -38,18 +38,18 @@ public class MultiShooterTogether : WeaponNormal
 	private IEnumerator _FireUniform(int firePointIdx)
 	{
 		int count = infoAttackCount;
-		float time = ((count > 1) ? (shootDuration / (float)(count - 1)) : shootDuration);
+		float time = ((count > 1) ? (shootDuration / (count - 1)) : shootDuration);
 		for (int i = 0; i < count; i++)
 		{
 			Vector3 up = _firePoints[firePointIdx].up;
 			if (shootPointAngleSpace > 0f)
 			{
-				float angle = (float)(-count / 2 + i) * shootPointAngleSpace;
+				float angle = (-count / 2 + i) * shootPointAngleSpace;
 				Quaternion q = Quaternion.AngleAxis(angle, Vector3.back);
 				up = q * up;
 				up.Normalize();
 			}
-			float space = (float)(-count / 2 + i) * shootPointSpace;
+			float space = (-count / 2 + i) * shootPointSpace;
 			Vector3 pos = _firePoints[firePointIdx].position + base.transform.right * space;
 			if (firePointIdx == 0)
 			{

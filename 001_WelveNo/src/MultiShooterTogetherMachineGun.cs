@@ -37,7 +37,7 @@ public class MultiShooterTogetherMachineGun : WeaponNormal
 
 	private IEnumerator _FireMachineGun(int firePointIdx)
 	{
-		float time = ((infoAttackCount > 1) ? (shootDuration / (float)(infoAttackCount - 1)) : shootDuration);
+		float time = ((infoAttackCount > 1) ? (shootDuration / (infoAttackCount - 1)) : shootDuration);
 		for (int cur = 0; cur < infoAttackCount; cur++)
 		{
 			Vector3 up = _firePoints[firePointIdx].up;
@@ -47,7 +47,7 @@ public class MultiShooterTogetherMachineGun : WeaponNormal
 			if (cur < infoAttackCount / 2)
 			{
 				rangeMin = 0f;
-				rangeMax = halfRange * (float)cur / (float)(infoAttackCount / 2);
+				rangeMax = halfRange * cur / (infoAttackCount / 2);
 			}
 			else if (cur % 3 == 0)
 			{
@@ -59,7 +59,7 @@ public class MultiShooterTogetherMachineGun : WeaponNormal
 				rangeMin = 0f;
 				rangeMax = halfRange / 2f;
 			}
-			float angle = Random.Range(rangeMin, rangeMax) * (float)((cur % 2 != 0) ? (-1) : 1);
+			float angle = Random.Range(rangeMin, rangeMax) * ((cur % 2 != 0) ? (-1) : 1);
 			Quaternion q = Quaternion.AngleAxis(angle, Vector3.back);
 			up = q * up;
 			up.Normalize();

@@ -47,7 +47,7 @@ public class MultiShooterTogetherRandom : WeaponNormal
 		if (shootTimeAvoidOverlap)
 		{
 			int alignCount = infoAttackCount * 2;
-			float alignSpace = shootDuration / (float)alignCount;
+			float alignSpace = shootDuration / alignCount;
 			yield return new WaitForSeconds(Random.Range(0, alignCount) * alignSpace);
 		}
 		else
@@ -57,12 +57,12 @@ public class MultiShooterTogetherRandom : WeaponNormal
 		Vector3 up = _firePoints[firePointIdx].up;
 		if (shootPointAngleSpace > 0f)
 		{
-			float angle = (float)(-count / 2 + cur) * shootPointAngleSpace;
+			float angle = (-count / 2 + cur) * shootPointAngleSpace;
 			Quaternion q = Quaternion.AngleAxis(angle, Vector3.back);
 			up = q * up;
 			up.Normalize();
 		}
-		float space = (float)(-count / 2 + cur) * shootPointSpace;
+		float space = (-count / 2 + cur) * shootPointSpace;
 		Vector3 pos = _firePoints[firePointIdx].position + base.transform.right * space;
 		if (firePointIdx == 0)
 		{

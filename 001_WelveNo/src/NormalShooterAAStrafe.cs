@@ -44,7 +44,7 @@ public class NormalShooterAAStrafe : WeaponNormalAA
 			Vector3 dir = _attackInfoBuffed.targetLocked.position - _firePoints[i].transform.position;
 			dir.z = 0f;
 			VSAudioPlayer.Play(VSAudio.FireNormal);
-			float zCoord = (float)(-shootPointCount / 2 + _curFireIdx) * shootPointSpace;
+			float zCoord = (-shootPointCount / 2 + _curFireIdx) * shootPointSpace;
 			Quaternion rotation = Quaternion.AngleAxis(zCoord, Vector3.back);
 			dir = rotation * dir;
 			dir.Normalize();

@@ -39,10 +39,10 @@ public class NormalShooterSalvoDisorder : WeaponNormal
 		else if (_firePoints.Count > 1)
 		{
 			int[] fireOrder = CibaRandom.CreateDisorderNumberArray(_firePoints.Count);
-			float time = shootDuration / (float)(_firePoints.Count - 1);
+			float time = shootDuration / (_firePoints.Count - 1);
 			for (int i = 0; i < _firePoints.Count; i++)
 			{
-				StartCoroutine(_FireSalvoOne((float)i * time, fireOrder[i]));
+				StartCoroutine(_FireSalvoOne(i * time, fireOrder[i]));
 			}
 		}
 		return true;

@@ -45,7 +45,7 @@ public class NormalShooterSalvoUniform : WeaponNormal
 
 	private IEnumerator _FireSalvoUniform()
 	{
-		float time = shootDuration / (float)(_firePoints.Count - 1);
+		float time = shootDuration / (_firePoints.Count - 1);
 		for (int i = 0; i < _firePoints.Count; i++)
 		{
 			VSAudioPlayer.Play(VSAudio.FireNormal);
