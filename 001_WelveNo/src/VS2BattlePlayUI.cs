@@ -104,9 +104,9 @@ public class VS2BattlePlayUI : MonoBehaviour
     void Update()
     {
         if (VS2BattleMain.instance.baseHulls[0])
-            imageMyHpBar.fillAmount = (float)VS2BattleMain.instance.baseHulls[0].curHp / (float)VS2BattleMain.instance.baseHulls[0].hp;
+            imageMyHpBar.fillAmount = (float)VS2BattleMain.instance.baseHulls[0].curHp / VS2BattleMain.instance.baseHulls[0].hp;
         if (VS2BattleMain.instance.baseHulls[1])
-            imageEnemyHpBar.fillAmount = (float)VS2BattleMain.instance.baseHulls[1].curHp / (float)VS2BattleMain.instance.baseHulls[1].hp;
+            imageEnemyHpBar.fillAmount = (float)VS2BattleMain.instance.baseHulls[1].curHp / VS2BattleMain.instance.baseHulls[1].hp;
 
         if(_showQuestInfo && _lastQuestInfo != textQuestInfo.text && textQuestInfo.text != string.Empty)
         {

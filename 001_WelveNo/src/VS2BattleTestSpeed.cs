@@ -14,7 +14,7 @@ internal class VS2BattleTestSpeed : MonoBehaviour
     private void OnClick()
     {
         this.speedUp = (this.speedUp + 1) % 2;
-        Time.timeScale = (float)(1 + this.speedUp);
+        Time.timeScale = 1 + this.speedUp;
         this.text.text = "测试\nx " + Time.timeScale.ToString("f0");
     }
 }

@@ -53,7 +53,7 @@ public class VS3Analysis
             }
             if (count > 0)
             {
-                averageDisRate = disRateSum / (float)count;
+                averageDisRate = disRateSum / count;
             }
         }
     }

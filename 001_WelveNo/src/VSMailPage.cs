@@ -225,7 +225,7 @@ public class MailListPanel : MonoBehaviour
 				continue;
 			}
 			e.Refresh();
-			if (e.dataMail.open && (object)e.dataMail == (object)target)
+			if (e.dataMail.open && e.dataMail == target)
 			{
 				if (e.dataMail.attachments.Count == 0 || e.dataMail.claim)
 				{

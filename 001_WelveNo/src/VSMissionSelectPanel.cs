@@ -110,7 +110,7 @@ public class VSMissionSelectPanel : MonoBehaviour
     {
         if (!inMoving && pageCount > 1 && curPage < pageCount - 1)
         {
-            float to = 1f / (float)(pageCount - 1) * (float)(curPage + 1);
+            float to = 1f / (pageCount - 1) * (curPage + 1);
             iTween.Stop(this.gameObject);
             iTween.ValueTo(this.gameObject, iTween.Hash("from", scrollRect.normalizedPosition.x, "to", to, "time", 0.2f, "onupdate", "_OnUpdate", "oncomplete", "_OnComplete"));
 
@@ -126,7 +126,7 @@ public class VSMissionSelectPanel : MonoBehaviour
     {
         if (!inMoving && pageCount > 1 && curPage > 0)
         {
-            float to = 1f / (float)(pageCount - 1) * (float)(curPage - 1);
+            float to = 1f / (pageCount - 1) * (curPage - 1);
             iTween.Stop(this.gameObject);
             iTween.ValueTo(this.gameObject, iTween.Hash("from", scrollRect.normalizedPosition.x, "to", to, "time", 0.2f, "onupdate", "_OnUpdate", "oncomplete", "_OnComplete"));
             

@@ -39,7 +39,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 		bool result;
 		if (!summonerAlive)
 		{
-			base.transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
+			base.transform.position += base.transform.up * this.unit.engine.moveSpeedBuffed * Time.deltaTime;
 			result = true;
 		}
 		else
@@ -102,9 +102,9 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 			Vector3 fromOrign = base.transform.position - this._orign;
 			fromOrign.x *= this._r;
 			fromOrign.Normalize();
-			Vector3 tangent = Vector3.Cross(fromOrign, new Vector3(0f, 0f, (float)((!this.buildPosLeftOrRight) ? -1 : 1)));
+			Vector3 tangent = Vector3.Cross(fromOrign, new Vector3(0f, 0f, (!this.buildPosLeftOrRight) ? -1 : 1));
 			base.transform.eulerAngles = new Vector3(0f, 0f, CibaDir2D.DirToAngle(tangent));
-			base.transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
+			base.transform.position += base.transform.up * this.unit.engine.moveSpeedBuffed * Time.deltaTime;
 			Unit target = this._DetectTarget(this.m_AttackTargetUnit, this.attackDistance);
 			this.unit.targetLocked = target;
 			this.m_AttackTargetUnit = target;
@@ -173,7 +173,7 @@ public class VSUnitAI_Craft : VSUnitAI_Summoned
 				else
 				{
 					VSUtils.RotateToDir(dir, base.transform, turnRate);
-					base.transform.position += base.transform.up * (float)this.unit.engine.moveSpeedBuffed * Time.deltaTime;
+					base.transform.position += base.transform.up * this.unit.engine.moveSpeedBuffed * Time.deltaTime;
 					result = true;
 				}
 			}

@@ -243,7 +243,7 @@ public class VSUnitAI_Fortress : VSUnitAI
                         _hpRecoverTimer += 0.5f;
                     }
 
-					CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[this.player][this.channel];
+					CibaLinkedList<VSUnitAI> chanUnits = VSBattle.chlUnits[this.player][this.channel];
 					foreach (var unitAi in chanUnits)
 					{
 						if(unitAi == null || unitAi.unit == null || !unitAi.unit.isValid)

@@ -43,7 +43,7 @@ public class VSUnitAI_Guard : VSUnitAI
 
     protected Unit _DetectTarget_Guard(Unit curTarget, float searchRange)
     {
-        CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[1 - this.player][this.channel];
+        CibaLinkedList<VSUnitAI> chanUnits = VSBattle.chlUnits[1 - this.player][this.channel];
         foreach (var enemyAI in chanUnits)
         {
             if(!enemyAI.unit.isValid)
@@ -108,7 +108,7 @@ public class VSUnitAI_Guard : VSUnitAI
 		}
 		this._timer = 0.75f;
 		bool selfSeen = false;
-		CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[this.player][this.channel];
+		CibaLinkedList<VSUnitAI> chanUnits = VSBattle.chlUnits[this.player][this.channel];
 		foreach (var allyAI in chanUnits)
 		{
 			if(allyAI == null || allyAI.unit == null || !allyAI.unit.isValid)

@@ -40,7 +40,7 @@ public class VSUnitAI_Light : VSUnitAI
 		}
 		else
 		{
-			CibaLinkedList<VSUnitAI> chanUnits = (CibaLinkedList<VSUnitAI>)VSBattle.chlUnits[1 - this.player][this.channel];
+			CibaLinkedList<VSUnitAI> chanUnits = VSBattle.chlUnits[1 - this.player][this.channel];
 			foreach (var enemyAI in chanUnits)
 			{
                 if (!enemyAI.unit.isValid)
