@@ -8,11 +8,11 @@ internal class DataAPI
 	public static CibaRequestTask[] InitTask_Pull()
 	{
 		CibaRequestTask[] res = new CibaRequestTask[5];
-		res[0] = new CibaRequestTask("userData.allPull1", (Func<JSONObject>)GameClient.GenReqJson);
-		res[1] = new CibaRequestTask("userData.allPull2", (Func<JSONObject>)GameClient.GenReqJson);
-		res[2] = new CibaRequestTask("userData.allPull3", (Func<JSONObject>)GameClient.GenReqJson);
-		res[3] = new CibaRequestTask("userData.allPull4", (Func<JSONObject>)GameClient.GenReqJson);
-		res[4] = new CibaRequestTask("userData.allPull5", (Func<JSONObject>)GameClient.GenReqJson);
+		res[0] = new CibaRequestTask("userData.allPull1", GameClient.GenReqJson);
+		res[1] = new CibaRequestTask("userData.allPull2", GameClient.GenReqJson);
+		res[2] = new CibaRequestTask("userData.allPull3", GameClient.GenReqJson);
+		res[3] = new CibaRequestTask("userData.allPull4", GameClient.GenReqJson);
+		res[4] = new CibaRequestTask("userData.allPull5", GameClient.GenReqJson);
 		return res;
 	}
 

@@ -183,7 +183,7 @@ public class DataPlayerInfo
 		}
 		
 		var n = CibaNetworkTime.time;
-		var x = (int)Mathf.FloorToInt((float)n.Subtract(fuelRefreshTime).TotalMinutes / (float)ConfigMisc._.FuelIncreaseMinutes);
+		var x = Mathf.FloorToInt((float)n.Subtract(fuelRefreshTime).TotalMinutes / (float)ConfigMisc._.FuelIncreaseMinutes);
 		if (x > 0)
 		{
 			CibaLog.Debug2("DataPlayerInfo: recover fuel: "+x+",cur="+fuel+"/"+maxFuel+"\nfuelRefreshTime="+fuelRefreshTime+"\nn="+n);

@@ -41,7 +41,7 @@ public class PlayerItemUse_MoneyToken : IPlayerItemUse
 		if(WorldData.account.money > turnMoneyTokenLimit)
 		{
 			int moneyOverflow = WorldData.account.money - turnMoneyTokenLimit;
-			int itemCount = Mathf.CeilToInt((float)moneyOverflow / (float)amountMoneyToken);
+			int itemCount = Mathf.CeilToInt((float)moneyOverflow / amountMoneyToken);
 			if(itemCount > 0)
 			{
 				PlayerItemChange itemChange = new PlayerItemChange("MoneyToken", itemCount);

@@ -56,7 +56,7 @@ public class VSUtils
         {
             return 1;
         }
-        return Mathf.FloorToInt((float)buildPoint / buildSkillPoint);
+        return Mathf.FloorToInt(buildPoint / buildSkillPoint);
     }
     /// <summary>
     /// Uses the same cost choice as GetArrayCount but keeps the fraction, so 100 points at a cost
@@ -87,7 +87,7 @@ public class VSUtils
         {
             return 1;
         }
-        return ((float)buildPoint / buildSkillPoint);
+        return (buildPoint / buildSkillPoint);
     }
     /// <summary>
     /// A config entry with isBoss set wins. Otherwise, even when a config entry exists, any name
@@ -316,7 +316,7 @@ public class VSUtils
     public static int GetFinalMission(int missionId)
     {
         // Rounds up to the group's final id: 4 gives ceil(1.33) = 2, times 3 = 6, and 6 stays 6.
-        return Mathf.CeilToInt ((float)missionId/3f)*3;
+        return Mathf.CeilToInt (missionId/3f)*3;
     }
     public static string GetStageName(int missionId)
     {
@@ -333,7 +333,7 @@ public class VSUtils
         string diffcutName = diffcult<=0?string.Empty:CibaLocalization.Get("Diffcult", "i"+diffcult);
         // The group is ceil(id/3), the chapter is (group-1)/20+1 and the index is (group-1)%20+1.
         // For example, id 64 is group 22, which gives "2-2".
-        string idStr = string.Format("{0}-{1}", (Mathf.CeilToInt((float)missionId / 3f) - 1) / 20 + 1, (Mathf.CeilToInt((float)missionId / 3f) - 1) % 20 + 1);
+        string idStr = string.Format("{0}-{1}", (Mathf.CeilToInt(missionId / 3f) - 1) / 20 + 1, (Mathf.CeilToInt(missionId / 3f) - 1) % 20 + 1);
         string stage = string.Empty;
         if (showStage)
         {
