@@ -43,7 +43,7 @@ public class SkillBaseAOEMissleArray : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Channel);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Channel);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
         attackInfo = SkillAttackInfoLoader.LoadAttackInfo(this);
@@ -104,7 +104,7 @@ public class SkillBaseAOEMissleCircle : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Click);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Click);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
 
@@ -179,7 +179,7 @@ public class SkillBaseAOEMissleGroup : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Click);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Click);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
         attackInfo = SkillAttackInfoLoader.LoadAttackInfo(this);
@@ -222,7 +222,7 @@ public class SkillBaseBigBomb : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Click);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Click);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
         attackInfo = SkillAttackInfoLoader.LoadAttackInfo(this);
@@ -268,7 +268,7 @@ public class SkillBaseBuildUnit : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Click);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Click);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
 
@@ -389,7 +389,7 @@ public class SkillBaseDefenceField : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Channel);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Channel);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
 
@@ -595,7 +595,7 @@ public class SkillBaseLaser : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Click);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Click);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
         attackInfo = SkillAttackInfoLoader.LoadAttackInfo(this);
@@ -665,7 +665,7 @@ public class SkillBasePointAdd : BaseSkill
     }
     protected override void OnNew()
     {
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Click);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Click);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
         pointAdd = (int)attr.Get("pointAdd", 0);
@@ -724,7 +724,7 @@ public class SkillBaseShootGuard : BaseSkill
     protected override void OnNew()
     {
         base.OnNew();
-        castType = (CastType)attr.info.GetEnum<CastType>("castType", CastType.Click);
+        castType = attr.info.GetEnum<CastType>("castType", CastType.Click);
         castRadius = attr.info.GetFloat("castRadius", 0);
         skillPoint = attr.info.GetInt("skillPoint", 0);
         attackInfo = SkillAttackInfoLoader.LoadAttackInfo(this);

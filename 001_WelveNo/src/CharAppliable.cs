@@ -72,7 +72,7 @@ public class CharAppliable
                         AttackModeDesc amd = w.weaponInfo.attackModeDesc;
                         if (c > CharType.Weapon_SpecifiedAttackModeDesc_Begin && c < CharType.Weapon_SpecifiedAttackModeDesc_End)
                         {
-                            return (int)(c - CharType.Weapon_SpecifiedAttackModeDesc_Begin - 1) == (int)amd;
+                            return (c - CharType.Weapon_SpecifiedAttackModeDesc_Begin - 1) == (int)amd;
                         }
                         else
                         {

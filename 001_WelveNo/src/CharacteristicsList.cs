@@ -295,7 +295,7 @@ public class CharacteristicsList {
 		{
 			if (c.type >= CharType.Sp_FireAdd && c.type <= CharType.Sp_GreenAdd)
             {
-				sp[(int)(c.type - CharType.Sp_FireAdd)] += c.valueInt;
+				sp[c.type - CharType.Sp_FireAdd] += c.valueInt;
 			}
 		}
 	}

@@ -93,7 +93,7 @@ public class VSUnitEditorPartWarehouseSlot : MonoBehaviour, IPartSlot
             lower ? new Vector2(0, -1) : new Vector2(0, 1), 20);
 
 		var p = PartInfoPopupWindow.Show(pos, lower);
-		p.Show(button.partData, null, _buttonInfos, (PartInfoShowFlag)(PartInfoShowFlag.Full & ~PartInfoShowFlag.OemUpgrade));
+		p.Show(button.partData, null, _buttonInfos, PartInfoShowFlag.Full & ~PartInfoShowFlag.OemUpgrade);
     }
 
 	public void OperButton_OnClickLevelUp_Post(CibaButton button)
