@@ -51,7 +51,7 @@ public class CibaRandom
 
     private static float _ValueSystem()
     {
-        return (float)randomDotNet.Next() / ((float)System.Int32.MaxValue + 1f);
+        return randomDotNet.Next() / (System.Int32.MaxValue + 1f);
     }
 
     private static float _ValueMT()

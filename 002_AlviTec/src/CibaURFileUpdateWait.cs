@@ -43,9 +43,9 @@ public class CibaURFileUpdateWait : CibaAsyncResourceWait {
     public override float progress {
         get {
             if (state == State.Download) {
-                return (float)currentSize / (float)totalSize;
+                return (float)currentSize / totalSize;
             } else {
-                return total > 0 ? ((float)current / (float)total) : 0;
+                return total > 0 ? ((float)current / total) : 0;
             }            
         }
     }
