@@ -215,7 +215,7 @@ namespace LuaInterface
 				{
 					Type e = t.GetElementType();
 					int abs = l.AbsIndex(stackPos);
-					int n = (int)l.RawLen(abs);
+					int n = l.RawLen(abs);
 					Array array = Array.CreateInstance(e, n);
 					for (int i = 0; i < n; i++)
 					{

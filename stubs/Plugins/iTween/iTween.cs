@@ -288,7 +288,7 @@ public class iTween : MonoBehaviour
 			runningTime %= time;
 		}
 		apply(done || time <= 0f ? 1f : Ease(easeType, runningTime / time));
-		Callback("onupdate", sendsValue ? (object)value : null);
+		Callback("onupdate", sendsValue ? value : null);
 		if (done && !stopped)
 		{
 			Callback("oncomplete", null);

@@ -22,7 +22,7 @@ namespace UnityEngine
 				}
 				else if (!m_MeshIsInstance)
 				{
-					m_Mesh = (Mesh)Instantiate(m_Mesh);
+					m_Mesh = Instantiate(m_Mesh);
 					m_MeshIsInstance = true;
 				}
 				return m_Mesh;
