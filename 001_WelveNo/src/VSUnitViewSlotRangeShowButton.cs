@@ -32,7 +32,7 @@ public class VSUnitViewSlotRangeShowButton : MonoBehaviour, ICibaSceneInit
 
     public void SceneInit()
     {
-        VSUnitEditorUIEvent.onSlotLayerChange += OnSlotLayerChange;
+        VSUnitViewUIEvent.onSlotLayerChange += OnSlotLayerChange;
     }
 
     private void Awake()

@@ -327,6 +327,26 @@ public class FleetTests : IDisposable
 	}
 
 	[Fact]
+	public void UnitView_TheWeaponLayerShowsTheFireRangesUntilAnotherLayer()
+	{
+		int id = WorldData.customUnits.unitIdList[0];
+		ShowPage("UnitView", new object[] { WorldData.player, id });
+		CustomUnit unit = VSUnitViewUIEvent.player.sourceList.GetCustomUnit(id);
+		VSUnitViewSlotRangeShowButton rangeButton = VSUnitViewPage.instance.buttonSlotRangeShow;
+
+		Click(VSUnitViewPage.instance.GetComponentsInChildren<VSUnitViewSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Weapon));
+		UnityPlayerLoop.RunFrame();
+		Assert.True(rangeButton.showRange);
+		Assert.True(rangeButton.imageHighlight.enabled);
+		Assert.Equal(2, unit.GetComponentsInChildren<SlotRangeShow>().Length);
+		Assert.All(unit.GetComponentsInChildren<SlotRangeShow>(), r => Assert.True(r.GetComponent<Renderer>().enabled));
+
+		Click(VSUnitViewPage.instance.GetComponentsInChildren<VSUnitViewSlotLayerButton>().Single(b => b.slotLayer == SlotLayer.Defence));
+		Assert.False(rangeButton.showRange);
+		Assert.False(rangeButton.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void UnitEditor_PartInASlotHullLevelUpStatPointsAndNameArePushedOnLeaving()
 	{
 		// the unit every player starts with is on the server and in the fleet
