@@ -10,6 +10,7 @@ public class VS2FleetItemUnitListView : VS2FleetItemListView
 		VS2FleetUIEvent.onUnitFilterChange += OnUnitFilterChange;
 
 		base.Awake();
+		VS2FleetUIEvent.onItemTypeChange -= base.OnItemTypeChange;
 	}
 
 	void OnUnitFilterChange(FleetUnitFilter filter)
