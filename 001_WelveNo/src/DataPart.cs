@@ -331,8 +331,8 @@ public class DataPart : CibaTPCheckTarget
         cln.ilvl = ilvl;
         cln.potential = potential;
         cln.installOn = 0;
-        cln.CalcMemoryData();
         cln.affixIds = new List<string>(affixIds);
+        cln.CalcMemoryData();
         cln.TP_Set();
         return cln;
     }

@@ -651,6 +651,18 @@ public class FleetTests : IDisposable
 	}
 
 	[Fact]
+	public void PartWarehouse_ACloneOfAPartWithAffixesHasItsBaseValueAndScore()
+	{
+		// a hull of quality 4 at the highest item level, whose four affixes add to its base value
+		Grant("{\"c\":\"Part\",\"pm\":\"Random\",\"n\":\"Human_Hull1\",\"q\":4,\"pc\":200}");
+		DataPart hull = WorldData.parts.GetAllPartData(true).Single();
+		Assert.Equal(4, hull.affixIds.Count);
+		DataPart clone = hull.Clone();
+		Assert.Equal(hull.baseValue, clone.baseValue);
+		Assert.Equal(hull.score, clone.score);
+	}
+
+	[Fact]
 	public void UnitEditor_ARenameLeftUnchangedClosesTheFieldAndShowsTheNameAgain()
 	{
 		ShowPage("UnitEditor", WorldData.customUnits.unitIdList[0]);
