@@ -720,6 +720,9 @@ public class DataAccount : ICibaTPCheckable
             case AccountType.ProductPoint:
                 if (n <= productPoint) { enough = true; }
                 break;
+            case AccountType.Crystal:
+                if (n <= crystal) { enough = true; }
+                break;
         }
         return enough;
     }

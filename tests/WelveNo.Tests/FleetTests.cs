@@ -663,6 +663,14 @@ public class FleetTests : IDisposable
 	}
 
 	[Fact]
+	public void Account_TheCrystalBalanceIsEnoughUpToTheCrystalHeld()
+	{
+		Grant("{\"c\":\"Account\",\"n\":\"Crystal\",\"a\":20}");
+		Assert.True(WorldData.account.CheckBalance(AccountType.Crystal, 20));
+		Assert.False(WorldData.account.CheckBalance(AccountType.Crystal, 21));
+	}
+
+	[Fact]
 	public void UnitEditor_ARenameLeftUnchangedClosesTheFieldAndShowsTheNameAgain()
 	{
 		ShowPage("UnitEditor", WorldData.customUnits.unitIdList[0]);
