@@ -180,7 +180,7 @@ public class CibaAmount
             int i;
             for (i = 0; i < str.Length; i++)
             {
-                if (str[i] != '.')
+                if (char.IsDigit(str[i]))
                 {
                     count++;
                     if (count >= 4)
@@ -203,7 +203,7 @@ public class CibaAmount
             int i;
             for (i = 0; i < str.Length; i++)
             {
-                if (str[i] != '.')
+                if (char.IsDigit(str[i]))
                 {
                     count++;
                     if (count >= 4)

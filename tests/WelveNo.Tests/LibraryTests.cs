@@ -325,6 +325,21 @@ public class LibraryTests : IDisposable
         }
     }
 
+    [Fact]
+    public void Amount_AbbreviatedWithCommaDecimalSeparator()
+    {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("123,4K", new CibaAmount(123456).Abbreviate().ToString());
+            Assert.Equal("123,4M", new CibaAmount(123456789).Abbreviate().ToString());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+    }
+
     // ---- rules ----------------------------------------------------------------------------------
 
     [Fact]
