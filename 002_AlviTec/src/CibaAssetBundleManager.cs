@@ -400,6 +400,7 @@ public class CibaAssetBundleManager : MonoBehaviour
         if (bundleLoadRequest.assetBundle == null)
         {
             CibaLog.Error("CibaAssetBundleManager.LoadAssetBundleAsync load fail: " + bundleInfo.name);
+            bundleInfo.state = CibaAssetBundleInfo.State.NoLoad;
             yield break;
         }
 
@@ -474,7 +475,7 @@ public class CibaAssetBundleManager : MonoBehaviour
         else if (bundleInfo.state == CibaAssetBundleInfo.State.Loading)
         {
             // A bundle still loading only loses a count; its load goes on and still ends in
-            // Loaded.
+            // Loaded, or in NoLoad if it fails.
             bundleInfo.refCount--;
         }
     }
@@ -707,6 +708,7 @@ public class CibaAssetBundleManager : MonoBehaviour
         if (bundleLoadRequest.assetBundle == null)
         {
             CibaLog.Error("CibaAssetBundleManager.ReoadAssetBundleAsync load fail: " + bundleInfo.name);
+            bundleInfo.state = CibaAssetBundleInfo.State.NoLoad;
             yield break;
         }
 

@@ -340,6 +340,30 @@ public class LibraryTests : IDisposable
         }
     }
 
+    [Fact]
+    public void AssetBundles_BundleWhoseDependencyFailedStillLoads()
+    {
+        string ur = Path.Combine(UnityPlayerLoop.persistentDataPath, "URData");
+        Directory.CreateDirectory(ur);
+        File.WriteAllText(Path.Combine(ur, "base.abb"), "not a bundle");
+        foreach (var (file, entry, text) in new[] { ("URData", "AssetBundleManifest.txt", "base.abb:\nui.abb: base.abb\n"), ("ui.abb", "hero.txt", "hero") })
+            using (var zip = System.IO.Compression.ZipFile.Open(Path.Combine(ur, file), System.IO.Compression.ZipArchiveMode.Create))
+            using (var w = new StreamWriter(zip.CreateEntry(entry).Open()))
+                w.Write(text);
+
+        var abMgr = CibaAssetBundleManager.Create();
+        var wait = abMgr.InitAsync();
+        Assert.True(UnityPlayerLoop.RunUntil(() => wait.isDone || wait.isError, 5f));
+        Assert.Equal("hero", abMgr.LoadAssetSync<TextAsset>("ui", "hero").text);
+
+        // a reload that finds the file missing leaves the bundle to load again once the file is back
+        File.Move(Path.Combine(ur, "ui.abb"), Path.Combine(ur, "ui.old"));
+        abMgr.StartCoroutine(abMgr.ReloadBasic(new[] { "ui" }));
+        UnityPlayerLoop.RunFrames(3);
+        File.Move(Path.Combine(ur, "ui.old"), Path.Combine(ur, "ui.abb"));
+        Assert.Equal("hero", abMgr.LoadAssetSync<TextAsset>("ui", "hero").text);
+    }
+
     // ---- rules ----------------------------------------------------------------------------------
 
     [Fact]
