@@ -370,11 +370,17 @@ public abstract class CibaTPProtector : MonoBehaviour
 					var localMd5FilePath = filePath+CibaURConfig.assetBundleMD5FilePostfix;
 
 					if(!File.Exists(localMd5FilePath))
+					{
 						OnDataTamper(filePath,"URFileVerify - md5 file missing");
+						continue;
+					}
 					var text = File.ReadAllText(localMd5FilePath);
 					var s = text.Split('|');
 					if(s.Length <= 1)
+					{
 						OnDataTamper(filePath,"URFileVerify - md5 file invalid");
+						continue;
+					}
 
 					var localFileMd5 = CibaSecurity.MD5File(filePath,false);
 					var md5EncReal = CibaSecurity.Encrypt(key,localFileMd5);

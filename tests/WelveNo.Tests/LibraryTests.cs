@@ -337,6 +337,24 @@ public class LibraryTests : IDisposable
     }
 
     [Fact]
+    public void TamperProof_FileCheckGoesOnAfterAMissingOrBrokenRecord()
+    {
+        string file = Path.Combine(CibaURConfig.updatableResourcePath, "data", "define", "part.abb");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "bundle");
+        var protector = UnityEngine.Object.FindObjectOfType<TestTPProtector>();
+        protector.StartCoroutine((System.Collections.IEnumerator)typeof(CibaTPProtector).GetMethod("URDataFileVerifyAsync", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(protector, new object[] { new[] { "data/define" } }));
+        foreach (string record in new[] { null, "broken", "hash|changed" })
+        {
+            if (record != null)
+                File.WriteAllText(file + ".md5", record);
+            TestTPProtector.tampered = null;
+            Assert.True(UnityPlayerLoop.RunUntil(() => TestTPProtector.tampered != null, 5f), record);
+        }
+    }
+
+    [Fact]
     public void WeightEvents_DefaultTakesTheRestAndConditionsFilter()
     {
         var we = new CibaWeightEvent<string>().AddEvent("rest", -1).AddEvent("rare", 10);
