@@ -76,9 +76,6 @@ public class CibaTextList : MonoBehaviour
         string text = string.Empty;
         while (li != null)
         {
-            // Timers are decreased here as well as in Update, so each call to this method also
-            // ages every line.
-            li.Value.timer -= Time.deltaTime;
             if (li.Value.colorful)
             {
                 // Coloured lines end with "\n", uncoloured ones with Environment.NewLine.
