@@ -57,7 +57,7 @@ public class CibaTextMeshLocalize : MonoBehaviour
             _cpText.text = string.Empty;
         }
 
-        if (CibaLocalization.initializeAndNoError)
+        if (!CibaLocalization.initializeAndNoError)
         {
             yield return new WaitUntil(() => CibaLocalization.initializeAndNoError);
         }

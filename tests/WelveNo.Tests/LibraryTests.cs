@@ -338,6 +338,20 @@ public class LibraryTests : IDisposable
         Assert.DoesNotContain("LT_line", text.text);
     }
 
+    [Fact]
+    public void TextMeshLocalize_BattleNumberTakesTheLanguageFontOnceTheLanguageIsLoaded()
+    {
+        UnityPlayerLoop.dataPath = Path.Combine(GameServerFixture.repoRoot, "001_WelveNo/Assets");
+        typeof(CibaLocalization).GetField("_initFromResources", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false); // as the process starts
+        CibaFontLocalizeMgr.fonts = null;
+        var number = UnityEngine.Object.Instantiate(CibaResourceLoad.LoadAsset<GameObject>("Prefab/BattleMisc/Number"));
+        UnityPlayerLoop.RunFrame();
+        CibaLocalization.InitEnv(new string[] { "Story", "Shop" }, "BadWord", "Data/Lang", SystemLanguage.ChineseSimplified);
+        CibaLocalization.LoadFromResources();
+        UnityPlayerLoop.RunFrame();
+        Assert.Equal("Font_Main", number.GetComponent<TextMesh>().font.name);
+    }
+
     // ---- rules ----------------------------------------------------------------------------------
 
     [Fact]
