@@ -768,7 +768,10 @@ public class CibaXmlDictionary_Content : Dictionary<string, string>, IXmlSeriali
                 this.Add(name, content);
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -806,6 +809,11 @@ public class CibaXmlDictionary_ContentInt : Dictionary<string, int>, IXmlSeriali
                 string content = reader.ReadElementContentAsString();
 
                 this.Add(name, content == string.Empty ? 0 : int.Parse(content));
+            }
+            else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
+                break;
             }
             else if (reader.Read() == false)
                 break;
@@ -860,7 +868,10 @@ public class CibaXmlDictionary_Item<TValue> :Dictionary<string, TValue>,IXmlSeri
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -925,7 +936,10 @@ public class CibaXmlDictionary_Id_Item<TValue> : Dictionary<int, TValue>, IXmlSe
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -993,7 +1007,10 @@ public class CibaXmlDictionary_ItemValue :Dictionary<string,string>,IXmlSerializ
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -1061,7 +1078,10 @@ public class CibaXmlDictionary_ItemValueInt : Dictionary<string, int>, IXmlSeria
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -1106,7 +1126,10 @@ public class CibaXmlDictionary_Value : Dictionary<string, string>, IXmlSerializa
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }

@@ -38,6 +38,14 @@ public class LibraryTests : IDisposable
         [XmlElement("Prob")] public CibaXmlProb<string>[] probs;
     }
 
+    [XmlRoot("Unit")]
+    public class DictSample
+    {
+        [XmlElement("Counts")] public CibaXmlDictionary_ContentInt counts;
+        [XmlElement("Names")] public CibaXmlDictionary_Content names;
+        [XmlElement("Level")] public int level;
+    }
+
     readonly string dir;
 
     public LibraryTests()
@@ -379,6 +387,16 @@ public class LibraryTests : IDisposable
             TestTPProtector.tampered = null;
             Assert.True(UnityPlayerLoop.RunUntil(() => TestTPProtector.tampered != null, 5f), record);
         }
+    }
+
+    [Fact]
+    public void XmlData_DictionariesKeepTheElementsAfterThem()
+    {
+        var xml = "<Unit><Counts><gun>2</gun></Counts><Names><lead>Ann</lead></Names><Level>7</Level></Unit>";
+        var u = CibaXmlSerialize.Deserialize<DictSample>("Unit", Encoding.UTF8.GetBytes(xml));
+        Assert.Equal(2, u.counts["gun"]);
+        Assert.Equal("Ann", u.names["lead"]);
+        Assert.Equal(7, u.level);
     }
 
     [Fact]
