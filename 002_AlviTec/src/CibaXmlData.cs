@@ -756,9 +756,10 @@ public class CibaXmlDictionary_Content : Dictionary<string, string>, IXmlSeriali
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -799,9 +800,10 @@ public class CibaXmlDictionary_ContentInt : Dictionary<string, int>, IXmlSeriali
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -845,9 +847,10 @@ public class CibaXmlDictionary_Item<TValue> :Dictionary<string, TValue>,IXmlSeri
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -905,9 +908,10 @@ public class CibaXmlDictionary_Id_Item<TValue> : Dictionary<int, TValue>, IXmlSe
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -982,9 +986,10 @@ public class CibaXmlDictionary_ItemValue :Dictionary<string,string>,IXmlSerializ
     }
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -1053,9 +1058,10 @@ public class CibaXmlDictionary_ItemValueInt : Dictionary<string, int>, IXmlSeria
     }
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -1113,9 +1119,10 @@ public class CibaXmlDictionary_Value : Dictionary<string, string>, IXmlSerializa
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {

@@ -43,6 +43,7 @@ public class LibraryTests : IDisposable
     {
         [XmlElement("Counts")] public CibaXmlDictionary_ContentInt counts;
         [XmlElement("Names")] public CibaXmlDictionary_Content names;
+        [XmlElement("Tags")] public CibaXmlDictionary_Value tags;
         [XmlElement("Level")] public int level;
     }
 
@@ -392,10 +393,11 @@ public class LibraryTests : IDisposable
     [Fact]
     public void XmlData_DictionariesKeepTheElementsAfterThem()
     {
-        var xml = "<Unit><Counts><gun>2</gun></Counts><Names><lead>Ann</lead></Names><Level>7</Level></Unit>";
+        var xml = "<Unit><Counts><gun>2</gun></Counts><Names><lead>Ann</lead></Names><Tags/><Level>7</Level></Unit>";
         var u = CibaXmlSerialize.Deserialize<DictSample>("Unit", Encoding.UTF8.GetBytes(xml));
         Assert.Equal(2, u.counts["gun"]);
         Assert.Equal("Ann", u.names["lead"]);
+        Assert.Empty(u.tags);
         Assert.Equal(7, u.level);
     }
 
