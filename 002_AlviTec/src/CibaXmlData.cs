@@ -756,9 +756,10 @@ public class CibaXmlDictionary_Content : Dictionary<string, string>, IXmlSeriali
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -768,7 +769,10 @@ public class CibaXmlDictionary_Content : Dictionary<string, string>, IXmlSeriali
                 this.Add(name, content);
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -796,9 +800,10 @@ public class CibaXmlDictionary_ContentInt : Dictionary<string, int>, IXmlSeriali
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -806,6 +811,11 @@ public class CibaXmlDictionary_ContentInt : Dictionary<string, int>, IXmlSeriali
                 string content = reader.ReadElementContentAsString();
 
                 this.Add(name, content == string.Empty ? 0 : int.Parse(content));
+            }
+            else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
+                break;
             }
             else if (reader.Read() == false)
                 break;
@@ -837,9 +847,10 @@ public class CibaXmlDictionary_Item<TValue> :Dictionary<string, TValue>,IXmlSeri
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -860,7 +871,10 @@ public class CibaXmlDictionary_Item<TValue> :Dictionary<string, TValue>,IXmlSeri
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -894,9 +908,10 @@ public class CibaXmlDictionary_Id_Item<TValue> : Dictionary<int, TValue>, IXmlSe
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -925,7 +940,10 @@ public class CibaXmlDictionary_Id_Item<TValue> : Dictionary<int, TValue>, IXmlSe
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -968,9 +986,10 @@ public class CibaXmlDictionary_ItemValue :Dictionary<string,string>,IXmlSerializ
     }
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -993,7 +1012,10 @@ public class CibaXmlDictionary_ItemValue :Dictionary<string,string>,IXmlSerializ
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -1036,9 +1058,10 @@ public class CibaXmlDictionary_ItemValueInt : Dictionary<string, int>, IXmlSeria
     }
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -1061,7 +1084,10 @@ public class CibaXmlDictionary_ItemValueInt : Dictionary<string, int>, IXmlSeria
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }
@@ -1093,9 +1119,10 @@ public class CibaXmlDictionary_Value : Dictionary<string, string>, IXmlSerializa
 
     public void ReadXml(XmlReader reader)
     {
+        bool isEmpty = reader.IsEmptyElement;
         reader.Read();
 
-        while (true)
+        while (!isEmpty)
         {
             if (reader.NodeType == XmlNodeType.Element)
             {
@@ -1106,7 +1133,10 @@ public class CibaXmlDictionary_Value : Dictionary<string, string>, IXmlSerializa
                     break;
             }
             else if (reader.NodeType == XmlNodeType.EndElement)
+            {
+                reader.ReadEndElement();
                 break;
+            }
             else if (reader.Read() == false)
                 break;
         }

@@ -38,6 +38,15 @@ public class LibraryTests : IDisposable
         [XmlElement("Prob")] public CibaXmlProb<string>[] probs;
     }
 
+    [XmlRoot("Unit")]
+    public class DictSample
+    {
+        [XmlElement("Counts")] public CibaXmlDictionary_ContentInt counts;
+        [XmlElement("Names")] public CibaXmlDictionary_Content names;
+        [XmlElement("Tags")] public CibaXmlDictionary_Value tags;
+        [XmlElement("Level")] public int level;
+    }
+
     readonly string dir;
 
     public LibraryTests()
@@ -364,6 +373,33 @@ public class LibraryTests : IDisposable
         Assert.Equal("hero", abMgr.LoadAssetSync<TextAsset>("ui", "hero").text);
     }
 
+    [Fact]
+    public void DebugMsg_LineStaysShownForItsDuration()
+    {
+        var debugMsg = new GameObject("DebugMsg");
+        var text = debugMsg.AddComponent<UnityEngine.UI.Text>();
+        debugMsg.AddComponent(typeof(CibaTextList).Assembly.GetType("CibaDebugMsg"));
+        Debug.Log("LT_line");
+        UnityPlayerLoop.RunFrames(Mathf.CeilToInt(2f / UnityPlayerLoop.frameTime));
+        Assert.Contains("LT_line", text.text);
+        UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
+        Assert.DoesNotContain("LT_line", text.text);
+    }
+
+    [Fact]
+    public void TextMeshLocalize_BattleNumberTakesTheLanguageFontOnceTheLanguageIsLoaded()
+    {
+        UnityPlayerLoop.dataPath = Path.Combine(GameServerFixture.repoRoot, "001_WelveNo/Assets");
+        typeof(CibaLocalization).GetField("_initFromResources", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false); // as the process starts
+        CibaFontLocalizeMgr.fonts = null;
+        var number = UnityEngine.Object.Instantiate(CibaResourceLoad.LoadAsset<GameObject>("Prefab/BattleMisc/Number"));
+        UnityPlayerLoop.RunFrame();
+        CibaLocalization.InitEnv(new string[] { "Story", "Shop" }, "BadWord", "Data/Lang", SystemLanguage.ChineseSimplified);
+        CibaLocalization.LoadFromResources();
+        UnityPlayerLoop.RunFrame();
+        Assert.Equal("Font_Main", number.GetComponent<TextMesh>().font.name);
+    }
+
     // ---- rules ----------------------------------------------------------------------------------
 
     [Fact]
@@ -373,6 +409,35 @@ public class LibraryTests : IDisposable
         typeof(CibaTPInt).GetField("cipher", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(v, 12345);
         v.TP_Check();
         Assert.Equal(typeof(CibaTPInt).ToString(), TestTPProtector.tampered);
+    }
+
+    [Fact]
+    public void TamperProof_FileCheckGoesOnAfterAMissingOrBrokenRecord()
+    {
+        string file = Path.Combine(CibaURConfig.updatableResourcePath, "data", "define", "part.abb");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "bundle");
+        var protector = UnityEngine.Object.FindObjectOfType<TestTPProtector>();
+        protector.StartCoroutine((System.Collections.IEnumerator)typeof(CibaTPProtector).GetMethod("URDataFileVerifyAsync", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(protector, new object[] { new[] { "data/define" } }));
+        foreach (string record in new[] { null, "broken", "hash|changed" })
+        {
+            if (record != null)
+                File.WriteAllText(file + ".md5", record);
+            TestTPProtector.tampered = null;
+            Assert.True(UnityPlayerLoop.RunUntil(() => TestTPProtector.tampered != null, 5f), record);
+        }
+    }
+
+    [Fact]
+    public void XmlData_DictionariesKeepTheElementsAfterThem()
+    {
+        var xml = "<Unit><Counts><gun>2</gun></Counts><Names><lead>Ann</lead></Names><Tags/><Level>7</Level></Unit>";
+        var u = CibaXmlSerialize.Deserialize<DictSample>("Unit", Encoding.UTF8.GetBytes(xml));
+        Assert.Equal(2, u.counts["gun"]);
+        Assert.Equal("Ann", u.names["lead"]);
+        Assert.Empty(u.tags);
+        Assert.Equal(7, u.level);
     }
 
     [Fact]
