@@ -532,6 +532,22 @@ public class FleetTests : IDisposable
 		Click(Label("Close"));
 	}
 
+	[Fact]
+	public void PartWarehouse_APartKeepsItsAffixesWhenThePartsComeBackFromTheServer()
+	{
+		Grant("{\"c\":\"Part\",\"pm\":\"Random\",\"n\":\"Human_Hull1\",\"q\":4,\"pc\":200}");
+		DataPart hull = WorldData.parts.GetAllPartData(true).Single();
+		Assert.Equal(4, hull.affixIds.Count);
+
+		// the game's next start: the saved user logs in and pulls its parts
+		GameClient.SignOut();
+		GameClient.dataUser.Save();
+		game.Boot();
+		DataPart pulled = WorldData.parts.Get(hull.id);
+		Assert.Equal(hull.affixIds, pulled.affixIds);
+		Assert.Equal(hull.score, pulled.score);
+	}
+
 	// ---- rules ----------------------------------------------------------------------------------
 
 	[Fact]
