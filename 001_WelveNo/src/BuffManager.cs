@@ -52,7 +52,7 @@ public class BuffManager
             try
             {
                 buff = (Buff)Activator.CreateInstance(Type.GetType("Buff" + buffTypeName));
-                buff.buffName = buffTypeName;
+                buff.buffName = buffName;
             }
             catch (Exception ex)
             {
@@ -109,8 +109,9 @@ public class BuffManager
     //--------------------------------------------------------------
     public static Buff Get(string name)
     {
+        string key = name.StartsWith("Lua_", StringComparison.Ordinal) ? name.Substring(4) : name;
         LinkedList<Buff> bs;
-        if (_recycle.TryGetValue(name, out bs))
+        if (_recycle.TryGetValue(key, out bs))
         {
             if (bs.Count > 0)
             {
@@ -125,7 +126,7 @@ public class BuffManager
         }
         else
         {
-            _recycle.Add(name, new LinkedList<Buff>());
+            _recycle.Add(key, new LinkedList<Buff>());
             return Create(name);
         }
     }

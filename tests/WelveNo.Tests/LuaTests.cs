@@ -71,6 +71,8 @@ public class LuaTests : IDisposable
 		Assert.IsType<BuffLua>(buff);
 		Assert.Equal(4f, buff.duration);
 		Assert.Equal(35, modify);
+		new BuffManager().Free(buff);
+		Assert.Same(buff, BuffManager.Get("Lua_LuaTest"));
 	}
 
 	[Fact]
