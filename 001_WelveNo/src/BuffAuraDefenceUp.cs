@@ -9,6 +9,7 @@ public class BuffAuraDefenceUp : Buff
     public override void OnInit()
     {
         defenceUpPercent = srcSkill.attr.Get("defenceUpPercent");
+        defenceUp = (int)(unitOn.defence * defenceUpPercent * 0.01f);
         duration = 0.5f;
     }
 

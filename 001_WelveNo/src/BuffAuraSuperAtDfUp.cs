@@ -12,6 +12,7 @@ public class BuffAuraSuperAtDfUp : Buff
     {
         attackUpPercent = srcSkill.attr.Get("attackUpPercent");
         defenceUpPercent = srcSkill.attr.Get("defenceUpPercent");
+        defenceUp = (int)(unitOn.defence * defenceUpPercent * 0.01f);
         duration = 0.5f;
     }
 

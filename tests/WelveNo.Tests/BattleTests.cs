@@ -351,6 +351,32 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void AuraBuffs_RaiseDefenceByTheirPercent_OneUnderItsOwnNameStandsBesideItsType()
+    {
+        Write("Data/Info/Skill/TestAura.xml",
+            "<Skill><Generic class=\"SkillPartGuardModule\" mode=\"Passive\"/><AttrBase defenceUpPercent=\"50\" attackUpPercent=\"20\"/></Skill>");
+        Assert.True(InfoSkill.Init());
+        var unit = AddUnit<EmptyUnit>(1);
+        unit.Init(unit.player, "Target");
+        unit.defence = 200;
+        Skill skill = SkillFactory.Create(new SkillInfo("TestAura", new VirtualPartProperty(1, 0), 0), unit, unit.GetComponent<Part>());
+
+        Buff.CreateAndAdd(unit, skill, "AuraDefenceUp");
+        Assert.Equal(100, unit.defenceBuffAdd);
+        Buff.CreateAndAdd(unit, skill, "AuraSuperAtDfUp");
+        Assert.Equal(200, unit.defenceBuffAdd);
+
+        Buff guard = Buff.CreateAndAdd(unit, skill, "AuraDefenceUp", "Guard");
+        Assert.Same(guard, unit.buffList.Get("Guard"));
+        Assert.Equal(300, unit.defenceBuffAdd);
+        unit.buffList.CancelBuff(guard);
+        Assert.Equal(200, unit.defenceBuffAdd);
+        // given back to the pool, it is the one handed out again under its name
+        new BuffManager().Free(guard);
+        Assert.Same(guard, BuffManager.Get("AuraDefenceUp", "Guard"));
+    }
+
+    [Fact]
     public void BuffEventDamageDPC_ASmallUnitLosesHpEveryTenthOfASecond()
     {
         var unit = AddUnit<EmptyUnit>(1);
