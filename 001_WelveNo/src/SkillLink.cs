@@ -44,8 +44,8 @@ public class SkillLink : Skill
 
 	protected override void OnNew()
 	{
-		buffName = attr.Get("buffName", 0f).ToString();
-		linkName = attr.Get("linkName", 0f).ToString();
+		buffName = attr.info.GetStr("buffName", string.Empty);
+		linkName = attr.info.GetStr("linkName", string.Empty);
 		value = (int)attr.Get("value", 0f);
 		radius = attr.Get("radius", 0f);
 		count = (int)attr.Get("count", 0f);
