@@ -194,6 +194,21 @@ public class BattleTests : IDisposable
         Assert.Equal(1300 - 14, unit.curHp);
     }
 
+    [Fact]
+    public void SimpleUnit_TheSizeOfItsEffectsComesFromItsOwnDefenceType()
+    {
+        string shipped = Path.Combine(GameServerFixture.repoRoot, "001_WelveNo/Assets/Bundle/data");
+        Write("Data/Info/Faction/1.xml", File.ReadAllText(Path.Combine(shipped, "info/faction.abb/1.xml")));
+        Write("Data/Define/SimpleUnit/Human_Base.xml", File.ReadAllText(Path.Combine(shipped, "define/simpleunit.abb/Human_Base.xml")));
+        Assert.True(InfoFaction.Init());
+        Common.factions = InfoFaction.factions;
+        Assert.True(SimpleUnitDefine.Init());
+
+        // a base is a building: its hull damage and shield effects are large ones
+        SimpleUnit unit = UnitManager.CreateSimpleUnitNoReg(new PlayerData { faction = 1, playerId = 1 }, "Human_Base", 1, 0);
+        Assert.Equal(UnitSize.Large, unit.unitSize);
+    }
+
     // ---- rules ----------------------------------------------------------------------------------
 
     [Fact]
