@@ -194,6 +194,21 @@ public class BattleTests : IDisposable
         Assert.Equal(1300 - 14, unit.curHp);
     }
 
+    [Fact]
+    public void SimpleUnit_TheSizeOfItsEffectsComesFromItsOwnDefenceType()
+    {
+        string shipped = Path.Combine(GameServerFixture.repoRoot, "001_WelveNo/Assets/Bundle/data");
+        Write("Data/Info/Faction/1.xml", File.ReadAllText(Path.Combine(shipped, "info/faction.abb/1.xml")));
+        Write("Data/Define/SimpleUnit/Human_Base.xml", File.ReadAllText(Path.Combine(shipped, "define/simpleunit.abb/Human_Base.xml")));
+        Assert.True(InfoFaction.Init());
+        Common.factions = InfoFaction.factions;
+        Assert.True(SimpleUnitDefine.Init());
+
+        // a base is a building: its hull damage and shield effects are large ones
+        SimpleUnit unit = UnitManager.CreateSimpleUnitNoReg(new PlayerData { faction = 1, playerId = 1 }, "Human_Base", 1, 0);
+        Assert.Equal(UnitSize.Large, unit.unitSize);
+    }
+
     // ---- rules ----------------------------------------------------------------------------------
 
     [Fact]
@@ -348,6 +363,32 @@ public class BattleTests : IDisposable
         Assert.Equal(100, unit.engine.moveSpeedBuffAdd);
         Assert.True(UnityPlayerLoop.RunUntil(() => unit.engine.moveSpeedBuffAdd == 0, 2f));
         Assert.True(UnityEngine.Time.time >= 1f);
+    }
+
+    [Fact]
+    public void AuraBuffs_RaiseDefenceByTheirPercent_OneUnderItsOwnNameStandsBesideItsType()
+    {
+        Write("Data/Info/Skill/TestAura.xml",
+            "<Skill><Generic class=\"SkillPartGuardModule\" mode=\"Passive\"/><AttrBase defenceUpPercent=\"50\" attackUpPercent=\"20\"/></Skill>");
+        Assert.True(InfoSkill.Init());
+        var unit = AddUnit<EmptyUnit>(1);
+        unit.Init(unit.player, "Target");
+        unit.defence = 200;
+        Skill skill = SkillFactory.Create(new SkillInfo("TestAura", new VirtualPartProperty(1, 0), 0), unit, unit.GetComponent<Part>());
+
+        Buff.CreateAndAdd(unit, skill, "AuraDefenceUp");
+        Assert.Equal(100, unit.defenceBuffAdd);
+        Buff.CreateAndAdd(unit, skill, "AuraSuperAtDfUp");
+        Assert.Equal(200, unit.defenceBuffAdd);
+
+        Buff guard = Buff.CreateAndAdd(unit, skill, "AuraDefenceUp", "Guard");
+        Assert.Same(guard, unit.buffList.Get("Guard"));
+        Assert.Equal(300, unit.defenceBuffAdd);
+        unit.buffList.CancelBuff(guard);
+        Assert.Equal(200, unit.defenceBuffAdd);
+        // given back to the pool, it is the one handed out again under its name
+        new BuffManager().Free(guard);
+        Assert.Same(guard, BuffManager.Get("AuraDefenceUp", "Guard"));
     }
 
     [Fact]
