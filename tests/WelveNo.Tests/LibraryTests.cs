@@ -374,19 +374,6 @@ public class LibraryTests : IDisposable
     }
 
     [Fact]
-    public void DebugMsg_LineStaysShownForItsDuration()
-    {
-        var debugMsg = new GameObject("DebugMsg");
-        var text = debugMsg.AddComponent<UnityEngine.UI.Text>();
-        debugMsg.AddComponent(typeof(CibaTextList).Assembly.GetType("CibaDebugMsg"));
-        Debug.Log("LT_line");
-        UnityPlayerLoop.RunFrames(Mathf.CeilToInt(2f / UnityPlayerLoop.frameTime));
-        Assert.Contains("LT_line", text.text);
-        UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
-        Assert.DoesNotContain("LT_line", text.text);
-    }
-
-    [Fact]
     public void TextMeshLocalize_BattleNumberTakesTheLanguageFontOnceTheLanguageIsLoaded()
     {
         UnityPlayerLoop.dataPath = Path.Combine(GameServerFixture.repoRoot, "001_WelveNo/Assets");

@@ -419,6 +419,17 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void DebugMsg_LineStaysShownForItsDuration()
+	{
+		Text text = ((Component)Object.FindObjectOfType(typeof(CibaTextList).Assembly.GetType("CibaDebugMsg"))).GetComponent<Text>();
+		Debug.Log("lobby test line");
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(2f / UnityPlayerLoop.frameTime));
+		Assert.Contains("lobby test line", text.text);
+		UnityPlayerLoop.RunFrames(Mathf.CeilToInt(1.1f / UnityPlayerLoop.frameTime));
+		Assert.DoesNotContain("lobby test line", text.text);
+	}
+
+	[Fact]
 	public void ErrorLog_ShowsTheNewestErrors()
 	{
 		Debug.LogError("error for the log");
