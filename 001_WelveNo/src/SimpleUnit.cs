@@ -90,7 +90,7 @@ public class SimpleUnit : Unit
         XmlElement unitInfo = (XmlElement)doc.SelectSingleNode("/" + ObjectType.SimpleUnit.ToString() + "/Info");
 
         //size used in hull dmaage effect, and shield remove effect
-        mainInfo.defenceType = VSUtils.ReadAttrEnum<DefenceType>(SimpleUnitDefine.GetPartInfo(doc, PartType.MainFrame), "defenceType", DefenceType.Mini);
+        mainInfo.defenceType = SimpleUnitDefine.GetDefenceType(doc);
         UnitSize us = UnitSize.Large;
         if (mainInfo.defenceType < DefenceType.Super)
         {
