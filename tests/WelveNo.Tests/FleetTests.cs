@@ -553,11 +553,15 @@ public class FleetTests : IDisposable
 	}
 
 	[Fact]
-	public void PartWarehouse_APartKeepsItsAffixesWhenThePartsComeBackFromTheServer()
+	public void PartWarehouse_APartKeepsItsAffixesInACloneAndWhenThePartsComeBackFromTheServer()
 	{
+		// a hull of quality 4 at the highest item level, whose four affixes add to its base value
 		Grant("{\"c\":\"Part\",\"pm\":\"Random\",\"n\":\"Human_Hull1\",\"q\":4,\"pc\":200}");
 		DataPart hull = WorldData.parts.GetAllPartData(true).Single();
 		Assert.Equal(4, hull.affixIds.Count);
+		DataPart clone = hull.Clone();
+		Assert.Equal(hull.baseValue, clone.baseValue);
+		Assert.Equal(hull.score, clone.score);
 
 		// the game's next start: the saved user logs in and pulls its parts
 		GameClient.SignOut();
@@ -684,18 +688,6 @@ public class FleetTests : IDisposable
 		Assert.Equal(5000, WorldData.account.money);
 		Assert.Equal(1, (int)Server("parts.pull")["parts"].list.First(p => (int)p["id"].n == weapon.id)["l"].n);
 		TapBeside();
-	}
-
-	[Fact]
-	public void PartWarehouse_ACloneOfAPartWithAffixesHasItsBaseValueAndScore()
-	{
-		// a hull of quality 4 at the highest item level, whose four affixes add to its base value
-		Grant("{\"c\":\"Part\",\"pm\":\"Random\",\"n\":\"Human_Hull1\",\"q\":4,\"pc\":200}");
-		DataPart hull = WorldData.parts.GetAllPartData(true).Single();
-		Assert.Equal(4, hull.affixIds.Count);
-		DataPart clone = hull.Clone();
-		Assert.Equal(hull.baseValue, clone.baseValue);
-		Assert.Equal(hull.score, clone.score);
 	}
 
 	[Fact]
