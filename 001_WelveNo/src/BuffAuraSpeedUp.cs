@@ -9,6 +9,7 @@ public class BuffAuraSpeedUp : Buff
     public override void OnInit()
     {
         speedUpPercent = srcSkill.attr.Get("speedUpPercent");
+        speedUp = (int)(unitOn.engine.moveSpeed * speedUpPercent * 0.01f);
         duration = 0.5f;
     }
 

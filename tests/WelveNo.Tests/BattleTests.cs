@@ -366,10 +366,10 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
-    public void AuraBuffs_RaiseDefenceByTheirPercent_OneUnderItsOwnNameStandsBesideItsType()
+    public void AuraBuffs_RaiseDefenceAndSpeedByTheirPercent_OneUnderItsOwnNameStandsBesideItsType()
     {
         Write("Data/Info/Skill/TestAura.xml",
-            "<Skill><Generic class=\"SkillPartGuardModule\" mode=\"Passive\"/><AttrBase defenceUpPercent=\"50\" attackUpPercent=\"20\"/></Skill>");
+            "<Skill><Generic class=\"SkillPartGuardModule\" mode=\"Passive\"/><AttrBase defenceUpPercent=\"50\" attackUpPercent=\"20\" speedUpPercent=\"50\"/></Skill>");
         Assert.True(InfoSkill.Init());
         var unit = AddUnit<EmptyUnit>(1);
         unit.Init(unit.player, "Target");
@@ -380,6 +380,9 @@ public class BattleTests : IDisposable
         Assert.Equal(100, unit.defenceBuffAdd);
         Buff.CreateAndAdd(unit, skill, "AuraSuperAtDfUp");
         Assert.Equal(200, unit.defenceBuffAdd);
+        unit.engine.moveSpeed = 100;
+        Buff.CreateAndAdd(unit, skill, "AuraSpeedUp");
+        Assert.Equal(50, unit.engine.moveSpeedBuffAdd);
 
         Buff guard = Buff.CreateAndAdd(unit, skill, "AuraDefenceUp", "Guard");
         Assert.Same(guard, unit.buffList.Get("Guard"));
