@@ -289,8 +289,9 @@ public class CibaAssetBundleManager : MonoBehaviour
             {
                 wait.messageImp = "Load " + allAssetBundles[i];
                 // Waits for each bundle before starting the next, so curCount counts finished
-                // loads.
-                yield return StartCoroutine(_LoadAssetBundleAsync(bundleInfos[allAssetBundles[i]]));
+                // loads; one already loaded as an earlier bundle's dependency is not opened again.
+                if (bundleInfos[allAssetBundles[i]].state == CibaAssetBundleInfo.State.NoLoad)
+                    yield return StartCoroutine(_LoadAssetBundleAsync(bundleInfos[allAssetBundles[i]]));
                 wait.curCount++;
             }
         }

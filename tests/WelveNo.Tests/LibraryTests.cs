@@ -374,6 +374,23 @@ public class LibraryTests : IDisposable
     }
 
     [Fact]
+    public void AssetBundles_DependencyLoadedFirstIsNotOpenedAgain()
+    {
+        string ur = Path.Combine(UnityPlayerLoop.persistentDataPath, "URData");
+        Directory.CreateDirectory(ur);
+        foreach (var (file, entry, text) in new[] { ("URData", "AssetBundleManifest.txt", "ui.abb: base.abb\nbase.abb:\n"), ("ui.abb", "hero.txt", "hero"), ("base.abb", "core.txt", "core") })
+            using (var zip = System.IO.Compression.ZipFile.Open(Path.Combine(ur, file), System.IO.Compression.ZipArchiveMode.Create))
+            using (var w = new StreamWriter(zip.CreateEntry(entry).Open()))
+                w.Write(text);
+
+        var abMgr = CibaAssetBundleManager.Create();
+        var wait = abMgr.InitAsync();
+        Assert.True(UnityPlayerLoop.RunUntil(() => wait.isDone || wait.isError, 5f));
+        // base.abb came in as ui.abb's dependency before the init pass reached it
+        Assert.Equal("core", abMgr.LoadAssetSync<TextAsset>("base", "core").text);
+    }
+
+    [Fact]
     public void TextMeshLocalize_BattleNumberTakesTheLanguageFontOnceTheLanguageIsLoaded()
     {
         UnityPlayerLoop.dataPath = Path.Combine(GameServerFixture.repoRoot, "001_WelveNo/Assets");
