@@ -303,8 +303,8 @@ public class CibaAssetBundleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A fresh load leaves refCount unchanged; only a repeat request on a bundle that is Loaded or
-    /// Loading raises it.
+    /// Every request raises refCount: a fresh load once it succeeds, a repeat request on a bundle
+    /// that is Loaded or Loading at once.
     /// </summary>
     private void _LoadAssetBundleSync(CibaAssetBundleInfo bundleInfo)
     {
@@ -349,6 +349,7 @@ public class CibaAssetBundleManager : MonoBehaviour
 
         bundleInfo.assetBundle = bundle;
         bundleInfo.state = CibaAssetBundleInfo.State.Loaded;
+        bundleInfo.refCount++;
 
         var ext = Path.GetExtension(bundleInfo.name);
         // Only .abb bundles get their contents indexed on load.
@@ -376,7 +377,7 @@ public class CibaAssetBundleManager : MonoBehaviour
                     }
                     else if (depBundleInfo.state == CibaAssetBundleInfo.State.NoLoad)
                     {
-                        // A fresh dependency load leaves its count unchanged, as in the sync
+                        // A fresh dependency load counts it once it succeeds, as in the sync
                         // loader.
                         yield return StartCoroutine(_LoadAssetBundleAsync(depBundleInfo));
                     }
@@ -407,6 +408,7 @@ public class CibaAssetBundleManager : MonoBehaviour
 
         bundleInfo.assetBundle = bundleLoadRequest.assetBundle;
         bundleInfo.state = CibaAssetBundleInfo.State.Loaded;
+        bundleInfo.refCount++;
 
         var ext = Path.GetExtension(bundleInfo.name);
         if (ext == ".abb")

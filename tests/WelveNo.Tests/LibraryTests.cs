@@ -374,11 +374,11 @@ public class LibraryTests : IDisposable
     }
 
     [Fact]
-    public void AssetBundles_DependencyLoadedFirstIsNotOpenedAgain()
+    public void AssetBundles_DependencyLoadedFirstAndManualBundleUnloadedOnce()
     {
         string ur = Path.Combine(UnityPlayerLoop.persistentDataPath, "URData");
         Directory.CreateDirectory(ur);
-        foreach (var (file, entry, text) in new[] { ("URData", "AssetBundleManifest.txt", "ui.abb: base.abb\nbase.abb:\n"), ("ui.abb", "hero.txt", "hero"), ("base.abb", "core.txt", "core") })
+        foreach (var (file, entry, text) in new[] { ("URData", "AssetBundleManifest.txt", "ui.abb: base.abb\nbase.abb:\nstory.abm: base.abb\n"), ("ui.abb", "hero.txt", "hero"), ("base.abb", "core.txt", "core"), ("story.abm", "intro.txt", "intro") })
             using (var zip = System.IO.Compression.ZipFile.Open(Path.Combine(ur, file), System.IO.Compression.ZipArchiveMode.Create))
             using (var w = new StreamWriter(zip.CreateEntry(entry).Open()))
                 w.Write(text);
@@ -388,6 +388,11 @@ public class LibraryTests : IDisposable
         Assert.True(UnityPlayerLoop.RunUntil(() => wait.isDone || wait.isError, 5f));
         // base.abb came in as ui.abb's dependency before the init pass reached it
         Assert.Equal("core", abMgr.LoadAssetSync<TextAsset>("base", "core").text);
+
+        // a manual bundle loaded once is freed by one unload
+        var story = abMgr.LoadAssetBundleManualSync("story");
+        abMgr.UnloadAssetBundleManual(story);
+        Assert.Equal(CibaAssetBundleInfo.State.NoLoad, story.state);
     }
 
     [Fact]
