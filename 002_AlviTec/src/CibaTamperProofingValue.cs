@@ -763,7 +763,7 @@ public class CibaTPValue<T> : ICibaTPCheckable
 			if(typeof(T) == typeof(float))
 				return (T)((object)BitConverter.ToSingle(bytes,0));
 			if(typeof(T) == typeof(string))
-				return (T)((object)System.Text.Encoding.Default.GetString(bytes));
+				return (T)((object)(bytes == null ? null : System.Text.Encoding.Default.GetString(bytes)));
 			if(typeof(T) == typeof(bool))
 				return (T)((object)BitConverter.ToBoolean(bytes,0));
 			if(typeof(T).IsEnum)
@@ -795,7 +795,7 @@ public class CibaTPValue<T> : ICibaTPCheckable
 			else if(typeof(T) == typeof(float))
 				bytes = BitConverter.GetBytes((float)((object)value));
 			else if(typeof(T) == typeof(string))
-				bytes = System.Text.Encoding.Default.GetBytes((string)((object)value));
+				bytes = value == null ? null : System.Text.Encoding.Default.GetBytes((string)((object)value));
 			else if(typeof(T) == typeof(bool))
 				bytes = BitConverter.GetBytes((bool)((object)value));
 			else if(typeof(T).IsEnum)
@@ -816,7 +816,7 @@ public class CibaTPValue<T> : ICibaTPCheckable
 				cipher = new byte[0];
 				return;
 			}
-			for(int i=0;i<bytes.Length;i++)
+			for(int i=0;bytes != null && i<bytes.Length;i++)
 			{
 				bytes[i] = (byte)(bytes[i] ^ CibaTPProtector.GetXFactorByte(magic,i));
 			}

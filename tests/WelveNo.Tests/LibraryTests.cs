@@ -115,6 +115,8 @@ public class LibraryTests : IDisposable
         v.value += 1;
         v.TP_Check();
         Assert.Equal(43, (int)v);
+        var s = new CibaTPValue<string>();
+        Assert.Null(s.value);
         Assert.Null(TestTPProtector.tampered);
     }
 
