@@ -749,7 +749,7 @@ public class CibaTPValue<T> : ICibaTPCheckable
 			if(!CibaTPProtector.tamperProofing)
 				return plain;
 			byte[] bytes = null;
-			if(cipher != null && cipher.Length > 0)
+			if(cipher != null)
 			{
 				bytes = new byte[cipher.Length];
 				for(int i=0;i<cipher.Length;i++)

@@ -117,6 +117,9 @@ public class LibraryTests : IDisposable
         Assert.Equal(43, (int)v);
         var s = new CibaTPValue<string>();
         Assert.Null(s.value);
+        s.value = "";
+        s.TP_Check();
+        Assert.Equal("", (string)s);
         Assert.Null(TestTPProtector.tampered);
     }
 
