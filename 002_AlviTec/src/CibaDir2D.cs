@@ -32,7 +32,7 @@ public class CibaDir2D
     {
         float a1 = DirToAngle(dir);
 
-        if (Mathf.Abs(a - a1) < CibaMath.angleDiffThresHold)
+        if (Mathf.Abs(Mathf.DeltaAngle(a1, a)) < CibaMath.angleDiffThresHold)
             return true;
         return false;
     }

@@ -141,6 +141,7 @@ public class LibraryTests : IDisposable
         Assert.Equal(1f, p.y, 4);
         Assert.Equal(0, CibaMath2D.LineIntersection(new Vector2(0, 0), new Vector2(1, 0), new Vector2(0, 1), new Vector2(1, 1), out p));
         Assert.Equal(2f, CibaMath2D.DistancePointToLine(new Vector2(0, 0), new Vector2(4, 0), new Vector2(1, 2)), 4);
+        Assert.True(CibaDir2D.IsSameDir(new Vector3(1, 0, 0), 270f));
     }
 
     [Fact]
