@@ -33,10 +33,10 @@ public static class CibaMath2D
         float sqart = Mathf.Sqrt(-r4 * px2 + r2 * px4 + r2 * px2 * py2);
 
 
-        p1.x = (r2 - (ry2 - tanP.y * sqart) / k) / tanP.x;
+        p1.x = (r2 - (ry2 + tanP.y * sqart) / k) / tanP.x;
         p1.y = (r2 * tanP.y + sqart) / k;
 
-        p2.x = (r2 - (ry2 + tanP.y * sqart) / k) / tanP.x;
+        p2.x = (r2 - (ry2 - tanP.y * sqart) / k) / tanP.x;
         p2.y = (r2 * tanP.y - sqart) / k;
 
         if (tanP.x == 0)

@@ -142,6 +142,9 @@ public class LibraryTests : IDisposable
         Assert.Equal(0, CibaMath2D.LineIntersection(new Vector2(0, 0), new Vector2(1, 0), new Vector2(0, 1), new Vector2(1, 1), out p));
         Assert.Equal(2f, CibaMath2D.DistancePointToLine(new Vector2(0, 0), new Vector2(4, 0), new Vector2(1, 2)), 4);
         Assert.True(CibaDir2D.IsSameDir(new Vector3(1, 0, 0), 270f));
+        foreach (var q in new[] { new Vector2(3, 1), new Vector2(0, 3) })
+            foreach (var ray in CibaMath2D.TangentLineToCircleThroughPoint(q, 1, Vector2.zero))
+                Assert.Equal(1f, CibaMath2D.DistancePointToLine(ray.origin, ray.origin + ray.direction, Vector2.zero), 4);
     }
 
     [Fact]
