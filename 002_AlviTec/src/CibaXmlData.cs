@@ -397,7 +397,7 @@ public struct CibaXmlValueGrowthRangeFloat
     public float Get(GrowthFormula formula, float x, float y = 0)
     {
         int al = align <= 0 ? max.align : align;
-        return CibaGrowthFormulaCalc.Align((int)CibaRandom.Range(min.Get(formula, x, y), max.Get(formula, x, y)), al);
+        return CibaGrowthFormulaCalc.Align(CibaRandom.Range(min.Get(formula, x, y), max.Get(formula, x, y)), al);
     }
 
     public float Get(GrowthFormula formula, int x, int y = 0)

@@ -162,6 +162,8 @@ public class LibraryTests : IDisposable
         Assert.True(s.param.GetBool("on"));
         Assert.Equal(new[] { "x", "y" }, s.param.GetStrList("tags"));
         Assert.Equal(21, s.growth.Get(5, 1));
+        var half = new CibaXmlValueGrowthFloat { basic = 1.5f };
+        Assert.Equal(1.5f, new CibaXmlValueGrowthRangeFloat { min = half, max = half }.Get(GrowthFormula.Normal, 0f));
         var we = CibaXmlProb<string>.CreateWeightEvent(s.probs);
         Assert.Equal(2, we.Count);
         Assert.Equal(100f, we.totalWeight);
