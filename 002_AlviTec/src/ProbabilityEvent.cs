@@ -297,8 +297,8 @@ public class CibaConditionalWeightEvent<T, C>
     public CibaConditionalWeightEvent() {
 
     }
-    public static CibaWeightEvent<T> New() {
-        return new CibaWeightEvent<T>();
+    public static CibaConditionalWeightEvent<T, C> New() {
+        return new CibaConditionalWeightEvent<T, C>();
     }
     public void Clear() {
         w = 0.0f;

@@ -442,7 +442,7 @@ public class LibraryTests : IDisposable
             if (we.Get() == "rest") rest++;
         Assert.InRange(rest, 1700, 1900);
 
-        var cwe = new CibaConditionalWeightEvent<string, int>().AddEvent("low", 1, 1).AddEvent("high", 5, 100);
+        var cwe = CibaConditionalWeightEvent<string, int>.New().AddEvent("low", 1, 1).AddEvent("high", 5, 100);
         for (int i = 0; i < 50; i++)
             Assert.Equal("low", cwe.Get(level => level <= 3));
         Assert.Null(cwe.Get(level => level > 9));
