@@ -146,6 +146,10 @@ public class LibraryTests : IDisposable
         Assert.Equal(1f, p.y, 4);
         Assert.Equal(0, CibaMath2D.LineIntersection(new Vector2(0, 0), new Vector2(1, 0), new Vector2(0, 1), new Vector2(1, 1), out p));
         Assert.Equal(2f, CibaMath2D.DistancePointToLine(new Vector2(0, 0), new Vector2(4, 0), new Vector2(1, 2)), 4);
+        Assert.True(CibaDir2D.IsSameDir(new Vector3(1, 0, 0), 270f));
+        foreach (var q in new[] { new Vector2(3, 1), new Vector2(0, 3) })
+            foreach (var ray in CibaMath2D.TangentLineToCircleThroughPoint(q, 1, Vector2.zero))
+                Assert.Equal(1f, CibaMath2D.DistancePointToLine(ray.origin, ray.origin + ray.direction, Vector2.zero), 4);
     }
 
     [Fact]
@@ -163,6 +167,8 @@ public class LibraryTests : IDisposable
         Assert.True(s.param.GetBool("on"));
         Assert.Equal(new[] { "x", "y" }, s.param.GetStrList("tags"));
         Assert.Equal(21, s.growth.Get(5, 1));
+        var half = new CibaXmlValueGrowthFloat { basic = 1.5f };
+        Assert.Equal(1.5f, new CibaXmlValueGrowthRangeFloat { min = half, max = half }.Get(GrowthFormula.Normal, 0f));
         var we = CibaXmlProb<string>.CreateWeightEvent(s.probs);
         Assert.Equal(2, we.Count);
         Assert.Equal(100f, we.totalWeight);
@@ -463,7 +469,7 @@ public class LibraryTests : IDisposable
             if (we.Get() == "rest") rest++;
         Assert.InRange(rest, 1700, 1900);
 
-        var cwe = new CibaConditionalWeightEvent<string, int>().AddEvent("low", 1, 1).AddEvent("high", 5, 100);
+        var cwe = CibaConditionalWeightEvent<string, int>.New().AddEvent("low", 1, 1).AddEvent("high", 5, 100);
         for (int i = 0; i < 50; i++)
             Assert.Equal("low", cwe.Get(level => level <= 3));
         Assert.Null(cwe.Get(level => level > 9));
