@@ -360,13 +360,11 @@ public class LibraryTests : IDisposable
         }
     }
 
-    [Fact]
-    public void AssetBundles_BundleWhoseDependencyFailedStillLoads()
+    /// <summary>Writes each (file, entry, text) under URData as a bundle holding that one entry, then runs the manager's init pass.</summary>
+    static CibaAssetBundleManager InitBundles(string ur, params (string file, string entry, string text)[] bundles)
     {
-        string ur = Path.Combine(UnityPlayerLoop.persistentDataPath, "URData");
         Directory.CreateDirectory(ur);
-        File.WriteAllText(Path.Combine(ur, "base.abb"), "not a bundle");
-        foreach (var (file, entry, text) in new[] { ("URData", "AssetBundleManifest.txt", "base.abb:\nui.abb: base.abb\n"), ("ui.abb", "hero.txt", "hero") })
+        foreach (var (file, entry, text) in bundles)
             using (var zip = System.IO.Compression.ZipFile.Open(Path.Combine(ur, file), System.IO.Compression.ZipArchiveMode.Create))
             using (var w = new StreamWriter(zip.CreateEntry(entry).Open()))
                 w.Write(text);
@@ -374,6 +372,16 @@ public class LibraryTests : IDisposable
         var abMgr = CibaAssetBundleManager.Create();
         var wait = abMgr.InitAsync();
         Assert.True(UnityPlayerLoop.RunUntil(() => wait.isDone || wait.isError, 5f));
+        return abMgr;
+    }
+
+    [Fact]
+    public void AssetBundles_BundleWhoseDependencyFailedStillLoads()
+    {
+        string ur = Path.Combine(UnityPlayerLoop.persistentDataPath, "URData");
+        Directory.CreateDirectory(ur);
+        File.WriteAllText(Path.Combine(ur, "base.abb"), "not a bundle");
+        var abMgr = InitBundles(ur, ("URData", "AssetBundleManifest.txt", "base.abb:\nui.abb: base.abb\n"), ("ui.abb", "hero.txt", "hero"));
         Assert.Equal("hero", abMgr.LoadAssetSync<TextAsset>("ui", "hero").text);
 
         // a reload that finds the file missing leaves the bundle to load again once the file is back
@@ -387,16 +395,8 @@ public class LibraryTests : IDisposable
     [Fact]
     public void AssetBundles_DependencyLoadedFirstAndManualBundleUnloadedOnce()
     {
-        string ur = Path.Combine(UnityPlayerLoop.persistentDataPath, "URData");
-        Directory.CreateDirectory(ur);
-        foreach (var (file, entry, text) in new[] { ("URData", "AssetBundleManifest.txt", "ui.abb: base.abb\nbase.abb:\nstory.abm: base.abb\n"), ("ui.abb", "hero.txt", "hero"), ("base.abb", "core.txt", "core"), ("story.abm", "intro.txt", "intro") })
-            using (var zip = System.IO.Compression.ZipFile.Open(Path.Combine(ur, file), System.IO.Compression.ZipArchiveMode.Create))
-            using (var w = new StreamWriter(zip.CreateEntry(entry).Open()))
-                w.Write(text);
-
-        var abMgr = CibaAssetBundleManager.Create();
-        var wait = abMgr.InitAsync();
-        Assert.True(UnityPlayerLoop.RunUntil(() => wait.isDone || wait.isError, 5f));
+        var abMgr = InitBundles(Path.Combine(UnityPlayerLoop.persistentDataPath, "URData"), ("URData", "AssetBundleManifest.txt", "ui.abb: base.abb\nbase.abb:\nstory.abm: base.abb\n"),
+            ("ui.abb", "hero.txt", "hero"), ("base.abb", "core.txt", "core"), ("story.abm", "intro.txt", "intro"));
         // base.abb came in as ui.abb's dependency before the init pass reached it
         Assert.Equal("core", abMgr.LoadAssetSync<TextAsset>("base", "core").text);
 
